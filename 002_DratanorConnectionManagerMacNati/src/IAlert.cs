@@ -12,7 +12,7 @@ namespace Dratanor.ConnectionManager.Mac.Native {
 	/// call reads the wrong registers.
 	/// </summary>
 	[global::Foundation.Register ("IAlert", true)]
-	public class IAlert : global::Dratanor.ConnectionManager.Mac.Native.IWindow, global::Foundation.INSObjectFactory {
+	public partial class IAlert : global::Dratanor.ConnectionManager.Mac.Native.IWindow, global::Foundation.INSObjectFactory {
 		[global::ObjCRuntime.BindingImpl (global::ObjCRuntime.BindingImplOptions.GeneratedCode | global::ObjCRuntime.BindingImplOptions.Optimizable)]
 		static readonly global::ObjCRuntime.NativeHandle class_ptr = Class.GetHandle ("IAlert");
 		/// <summary>

@@ -1,0 +1,54 @@
+// Generated-style counterpart of the native class IEventButton, which the binding generator input IEventButton.cs only describes
+// (that file is left out of the build). Same form as the generated classes beside it.
+
+#nullable enable
+
+using System;
+using Foundation;
+using ObjCRuntime;
+
+namespace Dratanor.ConnectionManager.Mac.Native {
+	[global::Foundation.Register ("IEventButton", true)]
+	public unsafe partial class IEventButton : global::Dratanor.ConnectionManager.Mac.Native.IAlertButton {
+		[global::ObjCRuntime.BindingImpl (global::ObjCRuntime.BindingImplOptions.GeneratedCode | global::ObjCRuntime.BindingImplOptions.Optimizable)]
+		static readonly global::ObjCRuntime.NativeHandle class_ptr = global::ObjCRuntime.Class.GetHandle ("IEventButton");
+
+		public override global::ObjCRuntime.NativeHandle ClassHandle { get { return class_ptr; } }
+
+		[global::ObjCRuntime.BindingImpl (global::ObjCRuntime.BindingImplOptions.GeneratedCode | global::ObjCRuntime.BindingImplOptions.Optimizable)]
+		[global::Foundation.Export ("init")]
+		public IEventButton () : base (global::Foundation.NSObjectFlag.Empty)
+		{
+			IsDirectBinding = GetType ().Assembly == global::ApiDefinition.Messaging.this_assembly;
+			if (IsDirectBinding) {
+				InitializeHandle (global::ApiDefinition.Messaging.IntPtr_objc_msgSend (this.Handle, global::ObjCRuntime.Selector.GetHandle ("init")), "init");
+			} else {
+				InitializeHandle (global::ApiDefinition.Messaging.IntPtr_objc_msgSendSuper (this.SuperHandle, global::ObjCRuntime.Selector.GetHandle ("init")), "init");
+			}
+		}
+
+		[global::ObjCRuntime.BindingImpl (global::ObjCRuntime.BindingImplOptions.GeneratedCode | global::ObjCRuntime.BindingImplOptions.Optimizable)]
+		protected IEventButton (global::Foundation.NSObjectFlag t) : base (t)
+		{
+			IsDirectBinding = GetType ().Assembly == global::ApiDefinition.Messaging.this_assembly;
+		}
+
+		[global::ObjCRuntime.BindingImpl (global::ObjCRuntime.BindingImplOptions.GeneratedCode | global::ObjCRuntime.BindingImplOptions.Optimizable)]
+		protected internal IEventButton (global::ObjCRuntime.NativeHandle handle) : base (handle)
+		{
+			IsDirectBinding = GetType ().Assembly == global::ApiDefinition.Messaging.this_assembly;
+		}
+
+		[global::Foundation.Export ("buttonWithFrame:::::::")]
+		[global::ObjCRuntime.BindingImpl (global::ObjCRuntime.BindingImplOptions.GeneratedCode | global::ObjCRuntime.BindingImplOptions.Optimizable)]
+		public static IEventButton ButtonWithFrame (global::CoreGraphics.CGRect frame, global::Foundation.NSObject target, global::ObjCRuntime.Selector action, global::Foundation.NSString keyEquivalent, global::Foundation.NSString title, int type, global::AppKit.NSView superview)
+		{
+			IEventButton ret = global::ObjCRuntime.Runtime.GetNSObject<IEventButton> (global::ApiDefinition.Messaging.NativeHandle_objc_msgSend_CGRect_NativeHandle_NativeHandle_NativeHandle_NativeHandle_int_NativeHandle (class_ptr, global::ObjCRuntime.Selector.GetHandle ("buttonWithFrame:::::::"), frame, global::ObjCRuntime.NativeObjectExtensions.GetHandle (target), action is null ? global::ObjCRuntime.NativeHandle.Zero : action.Handle, global::ObjCRuntime.NativeObjectExtensions.GetHandle (keyEquivalent), global::ObjCRuntime.NativeObjectExtensions.GetHandle (title), type, global::ObjCRuntime.NativeObjectExtensions.GetHandle (superview)), false)!;
+			global::System.GC.KeepAlive (target);
+			global::System.GC.KeepAlive (keyEquivalent);
+			global::System.GC.KeepAlive (title);
+			global::System.GC.KeepAlive (superview);
+			return ret;
+		}
+	}
+}

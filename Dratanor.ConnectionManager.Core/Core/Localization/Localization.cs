@@ -1,0 +1,76 @@
+using System;
+using MvvmCross.Localization;
+
+namespace Dratanor.ConnectionManager.Core.Localization
+{
+    /// <summary>
+    /// Localized names of enum values.
+    /// </summary>
+    public interface IEnumLocalization<TEnum> where TEnum : struct, Enum
+    {
+        string ValueToLocalizedString(TEnum value);
+    }
+
+    /// <summary>
+    /// Access to the localized texts outside the view models.
+    /// </summary>
+    public interface ILocalization
+    {
+        IEnumLocalization<TEnum> GetEnumLocalization<TEnum>() where TEnum : struct, Enum;
+
+        /// <summary>
+        /// Text of an error message key (from the "Errors" table).
+        /// </summary>
+        string GetErrorMessageText(string key);
+
+        /// <summary>
+        /// The texts of a view model type.
+        /// </summary>
+        IMvxLanguageBinder GetTextSource(Type viewModelType);
+    }
+
+    public class Localization : ILocalization
+    {
+        private readonly IMvxTextProvider textProvider;
+
+        public Localization(IMvxTextProvider textProvider)
+        {
+            this.textProvider = textProvider;
+        }
+
+        public IEnumLocalization<TEnum> GetEnumLocalization<TEnum>() where TEnum : struct, Enum
+        {
+            return new EnumLocalization<TEnum>(textProvider);
+        }
+
+        public string GetErrorMessageText(string key)
+        {
+            return textProvider.TryGetText(out var text, App.TextNamespace, TextProviderBuilder.ErrorsTable, key) ? text : key;
+        }
+
+        public IMvxLanguageBinder GetTextSource(Type viewModelType)
+        {
+            return new MvxLanguageBinder(App.TextNamespace, viewModelType.Name);
+        }
+
+        /// <summary>
+        /// Looks "{EnumType}_{Value}" up in the "Enums" table; a value without a text keeps its
+        /// name.
+        /// </summary>
+        private sealed class EnumLocalization<TEnum> : IEnumLocalization<TEnum> where TEnum : struct, Enum
+        {
+            private readonly IMvxTextProvider textProvider;
+
+            public EnumLocalization(IMvxTextProvider textProvider)
+            {
+                this.textProvider = textProvider;
+            }
+
+            public string ValueToLocalizedString(TEnum value)
+            {
+                var name = value.ToString();
+                return textProvider.TryGetText(out var text, App.TextNamespace, TextProviderBuilder.EnumsTable, typeof(TEnum).Name + "_" + name) ? text : name;
+            }
+        }
+    }
+}

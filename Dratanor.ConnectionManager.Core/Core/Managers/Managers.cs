@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Dratanor.ConnectionManager.Core.Managers
+{
+    /// <summary>
+    /// Loads the configuration (the settings file in the data folder) before anything uses it.
+    /// </summary>
+    public interface IConfigurationManager
+    {
+        bool IsStarted { get; }
+
+        /// <summary>
+        /// Loads the configuration once; later calls wait for the same load.
+        /// </summary>
+        Task Start();
+
+        /// <summary>
+        /// Writes the configuration back to the settings file.
+        /// </summary>
+        void Save();
+    }
+
+    /// <summary>
+    /// Launches what a protocol link asks for.
+    /// </summary>
+    public interface IExternalLauncherManager
+    {
+        /// <summary>
+        /// Handles the query parameters of a protocol link; safe to call from any thread.
+        /// </summary>
+        bool ProcessProtocolUrl(Dictionary<string, string> parameters);
+    }
+
+    /// <summary>
+    /// Central reporting of errors nobody handled.
+    /// </summary>
+    public interface IErrorProcessingManager
+    {
+        void ProcessUnhandledException(Exception exception);
+
+        /// <summary>
+        /// Reports the error and closes the application.
+        /// </summary>
+        void ProcessFatalError(string message);
+    }
+
+    /// <summary>
+    /// Starts and stops the watchdog process of the platform.
+    /// </summary>
+    public interface IWatchDogManager
+    {
+        Task Start();
+
+        Task Stop(bool stopWatchDogProcess);
+    }
+}

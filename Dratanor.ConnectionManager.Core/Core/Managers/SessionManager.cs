@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
+using Dratanor.ConnectionManager.Core.ViewModels;
+using MvvmCross.IoC;
+using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
+
+namespace Dratanor.ConnectionManager.Core.Managers
+{
+    /// <summary>
+    /// The open session tabs, by tag, and the dialogs that belong to them.
+    /// </summary>
+    public interface ISessionManager
+    {
+        event EventHandler SessionsChanged;
+
+        IReadOnlyList<ISessionViewModel> Sessions { get; }
+
+        void Register(ISessionViewModel session);
+
+        void Unregister(ISessionViewModel session);
+
+        ISessionViewModel GetSession(string tag);
+
+        IReadOnlyList<ISessionViewModel> GetSessionsInWindow(string windowId);
+
+        /// <summary>
+        /// Shows a dialog over the session's tab and waits for its response.
+        /// </summary>
+        Task<TResponse> SessionToUserInterraction<TViewModel, TRequest, TResponse>(string sessionId, TRequest request)
+            where TViewModel : IMvxViewModel<TRequest, TResponse>;
+    }
+
+    public class SessionManager : ISessionManager
+    {
+        private readonly object sync = new object();
+        private readonly List<ISessionViewModel> sessions = new List<ISessionViewModel>();
+        private readonly IMvxNavigationService navigationService;
+        private readonly IMvxIoCProvider iocProvider;
+
+        public SessionManager(IMvxNavigationService navigationService, IMvxIoCProvider iocProvider)
+        {
+            this.navigationService = navigationService;
+            this.iocProvider = iocProvider;
+        }
+
+        public event EventHandler SessionsChanged;
+
+        public IReadOnlyList<ISessionViewModel> Sessions
+        {
+            get
+            {
+                lock (sync)
+                {
+                    return sessions.ToList();
+                }
+            }
+        }
+
+        public void Register(ISessionViewModel session)
+        {
+            lock (sync)
+            {
+                if (sessions.Contains(session))
+                {
+                    return;
+                }
+                sessions.Add(session);
+            }
+            SessionsChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void Unregister(ISessionViewModel session)
+        {
+            bool removed;
+            lock (sync)
+            {
+                removed = sessions.Remove(session);
+            }
+            if (removed)
+            {
+                SessionsChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public ISessionViewModel GetSession(string tag)
+        {
+            lock (sync)
+            {
+                return sessions.FirstOrDefault(session => session.Tag == tag);
+            }
+        }
+
+        public IReadOnlyList<ISessionViewModel> GetSessionsInWindow(string windowId)
+        {
+            lock (sync)
+            {
+                return sessions.Where(session => session.WindowId == windowId).ToList();
+            }
+        }
+
+        public async Task<TResponse> SessionToUserInterraction<TViewModel, TRequest, TResponse>(string sessionId, TRequest request)
+            where TViewModel : IMvxViewModel<TRequest, TResponse>
+        {
+            var dialog = (TViewModel)iocProvider.IoCConstruct(typeof(TViewModel));
+            var session = GetSession(sessionId);
+            if (dialog is ISessionDialogViewModel sessionDialog && session != null)
+            {
+                sessionDialog.Tag = session.Tag;
+            }
+            return await navigationService.Navigate<TRequest, TResponse>(dialog, request).ConfigureAwait(false);
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Dratanor.ConnectionManager.Common.Constants;
+using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
+using Dratanor.ConnectionManager.LocalStorage;
+
+namespace Dratanor.ConnectionManager.Core.ViewModels
+{
+    /// <summary>
+    /// The shared secrets pane: the secrets other users shared on the Secret Servers signed in to.
+    /// Without a Secret Server signed in it shows its empty panel.
+    /// </summary>
+    public class SharedSecretsViewModel : ExplorerViewModelBase
+    {
+        public SharedSecretsViewModel(IRepositoryTreeManager treeManager, ILocalRepositoryStore store) : base(treeManager, store)
+        {
+        }
+
+        public override TabImage? Image => TabImage.SharedSecretsTab;
+
+        public override Task Initialize()
+        {
+            Reload();
+            return base.Initialize();
+        }
+
+        private IEnumerable<SecretServerRepositoryViewModel> SignedInServers => TreeManager.Repositories.OfType<SecretServerRepositoryViewModel>().Where(server => !server.IsLocked);
+
+        /// <summary>
+        /// Shared secrets are listed by the Secret Server work; none are known to this pane yet.
+        /// </summary>
+        protected override IEnumerable<RepositoryEntityViewModel> LoadItems()
+        {
+            return Enumerable.Empty<RepositoryEntityViewModel>();
+        }
+
+        protected override ExplorerContentType GetContentType()
+        {
+            return SignedInServers.Any() ? ExplorerContentType.SharedWithMe : ExplorerContentType.Locked;
+        }
+    }
+}
