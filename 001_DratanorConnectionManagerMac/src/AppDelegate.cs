@@ -27,6 +27,7 @@ using ObjCRuntime;
 using Constants = Dratanor.ConnectionManager.Common.Constants;
 
 namespace Dratanor.ConnectionManager.Mac;
+using Logger = NLog.Logger;
 /// <summary>
 /// Application Delegate class for CM
 /// </summary>
@@ -309,7 +310,7 @@ public class AppDelegate : MvxApplicationDelegate<AppSetup, App>, INSMenuDelegat
         // Termination is deferred until the main window has finished closing. The reply then goes
         // back on the main thread and carries applicationIsExiting, so a false value cancels the
         // quit.
-        MainController.CloseWindowAsync(force: true).ContinueWith(_ => InvokeOnMainThread(() => app.ReplyToApplicationShouldTerminate(applicationIsExiting)));
+        MainController.CloseWindowAsync(isMainWindow: true).ContinueWith(_ => InvokeOnMainThread(() => app.ReplyToApplicationShouldTerminate(applicationIsExiting)));
         // Later tells AppKit to wait for ReplyToApplicationShouldTerminate instead of quitting
         // now.
         return NSApplicationTerminateReply.Later;
@@ -324,7 +325,7 @@ public class AppDelegate : MvxApplicationDelegate<AppSetup, App>, INSMenuDelegat
         WriteLog(message?.ToString(), debugInfo?.ToString());
     }
 
-    public void WriteLog(string message, string debugInfo)
+    public void WriteLog(string message, string debugInfo = null)
     {
         // Debug details go to debug level and the message goes to warning level. Either one may be
         // null and is then skipped.

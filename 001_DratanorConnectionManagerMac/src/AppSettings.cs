@@ -23,6 +23,10 @@ using NLog;
 using NLog.Config;
 using NLog.Targets;
 using PreferencesManager = Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding.PreferencesManager;
+using DesktopSize = Dratanor.ConnectionManager.Common.Constants.DesktopSize;
+using ColorDepth = Dratanor.ConnectionManager.Common.Constants.ColorDepth;
+using AudioResources = Dratanor.ConnectionManager.Common.Constants.AudioResources;
+using RdpSecret = Dratanor.ConnectionManager.Common.Models.RdpSecret;
 
 namespace Dratanor.ConnectionManager.Mac
 {

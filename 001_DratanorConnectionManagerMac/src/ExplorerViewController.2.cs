@@ -21,6 +21,8 @@ namespace Dratanor.ConnectionManager.Mac
 	[MvxWindowPresentation("DetailViewController")]
 	public class ExplorerViewController : ExplorerViewController<ExplorerViewModel>
 	{
+		// Panel actions after the panel's eight items (NSEventActions), one per PanelPartType.
+		const int TargetPanelAction = 8;
 		public ExplorerViewController()
 			: base(EmptyPanelType.Mixed, "Button_Connect")
 		{

@@ -26,6 +26,7 @@ using Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding;
 using Dratanor.ConnectionManager.Core.Managers;
 using MvvmCross.Binding.Binders;
 using Dratanor.ConnectionManager.Mac.NativeIntegration.Adapters;
+using SecretLauncher = Dratanor.ConnectionManager.Common.Models.SecretLauncher;
 
 namespace Dratanor.ConnectionManager.Mac
 {

@@ -179,7 +179,7 @@ public class MainViewController : ViewController<MainViewModel>, INSSplitViewDel
     public nfloat ConstrainMaxCoordinate(NSSplitView _1, nfloat proposedMaximumPosition, nint _2)
     {
         var width = View.Frame.Width;
-        return AppPresenter.SidebarWidth > 0 ? 40 : Math.Min(width * 0.3F, 620);
+        return AppPresenter.SidebarWidth > 0 ? 40 : (nfloat)Math.Min(width * 0.3F, 620);
     }
 
     [Export("splitView:shouldAdjustSizeOfSubview:")]

@@ -2,8 +2,6 @@ using AppKit;
 using CoreGraphics;
 using Dratanor.ConnectionManager.Core.Localization;
 using Dratanor.ConnectionManager.Core.Constants;
-using Dratanor.ConnectionManager.Core.Extensions;
-using Dratanor.ConnectionManager.Mac.Extensions;
 using Foundation;
 using MvvmCross;
 using MvvmCross.Logging;

@@ -89,9 +89,9 @@ namespace Dratanor.ConnectionManager.Mac
             editCommand = new(this, viewModel => viewModel.EditFolderCommand);
             deleteCommand = new(this, viewModel => viewModel.DeleteFolderCommand);
             createSshGroupCommand = new(this, viewModel => viewModel.CreateSshGroupCommand);
-            cutCommand = new(() => CutCopyAction(isCopying: false), () => ViewModel.CanCopy);
-            copyCommand = new(() => CutCopyAction(isCopying: true), () => ViewModel.CanCopy);
-            pasteCommand = new(PasteAction, () => ViewModel.CanPaste);
+            cutCommand = new MvxCommand(() => CutCopyAction(isCopying: false), () => ViewModel.CanCopy);
+            copyCommand = new MvxCommand(() => CutCopyAction(isCopying: true), () => ViewModel.CanCopy);
+            pasteCommand = new MvxCommand(PasteAction, () => ViewModel.CanPaste);
             createRdpSecretCommand = new(this, viewModel => viewModel.CreateRdpSecretCommand);
             createSshSecretCommand = new(this, viewModel => viewModel.CreateSshSecretCommand);
             createSecretCommand = new(this, viewModel => viewModel.CreateSecretCommand);

@@ -151,7 +151,7 @@ namespace Dratanor.ConnectionManager.Mac
             var repository = controller?.Repository;
             // The most specific object the presenter carries is used: secret first, then folder,
             // then repository.
-            var container = controller?.Secret ?? controller?.Folder ?? repository;
+            var container = controller?.Secret ?? (RepositoryEntityViewModel)controller?.Folder ?? repository;
 
             switch (type)
             {

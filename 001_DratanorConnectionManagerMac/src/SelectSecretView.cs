@@ -1,6 +1,5 @@
 using System.Web;
 using AppKit;
-using Dratanor.ConnectionManager.Core.ViewModels.Credentials;
 using Foundation;
 
 namespace Dratanor.ConnectionManager.Mac

@@ -4,6 +4,7 @@ using Dratanor.ConnectionManager.Core.ViewModels;
 using Dratanor.ConnectionManager.Interfaces;
 using MvvmCross.Platforms.Mac.Presenters.Attributes;
 using MvvmCross.Platforms.Mac.Binding.Views;
+using MvvmCross.ViewModels;
 using Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding;
 
 

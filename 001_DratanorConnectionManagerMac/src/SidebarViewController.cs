@@ -10,7 +10,6 @@ using Dratanor.ConnectionManager.Core.Interactions;
 using Dratanor.ConnectionManager.Core.ViewModels;
 using Dratanor.ConnectionManager.Mac.Native;
 using Dratanor.ConnectionManager.WebPasswords.Common;
-using Dratanor.ConnectionManager.WebPasswords.Common.Models;
 using Foundation;
 using MvvmCross.Commands;
 using MvvmCross.Platforms.Mac.Presenters.Attributes;

@@ -24,7 +24,7 @@ namespace Dratanor.ConnectionManager.Mac
             {
                 var assistant = new TerminalAssistant(sshSecret.Font, sshSecret.FontSize, sshSecret.TerminalColors);
 
-                terminalView = new SSHTerminalNSView(frame: Bounds);
+                terminalView = new SSHTerminalNSView(frameRect: Bounds);
                 var font = assistant.GetFont();
                 var foregroundColor = assistant.ForegroundColor;
                 var backgroundColor = assistant.BackgroundColor;

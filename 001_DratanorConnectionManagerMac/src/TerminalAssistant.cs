@@ -573,7 +573,7 @@ namespace Dratanor.ConnectionManager.Mac
 			}
 		}
 
-		public NSFont GetFont(Boolean IsBold, Boolean IsItalic)
+		public NSFont GetFont(Boolean IsBold = false, Boolean IsItalic = false)
 		{
 			if (IsBold && IsItalic)
 				return BoldItalicFont;

@@ -3,7 +3,6 @@ using MvvmCross.Commands;
 using Dratanor.ConnectionManager.Core.Dialogs;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 using Dratanor.ConnectionManager.Core.ViewModels;
-using Dratanor.ConnectionManager.Core.ViewModels.SSH;
 using Dratanor.ConnectionManager.Logger;
 using Foundation;
 using MvvmCross.Base;

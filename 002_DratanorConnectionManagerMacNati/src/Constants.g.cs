@@ -58,4 +58,25 @@ namespace Dratanor.ConnectionManager.Mac.Native {
 			tabControl.InsertItemWithTitle (title, identifier, maxTitle, image, colorName, view, 0, null);
 		}
 	}
+
+	/// <summary>Commands of IPanel's items, sent back with -sendAction: as the item's index.</summary>
+	public enum NSEventActions {
+		Open = 0,
+		CreateSshGroup = 1,
+		Edit = 2,
+		Cut = 3,
+		Copy = 4,
+		Export = 5,
+		Delete = 6
+	}
+
+	/// <summary>Kinds of change IListView reports with -itemWasChanged:type:.</summary>
+	public enum ItemChange {
+		Changed = 0,
+		Locked = 1,
+		IsSelecting = 2,
+		Deleted = 3,
+		Expand = 7,
+		Collapse = 8
+	}
 }

@@ -38,5 +38,8 @@ namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding {
 		{
 			IsDirectBinding = GetType ().Assembly == global::ApiDefinition.Messaging.this_assembly;
 		}
+
+		/// <summary>Why the entity can't be opened, or null when it can; the properties panel explains it.</summary>
+		public virtual global::Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding.AccessSecretError? AccessSecretError { get; set; }
 	}
 }

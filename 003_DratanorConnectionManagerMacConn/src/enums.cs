@@ -23,7 +23,21 @@ namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding
         DoubleLockNoAccess = 10,
         SecretAccessMfaRequired = 11,
         SecretInactive = 12,
-        UnknownErrorCode = 13
+        UnknownErrorCode = 13,
+        // The names the app's properties panel uses: the same states, and five it adds.
+        Inactive = SecretInactive,
+        CheckedOutByAnotherUser = SecretCheckedOut,
+        CheckOutRequired = RequiresCheckout,
+        CommentRequired = ValidateSecretAccessCommentRequired,
+        DoubleLockRequiresChallenge = SecretAccessDoubleLock,
+        AccessApprovalPending = SecretAccessApprovalPending,
+        RequiresMFA = SecretAccessMfaRequired,
+        UnknownError = UnknownErrorCode,
+        Trashed = 14,
+        NotInFolder = 15,
+        AccessApprovalRequired = 16,
+        ApprovalCommentRequired = 17,
+        QuantumAccessDenied = 18
     }
 
     // enum SecretType
@@ -81,6 +95,8 @@ namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding
         /// The steps are numbered in the order the vault creation flow shows them.
         /// </summary>
         EnterUrl = 0,
+        // The app's name for the first step, where the Secret Server is entered.
+        SecretServer = EnterUrl,
         SelectAuth = 1,
         EnterCredentials = 2,
         SelectTemplates = 3
@@ -211,6 +227,12 @@ namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding
         Recent = 1,
         Shared = 2,
         Favorite = 3,
-        Connections = 4
+        Connections = 4,
+        // The names the app's panes use for the same five panels.
+        SessionsNotExist = ActiveSessions,
+        RECENTS = Recent,
+        Settings = Shared,
+        Clipboard = Favorite,
+        Mixed = Connections
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Security;
 using System.Text;
 
 namespace Dratanor.ConnectionManager.SecureStrings
@@ -63,6 +64,14 @@ namespace Dratanor.ConnectionManager.SecureStrings
             var text = Encoding.UTF8.GetString(bytes);
             Array.Clear(bytes);
             return text;
+        }
+
+        /// <summary>
+        /// Hands the plain text to the action only for the duration of the call.
+        /// </summary>
+        public void UseString(Action<string> action)
+        {
+            action(GetPlainText());
         }
 
         public SecStr Copy()
@@ -139,6 +148,26 @@ namespace Dratanor.ConnectionManager.SecureStrings
         public static SecStr ToSecStr(this string plainText)
         {
             return plainText == null ? null : new SecStr(plainText);
+        }
+
+        /// <summary>
+        /// Copies a SecureString into a SecStr (null stays null).
+        /// </summary>
+        public static SecStr ToSecStr(this SecureString secureString)
+        {
+            if (secureString == null)
+            {
+                return null;
+            }
+            var bstr = Marshal.SecureStringToGlobalAllocUnicode(secureString);
+            try
+            {
+                return new SecStr(Marshal.PtrToStringUni(bstr, secureString.Length));
+            }
+            finally
+            {
+                Marshal.ZeroFreeGlobalAllocUnicode(bstr);
+            }
         }
     }
 }

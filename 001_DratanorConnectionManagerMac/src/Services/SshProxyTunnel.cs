@@ -7,6 +7,7 @@ using MvvmCross;
 using MvvmCross.Logging;
 using Rebex.Net;
 using Rebex.Security.Certificates;
+using SshTunnel = Rebex.Net.SshTunnel;
 
 namespace Dratanor.ConnectionManager.Mac.Services;
 

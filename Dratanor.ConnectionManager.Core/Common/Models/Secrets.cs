@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Dratanor.ConnectionManager.Common.Constants;
+using Dratanor.ConnectionManager.Common.Models.Secret;
 using Dratanor.ConnectionManager.SecureStrings;
 
 namespace Dratanor.ConnectionManager.Common.Models
@@ -177,16 +178,6 @@ namespace Dratanor.ConnectionManager.Common.Models
         public string Name { get; set; }
 
         public int Id { get; set; }
-    }
-
-    /// <summary>
-    /// How session tabs are named.
-    /// </summary>
-    public class TabNamingSettings
-    {
-        public bool DisplayServerNameBeforeSecretName { get; set; }
-
-        public bool ReplaceLocalSecretNameWithMapped { get; set; }
     }
 
     /// <summary>

@@ -41,6 +41,12 @@ namespace Dratanor.ConnectionManager.Core.Interactions
         public Stack<object> ParentModels { get; set; }
 
         public bool ClearSelection { get; set; }
+
+        /// <summary>
+        /// Set when a sidebar node rather than a tree node is selected; the tree then shows no
+        /// selection.
+        /// </summary>
+        public object SidebarNodeModel { get; set; }
     }
 
     /// <summary>

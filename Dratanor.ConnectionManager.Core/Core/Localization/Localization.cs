@@ -1,16 +1,9 @@
 using System;
+using Dratanor.ConnectionManager.Core.Localization.Converters;
 using MvvmCross.Localization;
 
 namespace Dratanor.ConnectionManager.Core.Localization
 {
-    /// <summary>
-    /// Localized names of enum values.
-    /// </summary>
-    public interface IEnumLocalization<TEnum> where TEnum : struct, Enum
-    {
-        string ValueToLocalizedString(TEnum value);
-    }
-
     /// <summary>
     /// Access to the localized texts outside the view models.
     /// </summary>
@@ -51,26 +44,6 @@ namespace Dratanor.ConnectionManager.Core.Localization
         public IMvxLanguageBinder GetTextSource(Type viewModelType)
         {
             return new MvxLanguageBinder(App.TextNamespace, viewModelType.Name);
-        }
-
-        /// <summary>
-        /// Looks "{EnumType}_{Value}" up in the "Enums" table; a value without a text keeps its
-        /// name.
-        /// </summary>
-        private sealed class EnumLocalization<TEnum> : IEnumLocalization<TEnum> where TEnum : struct, Enum
-        {
-            private readonly IMvxTextProvider textProvider;
-
-            public EnumLocalization(IMvxTextProvider textProvider)
-            {
-                this.textProvider = textProvider;
-            }
-
-            public string ValueToLocalizedString(TEnum value)
-            {
-                var name = value.ToString();
-                return textProvider.TryGetText(out var text, App.TextNamespace, TextProviderBuilder.EnumsTable, typeof(TEnum).Name + "_" + name) ? text : name;
-            }
         }
     }
 }

@@ -5,6 +5,7 @@ using Dratanor.ConnectionManager.Common.Constants;
 using Dratanor.ConnectionManager.Common.Interfaces;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
+using Dratanor.ConnectionManager.Core.Managers.Config;
 using Dratanor.ConnectionManager.LocalStorage;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Commands;

@@ -1,59 +1,10 @@
-using System.Collections.Generic;
+using Dratanor.ConnectionManager.Core.Common;
+using Dratanor.ConnectionManager.Core.Models.Session;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 
 namespace Dratanor.ConnectionManager.Core.ViewModels
 {
-    /// <summary>
-    /// Image of a tab; the order matches the view's image list.
-    /// </summary>
-    public enum TabImage
-    {
-        RecordingTab = 0,
-        FavoritesTab = 1,
-        ActiveSessionsTab = 2,
-        RecentTab = 3,
-        SharedSecretsTab = 4,
-        ConnectionsTab = 5
-    }
-
-    /// <summary>
-    /// Header colour of a tab; the order matches the view's colour list.
-    /// </summary>
-    public enum TabColor
-    {
-        First = 0,
-        RDP = 1,
-        SSH = 2,
-        ExternalApp = 3
-    }
-
-    /// <summary>
-    /// The secret a session was opened for.
-    /// </summary>
-    public interface ISessionSecret
-    {
-        string Id { get; }
-
-        string Name { get; }
-    }
-
-    /// <summary>
-    /// A group of sessions shown together (for example an SSH group); the master tab's Tag equals
-    /// the group Id.
-    /// </summary>
-    public class TabGroup
-    {
-        public TabGroup(string id)
-        {
-            Id = id;
-        }
-
-        public string Id { get; }
-
-        public List<ISessionSecret> Secrets { get; } = new List<ISessionSecret>();
-    }
-
     /// <summary>
     /// A view model shown as a tab in the detail area: a pane (Tag "" slot) or a session.
     /// </summary>

@@ -1,4 +1,6 @@
+using Dratanor.ConnectionManager.Core.Common;
 using Dratanor.ConnectionManager.Core.Managers;
+using Dratanor.ConnectionManager.Core.Models.Session;
 using MvvmCross.Commands;
 
 namespace Dratanor.ConnectionManager.Core.ViewModels

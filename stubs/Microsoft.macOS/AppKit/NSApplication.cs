@@ -34,7 +34,7 @@ namespace AppKit
     }
 
     [Register ("NSApplication", true)]
-    public class NSApplication : NSResponder
+    public partial class NSApplication : NSResponder
     {
         static NSApplication shared;
         readonly List<NSWindow> windows = new List<NSWindow> ();
@@ -188,12 +188,12 @@ namespace AppKit
 
         public virtual void StopModal ()
         {
-            ModalWindow = null;
+            EndModal ((nint) (long) NSModalResponse.Stop);
         }
 
         public virtual void StopModalWithCode (nint returnCode)
         {
-            ModalWindow = null;
+            EndModal (returnCode);
         }
     }
 
@@ -245,6 +245,10 @@ namespace AppKit
     public class NSMenu : NSObject
     {
         readonly List<NSMenuItem> items = new List<NSMenuItem> ();
+
+        public virtual string AccessibilityLabel { get; set; }
+
+        public virtual NSObject [] AccessibilityChildren { get; set; } = Array.Empty<NSObject> ();
 
         public NSMenu ()
         {

@@ -412,20 +412,34 @@ namespace AppKit
     {
         NSView contentView;
 
+        // A box is made with its content view as its first subview, sized to the box.
         public NSBox ()
         {
+            ContentView = new NSView (Bounds);
         }
 
         public NSBox (CGRect frameRect) : base (frameRect)
         {
+            ContentView = new NSView (Bounds);
         }
 
         protected NSBox (NSObjectFlag t) : base (t)
         {
+            ContentView = new NSView (Bounds);
         }
 
         protected internal NSBox (NativeHandle handle) : base (handle)
         {
+            ContentView = new NSView (Bounds);
+        }
+
+        public override CGRect Frame {
+            get => base.Frame;
+            set {
+                base.Frame = value;
+                if (contentView is not null)
+                    contentView.Frame = Bounds;
+            }
         }
 
         public virtual NSColor BorderColor { get; set; }

@@ -11,6 +11,10 @@ namespace AppKit
     [Register ("NSWindow", true)]
     public class NSWindow : NSResponder
     {
+        public virtual string AccessibilityLabel { get; set; }
+
+        public virtual NSObject [] AccessibilityChildren { get; set; } = Array.Empty<NSObject> ();
+
         NSView contentView;
         NSViewController contentViewController;
         NSResponder firstResponder;
@@ -205,7 +209,7 @@ namespace AppKit
     }
 
     [Register ("NSViewController", true)]
-    public class NSViewController : NSResponder
+    public partial class NSViewController : NSResponder
     {
         NSView view;
         bool loaded;
@@ -216,6 +220,7 @@ namespace AppKit
 
         public NSViewController (string nibNameOrNull, NSBundle nibBundleOrNull)
         {
+            requestedNibName = nibNameOrNull;
         }
 
         public NSViewController (NSCoder coder)
@@ -230,7 +235,7 @@ namespace AppKit
         {
         }
 
-        public virtual string NibName => null;
+        public virtual string NibName => requestedNibName;
 
         public virtual NSBundle NibBundle => NSBundle.MainBundle;
 
@@ -259,6 +264,7 @@ namespace AppKit
 
         public virtual void LoadView ()
         {
+            LoadNib ();
             view ??= new NSView ();
         }
 

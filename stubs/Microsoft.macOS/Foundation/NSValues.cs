@@ -123,6 +123,18 @@ namespace Foundation
         public static implicit operator NSNumber (long value) => new NSNumber (value);
 
         public static implicit operator NSNumber (float value) => new NSNumber (value);
+
+        public static explicit operator double (NSNumber number) => number.DoubleValue;
+
+        public static explicit operator float (NSNumber number) => number.FloatValue;
+
+        public static explicit operator bool (NSNumber number) => number.BoolValue;
+
+        public static explicit operator int (NSNumber number) => number.Int32Value;
+
+        public static explicit operator long (NSNumber number) => number.Int64Value;
+
+        public static explicit operator nint (NSNumber number) => (nint) number.Int64Value;
     }
 
     [Register ("NSData", true)]

@@ -20,25 +20,19 @@ namespace Dratanor.ConnectionManager.Mac.NativeIntegration.Adapters
         private string appName;
         private string version;
 
-        [RequiresUnreferencedCode("Trimming is not supported, app will fail at runtime.")]
         public string AppName => appName;
 
-        [RequiresUnreferencedCode("Trimming is not supported, app will fail at runtime.")]
         public string Version => version;
 
         /// <summary>
         /// Puts each sentence on its own line: "A. B." becomes "A.\nB.".
         /// </summary>
-        [RequiresUnreferencedCode("Trimming is not supported, app will fail at runtime.")]
         public string Copyright => viewModel.Copyright.Replace(". ", ".\n");
 
-        [RequiresUnreferencedCode("Trimming is not supported, app will fail at runtime.")]
         public string Eula => "https://www.vendor.example/msla";
 
-        [RequiresUnreferencedCode("Trimming is not supported, app will fail at runtime.")]
         public string UserGuide => "https://docs.vendor.example/online-help/connection-manager/start.htm";
 
-        [RequiresUnreferencedCode("Trimming is not supported, app will fail at runtime.")]
         public string ReleaseNotes => $"https://docs.vendor.example/online-help/connection-manager/release-notes/index.htm";
 
         [RequiresUnreferencedCode("Trimming is not supported, app will fail at runtime.")]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Dratanor.ConnectionManager.Core.Common;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation.Activity;
 using Microsoft.Extensions.Logging;

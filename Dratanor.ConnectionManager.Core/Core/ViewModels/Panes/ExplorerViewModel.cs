@@ -3,8 +3,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Common.Constants;
 using Dratanor.ConnectionManager.Common.Models;
+using Dratanor.ConnectionManager.Core.Common;
 using Dratanor.ConnectionManager.Core.Interactions;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
+using Dratanor.ConnectionManager.Interfaces;
 using Dratanor.ConnectionManager.LocalStorage;
 using MvvmCross.Commands;
 
@@ -49,8 +51,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 
         public override TabImage? Image => TabImage.ConnectionsTab;
 
-        public override Task Initialize()
+        public override async Task Initialize()
         {
+            // The pane's view is built right after Initialize starts; the content is read once the
+            // view is up, so the view sees it arrive.
+            await Task.Yield();
             if (!open)
             {
                 open = true;
@@ -62,7 +67,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
                 TreeManager.Load();
             }
             Show(TreeManager.CurrentNode);
-            return base.Initialize();
+            await base.Initialize();
         }
 
         public override void Close()

@@ -2,8 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Common.Constants;
+using Dratanor.ConnectionManager.Core.Common;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
+using Dratanor.ConnectionManager.Interfaces;
 using Dratanor.ConnectionManager.LocalStorage;
 
 namespace Dratanor.ConnectionManager.Core.ViewModels
@@ -19,14 +21,17 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 
         public override TabImage? Image => TabImage.FavoritesTab;
 
-        public override Task Initialize()
+        public override async Task Initialize()
         {
+            // The pane's view is built right after Initialize starts; the content is read once the
+            // view is up, so the view sees it arrive.
+            await Task.Yield();
             if (!TreeManager.LocalRepository.IsLocked && !Store.IsLoaded)
             {
                 TreeManager.Load();
             }
             Reload();
-            return base.Initialize();
+            await base.Initialize();
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 using Dratanor.ConnectionManager.Core.Interactions;
 using Dratanor.ConnectionManager.Core.Managers;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
+using Dratanor.ConnectionManager.Interfaces;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 

@@ -7,6 +7,7 @@ using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
 using Dratanor.ConnectionManager.Core.Interactions;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
+using Dratanor.ConnectionManager.Interfaces;
 using Dratanor.ConnectionManager.LocalStorage;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Common.Constants;
+using Dratanor.ConnectionManager.Core.Common;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
+using Dratanor.ConnectionManager.Interfaces;
 using Dratanor.ConnectionManager.LocalStorage;
 
 namespace Dratanor.ConnectionManager.Core.ViewModels
@@ -19,10 +21,13 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 
         public override TabImage? Image => TabImage.SharedSecretsTab;
 
-        public override Task Initialize()
+        public override async Task Initialize()
         {
+            // The pane's view is built right after Initialize starts; the content is read once the
+            // view is up, so the view sees it arrive.
+            await Task.Yield();
             Reload();
-            return base.Initialize();
+            await base.Initialize();
         }
 
         private IEnumerable<SecretServerRepositoryViewModel> SignedInServers => TreeManager.Repositories.OfType<SecretServerRepositoryViewModel>().Where(server => !server.IsLocked);

@@ -1,0 +1,193 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Security;
+using Dratanor.ConnectionManager.Common.Constants;
+using Dratanor.ConnectionManager.Common.Models;
+using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
+using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
+using MvvmCross.Commands;
+
+namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
+{
+    // Dialog view models of the Secret Server job. They are declared (abstract, so nothing
+    // registers or shows them yet) with the members the native adapters and controllers use; the
+    // Secret Server job implements them (see /work/plan/core-A-deferred.md).
+
+    /// <summary>
+    /// Secret Server sign-in form.
+    /// </summary>
+    public abstract class ConnectSecretServerDialogViewModel<TRequest> : DialogViewModelBase<TRequest, SecretServerDialogResponse>
+    {
+        public abstract string SSName { get; set; }
+
+        public abstract string SSUrl { get; set; }
+
+        public abstract SecretServerAuthType AuthType { get; set; }
+
+        public abstract string Username { get; set; }
+
+        public abstract string Password { set; }
+
+        public abstract SecureString SecurePassword { get; }
+
+        public abstract string Domain { get; set; }
+
+        public abstract SecretServerTwoFactorAuthType TwoFactorAuthType { get; set; }
+
+        public abstract string PinCode { get; set; }
+
+        public abstract bool StoreCredentials { get; set; }
+
+        public abstract bool DisableStoreCredentials { get; }
+
+        public abstract bool IsLaunchAutomatically { get; set; }
+
+        public abstract bool IsPlatformLogin { get; }
+
+        public abstract bool IsExternalBrowserCorrectVersion { get; }
+
+        public abstract bool Connecting { get; set; }
+
+        public abstract string ErrorMessage { get; }
+
+        public abstract bool HasErrors { get; }
+
+        public abstract IMvxCommand ConnectCommand { get; }
+
+        public abstract IMvxCommand CancelCommand { get; }
+    }
+
+    /// <summary>
+    /// Sign-in to an existing Secret Server connection.
+    /// </summary>
+    public abstract class ConnectSecretServerDialogViewModel : ConnectSecretServerDialogViewModel<SecretServerDialogRequest>
+    {
+        public abstract string Title { get; }
+    }
+
+    /// <summary>
+    /// A secret template offered by the connection wizard.
+    /// </summary>
+    public class TemplateItem
+    {
+        public string Id { get; set; }
+
+        public string Name { get; set; }
+
+        public bool IsChecked { get; set; }
+    }
+
+    /// <summary>
+    /// Wizard that adds or edits a Secret Server connection.
+    /// </summary>
+    public abstract class ModifySecretServerDialogViewModel<TRequest> : ConnectSecretServerDialogViewModel<TRequest>
+    {
+        public abstract VaultCreatingSteps CurrentStep { get; set; }
+
+        public abstract List<SecretServerAuthType> AuthTypes { get; }
+
+        public abstract bool SelectAllTemplates { get; set; }
+
+        public abstract string SearchSecretTemplate { get; set; }
+
+        public abstract ObservableCollection<TemplateItem> SecretTemplatesFiltered { get; }
+
+        public abstract bool NeedToSelectLoadingItems { get; set; }
+
+        public abstract bool IsAutoCloseBrowserLogin { get; set; }
+
+        public abstract IMvxCommand SelectSecretTemplateCommand { get; }
+
+        public abstract IMvxCommand NextCommand { get; }
+
+        public abstract IMvxCommand BackCommand { get; }
+
+        public abstract IMvxCommand FinishCommand { get; }
+    }
+
+    public abstract class CreateSecretServerDialogViewModel : ModifySecretServerDialogViewModel<CreateSecretServerRequest>
+    {
+    }
+
+    public abstract class EditSecretServerDialogViewModel : ModifySecretServerDialogViewModel<SecretServerDialogRequest>
+    {
+    }
+
+    /// <summary>
+    /// Asks whether to reconnect to a Secret Server whose session was lost.
+    /// </summary>
+    public abstract class ReconnectingSecretServerDialogViewModel : DialogViewModelBase<ReconnectingSecretServerDialogRequest, ReconnectingSecretServerDialogResponse>
+    {
+        public abstract string Title { get; }
+
+        public abstract IMvxCommand ReconnectCommand { get; }
+
+        public abstract IMvxCommand CancelCommand { get; }
+    }
+
+    /// <summary>
+    /// Shows the platform's step-up MFA page and keeps the token it returns.
+    /// </summary>
+    public abstract class SecretStepUpMfaDialogViewModel : DialogViewModelBase<DummyRequest, BoolDialogResponse>
+    {
+        public abstract string StepUpMfaUrl { get; }
+
+        public abstract PlatformToken Token { get; set; }
+
+        public abstract IMvxCommand CloseDialogCommand { get; }
+    }
+
+    /// <summary>
+    /// Picks a Secret Server secret (e.g. for credentials of a local connection).
+    /// </summary>
+    public abstract class SelectSecretServerSecretDialogViewModel : DialogViewModelBase<DummyRequest, SelectSecretServerSecretResponse>
+    {
+        public abstract RepositoryEntityViewModel SelectedRepository { get; }
+
+        public abstract SecretViewModel SelectedSecret { get; set; }
+
+        public abstract string TextForFiltering { get; set; }
+    }
+
+    /// <summary>
+    /// A computer offered by a launcher prompt; a category groups its child values.
+    /// </summary>
+    public class ComputerItem
+    {
+        public string Name { get; set; }
+
+        public bool IsCategory { get; set; }
+
+        public IList<ComputerItem> ChildValues { get; set; } = new List<ComputerItem>();
+    }
+
+    /// <summary>
+    /// Asks for the value of a launcher's prompt field (computer, AD site) before launching.
+    /// </summary>
+    public abstract class LauncherPromptFieldValueDialogViewModel : DialogViewModelBase<LauncherPromptFieldValueRequest, LauncherPromptFieldValueResponse>
+    {
+        public abstract string FieldName { get; }
+
+        public abstract bool IsReadOnly { get; }
+
+        public abstract bool IsMultiValueField { get; }
+
+        public abstract bool IsAdSiteSelectionAllowed { get; }
+
+        public abstract bool RememberSiteVisible { get; }
+
+        public abstract bool RememberSiteValue { get; set; }
+
+        public abstract IList<ComputerItem> Computers { get; }
+
+        public abstract string ComputerName { get; set; }
+
+        public abstract IList<string> ADSiteNames { get; }
+
+        public abstract string SelectedADSite { get; set; }
+
+        public abstract IMvxCommand ConnectCommand { get; }
+
+        public abstract IMvxCommand CancelCommand { get; }
+    }
+}

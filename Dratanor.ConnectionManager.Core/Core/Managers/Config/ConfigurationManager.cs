@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using Dratanor.ConnectionManager.Common.Constants;
+using Dratanor.ConnectionManager.Common.Interfaces;
+using Dratanor.ConnectionManager.Core.Managers;
+using Microsoft.Extensions.Logging;
+using MvvmCross.Logging;
+using Newtonsoft.Json;
+
+namespace Dratanor.ConnectionManager.Core.Managers.Config
+{
+    /// <summary>
+    /// Keeps the application configuration in the settings file of the data folder (JSON): the
+    /// application mode, the storage format and whether credentials of local secrets may be saved.
+    /// </summary>
+    public class ConfigurationManager : IConfigurationManager
+    {
+        private readonly IAppSettings appSettings;
+        private readonly SemaphoreSlim gate = new SemaphoreSlim(1, 1);
+        private readonly ILogger logger = MvxLogHost.GetLog<ConfigurationManager>();
+        private string loadedPath;
+
+        public ConfigurationManager(IAppSettings appSettings)
+        {
+            this.appSettings = appSettings;
+        }
+
+        /// <summary>
+        /// The stored configuration.
+        /// </summary>
+        public class ConfigurationData
+        {
+            public ApplicationMode ApplicationMode { get; set; } = ApplicationMode.LocalStorage;
+
+            public DataFormatType StorageMode { get; set; } = DataFormatType.Plain;
+
+            public bool IsSavingCredentialsForLocalSecretsAllowed { get; set; } = true;
+        }
+
+        public bool IsStarted => loadedPath != null && loadedPath == appSettings.AppSettingsFilePath;
+
+        public async Task Start()
+        {
+            await gate.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                if (IsStarted)
+                {
+                    return;
+                }
+                var path = appSettings.AppSettingsFilePath;
+                var data = Read(path);
+                if (!appSettings.IsAppInLockedMode)
+                {
+                    appSettings.ApplicationMode = data.ApplicationMode;
+                }
+                appSettings.StorageMode = data.StorageMode;
+                appSettings.IsSavingCredentialsForLocalSecretsAllowed = data.IsSavingCredentialsForLocalSecretsAllowed;
+                loadedPath = path;
+                logger.LogInformation("Configuration loaded from {Path}", path);
+            }
+            finally
+            {
+                gate.Release();
+            }
+        }
+
+        public void Save()
+        {
+            var path = appSettings.AppSettingsFilePath;
+            var data = new ConfigurationData
+            {
+                ApplicationMode = appSettings.IsAppInLockedMode ? Read(path).ApplicationMode : appSettings.ApplicationMode,
+                StorageMode = appSettings.StorageMode,
+                IsSavingCredentialsForLocalSecretsAllowed = appSettings.IsSavingCredentialsForLocalSecretsAllowed
+            };
+            Directory.CreateDirectory(Path.GetDirectoryName(path) ?? ".");
+            var temporaryPath = path + ".tmp";
+            File.WriteAllText(temporaryPath, JsonConvert.SerializeObject(data, Formatting.Indented, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None }));
+            File.Move(temporaryPath, path, true);
+            loadedPath = path;
+        }
+
+        private ConfigurationData Read(string path)
+        {
+            if (!File.Exists(path))
+            {
+                return new ConfigurationData();
+            }
+            try
+            {
+                return JsonConvert.DeserializeObject<ConfigurationData>(File.ReadAllText(path), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None }) ?? new ConfigurationData();
+            }
+            catch (Exception exception) when (exception is JsonException || exception is IOException)
+            {
+                logger.LogError(exception, "Configuration file {Path} cannot be read; defaults are used", path);
+                return new ConfigurationData();
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Threading.Tasks;
+using Dratanor.ConnectionManager.Common.Models;
+using Dratanor.ConnectionManager.Core.Proxy;
+using Rebex.Net;
+
+namespace Dratanor.ConnectionManager.Core.Managers
+{
+    /// <summary>
+    /// Signs an SSH connection in (host key check, password or private key, keyboard-interactive
+    /// questions through authenticationRequest) and returns the signed-in client. Implemented by
+    /// the sessions job (see /work/plan/core-A-deferred.md).
+    /// </summary>
+    public interface ISshLoginManager
+    {
+        Task<Ssh> SshLogin(SshSecret secret, EventHandler<SshAuthenticationRequestEventArgs> authenticationRequest, RebexSshProxy proxy);
+    }
+}

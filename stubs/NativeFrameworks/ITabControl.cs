@@ -1,0 +1,253 @@
+// Stands in for ITabControl of the app's native widget framework: a tab bar whose tabs show the
+// app's session and explorer views; selecting, closing or right-clicking a tab tells the delegate
+// (itemDidSelected:clickType:event:windowID:).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using AppKit;
+using CoreGraphics;
+using Foundation;
+using ObjCRuntime;
+using Dratanor.ConnectionManager.Mac.Native;
+
+namespace NativeFrameworks
+{
+	/// <summary>One tab of a tab control: a button that the console can click.</summary>
+	public class TabItemView : NSButton, IConsoleControl
+	{
+		internal TabItemView (ITabControl control, string identifier)
+		{
+			Control = control;
+			Identifier = identifier;
+			ButtonType = NSButtonType.PushOnPushOff;
+			Native.OnAction (this, _ => Click ());
+		}
+
+		public ITabControl Control { get; }
+
+		/// <summary>The view the tab shows when selected.</summary>
+		public NSView Content { get; internal set; }
+
+		public string ImageName { get; internal set; }
+
+		public string ColorName { get; internal set; }
+
+		/// <summary>0 explorer tab, 1 group member, 2 session, 3 SSH session (the app's tab modes).</summary>
+		public int DraggingType { get; internal set; }
+
+		public bool Loading { get; internal set; }
+
+		public bool CanShowFullScreen { get; internal set; }
+
+		/// <summary>A dialog window shown over this tab.</summary>
+		public IWindow Dialog { get; internal set; }
+
+		public void Click () => ITabControlStandIn.Report (Control, this, 0, null);
+
+		/// <summary>The close icon of a removable tab.</summary>
+		public void ClickClose ()
+		{
+			if (ITabControlStandIn.StateOf (Control).Removable)
+				ITabControlStandIn.Report (Control, this, 2, null);
+		}
+
+		/// <summary>The full-screen icon of a tab that can show full screen.</summary>
+		public void ClickFullScreen ()
+		{
+			if (CanShowFullScreen)
+				ITabControlStandIn.Report (Control, this, 3, null);
+		}
+
+		/// <summary>A right click: the delegate gets the event, whose window answers "control" with this tab control.</summary>
+		public void RightClick ()
+		{
+			var window = Window;
+			if (window is IWindow appWindow)
+				IWindowStandIn.StateOf (appWindow).Control = Control;
+			ITabControlStandIn.Report (Control, this, 0, new NSEvent (NSEventType.RightMouseDown, Frame.Location, window));
+		}
+
+		public override string Description => $"{GetType ().Name} \"{Title}\" ({Identifier})";
+
+		string IConsoleControl.ConsoleKind => "tab";
+
+		string IConsoleControl.ConsoleTitle => Title;
+
+		string IConsoleControl.ConsoleValue => (State == NSCellStateValue.On ? "selected" : string.Empty) + (Loading ? " loading" : string.Empty);
+
+		bool IConsoleControl.ConsoleEnabled => Enabled;
+
+		void IConsoleControl.ConsoleClick () => Click ();
+
+		/// <summary>Tabs take words: "close", "fullscreen", "menu" (right click).</summary>
+		void IConsoleControl.ConsoleType (string text)
+		{
+			switch (text?.Trim ()) {
+			case "close": ClickClose (); break;
+			case "fullscreen": ClickFullScreen (); break;
+			case "menu": RightClick (); break;
+			default: throw new InvalidOperationException ("A tab takes: close, fullscreen, menu.");
+			}
+		}
+
+		IEnumerable<NSObject> IConsoleControl.ConsoleChildren => Array.Empty<NSObject> ();
+	}
+
+	[NativeClass ("ITabControl")]
+	public static class ITabControlStandIn
+	{
+		public sealed class State
+		{
+			public NSObject Delegate;
+			public int Mode;
+			public bool Removable = true;
+			public string Selected;
+			public readonly List<TabItemView> Tabs = new List<TabItemView> ();
+			public NSView Bar;
+		}
+
+		const int BarHeight = 28;
+
+		static readonly ConditionalWeakTable<NSObject, State> states = new ConditionalWeakTable<NSObject, State> ();
+
+		public static State StateOf (NSObject control) => Native.StateOf (states, control);
+
+		public static IReadOnlyList<TabItemView> Tabs (ITabControl control) => StateOf (control).Tabs;
+
+		internal static void Report (ITabControl control, TabItemView tab, int clickType, NSEvent theEvent)
+		{
+			var windowID = (tab.Window as IWindow)?.WindowID ?? (control.Window as IWindow)?.WindowID;
+			Native.Send (StateOf (control).Delegate, "itemDidSelected:clickType:event:windowID:", new NSString (tab.Identifier), clickType, theEvent, windowID is null ? null : new NSString (windowID));
+		}
+
+		[Export ("delegate")] static NSObject Delegate (ITabControl self) => StateOf (self).Delegate;
+		[Export ("setDelegate:")] static void SetDelegate (ITabControl self, NSObject value) => StateOf (self).Delegate = value;
+		[Export ("mode")] static int Mode (ITabControl self) => StateOf (self).Mode;
+		[Export ("setMode:")] static void SetMode (ITabControl self, int value) => StateOf (self).Mode = value;
+		[Export ("removable")] static bool Removable (ITabControl self) => StateOf (self).Removable;
+		[Export ("setRemovable:")] static void SetRemovable (ITabControl self, bool value) => StateOf (self).Removable = value;
+		[Export ("selectedItem")] static string SelectedItem (ITabControl self) => StateOf (self).Selected;
+
+		[Export ("setSelectedItem:")]
+		static void SetSelectedItem (ITabControl self, string identifier)
+		{
+			var state = StateOf (self);
+			state.Selected = identifier;
+			Layout (self);
+		}
+
+		static NSView Bar (ITabControl self)
+		{
+			var state = StateOf (self);
+			if (state.Bar is null) {
+				state.Bar = new NSView { AutoresizingMask = NSViewResizingMask.WidthSizable | NSViewResizingMask.MinYMargin };
+				self.AddSubview (state.Bar);
+			}
+			return state.Bar;
+		}
+
+		/// <summary>Adds a tab, or renames an existing one (and gives it a new view when one is passed).</summary>
+		[Export ("insertItemWithTitle:identifier:maxTitle:image:color:view:draggingType:windowID:")]
+		static void InsertItem (ITabControl self, string title, string identifier, string maxTitle, string image, string colorName, NSView view, int draggingType, string windowID)
+		{
+			var state = StateOf (self);
+			var tab = state.Tabs.FirstOrDefault (item => item.Identifier == identifier);
+			if (tab is null) {
+				tab = new TabItemView (self, identifier) { DraggingType = draggingType, ImageName = image };
+				state.Tabs.Add (tab);
+				Bar (self).AddSubview (tab);
+			}
+			tab.Title = title ?? string.Empty;
+			if (colorName is not null)
+				tab.ColorName = colorName;
+			if (image is not null)
+				tab.Image = Native.Image (image);
+			if (view is not null) {
+				tab.Content?.RemoveFromSuperview ();
+				tab.Content = view;
+			}
+			Layout (self);
+		}
+
+		[Export ("removeItem:")]
+		static void RemoveItem (ITabControl self, string identifier)
+		{
+			var state = StateOf (self);
+			var tab = state.Tabs.FirstOrDefault (item => item.Identifier == identifier);
+			if (tab is null)
+				return;
+			state.Tabs.Remove (tab);
+			tab.RemoveFromSuperview ();
+			tab.Content?.RemoveFromSuperview ();
+			if (state.Selected == identifier) {
+				state.Selected = null;
+				var next = state.Tabs.LastOrDefault ();
+				Layout (self);
+				if (next is not null)
+					Report (self, next, 0, null);
+				return;
+			}
+			Layout (self);
+		}
+
+		[Export ("setLoadingTab:identifier:")]
+		static void SetLoadingTab (ITabControl self, bool loading, string identifier)
+		{
+			var tab = StateOf (self).Tabs.FirstOrDefault (item => item.Identifier == identifier);
+			if (tab is not null)
+				tab.Loading = loading;
+		}
+
+		[Export ("setCanShowFullScreen:identifier:")]
+		static void SetCanShowFullScreen (ITabControl self, bool canShowFullScreen, string identifier)
+		{
+			var tab = StateOf (self).Tabs.FirstOrDefault (item => item.Identifier == identifier);
+			if (tab is not null)
+				tab.CanShowFullScreen = canShowFullScreen;
+		}
+
+		/// <summary>A dialog that belongs to a tab: it is shown over that tab.</summary>
+		[Export ("prepareWindow:forTab:")]
+		static void PrepareWindow (ITabControl self, IWindow window, string identifier)
+		{
+			var tab = StateOf (self).Tabs.FirstOrDefault (item => item.Identifier == identifier);
+			if (tab is not null)
+				tab.Dialog = window;
+		}
+
+		[Export ("windowForItem:")]
+		static IWindow WindowForItem (ITabControl self, string identifier)
+		{
+			var tab = StateOf (self).Tabs.FirstOrDefault (item => item.Identifier == identifier);
+			return (tab?.Content?.Window ?? self.Window) as IWindow;
+		}
+
+		/// <summary>The bar along the top, tabs side by side; the selected tab's view fills the rest.</summary>
+		static void Layout (ITabControl self)
+		{
+			var state = StateOf (self);
+			var bounds = self.Bounds;
+			var bar = Bar (self);
+			bar.Frame = new CGRect (0, Math.Max (0, (double) bounds.Height - BarHeight), bounds.Width, BarHeight);
+			var width = state.Tabs.Count == 0 ? 0 : Math.Min (200.0, (double) bounds.Width / state.Tabs.Count);
+			for (int i = 0; i < state.Tabs.Count; i++) {
+				var tab = state.Tabs [i];
+				tab.Frame = new CGRect (width * i, 0, width, BarHeight);
+				var selected = tab.Identifier == state.Selected;
+				tab.State = selected ? NSCellStateValue.On : NSCellStateValue.Off;
+				if (tab.Content is null)
+					continue;
+				if (selected) {
+					if (tab.Content.Superview != self) {
+						self.AddSubview (tab.Content);
+						tab.Content.Frame = new CGRect (0, 0, bounds.Width, Math.Max (0, (double) bounds.Height - BarHeight));
+					}
+					tab.Content.Hidden = false;
+				} else {
+					tab.Content.RemoveFromSuperview ();
+				}
+			}
+		}
+	}
+}
