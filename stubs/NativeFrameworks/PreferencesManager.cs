@@ -1,7 +1,8 @@
 // Stands in for PreferencesManager of the native "ConnectionManagerUI" framework: the app's user
 // defaults (+shared, typed getters with and without defaults, setters, removeObject:,
 // synchronize). The values persist as JSON in a file: $DRATANOR_PREFERENCES_FILE when set, else
-// <ApplicationData>/Dratanor/Connection Manager/Preferences.json.
+// <ApplicationData>/Dratanor/Connection Manager/Preferences.json. Keys missing there are read from the
+// registered defaults the app ships beside the program (Preferences.defaults.json).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -24,13 +25,14 @@ namespace NativeFrameworks
 		static readonly object sync = new object ();
 		static Preferences shared;
 		static Dictionary<string, JsonNode> values;
+		static Dictionary<string, JsonNode> registeredDefaults;
 
 		public static string FilePath {
 			get {
 				var path = Environment.GetEnvironmentVariable (FileVariable);
 				if (!string.IsNullOrEmpty (path))
 					return path;
-				return Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData), "Dratanor", "Connection Manager", "Preferences.json");
+				return Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "Dratanor", "Connection Manager", "Preferences.json");
 			}
 		}
 
@@ -49,18 +51,24 @@ namespace NativeFrameworks
 
 		static void Load ()
 		{
-			values = new Dictionary<string, JsonNode> (StringComparer.Ordinal);
-			var path = FilePath;
+			values = Read (FilePath);
+			registeredDefaults = Read (Path.Combine (AppContext.BaseDirectory, "Preferences.defaults.json"));
+		}
+
+		static Dictionary<string, JsonNode> Read (string path)
+		{
+			var read = new Dictionary<string, JsonNode> (StringComparer.Ordinal);
 			if (!File.Exists (path))
-				return;
+				return read;
 			try {
 				if (JsonNode.Parse (File.ReadAllText (path)) is JsonObject root) {
 					foreach (var entry in root)
-						values [entry.Key] = entry.Value?.DeepClone ();
+						read [entry.Key] = entry.Value?.DeepClone ();
 				}
 			} catch (JsonException e) {
 				Console.Error.WriteLine ($"PreferencesManager: {path} is not valid JSON ({e.Message}); starting with empty preferences.");
 			}
+			return read;
 		}
 
 		static bool Save ()
@@ -94,7 +102,7 @@ namespace NativeFrameworks
 			if (key is null)
 				return null;
 			lock (sync)
-				return values.TryGetValue (key, out var value) ? value : null;
+				return values.TryGetValue (key, out var value) || registeredDefaults.TryGetValue (key, out value) ? value : null;
 		}
 
 		static void Put (string key, JsonNode value)
