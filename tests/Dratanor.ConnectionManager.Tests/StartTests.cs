@@ -52,7 +52,10 @@ namespace Dratanor.ConnectionManager.Tests
             finally
             {
                 HeadlessConsole.Quit();
-                NSApplication.WaitForExit(10000);
+                if (NSApplication.WaitForExit(10000))
+                {
+                    Directory.Delete(dataFolder, true);
+                }
             }
         }
 
