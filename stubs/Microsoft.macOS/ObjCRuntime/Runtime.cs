@@ -238,6 +238,8 @@ namespace ObjCRuntime
                 Trace ("-[<unknown 0x" + receiver.ToString ("x") + "> " + sel + "]");
                 return null;
             }
+            // From the most derived type up: a managed [Export] of an app subclass overrides the stand-in
+            // of its bound base class, as in Objective-C; send-super and wrapper types go to the stand-in.
             for (var type = obj.GetType (); type is not null && type != typeof (object); type = type.BaseType) {
                 if (!super && !IsWrapper (type)) {
                     var member = FindManagedExport (type, sel);
