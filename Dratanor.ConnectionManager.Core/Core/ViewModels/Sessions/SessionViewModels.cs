@@ -69,15 +69,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         SshSecret SshSecret { get; }
     }
 
-    public abstract class RdpSessionViewModel : TabViewModelBase<DummyRequest>, IRdpSessionViewModel
+    /// <summary>
+    /// The members every session tab declares for its native view.
+    /// </summary>
+    public abstract class SessionTabViewModelBase : TabViewModelBase<DummyRequest>, ISessionTabViewModel
     {
-        public abstract RdpSecret RdpSecret { get; }
-
-        /// <summary>
-        /// Raised with the connection's secret when the session must be created again
-        /// </summary>
-        public abstract IMvxInteraction<RdpSecret> RecreateSessionInteraction { get; }
-
         public abstract string SessionId { get; }
         public abstract bool IsReconnecting { get; }
         public abstract IMvxInteraction CloseSessionInteraction { get; }
@@ -91,20 +87,19 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public abstract bool IsClientEnabled { get; set; }
     }
 
-    public abstract class SecretServerRdpSessionViewModel : TabViewModelBase<DummyRequest>, IRdpSessionViewModel, ISecretSessionViewModel
+    public abstract class RdpSessionViewModel : SessionTabViewModelBase, IRdpSessionViewModel
     {
         public abstract RdpSecret RdpSecret { get; }
-        public abstract string SessionId { get; }
-        public abstract bool IsReconnecting { get; }
-        public abstract IMvxInteraction CloseSessionInteraction { get; }
-        public abstract IMvxInteraction<TakeScreenshotRequest> TakeScreenshotInteraction { get; }
-        public abstract IMvxCommand SetWaitStateCommand { get; }
-        public abstract IMvxCommand ConnectionSuccededCommand { get; }
-        public abstract IMvxCommand ConnectionLostCommand { get; }
-        public abstract IMvxCommand ConnectionErrorCommand { get; }
-        public abstract ISessionSecret Secret { get; }
-        public abstract bool RemovedFromView { get; set; }
-        public abstract bool IsClientEnabled { get; set; }
+
+        /// <summary>
+        /// Raised with the connection's secret when the session must be created again
+        /// </summary>
+        public abstract IMvxInteraction<RdpSecret> RecreateSessionInteraction { get; }
+    }
+
+    public abstract class SecretServerRdpSessionViewModel : SessionTabViewModelBase, IRdpSessionViewModel, ISecretSessionViewModel
+    {
+        public abstract RdpSecret RdpSecret { get; }
 
         public abstract SecretSession SecretSession { get; }
 
@@ -116,7 +111,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public abstract IMvxInteraction<RdpSecret> RecreateSecretSessionInteraction { get; }
     }
 
-    public abstract class SshSessionViewModel : TabViewModelBase<DummyRequest>, ISshSessionViewModel
+    public abstract class SshSessionViewModel : SessionTabViewModelBase, ISshSessionViewModel
     {
         public abstract SshSecret SshSecret { get; }
 
@@ -131,21 +126,9 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         /// Raised with a console key to send to the terminal as a Ctrl shortcut
         /// </summary>
         public abstract IMvxInteraction<ConsoleKey> ExecuteConsoleKeyInteraction { get; }
-
-        public abstract string SessionId { get; }
-        public abstract bool IsReconnecting { get; }
-        public abstract IMvxInteraction CloseSessionInteraction { get; }
-        public abstract IMvxInteraction<TakeScreenshotRequest> TakeScreenshotInteraction { get; }
-        public abstract IMvxCommand SetWaitStateCommand { get; }
-        public abstract IMvxCommand ConnectionSuccededCommand { get; }
-        public abstract IMvxCommand ConnectionLostCommand { get; }
-        public abstract IMvxCommand ConnectionErrorCommand { get; }
-        public abstract ISessionSecret Secret { get; }
-        public abstract bool RemovedFromView { get; set; }
-        public abstract bool IsClientEnabled { get; set; }
     }
 
-    public abstract class SecretServerSshSessionViewModel : TabViewModelBase<DummyRequest>, ISshSessionViewModel, ISecretSessionViewModel
+    public abstract class SecretServerSshSessionViewModel : SessionTabViewModelBase, ISshSessionViewModel, ISecretSessionViewModel
     {
         public abstract SshSecret SshSecret { get; }
 
@@ -156,18 +139,6 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public abstract IMvxInteraction<string[]> ExecuteCommandInteraction { get; }
 
         public abstract IMvxInteraction<ConsoleKey> ExecuteConsoleKeyInteraction { get; }
-
-        public abstract string SessionId { get; }
-        public abstract bool IsReconnecting { get; }
-        public abstract IMvxInteraction CloseSessionInteraction { get; }
-        public abstract IMvxInteraction<TakeScreenshotRequest> TakeScreenshotInteraction { get; }
-        public abstract IMvxCommand SetWaitStateCommand { get; }
-        public abstract IMvxCommand ConnectionSuccededCommand { get; }
-        public abstract IMvxCommand ConnectionLostCommand { get; }
-        public abstract IMvxCommand ConnectionErrorCommand { get; }
-        public abstract ISessionSecret Secret { get; }
-        public abstract bool RemovedFromView { get; set; }
-        public abstract bool IsClientEnabled { get; set; }
     }
 
     /// <summary>
