@@ -87,7 +87,7 @@ namespace Dratanor.ConnectionManager.Mac
         public override int ScreenshotsQueueLimit => (defaults["Env.ScreenshotsQueueLimit"] as NSNumber)?.Int32Value ?? 0;
         public override bool AltOrOptionAsMetaKey => defaults.BoolForKey("Env.OptionAsMetaKey", true);
 
-        public bool TrainingDialogWebLauncherHide
+        public override bool TrainingDialogWebLauncherHide
         {
             get => defaults.BoolForKey("Env.TrainingDialogWebLauncherHide", false);
             set
@@ -116,6 +116,7 @@ namespace Dratanor.ConnectionManager.Mac
         public override string DefaultAppDataFolder => DefaultDataFolder;
         public override string BackupFileName => "Dratanor Connection Manager.backup.json";
         public override string AppName => "Dratanor Connection Manager";
+        public override string AppVersion => AppDelegate.AppVersion;
         public override string AdjustableScreenshotIntervalList => defaults.StringForKey("Env.AdjustableScreenshotIntervalList", "");
         public override int ScreenshotIntervalMilliseconds => (int)defaults.IntForKey("Env.ScreenshotIntervalMilliseconds", 15000);
         public override string PreferredAuthentications => defaults.StringForKey("Env.PreferredAuthentications", "gssapi-with-mic,hostbased,keyboard-interactive,publickey,password");

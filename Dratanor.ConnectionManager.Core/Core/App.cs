@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Common.Constants;
 using Dratanor.ConnectionManager.Common.Interfaces;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
+using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
 using Dratanor.ConnectionManager.Core.Managers;
 using Dratanor.ConnectionManager.Core.ViewModels;
 using Microsoft.Extensions.Logging;
@@ -78,6 +79,34 @@ namespace Dratanor.ConnectionManager.Core
             await NavigationService.Navigate<RepositoriesViewModel, DummyRequest>(request).ConfigureAwait(true);
             await NavigationService.Navigate<ExplorerViewModel, DummyRequest>(request).ConfigureAwait(true);
             MvxLogHost.GetLog<AppStart>().LogInformation("Application started{Mode}", Arguments?.Locked == true ? " (locked)" : string.Empty);
+            _ = Task.Run(ShowWhatsNew);
+        }
+
+        /// <summary>
+        /// The first start of another version than the one last started on this data folder shows
+        /// "What's new" once (not the very first start); the version is recorded either way.
+        /// </summary>
+        private async Task ShowWhatsNew()
+        {
+            try
+            {
+                var version = appSettings.AppVersion;
+                var lastVersion = configurationManager.LastVersion;
+                if (version == lastVersion)
+                {
+                    return;
+                }
+                configurationManager.LastVersion = version;
+                configurationManager.Save();
+                if (lastVersion != null)
+                {
+                    await NavigationService.Navigate<AboutUpgradeDialogViewModel, bool, BoolDialogResponse>(true).ConfigureAwait(false);
+                }
+            }
+            catch (Exception exception)
+            {
+                MvxLogHost.GetLog<AppStart>().LogError(exception, "What's new could not be shown");
+            }
         }
 
         private static string[] ToArguments(object hint)

@@ -64,7 +64,8 @@ namespace NativeFrameworks
 
 		/// <summary>
 		/// size is the height in rows of 60 points (values above 100 are points); the content view
-		/// holds, in this order: title, message, error box, cancel button, confirm button, then the fields.
+		/// holds, in this order: title, message, cancel button (when there is one), confirm button,
+		/// then the fields; the error box joins them when the first error is shown.
 		/// </summary>
 		[Export ("initWithTitle:message:image:confirm:cancel:size:countOfInputs:errorType:delegate:")]
 		static NSObject Init (IAlert self, NSString title, NSString message, NSString image, NSString confirm, NSString cancel, double size, int countOfInputs, int errorType, NSObject @delegate)
@@ -82,9 +83,9 @@ namespace NativeFrameworks
 			state.ErrorBox = new NSBox (new CGRect (30, 56, 580, 24)) { BoxType = NSBoxType.Custom, Hidden = true };
 			state.Error = Label (string.Empty, new CGRect (0, 0, 580, 24));
 			state.ErrorBox.ContentView.AddSubview (state.Error);
-			content.AddSubview (state.ErrorBox);
 			state.Cancel = Button (self, cancel?.ToString (), 0, new CGRect (420, 16, 90, 28));
-			state.Cancel.Hidden = cancel is null;
+			if (cancel is null)
+				state.Cancel.RemoveFromSuperview ();
 			state.Confirm = Button (self, confirm?.ToString (), 1, new CGRect (520, 16, 90, 28));
 			state.Confirm.KeyEquivalent = "\r";
 			state.Cursor = (nfloat) (height - 100);
@@ -173,6 +174,8 @@ namespace NativeFrameworks
 			var state = StateOf (self);
 			state.Error.StringValue = error?.ToString () ?? string.Empty;
 			state.ErrorBox.Hidden = error is null;
+			if (state.ErrorBox.Superview is null)
+				self.ContentView.AddSubview (state.ErrorBox);
 			if (info is null)
 				return;
 			foreach (var entry in info) {

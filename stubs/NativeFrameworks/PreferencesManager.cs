@@ -26,6 +26,7 @@ namespace NativeFrameworks
 		static Preferences shared;
 		static Dictionary<string, JsonNode> values;
 		static Dictionary<string, JsonNode> registeredDefaults;
+		static string loadedPath;
 
 		public static string FilePath {
 			get {
@@ -49,9 +50,11 @@ namespace NativeFrameworks
 			}
 		}
 
+		/// <summary>Reads the file (again when the file named by the environment is another one now).</summary>
 		static void Load ()
 		{
-			values = Read (FilePath);
+			loadedPath = FilePath;
+			values = Read (loadedPath);
 			registeredDefaults = Read (Path.Combine (AppContext.BaseDirectory, "Preferences.defaults.json"));
 		}
 
@@ -79,7 +82,7 @@ namespace NativeFrameworks
 				var root = new JsonObject ();
 				foreach (var entry in values.OrderBy (entry => entry.Key, StringComparer.Ordinal))
 					root [entry.Key] = entry.Value?.DeepClone ();
-				var path = FilePath;
+				var path = loadedPath;
 				try {
 					var folder = Path.GetDirectoryName (Path.GetFullPath (path));
 					Directory.CreateDirectory (folder);
@@ -101,8 +104,11 @@ namespace NativeFrameworks
 		{
 			if (key is null)
 				return null;
-			lock (sync)
+			lock (sync) {
+				if (loadedPath != FilePath)
+					Load ();
 				return values.TryGetValue (key, out var value) || registeredDefaults.TryGetValue (key, out value) ? value : null;
+			}
 		}
 
 		static void Put (string key, JsonNode value)
@@ -110,6 +116,8 @@ namespace NativeFrameworks
 			if (key is null)
 				return;
 			lock (sync) {
+				if (loadedPath != FilePath)
+					Load ();
 				if (value is null)
 					values.Remove (key);
 				else

@@ -84,6 +84,13 @@ namespace Dratanor.ConnectionManager.Common.Interfaces
 
         bool DoNotShowWebBrowserError { get; set; }
 
+        bool TrainingDialogWebLauncherHide { get; set; }
+
+        /// <summary>
+        /// The application's version as its bundle gives it ("1.2-345").
+        /// </summary>
+        string AppVersion { get; }
+
         ApplicationMode ApplicationMode { get; set; }
 
         bool IsAppInLockedMode { get; }

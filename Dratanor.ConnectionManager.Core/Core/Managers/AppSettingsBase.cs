@@ -86,6 +86,10 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         public abstract bool DoNotShowWebBrowserError { get; set; }
 
+        public abstract bool TrainingDialogWebLauncherHide { get; set; }
+
+        public abstract string AppVersion { get; }
+
         public abstract ApplicationMode ApplicationMode { get; set; }
 
         public abstract bool IsAppInLockedMode { get; }

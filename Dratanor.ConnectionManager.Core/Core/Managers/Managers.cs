@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 
 namespace Dratanor.ConnectionManager.Core.Managers
 {
@@ -10,6 +11,11 @@ namespace Dratanor.ConnectionManager.Core.Managers
     public interface IConfigurationManager
     {
         bool IsStarted { get; }
+
+        /// <summary>
+        /// The version of the application last started on this data folder (null before the first).
+        /// </summary>
+        string LastVersion { get; set; }
 
         /// <summary>
         /// Loads the configuration once; later calls wait for the same load.
@@ -44,6 +50,11 @@ namespace Dratanor.ConnectionManager.Core.Managers
         /// Reports the error and closes the application.
         /// </summary>
         void ProcessFatalError(string message);
+
+        /// <summary>
+        /// Shows an error with its details (and help link) in the detailed error dialog.
+        /// </summary>
+        void ProcessError(ErrorDialogRequest request);
     }
 
     /// <summary>

@@ -10,8 +10,9 @@ using MvvmCross.Navigation;
 namespace Dratanor.ConnectionManager.Logger.Loggers
 {
     /// <summary>
-    /// Logs errors nobody handled and shows them in the error dialog (one dialog at a time; errors
-    /// raised while it is open are only logged). A fatal error closes the application after the
+    /// Logs errors nobody handled and shows them in the error dialog, and errors the core reports
+    /// with details in the detailed error dialog (one dialog at a time; errors raised while one is
+    /// open are only logged). A fatal error closes the application after the
     /// dialog. Never throws.
     /// </summary>
     public class ErrorProcessingManager : IErrorProcessingManager
@@ -32,7 +33,7 @@ namespace Dratanor.ConnectionManager.Logger.Loggers
             try
             {
                 logger.LogError(exception, "Unhandled exception");
-                _ = ShowError(new ErrorDialogRequest(exception?.GetBaseException().Message, isUnhandledException: true));
+                _ = ShowError<ErrorDialogViewModel>(new ErrorDialogRequest(exception?.GetBaseException().Message, isUnhandledException: true));
             }
             catch (Exception reportingException)
             {
@@ -45,7 +46,7 @@ namespace Dratanor.ConnectionManager.Logger.Loggers
             try
             {
                 logger.LogCritical("Fatal error: {Message}", message);
-                _ = ShowError(new ErrorDialogRequest(message, isUnhandledException: true, isFatal: true));
+                _ = ShowError<ErrorDialogViewModel>(new ErrorDialogRequest(message, isUnhandledException: true, isFatal: true));
             }
             catch (Exception reportingException)
             {
@@ -54,7 +55,21 @@ namespace Dratanor.ConnectionManager.Logger.Loggers
             }
         }
 
-        private async Task ShowError(ErrorDialogRequest request)
+        public void ProcessError(ErrorDialogRequest request)
+        {
+            try
+            {
+                logger.LogError("Error: {Message} {Details}", request.Message, request.Details);
+                _ = ShowError<ErrorSmartDialogViewModel>(request);
+            }
+            catch (Exception reportingException)
+            {
+                logger.LogError(reportingException, "Reporting an error failed");
+            }
+        }
+
+        private async Task ShowError<TViewModel>(ErrorDialogRequest request)
+            where TViewModel : DialogViewModelBase<ErrorDialogRequest, BoolDialogResponse>
         {
             if (System.Threading.Interlocked.Exchange(ref dialogOpen, 1) == 1)
             {
@@ -66,7 +81,7 @@ namespace Dratanor.ConnectionManager.Logger.Loggers
             }
             try
             {
-                await navigationService.Navigate<ErrorDialogViewModel, ErrorDialogRequest, BoolDialogResponse>(request).ConfigureAwait(false);
+                await navigationService.Navigate<TViewModel, ErrorDialogRequest, BoolDialogResponse>(request).ConfigureAwait(false);
             }
             catch (Exception exception)
             {

@@ -81,14 +81,29 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.Interactions
     /// </summary>
     public class ErrorDialogRequest
     {
-        public ErrorDialogRequest(string message, bool isUnhandledException = false, bool isFatal = false)
+        public ErrorDialogRequest(string message, bool isUnhandledException = false, bool isFatal = false, string title = null, string details = null, string link = null, string linkText = null)
         {
             Message = message;
             IsUnhandledException = isUnhandledException;
             IsFatal = isFatal;
+            Title = title;
+            Details = details;
+            Link = link;
+            LinkText = linkText;
         }
 
         public string Message { get; }
+
+        /// <summary>
+        /// Title, details and help link of the detailed error dialog (text keys or plain text).
+        /// </summary>
+        public string Title { get; }
+
+        public string Details { get; }
+
+        public string Link { get; }
+
+        public string LinkText { get; }
 
         public bool IsUnhandledException { get; }
 
@@ -96,5 +111,41 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.Interactions
         /// The application closes after the dialog.
         /// </summary>
         public bool IsFatal { get; }
+    }
+
+    /// <summary>
+    /// Input of the text prompt: its caption, label and button (text keys or plain text) and the
+    /// text it starts with.
+    /// </summary>
+    public class EnterTextRequest
+    {
+        public EnterTextRequest(string captionText, string labelText, string okButtonText = "ok_button", string text = null)
+        {
+            CaptionText = captionText;
+            LabelText = labelText;
+            OkButtonText = okButtonText;
+            Text = text;
+        }
+
+        public string CaptionText { get; }
+
+        public string LabelText { get; }
+
+        public string OkButtonText { get; }
+
+        public string Text { get; }
+    }
+
+    /// <summary>
+    /// The text entered in the text prompt (a cancelled prompt answers null).
+    /// </summary>
+    public class EnterTextResponse
+    {
+        public EnterTextResponse(string text)
+        {
+            Text = text;
+        }
+
+        public string Text { get; }
     }
 }

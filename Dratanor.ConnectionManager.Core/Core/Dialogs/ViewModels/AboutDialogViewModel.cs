@@ -1,21 +1,21 @@
 using System;
 using System.Reflection;
+using Dratanor.ConnectionManager.Common.Interfaces;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 using MvvmCross.Commands;
 
 namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 {
     /// <summary>
-    /// The About box: product, version and copyright.
+    /// The About box: product, version (the application bundle's) and copyright.
     /// </summary>
     public class AboutDialogViewModel : DialogViewModelBase<DummyRequest, BoolDialogResponse>
     {
-        public AboutDialogViewModel()
+        public AboutDialogViewModel(IAppSettings appSettings)
         {
             ExitCommand = new MvxCommand(Exit);
-            var assembly = typeof(AboutDialogViewModel).Assembly;
-            Version = assembly.GetName().Version?.ToString();
-            var copyright = assembly.GetCustomAttribute<AssemblyCopyrightAttribute>()?.Copyright;
+            Version = appSettings.AppVersion;
+            var copyright = typeof(AboutDialogViewModel).Assembly.GetCustomAttribute<AssemblyCopyrightAttribute>()?.Copyright;
             Copyright = string.IsNullOrEmpty(copyright) ? $"Copyright © {DateTime.Now.Year} Dratanor. All rights reserved." : copyright;
         }
 
@@ -29,5 +29,19 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         {
             CloseWithResponse(new BoolDialogResponse(true));
         }
+    }
+
+    /// <summary>
+    /// "What's new", shown once at the first start of a new version; the request says whether the
+    /// application was upgraded.
+    /// </summary>
+    public class AboutUpgradeDialogViewModel : DialogViewModelBase<bool, BoolDialogResponse>
+    {
+        public AboutUpgradeDialogViewModel()
+        {
+            ContinueCommand = new MvxCommand(() => CloseWithResponse(new BoolDialogResponse(true)));
+        }
+
+        public IMvxCommand ContinueCommand { get; }
     }
 }

@@ -1,93 +1,172 @@
-using MvvmCross.Commands;
+using Dratanor.ConnectionManager.Common.Interfaces;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
+using MvvmCross.Commands;
 
 namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 {
-    // Dialog view models of the dialogs job and the sessions job. They are declared (abstract, so
-    // nothing registers or shows them yet) with the members the native adapters use; the later
-    // jobs implement them (see /work/plan/core-A-deferred.md).
-
     /// <summary>
-    /// An error with details and a help link.
+    /// An error with details and a help link; OK closes it.
     /// </summary>
-    public abstract class ErrorSmartDialogViewModel : DialogViewModelBase<ErrorDialogRequest, BoolDialogResponse>
+    public class ErrorSmartDialogViewModel : DialogViewModelBase<ErrorDialogRequest, BoolDialogResponse>
     {
-        public abstract string Title { get; }
+        public ErrorSmartDialogViewModel()
+        {
+            OkCommand = new MvxCommand(() => CloseWithResponse(new BoolDialogResponse(true)));
+        }
 
-        public abstract string Message { get; }
+        public string Title { get; private set; }
 
-        public abstract string Details { get; }
+        public string Message { get; private set; }
 
-        public abstract string Link { get; }
+        public string Details { get; private set; }
 
-        public abstract string LinkText { get; }
+        public string Link { get; private set; }
 
-        public abstract IMvxCommand OkCommand { get; }
+        public string LinkText { get; private set; }
+
+        public IMvxCommand OkCommand { get; }
+
+        public override void Prepare(ErrorDialogRequest parameter)
+        {
+            base.Prepare(parameter);
+            Title = GetText(parameter.Title ?? "Error_Title");
+            Message = string.IsNullOrEmpty(parameter.Message) ? GetText("UnknownError_Message") : GetText(parameter.Message);
+            Details = parameter.Details;
+            Link = parameter.Link;
+            LinkText = string.IsNullOrEmpty(parameter.LinkText) ? null : GetText(parameter.LinkText);
+        }
     }
 
     /// <summary>
-    /// A web session's browser could not be used.
+    /// A web session's browser could not be used. "Don't show again" is kept in the settings at once.
     /// </summary>
-    public abstract class WebBrowserErrorDialogViewModel : DialogViewModelBase<NotificationRequest, NotificationResponse>, ISessionDialogViewModel
+    public class WebBrowserErrorDialogViewModel : DialogViewModelBase<NotificationRequest, NotificationResponse>, ISessionDialogViewModel
     {
-        public abstract bool ShowInfo { get; }
+        private readonly IAppSettings appSettings;
 
-        public abstract string Tag { get; set; }
+        public WebBrowserErrorDialogViewModel(IAppSettings appSettings)
+        {
+            this.appSettings = appSettings;
+            ConfirmCommand = new MvxCommand(() => CloseWithResponse(new NotificationResponse(true, false)));
+            CancelCommand = new MvxCommand(() => CloseWithResponse(new NotificationResponse(false, false)));
+        }
 
-        public abstract string Info { get; }
+        public bool ShowInfo => !string.IsNullOrEmpty(Info);
 
-        public abstract string Title { get; }
+        public string Tag { get; set; }
 
-        public abstract string Message { get; }
+        public string Info { get; private set; }
 
-        public abstract string Link { get; }
+        public string Title { get; private set; }
 
-        public abstract string LinkText { get; }
+        public string Message { get; private set; }
 
-        public abstract bool DoNotShowMore { get; set; }
+        public string Link { get; private set; }
 
-        public abstract IMvxCommand ConfirmCommand { get; }
+        public string LinkText { get; private set; }
 
-        public abstract IMvxCommand CancelCommand { get; }
+        public bool DoNotShowMore
+        {
+            get => appSettings.DoNotShowWebBrowserError;
+            set => appSettings.DoNotShowWebBrowserError = value;
+        }
+
+        public IMvxCommand ConfirmCommand { get; }
+
+        public IMvxCommand CancelCommand { get; }
+
+        public override void Prepare(NotificationRequest parameter)
+        {
+            base.Prepare(parameter);
+            Tag = parameter.Tag;
+            Title = GetText(parameter.Title ?? "WebBrowserError_Title");
+            Message = parameter.Message == null ? null : GetText(parameter.Message);
+            Info = parameter.Info == null ? null : GetText(parameter.Info);
+            Link = parameter.LinkToOpen;
+            LinkText = parameter.LinkButtonCaption == null ? null : GetText(parameter.LinkButtonCaption);
+        }
     }
 
     /// <summary>
-    /// A usage tip shown over a session.
+    /// A usage tip shown over a web launcher's session. "Don't show again" is kept in the settings at once.
     /// </summary>
-    public abstract class TrainingDialogViewModel : DialogViewModelBase<NotificationRequest, BoolDialogResponse>, ISessionDialogViewModel
+    public class TrainingDialogViewModel : DialogViewModelBase<NotificationRequest, BoolDialogResponse>, ISessionDialogViewModel
     {
-        public abstract string Tag { get; set; }
+        private readonly IAppSettings appSettings;
 
-        public abstract string TipText { get; }
+        public TrainingDialogViewModel(IAppSettings appSettings)
+        {
+            this.appSettings = appSettings;
+            ConfirmCommand = new MvxCommand(() => CloseWithResponse(new BoolDialogResponse(true)));
+        }
 
-        public abstract string Link { get; }
+        public string Tag { get; set; }
 
-        public abstract string Title { get; }
+        public string TipText { get; private set; }
 
-        public abstract string Message { get; }
+        public string Link { get; private set; }
 
-        public abstract bool DoNotShowMore { get; set; }
+        public string Title { get; private set; }
 
-        public abstract IMvxCommand ConfirmCommand { get; }
+        public string Message { get; private set; }
+
+        public bool DoNotShowMore
+        {
+            get => appSettings.TrainingDialogWebLauncherHide;
+            set => appSettings.TrainingDialogWebLauncherHide = value;
+        }
+
+        public IMvxCommand ConfirmCommand { get; }
+
+        /// <summary>
+        /// The request's info is the tip.
+        /// </summary>
+        public override void Prepare(NotificationRequest parameter)
+        {
+            base.Prepare(parameter);
+            Tag = parameter.Tag;
+            Title = GetText(parameter.Title ?? "Training_Title");
+            Message = parameter.Message == null ? null : GetText(parameter.Message);
+            TipText = parameter.Info == null ? null : GetText(parameter.Info);
+            Link = parameter.LinkToOpen;
+        }
     }
 
     /// <summary>
-    /// Asks for one line of text (e.g. a tab or group name).
+    /// Asks for one line of text (e.g. a tab or group name); Save answers the text, Cancel null.
     /// </summary>
-    public abstract class EnterTextDialogViewModel : DialogViewModelBase<DummyRequest, BoolDialogResponse>
+    public class EnterTextDialogViewModel : DialogViewModelBase<EnterTextRequest, EnterTextResponse>
     {
-        public abstract string CaptionText { get; }
+        public EnterTextDialogViewModel()
+        {
+            SaveCommand = new MvxCommand(() => CloseWithResponse(new EnterTextResponse(Text)), () => !string.IsNullOrWhiteSpace(Text));
+            CancelCommand = new MvxCommand(() => CloseWithResponse(null));
+        }
 
-        public abstract string LabelText { get; }
+        public string CaptionText { get; private set; }
 
-        public abstract string OkButtonText { get; }
+        public string LabelText { get; private set; }
 
-        public abstract string Text { get; set; }
+        public string OkButtonText { get; private set; }
 
-        public abstract IMvxCommand SaveCommand { get; }
+        public string Text { get; set; }
 
-        public abstract IMvxCommand CancelCommand { get; }
+        public IMvxCommand SaveCommand { get; }
+
+        public IMvxCommand CancelCommand { get; }
+
+        public override void Prepare(EnterTextRequest parameter)
+        {
+            base.Prepare(parameter);
+            CaptionText = GetText(parameter.CaptionText);
+            LabelText = GetText(parameter.LabelText);
+            OkButtonText = GetText(parameter.OkButtonText);
+            Text = parameter.Text;
+        }
     }
+
+    // Declared (abstract, so nothing registers or shows it yet) with the members its native
+    // adapter uses; the local-data job implements it.
 
     /// <summary>
     /// Creates (or re-creates) the encrypted local storage with a password.

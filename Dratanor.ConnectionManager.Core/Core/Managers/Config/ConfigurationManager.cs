@@ -13,7 +13,8 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
 {
     /// <summary>
     /// Keeps the application configuration in the settings file of the data folder (JSON): the
-    /// application mode, the storage format and whether credentials of local secrets may be saved.
+    /// application mode, the storage format, whether credentials of local secrets may be saved and
+    /// the last version of the application started on it.
     /// </summary>
     public class ConfigurationManager : IConfigurationManager
     {
@@ -37,7 +38,11 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
             public DataFormatType StorageMode { get; set; } = DataFormatType.Plain;
 
             public bool IsSavingCredentialsForLocalSecretsAllowed { get; set; } = true;
+
+            public string LastVersion { get; set; }
         }
+
+        public string LastVersion { get; set; }
 
         public bool IsStarted => loadedPath != null && loadedPath == appSettings.AppSettingsFilePath;
 
@@ -58,6 +63,7 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
                 }
                 appSettings.StorageMode = data.StorageMode;
                 appSettings.IsSavingCredentialsForLocalSecretsAllowed = data.IsSavingCredentialsForLocalSecretsAllowed;
+                LastVersion = data.LastVersion;
                 loadedPath = path;
                 logger.LogInformation("Configuration loaded from {Path}", path);
             }
@@ -74,7 +80,8 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
             {
                 ApplicationMode = appSettings.IsAppInLockedMode ? Read(path).ApplicationMode : appSettings.ApplicationMode,
                 StorageMode = appSettings.StorageMode,
-                IsSavingCredentialsForLocalSecretsAllowed = appSettings.IsSavingCredentialsForLocalSecretsAllowed
+                IsSavingCredentialsForLocalSecretsAllowed = appSettings.IsSavingCredentialsForLocalSecretsAllowed,
+                LastVersion = LastVersion
             };
             Directory.CreateDirectory(Path.GetDirectoryName(path) ?? ".");
             var temporaryPath = path + ".tmp";

@@ -1,0 +1,194 @@
+// Stands in for DialogProvider of the native "ConnectionManagerUI" framework: the window in which
+// the app shows its dialog adapters (About, Notify, Error, ErrorSmart, WebBrowserError, Training,
+// EnterText, CreateStorage, LauncherPromptField, SecretStepUpMfa, Connect, ConnectionDialog,
+// Reconnecting). One generic renderer, not a view per dialog: it reads the adapter's protocol (the
+// [ProtocolMember]s of the binding interfaces the adapter implements) and shows its texts as
+// labels, its URLs as links, its settable values as fields and check boxes, and its methods as
+// buttons that send the adapter's selectors back. After each use the adapter is read again.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using AppKit;
+using CoreGraphics;
+using Foundation;
+using ObjCRuntime;
+
+namespace NativeFrameworks
+{
+	[NativeClass ("DialogProvider")]
+	public static class DialogProviderStandIn
+	{
+		[Export ("createWindow")]
+		static NSWindow CreateWindow ()
+		{
+			return new NSWindow (new CGRect (0, 0, 520, 360), NSWindowStyle.Titled | NSWindowStyle.Closable, NSBackingStore.Buffered, false);
+		}
+
+		/// <summary>Fills the window from the adapter and shows it; waitUntilDone runs it modally until it closes.</summary>
+		[Export ("showDialog::waitUntilDone:error:")]
+		static bool ShowDialog (NSObject adapter, NSWindow window, bool waitUntilDone, IntPtr error)
+		{
+			var members = adapter.GetType ().GetInterfaces ()
+				.SelectMany (type => type.GetCustomAttributes (typeof (ProtocolMemberAttribute), false).Cast<ProtocolMemberAttribute> ())
+				.GroupBy (member => member.Selector).Select (group => group.First ()).ToList ();
+			var items = new List<DialogItem> ();
+			foreach (var member in members) {
+				var item = DialogItem.For (adapter, member, members, () => Refresh (items));
+				if (item is not null)
+					items.Add (item);
+			}
+			var content = window.ContentView;
+			nfloat y = content.Frame.Height - 40;
+			foreach (var item in items) {
+				item.Frame = new CGRect (20, y, content.Frame.Width - 40, 24);
+				content.AddSubview (item);
+				y -= 30;
+			}
+			Refresh (items);
+			var title = members.FirstOrDefault (member => member.Name is "Title" or "CaptionText" or "AppName");
+			window.Title = title is null ? string.Empty : Native.Ask<string> (adapter, title.GetterSelector ?? title.Selector, null) ?? string.Empty;
+			window.MakeKeyAndOrderFront (null);
+			if (waitUntilDone) {
+				var observer = NSNotificationCenter.DefaultCenter.AddObserver (new NSString ("NSWindowWillCloseNotification"), _ => NSApplication.SharedApplication.StopModal (), window);
+				NSApplication.SharedApplication.RunModalForWindow (window);
+				NSNotificationCenter.DefaultCenter.RemoveObserver (observer);
+			}
+			return true;
+		}
+
+		/// <summary>Reads every value again (the adapter's view model may have changed them).</summary>
+		static void Refresh (List<DialogItem> items)
+		{
+			foreach (var item in items)
+				item.Read ();
+		}
+	}
+
+	/// <summary>One member of an adapter's protocol as a control: label, link, textfield, secure, checkbox or button.</summary>
+	public sealed class DialogItem : NSView, IConsoleControl
+	{
+		readonly NSObject adapter;
+		readonly ProtocolMemberAttribute member;
+		readonly Action changed;
+		Func<string> title = () => string.Empty;
+		Func<bool> visible = () => true;
+		string value;
+		bool on;
+
+		DialogItem (NSObject adapter, ProtocolMemberAttribute member, string kind, Action changed) : base (new CGRect (0, 0, 480, 24))
+		{
+			this.adapter = adapter;
+			this.member = member;
+			this.changed = changed;
+			Kind = kind;
+		}
+
+		public string Kind { get; }
+
+		string Getter => member.GetterSelector ?? member.Selector;
+
+		/// <summary>
+		/// The control for a protocol member, or null for members the window does not show: a tag,
+		/// values of other types, the captions of buttons and links (they title those), and a read-only flag.
+		/// </summary>
+		internal static DialogItem For (NSObject adapter, ProtocolMemberAttribute member, List<ProtocolMemberAttribute> members, Action changed)
+		{
+			string Text (string name)
+			{
+				var found = members.FirstOrDefault (other => other.IsProperty && other.Name == name);
+				return found is null ? null : Native.Ask<string> (adapter, found.GetterSelector ?? found.Selector, null);
+			}
+			bool Has (string name) => members.Any (other => other.IsProperty && other.Name == name);
+
+			if (!member.IsProperty) {
+				var parameters = member.ParameterType ?? Array.Empty<Type> ();
+				if (parameters.Length == 1)
+					return new DialogItem (adapter, member, member.Name.Contains ("Password") ? "secure" : "textfield", changed) { title = () => Words (member.Name) };
+				if (parameters.Length > 1)
+					return null;
+				// onConfirm is titled by ConfirmButtonName (onSave also by OkButtonText); a caption
+				// that is there but empty hides the button.
+				var verb = member.Name.StartsWith ("On", StringComparison.Ordinal) ? member.Name.Substring (2) : member.Name;
+				var captions = new List<string> { verb + "ButtonName", verb + "ButtonText" };
+				if (verb is "Save" or "Confirm")
+					captions.Add ("OkButtonText");
+				var caption = captions.FirstOrDefault (Has);
+				var only = members.Count (other => !other.IsProperty && (other.ParameterType ?? Array.Empty<Type> ()).Length == 0) == 1;
+				var fallback = verb == "Cancel" && only ? "Close" : Words (verb);
+				return new DialogItem (adapter, member, "button", changed) {
+					title = () => caption is null ? fallback : Text (caption),
+					visible = () => caption is null || !string.IsNullOrEmpty (Text (caption)),
+				};
+			}
+			if (member.Name == "Tag" || member.Name.EndsWith ("ButtonName", StringComparison.Ordinal) || member.Name.EndsWith ("ButtonText", StringComparison.Ordinal) || member.Name is "LinkTitle" or "LinkText")
+				return null;
+			var show = "Show" + member.Name;
+			Func<bool> shown = Has (show) ? () => Native.Ask (adapter, members.First (other => other.Name == show).GetterSelector, false) : () => true;
+			if (member.PropertyType == typeof (bool))
+				return member.SetterSelector is null ? null : new DialogItem (adapter, member, "checkbox", changed) { title = () => Words (member.Name) };
+			if (member.PropertyType != typeof (string))
+				return null;
+			if (member.SetterSelector is not null)
+				return new DialogItem (adapter, member, "textfield", changed) { title = () => Words (member.Name) };
+			var linkTitle = member.Name switch { "LinkURL" => "LinkTitle", "Link" => "LinkText", _ => null };
+			var item = new DialogItem (adapter, member, "label", changed) { visible = () => shown () && !string.IsNullOrEmpty (Native.Ask<string> (adapter, member.GetterSelector ?? member.Selector, null)) };
+			item.title = () => item.IsLink ? (linkTitle is null ? Words (member.Name) : Text (linkTitle) ?? Words (member.Name)) : item.value;
+			return item;
+		}
+
+		static string Words (string name) => Regex.Replace (name, "(?<=[a-z])(?=[A-Z])", " ");
+
+		bool IsLink => Kind == "label" && Uri.TryCreate (value, UriKind.Absolute, out var uri) && (uri.Scheme == "http" || uri.Scheme == "https");
+
+		/// <summary>Reads the member's value from the adapter and shows or hides the control.</summary>
+		internal void Read ()
+		{
+			if (member.IsProperty && member.PropertyType == typeof (bool))
+				on = Native.Ask (adapter, Getter, false);
+			else if (member.IsProperty)
+				value = Native.Ask<string> (adapter, Getter, null);
+			Hidden = !visible ();
+		}
+
+		public string ConsoleKind => IsLink ? "link" : Kind;
+
+		public string ConsoleTitle => title () ?? string.Empty;
+
+		public string ConsoleValue => Kind switch {
+			"checkbox" => on ? "on" : "off",
+			"textfield" => value ?? string.Empty,
+			"secure" => new string ('•', value?.Length ?? 0),
+			_ => string.Empty,
+		};
+
+		public bool ConsoleEnabled => true;
+
+		/// <summary>A button sends its selector, a link opens its URL, a check box sends the other state.</summary>
+		public void ConsoleClick ()
+		{
+			if (IsLink)
+				NSWorkspace.SharedWorkspace.OpenUrl (new NSUrl (value));
+			else if (Kind == "button")
+				Native.Send (adapter, member.Selector);
+			else if (Kind == "checkbox")
+				Native.Send (adapter, member.SetterSelector, !on);
+			else
+				return;
+			changed ();
+		}
+
+		/// <summary>A field hands the text to the adapter: a value through its setter, a method as its argument.</summary>
+		public void ConsoleType (string text)
+		{
+			if (Kind is not ("textfield" or "secure"))
+				throw new InvalidOperationException ("a " + ConsoleKind + " takes no text");
+			Native.Send (adapter, member.IsProperty ? member.SetterSelector : member.Selector, new NSString (text));
+			if (!member.IsProperty)
+				value = text;
+			changed ();
+		}
+
+		public IEnumerable<NSObject> ConsoleChildren => Array.Empty<NSObject> ();
+	}
+}
