@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Dratanor.ConnectionManager.Common.Constants;
+using Dratanor.ConnectionManager.Common.Models.Security;
+using Dratanor.ConnectionManager.SecureStrings;
 
 namespace Dratanor.ConnectionManager.LocalStorage
 {
@@ -31,6 +33,17 @@ namespace Dratanor.ConnectionManager.LocalStorage
         public string Name { get; set; }
 
         public bool IsFavorite { get; set; }
+
+        public CredentialsType CredentialsType { get; set; }
+
+        public string UserName { get; set; }
+
+        public SecStr Password { get; set; }
+
+        /// <summary>
+        /// Name of the mapped Secret Server secret (CredentialsType.Secret).
+        /// </summary>
+        public string SecretName { get; set; }
 
         public DateTime Created { get; set; }
 

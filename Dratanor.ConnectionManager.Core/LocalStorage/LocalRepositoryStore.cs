@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Dratanor.ConnectionManager.Common.Interfaces;
 using Dratanor.ConnectionManager.Common.Interfaces.Security;
+using Dratanor.ConnectionManager.Common.Models.Security;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Logging;
 using Newtonsoft.Json;
@@ -55,10 +56,17 @@ namespace Dratanor.ConnectionManager.LocalStorage
         LocalSecret AddSecret(string parentFolderId, LocalSecret secret);
 
         /// <summary>
-        /// Replaces name, favourite flag and (for connections) type and model of the stored entity
-        /// with the same id.
+        /// Replaces name, favourite flag, credentials and (for connections) type and model of the
+        /// stored entity with the same id.
         /// </summary>
         void Update(LocalEntity entity);
+
+        /// <summary>
+        /// The entry whose credentials apply to the entity: itself with its own (local or mapped),
+        /// when it inherits the first folder above that does not inherit in turn; null when that
+        /// has none.
+        /// </summary>
+        LocalEntity ResolveCredentials(string id);
 
         void SetFavorite(IEnumerable<string> ids, bool favorite);
 
@@ -249,6 +257,10 @@ namespace Dratanor.ConnectionManager.LocalStorage
                 var stored = FindEntity(entity.Id, out _, out _) ?? throw new ArgumentException($"No entry {entity.Id} in the local repository", nameof(entity));
                 stored.Name = entity.Name;
                 stored.IsFavorite = entity.IsFavorite;
+                stored.CredentialsType = entity.CredentialsType;
+                stored.UserName = entity.UserName;
+                stored.Password = entity.Password;
+                stored.SecretName = entity.SecretName;
                 stored.Modified = DateTime.Now;
                 if (stored is LocalSecret storedSecret && entity is LocalSecret secret)
                 {
@@ -256,6 +268,24 @@ namespace Dratanor.ConnectionManager.LocalStorage
                     storedSecret.Secret = secret.Secret;
                 }
             });
+        }
+
+        public LocalEntity ResolveCredentials(string id)
+        {
+            lock (sync)
+            {
+                EnsureLoaded();
+                var entity = FindEntity(id, out _, out _);
+                if (entity?.CredentialsType != CredentialsType.Inherit)
+                {
+                    return entity?.CredentialsType is CredentialsType.Local or CredentialsType.Secret ? entity : null;
+                }
+                // Up the folders while they inherit in turn; a folder without credentials ends it.
+                var path = new List<LocalFolder>();
+                FindPath(data.Folders, data.Secrets, id, path);
+                var folder = path.AsEnumerable().Reverse().FirstOrDefault(above => above.CredentialsType != CredentialsType.Inherit);
+                return folder?.CredentialsType is CredentialsType.Local or CredentialsType.Secret ? folder : null;
+            }
         }
 
         public void SetFavorite(IEnumerable<string> ids, bool favorite)

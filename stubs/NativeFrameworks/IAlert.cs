@@ -413,20 +413,23 @@ namespace NativeFrameworks
 		/// <summary>
 		/// The credentials block. Normal: type, user name, password, secret button (button 2),
 		/// parent path, header, value. Bulk: type, user name, marker, password, marker, secret
-		/// button, marker, parent path, header, value.
+		/// button, marker, parent path, header, value. strings holds six texts (the caption, the
+		/// section title, the user name, password, secret and credential labels), then the types.
 		/// </summary>
 		[Export ("addCredentials:currentValue:bulk:disabled:bottom:")]
 		static void AddCredentials (IAlert self, NSArray strings, int currentValue, bool bulk, bool disabled, int bottom)
 		{
+			var texts = (strings ?? new NSArray ()).Select (text => text.ToString ()).ToList ();
+			string Text (int index) => index < texts.Count ? texts [index] : string.Empty;
 			var type = new NSPopUpButton (CGRect.Empty, false) { Enabled = !disabled };
-			Fill (type, strings);
+			Fill (type, NSArray.FromStrings (texts.Skip (6).ToArray ()));
 			type.SelectItem ((nint) currentValue);
 			var typeSlot = Add (self, "popup", type, () => NSNumber.FromInt64 (type.IndexOfSelectedItem), value => type.SelectItem ((nint) (Native.Number (value)?.Int64Value ?? -1)));
 			Native.OnAction (type, _ => Changed (self, typeSlot.Index, 0));
-			AddEdit (self, new NSTextField { Enabled = !disabled });
+			AddEdit (self, new NSTextField { Enabled = !disabled, PlaceholderString = Text (2) });
 			if (bulk)
 				AddMarker (self);
-			AddEdit (self, new NSSecureTextField { Enabled = !disabled });
+			AddEdit (self, new NSSecureTextField { Enabled = !disabled, PlaceholderString = Text (3) });
 			if (bulk)
 				AddMarker (self);
 			var secret = new NSButton { Enabled = !disabled };

@@ -1,3 +1,8 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Core.Interactions;
 using Dratanor.ConnectionManager.Core.ViewModels;
@@ -15,15 +20,51 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 
     /// <summary>
     /// Base of modal dialogs: prepared with a request, closed with a response that completes the
-    /// navigation that opened the dialog.
+    /// navigation that opened the dialog; keeps the validation errors of its members.
     /// </summary>
-    public abstract class DialogViewModelBase<TRequest, TResponse> : ViewModelBase<TRequest>, IMvxViewModel<TRequest, TResponse>
+    public abstract class DialogViewModelBase<TRequest, TResponse> : ViewModelBase<TRequest>, IMvxViewModel<TRequest, TResponse>, INotifyDataErrorInfo
         where TResponse : class
     {
         private readonly MvxInteraction<UpdateCommandsRequest> updateCommandsInteraction = new MvxInteraction<UpdateCommandsRequest>();
         private bool closed;
 
+        private readonly Dictionary<string, string> errors = new Dictionary<string, string>();
+
         public TaskCompletionSource<object> CloseCompletionSource { get; set; }
+
+        public event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged;
+
+        public bool HasErrors => errors.Count > 0;
+
+        /// <summary>
+        /// The message of the first error found.
+        /// </summary>
+        public string ErrorMessage => errors.Values.FirstOrDefault();
+
+        /// <summary>
+        /// The error of a member (by name), none when it is valid.
+        /// </summary>
+        public IEnumerable GetErrors(string propertyName)
+        {
+            return propertyName != null && errors.TryGetValue(propertyName, out var error) ? new[] { error } : Array.Empty<string>();
+        }
+
+        /// <summary>
+        /// Records the error of a member (a null message clears it).
+        /// </summary>
+        protected void SetError(string propertyName, string message)
+        {
+            if (message == null ? errors.Remove(propertyName) : !errors.TryGetValue(propertyName, out var old) || old != message)
+            {
+                if (message != null)
+                {
+                    errors[propertyName] = message;
+                }
+                ErrorsChanged?.Invoke(this, new DataErrorsChangedEventArgs(propertyName));
+                RaisePropertyChanged(nameof(HasErrors));
+                RaisePropertyChanged(nameof(ErrorMessage));
+            }
+        }
 
         /// <summary>
         /// Asks the dialog's view to re-evaluate its buttons.

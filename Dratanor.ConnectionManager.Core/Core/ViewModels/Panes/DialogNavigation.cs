@@ -1,5 +1,8 @@
 using System;
+using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
 using Microsoft.Extensions.Logging;
 using MvvmCross;
 using MvvmCross.Commands;
@@ -10,7 +13,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 {
     /// <summary>
     /// Opens the dialog view model of a command by its type name, when that dialog is part of the
-    /// application. Commands whose dialog is not there cannot execute.
+    /// application (declared and not abstract). Commands whose dialog is not there cannot execute.
     /// </summary>
     public static class DialogNavigation
     {
@@ -23,7 +26,34 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 
         public static bool IsAvailable(string dialogViewModelName)
         {
-            return Find(dialogViewModelName) != null;
+            return Find(dialogViewModelName) is { IsAbstract: false };
+        }
+
+        /// <summary>
+        /// A command that opens a dialog with the request it builds when it runs.
+        /// </summary>
+        public static IMvxCommand Command(Func<string> dialogViewModelName, Func<object> request, Func<bool> canExecute)
+        {
+            return new MvxAsyncCommand(
+                () => Navigate(Mvx.IoCProvider.Resolve<IMvxNavigationService>(), dialogViewModelName(), request()),
+                () => canExecute() && dialogViewModelName() != null && IsAvailable(dialogViewModelName()));
+        }
+
+        /// <summary>
+        /// Opens the dialog with its request and answers its response (null when it was cancelled).
+        /// </summary>
+        public static async Task<object> Navigate(IMvxNavigationService navigationService, string dialogViewModelName, object request)
+        {
+            var type = Find(dialogViewModelName);
+            var dialog = type;
+            while (!dialog.IsGenericType || dialog.GetGenericTypeDefinition() != typeof(DialogViewModelBase<,>))
+            {
+                dialog = dialog.BaseType;
+            }
+            var navigate = typeof(IMvxNavigationService).GetMethods().Single(method => method.Name == nameof(IMvxNavigationService.Navigate) && method.GetGenericArguments().Length == 3);
+            var task = (Task)navigate.MakeGenericMethod(type, dialog.GetGenericArguments()[0], dialog.GetGenericArguments()[1]).Invoke(navigationService, new[] { request, CancellationToken.None });
+            await task.ConfigureAwait(true);
+            return task.GetType().GetProperty(nameof(Task<object>.Result)).GetValue(task);
         }
 
         /// <summary>

@@ -59,10 +59,10 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             // Dialogs, imports, exports, launching and Secret Server access are later parts of
             // the application: these commands open their dialog when it is there.
             ConnectCommand = Add(DialogNavigation.Unavailable("Launching connections"));
-            EditSelectedItemCommand = Add(DialogNavigation.Command(() => EditDialogName, CanEdit));
-            CreateFolderCommand = Add(DialogNavigation.Command(() => "CreateFolderDialogViewModel", () => CanCreateHere));
-            CreateRdpSecretCommand = Add(DialogNavigation.Command(() => "CreateRdpSecretDialogViewModel", () => CanCreateHere));
-            CreateSshSecretCommand = Add(DialogNavigation.Command(() => "CreateSshSecretDialogViewModel", () => CanCreateHere));
+            EditSelectedItemCommand = Add(DialogNavigation.Command(() => EditDialogName, EditRequest, CanEdit));
+            CreateFolderCommand = Add(DialogNavigation.Command(() => "CreateFolderDialogViewModel", () => new CreateFolderRequest(CreateTargetFolderId), () => CanCreateHere));
+            CreateRdpSecretCommand = Add(DialogNavigation.Command(() => "CreateRdpSecretDialogViewModel", () => new RdpSecretRequest(CreateTargetFolderId), () => CanCreateHere));
+            CreateSshSecretCommand = Add(DialogNavigation.Command(() => "CreateSshSecretDialogViewModel", () => new SshSecretRequest(CreateTargetFolderId), () => CanCreateHere));
             CreateSshGroupCommand = Add(DialogNavigation.Unavailable("Creating SSH groups"));
             ExportSelectedItemCommand = Add(DialogNavigation.Command(() => "ExportEntityDialogViewModel", () => CanCopy));
             ImportFromJsonCommand = Add(DialogNavigation.Command(() => "SelectFileDialogViewModel", () => CanImportHere));
@@ -349,6 +349,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 
         protected RepositoryEntityViewModel PasteTarget => CreateTarget;
 
+        /// <summary>
+        /// Folder id of CreateTarget; null for the root of the repository.
+        /// </summary>
+        private string CreateTargetFolderId => (CreateTarget as FolderViewModel)?.Id;
+
         private bool CanCreateHere => InCurrentFolder ? CanAdd : CanCreate;
 
         private bool CanImportHere => CanCreateHere;
@@ -377,6 +382,20 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
                     _ => null
                 };
             }
+        }
+
+        /// <summary>
+        /// The request of the edit dialog for the targets.
+        /// </summary>
+        private object EditRequest()
+        {
+            var ids = Targets.Select(target => target.Id).ToList();
+            return Targets.FirstOrDefault() switch
+            {
+                FolderViewModel => new EditFolderRequest(ids),
+                SecretViewModel secret when secret.Type == SecretType.SSH => new SshSecretRequest(null, ids),
+                _ => new RdpSecretRequest(null, ids)
+            };
         }
 
         protected bool IsWritableLocal(RepositoryEntityViewModel entity)

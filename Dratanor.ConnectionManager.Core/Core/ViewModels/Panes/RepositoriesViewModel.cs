@@ -45,10 +45,10 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 
             // Dialogs, imports, exports, launching and Secret Server access are later parts of
             // the application: these commands open their dialog when it is there.
-            CreateFolderCommand = Add(DialogNavigation.Command(() => "CreateFolderDialogViewModel", () => CanAdd));
-            EditFolderCommand = Add(DialogNavigation.Command(() => Targets.Count > 1 ? "BulkEditFoldersDialogViewModel" : "EditFolderDialogViewModel", () => CanModify));
-            CreateRdpSecretCommand = Add(DialogNavigation.Command(() => "CreateRdpSecretDialogViewModel", () => CanAdd));
-            CreateSshSecretCommand = Add(DialogNavigation.Command(() => "CreateSshSecretDialogViewModel", () => CanAdd));
+            CreateFolderCommand = Add(DialogNavigation.Command(() => "CreateFolderDialogViewModel", () => new CreateFolderRequest(TargetFolderId), () => CanAdd));
+            EditFolderCommand = Add(DialogNavigation.Command(() => Targets.Count > 1 ? "BulkEditFoldersDialogViewModel" : "EditFolderDialogViewModel", () => new EditFolderRequest(Targets.Select(target => target.Id)), () => CanModify));
+            CreateRdpSecretCommand = Add(DialogNavigation.Command(() => "CreateRdpSecretDialogViewModel", () => new RdpSecretRequest(TargetFolderId), () => CanAdd));
+            CreateSshSecretCommand = Add(DialogNavigation.Command(() => "CreateSshSecretDialogViewModel", () => new SshSecretRequest(TargetFolderId), () => CanAdd));
             ExportSelectedItemCommand = Add(DialogNavigation.Command(() => "ExportEntityDialogViewModel", () => CanCopy));
             ImportFromJsonCommand = Add(DialogNavigation.Command(() => "SelectFileDialogViewModel", () => CanAdd));
             ImportFromCsvCommand = Add(DialogNavigation.Command(() => "ImportCsvDialogViewModel", () => CanAdd));
@@ -128,6 +128,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         public bool CanFavorite => Targets.Any(target => target is FolderViewModel && IsWritableLocal(target) && !target.IsFavorite);
 
         public bool CanUnfavorite => Targets.Any(target => target is FolderViewModel && IsWritableLocal(target) && target.IsFavorite);
+
+        /// <summary>
+        /// The selected folder's id; null for a repository (its root).
+        /// </summary>
+        private string TargetFolderId => (Targets.FirstOrDefault() as FolderViewModel)?.Id;
 
         private RepositoryViewModel SelectedRepository => Targets.Count == 1 ? Targets[0] as RepositoryViewModel : null;
 

@@ -60,14 +60,21 @@ namespace MvvmCross.Platforms.Mac.Views
             TakeRequest();
         }
 
+        [ThreadStatic]
+        private static MvxViewModelRequest currentRequest;
+
         /// <summary>
         /// Constructs a view controller of viewType for request. The request is handed to the
         /// controller's base constructor, so the view model is already there while the subclass
-        /// constructor runs; controllers constructed inside that constructor do not get it.
+        /// constructor runs. A controller constructed inside that constructor whose view model type
+        /// the request's view model has (a block of the dialog, such as its credentials) takes the
+        /// current request too, as MvvmCross patches a missing request with the current one.
         /// </summary>
         public static NSViewController CreateForRequest(Type viewType, MvxViewModelRequest request)
         {
             requestForNextController = request;
+            var outerRequest = currentRequest;
+            currentRequest = request;
             try
             {
                 return (NSViewController)Activator.CreateInstance(viewType);
@@ -80,13 +87,26 @@ namespace MvvmCross.Platforms.Mac.Views
             finally
             {
                 requestForNextController = null;
+                currentRequest = outerRequest;
             }
         }
 
         private void TakeRequest()
         {
-            Request = requestForNextController;
+            Request = requestForNextController ?? (currentRequest is MvxViewModelInstanceRequest current && FitsViewModel(current.ViewModelInstance) ? current : null);
             requestForNextController = null;
+        }
+
+        private bool FitsViewModel(IMvxViewModel viewModel)
+        {
+            for (var type = GetType(); type != null; type = type.BaseType)
+            {
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(MvxViewController<>))
+                {
+                    return type.GetGenericArguments()[0].IsInstanceOfType(viewModel);
+                }
+            }
+            return false;
         }
 
         public MvxViewModelRequest Request { get; set; }
