@@ -1,5 +1,6 @@
 // Generated-style binding of the native class RepositoryEntityModel, which the PropertiesPanelAdapter
-// protocol returns but no file in the tree binds. The app fills it by mapping, so it has no bound members yet.
+// protocol returns but no file in the tree binds. The app fills it by mapping from the entity's view
+// model (same-named members); the properties panel shows its name.
 
 #nullable enable
 
@@ -38,6 +39,8 @@ namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding {
 		{
 			IsDirectBinding = GetType ().Assembly == global::ApiDefinition.Messaging.this_assembly;
 		}
+
+		public virtual string? Name { get; set; }
 
 		/// <summary>Why the entity can't be opened, or null when it can; the properties panel explains it.</summary>
 		public virtual global::Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding.AccessSecretError? AccessSecretError { get; set; }

@@ -128,7 +128,7 @@ namespace NativeFrameworks
 		{
 			var item = Adapter.SelectedItem;
 			var inaccessible = Adapter.PropertiesInaccessibleInfo;
-			title.StringValue = inaccessible is not null ? inaccessible.Title ?? string.Empty : item?.ToString () ?? string.Empty;
+			title.StringValue = inaccessible is not null ? inaccessible.Title ?? string.Empty : item?.Name ?? string.Empty;
 			edit.Enabled = Adapter.CanEdit;
 			checkIn.Hidden = item is null;
 		}

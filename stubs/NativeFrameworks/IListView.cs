@@ -88,6 +88,8 @@ namespace NativeFrameworks
 					IListItemStandIn.ReportClick (this, ListChange.ItemReleased);
 				return;
 			}
+			// A click puts the list in focus, as a mouse click on a list does.
+			List.Window?.MakeFirstResponder (List);
 			IListViewStandIn.Select (List, this, pinned: false);
 		}
 
@@ -504,6 +506,10 @@ namespace NativeFrameworks
 				: source.Item;
 			Native.Send (state.Delegate, "contentWillDragged:into:", content, target.Item);
 		}
+
+		/// <summary>Edit > Select All while the list is in focus (the standard action on the responder chain).</summary>
+		[Export ("selectAll:")]
+		static void SelectAllAction (IListView self, NSObject sender) => SelectAll (self, true);
 
 		/// <summary>Command-A (select true) or Escape (select false, clear true).</summary>
 		public static void SelectAll (IListView list, bool select)

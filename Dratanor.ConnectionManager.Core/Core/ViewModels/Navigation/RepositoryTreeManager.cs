@@ -250,9 +250,13 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
 
         private void SynchronizeChildren(RepositoryEntityViewModel parent, List<LocalFolder> folders, List<LocalSecret> secrets, MvxObservableCollection<FolderViewModel> folderViewModels, MvxObservableCollection<SecretViewModel> secretViewModels, Dictionary<string, RepositoryEntityViewModel> previous, Dictionary<string, RepositoryEntityViewModel> current)
         {
+            // A renamed or (un)starred entity is shown again by replacing its list, as the views
+            // read names and stars when a list changes.
+            var shownChanged = false;
             var newFolders = folders.OrderBy(folder => folder.Name, StringComparer.CurrentCultureIgnoreCase).Select(folder =>
             {
                 var viewModel = previous.TryGetValue(folder.Id, out var existing) && existing is FolderViewModel existingFolder ? existingFolder : new FolderViewModel(folder.Id);
+                shownChanged |= viewModel.Name != folder.Name || viewModel.IsFavorite != folder.IsFavorite;
                 Fill(viewModel, folder, parent);
                 current[folder.Id] = viewModel;
                 SynchronizeChildren(viewModel, folder.Folders, folder.Secrets, viewModel.Folders, viewModel.Secrets, previous, current);
@@ -261,15 +265,16 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
             var newSecrets = secrets.OrderBy(secret => secret.Name, StringComparer.CurrentCultureIgnoreCase).Select(secret =>
             {
                 var viewModel = previous.TryGetValue(secret.Id, out var existing) && existing is SecretViewModel existingSecret ? existingSecret : new SecretViewModel(secret.Id);
+                shownChanged |= viewModel.Name != secret.Name || viewModel.IsFavorite != secret.IsFavorite;
                 Fill(viewModel, secret, parent);
                 current[secret.Id] = viewModel;
                 return viewModel;
             }).ToList();
-            if (!folderViewModels.SequenceEqual(newFolders))
+            if (shownChanged || !folderViewModels.SequenceEqual(newFolders))
             {
                 folderViewModels.ReplaceWith(newFolders);
             }
-            if (!secretViewModels.SequenceEqual(newSecrets))
+            if (shownChanged || !secretViewModels.SequenceEqual(newSecrets))
             {
                 secretViewModels.ReplaceWith(newSecrets);
             }
