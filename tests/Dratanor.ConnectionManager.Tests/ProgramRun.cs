@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Threading;
 using AppKit;
+using Dratanor.ConnectionManager.LocalStorage;
+using MvvmCross;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
 using Xunit;
 
 namespace Dratanor.ConnectionManager.Tests
@@ -44,6 +47,16 @@ namespace Dratanor.ConnectionManager.Tests
         }
 
         public string DataFolder { get; }
+
+        /// <summary>Writes the local repository of a data folder as the program keeps it.</summary>
+        public static void WriteRepository(string dataFolder, LocalRepositoryData data)
+        {
+            var settings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, Converters = { new StringEnumConverter() } };
+            File.WriteAllText(Path.Combine(dataFolder, "ConnectionManager.dat"), JsonConvert.SerializeObject(data, settings));
+        }
+
+        /// <summary>The local repository as the running program holds it.</summary>
+        public static LocalRepositoryData Repository => Mvx.IoCProvider.Resolve<ILocalRepositoryStore>().Data;
 
         /// <summary>The index of the first listed control of that kind whose title is that text, once there is one (-1 after 10 s).</summary>
         public static int WaitFor(string kind, string title)

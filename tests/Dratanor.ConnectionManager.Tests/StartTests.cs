@@ -1,11 +1,8 @@
 using System;
-using System.IO;
 using System.Linq;
 using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.LocalStorage;
 using AppKit;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 using Xunit;
 
 namespace Dratanor.ConnectionManager.Tests
@@ -24,8 +21,7 @@ namespace Dratanor.ConnectionManager.Tests
                 var data = new LocalRepositoryData();
                 data.Folders.Add(new LocalFolder { Id = Guid.NewGuid().ToString(), Name = "Servers" });
                 data.Secrets.Add(new LocalSecret { Id = Guid.NewGuid().ToString(), Name = "Build host", Type = SecretType.RDP, Secret = new RdpSecret { Port = "3389" } });
-                var settings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, Converters = { new StringEnumConverter() } };
-                File.WriteAllText(Path.Combine(dataFolder, "ConnectionManager.dat"), JsonConvert.SerializeObject(data, settings));
+                ProgramRun.WriteRepository(dataFolder, data);
             });
             Assert.True(HeadlessConsole.WaitFor(() => Row("Local Connections") >= 0), HeadlessConsole.Windows());
 

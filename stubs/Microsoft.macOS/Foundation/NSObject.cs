@@ -27,6 +27,7 @@ namespace Foundation
     {
         NativeHandle handle;
         readonly Dictionary<string, Timer> pendingPerforms = new Dictionary<string, Timer> ();
+        readonly int mainThreadRun = MainThread.Run;
 
         public NSObject ()
         {
@@ -134,9 +135,17 @@ namespace Foundation
 
         // ---- main thread --------------------------------------------------------------------
 
-        public void InvokeOnMainThread (Action action) => MainThread.Invoke (action);
+        public void InvokeOnMainThread (Action action)
+        {
+            if (!MainThread.IsStale (mainThreadRun))
+                MainThread.Invoke (action);
+        }
 
-        public void BeginInvokeOnMainThread (Action action) => MainThread.BeginInvoke (action);
+        public void BeginInvokeOnMainThread (Action action)
+        {
+            if (!MainThread.IsStale (mainThreadRun))
+                MainThread.BeginInvoke (action);
+        }
 
         public void InvokeOnMainThread (Selector sel, NSObject obj) => MainThread.Invoke (() => Runtime.SendVoid (Handle, sel.Handle, obj));
 
@@ -215,11 +224,22 @@ namespace Foundation
         static Action<Action> post;
         static Action<Action> send;
 
+        /// <summary>Counts the run loops installed and removed: odd while a run loop runs, even between runs.</summary>
+        public static int Run { get; private set; }
+
+        /// <summary>
+        /// An object made while an earlier run loop ran belongs to an application that has ended:
+        /// what it sends to the main thread is dropped (a later Main in the process starts afresh).
+        /// </summary>
+        public static bool IsStale (int run) => (run & 1) == 1 && run != Run;
+
         /// <summary>Installed by the run loop: how to queue work on the main thread, and how to run it there and wait.</summary>
         public static void Install (Action<Action> postAction, Action<Action> sendAction)
         {
             post = postAction;
             send = sendAction;
+            if ((Run & 1) == (postAction is null ? 1 : 0))
+                Run++;
         }
 
         public static void Invoke (Action action)

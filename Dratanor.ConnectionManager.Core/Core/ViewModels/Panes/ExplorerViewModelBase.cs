@@ -524,7 +524,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             loadedItems = LoadItems().ToList();
             ContentType = GetContentType();
             FolderParents.ReplaceWith(Breadcrumb());
-            ShowItems();
+            ShowItems(true);
         }
 
         protected virtual IEnumerable<RepositoryEntityViewModel> Breadcrumb()
@@ -568,7 +568,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             Reload();
         }
 
-        private void ShowItems()
+        /// <summary>
+        /// Shows the loaded rows filtered and sorted; after a reload the list is replaced even when
+        /// the same rows stay, as the view reads names and stars when the list changes.
+        /// </summary>
+        private void ShowItems(bool reloaded = false)
         {
             IEnumerable<RepositoryEntityViewModel> items = loadedItems;
             if (!string.IsNullOrEmpty(textForFiltering))
@@ -576,7 +580,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
                 items = items.Where(item => item.Name?.IndexOf(textForFiltering, StringComparison.CurrentCultureIgnoreCase) >= 0);
             }
             var sorted = Sort(items).ToList();
-            if (!Content.SequenceEqual(sorted))
+            if (reloaded || !Content.SequenceEqual(sorted))
             {
                 Content.ReplaceWith(sorted);
             }
