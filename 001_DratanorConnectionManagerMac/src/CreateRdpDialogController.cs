@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
 using Dratanor.ConnectionManager.Core.Interactions;
-using Dratanor.ConnectionManager.Mac.Common;
 using Foundation;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.ViewModels;

@@ -39,6 +39,8 @@ namespace NativeFrameworks
 			public readonly List<string> Tabs = new List<string> ();
 			public AlertSlot TabSlot;
 			public int SelectedTab;
+			/// <summary>The tab that select:atStart: chose for the controls added next (-1: the last tab added).</summary>
+			public int PlacingTab = -1;
 			public int X, Y;
 			public NSArray TableContent;
 			public AlertSlot Table;
@@ -204,7 +206,7 @@ namespace NativeFrameworks
 		static AlertSlot Add (IAlert self, string kind, NSView view, Func<NSObject> get, Action<NSObject> set)
 		{
 			var state = StateOf (self);
-			var slot = new AlertSlot { Index = state.Slots.Count, Kind = kind, View = view, Tab = Math.Max (0, state.Tabs.Count - 1), Get = get, Set = set };
+			var slot = new AlertSlot { Index = state.Slots.Count, Kind = kind, View = view, Tab = state.PlacingTab >= 0 ? state.PlacingTab : Math.Max (0, state.Tabs.Count - 1), Get = get, Set = set };
 			state.Slots.Add (slot);
 			if (view is not null && view.Superview is null)
 				Place (self, view);
@@ -495,6 +497,7 @@ namespace NativeFrameworks
 		{
 			var state = StateOf (self);
 			state.Tabs.Add (name?.ToString () ?? string.Empty);
+			state.PlacingTab = -1;
 			if (state.TabSlot is null) {
 				var selector = new NSPopUpButton (new CGRect (30, state.Cursor, 580, 24), false);
 				state.TabSlot = Add (self, "tabs", selector, () => NSNumber.FromInt32 (state.SelectedTab), value => SelectTab (self, Native.Number (value)?.Int32Value ?? 0));
@@ -517,7 +520,11 @@ namespace NativeFrameworks
 		}
 
 		[Export ("select:atStart:")]
-		static void Select (IAlert self, int step, bool atStart) => SelectTab (self, step);
+		static void Select (IAlert self, int step, bool atStart)
+		{
+			StateOf (self).PlacingTab = step;
+			SelectTab (self, step);
+		}
 
 		[Export ("startTab")] static int StartTab (IAlert self) => StateOf (self).SelectedTab;
 		[Export ("setStartTab:")] static void SetStartTab (IAlert self, int value) => SelectTab (self, value);

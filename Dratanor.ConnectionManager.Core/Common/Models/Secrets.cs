@@ -58,7 +58,18 @@ namespace Dratanor.ConnectionManager.Common.Models
 
         public bool IsSmartCardRedirectionEnabled { get; set; }
 
+        /// <summary>
+        /// Local drives are shared: all of them when LocalDrives is empty, else those listed.
+        /// </summary>
+        public bool IsLocalDrivesEnabled { get; set; }
+
         public List<string> LocalDrives { get; set; } = new List<string>();
+
+        public bool RunAsAdmin { get; set; }
+
+        public bool RemapMacShortcutsToWindows { get; set; }
+
+        public bool IsRecordAudio { get; set; }
 
         public string GatewayHostName { get; set; }
 

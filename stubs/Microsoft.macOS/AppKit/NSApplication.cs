@@ -493,8 +493,10 @@ namespace AppKit
             try {
                 var commandLine = System.IO.File.ReadAllText ($"/proc/{process.Id}/cmdline").Replace ('\0', ' ');
                 var own = System.IO.File.ReadAllText ($"/proc/{Environment.ProcessId}/cmdline").Replace ('\0', ' ');
-                var assembly = System.Reflection.Assembly.GetEntryAssembly ()?.GetName ().Name;
-                return assembly is not null && commandLine.Contains (assembly) && own.Contains (assembly);
+                // The entry assembly by its path (without extension, as the app host is named), so
+                // that a test host of another checkout is not taken for this program.
+                var assembly = System.IO.Path.ChangeExtension (System.Reflection.Assembly.GetEntryAssembly ()?.Location, null);
+                return !string.IsNullOrEmpty (assembly) && commandLine.Contains (assembly) && own.Contains (assembly);
             } catch (Exception) {
                 return false;
             }

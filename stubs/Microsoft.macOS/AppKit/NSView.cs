@@ -416,7 +416,7 @@ namespace AppKit
 
         public Selector Action { get; set; }
 
-        internal Action Handler { get; }
+        internal Action Handler { get; set; }
 
         public virtual NSView View { get; internal set; }
 
@@ -446,6 +446,11 @@ namespace AppKit
 
         public NSClickGestureRecognizer (Action action) : base (action)
         {
+        }
+
+        public NSClickGestureRecognizer (Action<NSClickGestureRecognizer> action)
+        {
+            Handler = () => action (this);
         }
 
         public virtual nint NumberOfClicksRequired { get; set; } = 1;

@@ -278,6 +278,10 @@ namespace Foundation
         public virtual string [] GetDirectoryContent (string path, out NSError error)
         {
             error = null;
+            // A Mac lists its mounted volumes in /Volumes; where there is none, this machine's
+            // mounted disks (their mount points) stand in for them.
+            if (Path.TrimEndingDirectorySeparator (path) == "/Volumes" && !Directory.Exists (path))
+                return DriveInfo.GetDrives ().Where (drive => drive.DriveType is DriveType.Fixed or DriveType.Removable or DriveType.Network or DriveType.CDRom).Select (drive => drive.Name).Distinct ().ToArray ();
             try {
                 return Directory.EnumerateFileSystemEntries (path).Select (Path.GetFileName).ToArray ();
             } catch (Exception e) {

@@ -427,7 +427,7 @@ namespace AppKit
 
             public string ConsoleTitle => button.Title;
 
-            public string ConsoleValue => IsToggle ? (button.State == NSCellStateValue.On ? "on" : "off") : string.Empty;
+            public string ConsoleValue => IsToggle ? (button.State == NSCellStateValue.On ? "on" : button.State == NSCellStateValue.Mixed ? "mixed" : "off") : string.Empty;
 
             public bool ConsoleEnabled => button.Enabled;
 

@@ -86,4 +86,30 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.Interactions
         {
         }
     }
+
+    /// <summary>
+    /// Input of the local drives dialog: the drives an RDP connection shares now.
+    /// </summary>
+    public class LocalDrivesRequest
+    {
+        public LocalDrivesRequest(IEnumerable<string> drives)
+        {
+            Drives = drives.ToList();
+        }
+
+        public IReadOnlyList<string> Drives { get; }
+    }
+
+    /// <summary>
+    /// The drives chosen in the local drives dialog.
+    /// </summary>
+    public class LocalDrivesResponse
+    {
+        public LocalDrivesResponse(IEnumerable<string> drives)
+        {
+            Drives = drives.ToList();
+        }
+
+        public IReadOnlyList<string> Drives { get; }
+    }
 }
