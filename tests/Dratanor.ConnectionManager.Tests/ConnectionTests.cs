@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using AppKit;
 using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Common.Models.Security;
@@ -114,9 +115,15 @@ namespace Dratanor.ConnectionManager.Tests
             // Gamma has no credentials: nothing passes on below it.
             OpenFolder("Gamma");
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Low"));
-            HeadlessConsole.Menu("File/New Folder");
+            // The menu item comes back once the first dialog's command has ended.
+            for (var tries = 0; HeadlessConsole.Menu("File/New Folder").Contains("is disabled") && tries < 50; tries++)
+            {
+                Thread.Sleep(100);
+            }
             Assert.True(ProgramRun.WaitFor("label", "Folder name") >= 0, HeadlessConsole.Windows());
             Assert.Equal(-1, HeadlessConsole.Find("label", "Local Connections/Gamma"));
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Cancel"));
+            Assert.True(HeadlessConsole.WaitFor(() => !Mac.AppPresenter.DialogShown), HeadlessConsole.Windows());
         }
 
         [Fact]
@@ -128,7 +135,9 @@ namespace Dratanor.ConnectionManager.Tests
             HeadlessConsole.Menu("Edit/Cut");
             OpenFolder("Alpha");
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Inner"));
-            Assert.Contains("is disabled", HeadlessConsole.Menu("Edit/Paste"));
+            HeadlessConsole.Menu("Edit/Paste");
+            Assert.Equal(new[] { "Alpha", "Beta" }, ProgramRun.Repository.Folders.Select(folder => folder.Name));
+            Assert.Equal("Inner", ProgramRun.Repository.Folders[0].Folders.Single().Name);
 
             HeadlessConsole.Click(HeadlessConsole.Find("row", "  Beta"));
             HeadlessConsole.Menu("Edit/Paste");

@@ -47,11 +47,17 @@ namespace Dratanor.ConnectionManager.Tests
             var feedVersion = "99.1";
             using var server = new HttpListener { Prefixes = { $"http://127.0.0.1:{port}/" } };
             server.Start();
+            // The feed server ends with the listener; its last wait is observed here, not reported by the app.
             _ = Task.Run(async () =>
             {
                 while (server.IsListening)
                 {
-                    var context = await server.GetContextAsync();
+                    var waiting = server.GetContextAsync();
+                    var context = await waiting.ContinueWith(task => task.Exception == null && task.IsCompletedSuccessfully ? task.Result : null);
+                    if (context == null)
+                    {
+                        return;
+                    }
                     var feed = Encoding.UTF8.GetBytes($"<update><version>{feedVersion}</version><url>http://127.0.0.1:{port}/setup.dmg</url><changelog>Faster tree loading.</changelog></update>");
                     context.Response.OutputStream.Write(feed);
                     context.Response.Close();
@@ -74,6 +80,8 @@ namespace Dratanor.ConnectionManager.Tests
             server.Stop();
             HeadlessConsole.Menu(AppMenu + "Check for Updates…");
             Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Any(control => control.Title.StartsWith("Unable to check for updates. Network error"))), HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
+            Assert.True(HeadlessConsole.WaitFor(() => !Mac.AppPresenter.DialogShown), HeadlessConsole.Windows());
         }
 
         [Fact]

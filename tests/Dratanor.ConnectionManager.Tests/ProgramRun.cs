@@ -67,6 +67,8 @@ namespace Dratanor.ConnectionManager.Tests
 
         public void Dispose()
         {
+            // A dialog that is closing leaves the app's presenter first (it outlives the run).
+            HeadlessConsole.WaitFor(() => !Mac.AppPresenter.DialogShown, 2000);
             HeadlessConsole.Quit();
             if (thread.Join(10000))
             {

@@ -7,8 +7,6 @@ using Dratanor.ConnectionManager.Common.Models.Security;
 using Dratanor.ConnectionManager.LocalStorage;
 using Foundation;
 using MvvmCross;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 using Xunit;
 
 namespace Dratanor.ConnectionManager.Tests
@@ -30,8 +28,7 @@ namespace Dratanor.ConnectionManager.Tests
                 {
                     data.Secrets.Add(new LocalSecret { Id = Guid.NewGuid().ToString(), Name = name, Type = SecretType.RDP, CredentialsType = CredentialsType.Local, UserName = "alice", Secret = new RdpSecret { ComputerName = name.Replace(" ", string.Empty), Port = "3389" } });
                 }
-                var settings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All, Converters = { new StringEnumConverter() } };
-                File.WriteAllText(Path.Combine(dataFolder, "ConnectionManager.dat"), JsonConvert.SerializeObject(data, settings));
+                ProgramRun.WriteRepository(dataFolder, data);
             });
             Assert.True(HeadlessConsole.WaitFor(() => Row("Local Connections") >= 0), HeadlessConsole.Windows());
             HeadlessConsole.Click(Row("Local Connections"));
