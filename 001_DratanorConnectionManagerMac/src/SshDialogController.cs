@@ -3,7 +3,6 @@ using CoreGraphics;
 using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
-using Dratanor.ConnectionManager.Core.Transport.Ssh;
 using Dratanor.ConnectionManager.Mac.Native;
 using Foundation;
 using MvvmCross.ViewModels;

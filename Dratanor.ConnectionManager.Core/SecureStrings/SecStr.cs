@@ -74,6 +74,14 @@ namespace Dratanor.ConnectionManager.SecureStrings
             action(GetPlainText());
         }
 
+        /// <summary>
+        /// Hands the plain text to the function only for the duration of the call; answers its result.
+        /// </summary>
+        public T UseString<T>(Func<string, T> function)
+        {
+            return function(GetPlainText());
+        }
+
         public SecStr Copy()
         {
             var (handle, count) = GetHandle();

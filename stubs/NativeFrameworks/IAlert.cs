@@ -39,6 +39,8 @@ namespace NativeFrameworks
 			public readonly List<string> Tabs = new List<string> ();
 			public AlertSlot TabSlot;
 			public int SelectedTab;
+			/// <summary>The tab that fields added now belong to: the last one added, or the one selected since.</summary>
+			public int AddingTab;
 			public int X, Y;
 			public NSArray TableContent;
 			public AlertSlot Table;
@@ -204,7 +206,7 @@ namespace NativeFrameworks
 		static AlertSlot Add (IAlert self, string kind, NSView view, Func<NSObject> get, Action<NSObject> set)
 		{
 			var state = StateOf (self);
-			var slot = new AlertSlot { Index = state.Slots.Count, Kind = kind, View = view, Tab = Math.Max (0, state.Tabs.Count - 1), Get = get, Set = set };
+			var slot = new AlertSlot { Index = state.Slots.Count, Kind = kind, View = view, Tab = state.AddingTab, Get = get, Set = set };
 			state.Slots.Add (slot);
 			if (view is not null && view.Superview is null)
 				Place (self, view);
@@ -243,7 +245,8 @@ namespace NativeFrameworks
 
 		/// <summary>
 		/// A text field. A section header ("empty") or a disabled field takes one index; any other
-		/// takes two: the text, then its marker (the error sign showError:info: puts beside it).
+		/// takes two: the text, then its marker (the error sign showError:info: puts beside it). A
+		/// clear button ("clear") takes the index right after the text.
 		/// </summary>
 		[Export ("addTextFieldWithName:info:")]
 		static void AddTextField (IAlert self, NSString name, NSDictionary info)
@@ -271,6 +274,7 @@ namespace NativeFrameworks
 					Native.Send (StateOf (self).Delegate, "controlTextDidClear:", button);
 				});
 				self.ContentView.AddSubview (clear);
+				Add (self, "clear", clear, () => new NSString (clear.Title), value => clear.Title = value?.ToString () ?? string.Empty);
 			}
 			if (disabled is not null)
 				return;
@@ -279,15 +283,21 @@ namespace NativeFrameworks
 			Add (self, "marker", marker, () => new NSString (marker.StringValue), value => marker.StringValue = value?.ToString () ?? string.Empty);
 		}
 
-		/// <summary>A pop-up; its value is the chosen row (NSNumber). Choosing from the presets (type 35) reports change type 1.</summary>
+		/// <summary>
+		/// A pop-up; its value is the chosen row (NSNumber). The presets (type 35) count from 1 in
+		/// their value and default (0: none chosen, "Custom"; a number set chooses that row), and
+		/// the check box just before them, which turns them on, reports change type 1. In the
+		/// "multiple values" pop-ups (types 3 and 7) the first row is a placeholder valued -1.
+		/// </summary>
 		[Export ("addPopUpButtonWithName:image:values:type:defaultValue:")]
 		static void AddPopUpButton (IAlert self, NSString name, NSString image, NSArray values, int type, int defaultValue)
 		{
 			Caption (self, name?.ToString ());
 			var popUp = new NSPopUpButton (CGRect.Empty, false);
 			Fill (popUp, values);
-			popUp.SelectItem ((nint) defaultValue);
-			var slot = Add (self, "popup", popUp, () => NSNumber.FromInt64 (popUp.IndexOfSelectedItem), value => {
+			var first = type == 35 ? 1 : type == 3 || type == 7 ? -1 : 0;
+			popUp.SelectItem ((nint) (type == 35 ? defaultValue - 1 : defaultValue));
+			var slot = Add (self, "popup", popUp, () => NSNumber.FromInt64 (popUp.IndexOfSelectedItem + first), value => {
 				if (value is NSArray items) {
 					var selected = popUp.IndexOfSelectedItem;
 					Fill (popUp, items);
@@ -298,7 +308,10 @@ namespace NativeFrameworks
 					popUp.SelectItem (value.ToString ());
 				}
 			});
-			Native.OnAction (popUp, _ => Changed (self, slot.Index, type == 35 ? 1 : 0));
+			Native.OnAction (popUp, _ => Changed (self, slot.Index, 0));
+			var box = StateOf (self).Slots.ElementAtOrDefault (slot.Index - 1);
+			if (type == 35 && box?.Kind == "checkbox")
+				Native.OnAction ((NSControl) box.View, _ => Changed (self, box.Index, 1));
 		}
 
 		static void Fill (NSPopUpButton popUp, NSArray values)
@@ -495,6 +508,7 @@ namespace NativeFrameworks
 		{
 			var state = StateOf (self);
 			state.Tabs.Add (name?.ToString () ?? string.Empty);
+			state.AddingTab = state.Tabs.Count - 1;
 			if (state.TabSlot is null) {
 				var selector = new NSPopUpButton (new CGRect (30, state.Cursor, 580, 24), false);
 				state.TabSlot = Add (self, "tabs", selector, () => NSNumber.FromInt32 (state.SelectedTab), value => SelectTab (self, Native.Number (value)?.Int32Value ?? 0));
@@ -511,13 +525,18 @@ namespace NativeFrameworks
 		{
 			var state = StateOf (self);
 			state.Tabs.Add (message?.ToString () ?? string.Empty);
+			state.AddingTab = state.Tabs.Count - 1;
 			var step = Label (message?.ToString (), CGRect.Empty);
 			Add (self, "step", step, () => new NSString (step.StringValue), value => step.StringValue = value?.ToString () ?? string.Empty);
 			state.Cursor = (nfloat) (self.Frame.Height - 100);
 		}
 
 		[Export ("select:atStart:")]
-		static void Select (IAlert self, int step, bool atStart) => SelectTab (self, step);
+		static void Select (IAlert self, int step, bool atStart)
+		{
+			StateOf (self).AddingTab = step;
+			SelectTab (self, step);
+		}
 
 		[Export ("startTab")] static int StartTab (IAlert self) => StateOf (self).SelectedTab;
 		[Export ("setStartTab:")] static void SetStartTab (IAlert self, int value) => SelectTab (self, value);

@@ -19,6 +19,11 @@ namespace Dratanor.ConnectionManager.Mac
         void UpdateCommandsAction(UpdateCommandsRequest request);
 
         /// <summary>
+        /// A field of the alert changed (idx: its index, type: the kind of change)
+        /// </summary>
+        void StateWasChanged(int idx, int type);
+
+        /// <summary>
         /// Show a dialog that has no native alert
         /// </summary>
         void Show();
