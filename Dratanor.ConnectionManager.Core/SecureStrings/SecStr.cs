@@ -153,6 +153,22 @@ namespace Dratanor.ConnectionManager.SecureStrings
             return secStr == null || secStr.IsEmpty || string.IsNullOrWhiteSpace(secStr.GetPlainText());
         }
 
+        /// <summary>
+        /// Copies a SecStr into a SecureString (null gives an empty one).
+        /// </summary>
+        public static SecureString ToSecureString(this SecStr secStr)
+        {
+            var secure = new SecureString();
+            secStr?.UseString(text =>
+            {
+                foreach (var character in text)
+                {
+                    secure.AppendChar(character);
+                }
+            });
+            return secure;
+        }
+
         public static SecStr ToSecStr(this string plainText)
         {
             return plainText == null ? null : new SecStr(plainText);

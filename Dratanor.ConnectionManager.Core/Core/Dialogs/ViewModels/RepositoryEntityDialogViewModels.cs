@@ -135,21 +135,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             set => password = string.IsNullOrEmpty(value) ? null : value.ToSecStr();
         }
 
-        public SecureString SecurePassword
-        {
-            get
-            {
-                var secure = new SecureString();
-                password?.UseString(text =>
-                {
-                    foreach (var character in text)
-                    {
-                        secure.AppendChar(character);
-                    }
-                });
-                return secure;
-            }
-        }
+        public SecureString SecurePassword => password.ToSecureString();
 
         /// <summary>
         /// Name of the mapped secret; "" when none.

@@ -85,21 +85,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             set => passphrase = string.IsNullOrEmpty(value) ? null : value.ToSecStr();
         }
 
-        public SecureString SecurePassphrase
-        {
-            get
-            {
-                var secure = new SecureString();
-                passphrase?.UseString(text =>
-                {
-                    foreach (var character in text)
-                    {
-                        secure.AppendChar(character);
-                    }
-                });
-                return secure;
-            }
-        }
+        public SecureString SecurePassphrase => passphrase.ToSecureString();
 
         public MvxObservableCollection<SshTunnel> Tunnels { get; } = new MvxObservableCollection<SshTunnel>();
 
