@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Dratanor.ConnectionManager.Common.Interfaces;
 using Dratanor.ConnectionManager.Common.Interfaces.Security;
+using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Common.Models.Security;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Logging;
@@ -34,6 +35,11 @@ namespace Dratanor.ConnectionManager.LocalStorage
         bool IsLocked { get; }
 
         LocalRepositoryData Data { get; }
+
+        /// <summary>
+        /// The JSON form of the storage file (also the export and backup form).
+        /// </summary>
+        JsonSerializerSettings CreateSerializerSettings();
 
         void Load();
 
@@ -81,6 +87,18 @@ namespace Dratanor.ConnectionManager.LocalStorage
         LocalEntity Duplicate(string id);
 
         void AddRecentConnection(RecentConnection connection);
+
+        /// <summary>
+        /// The entities (folders with everything below them) as a document of their own, in the
+        /// storage form with new ids; passwords are left out unless asked for.
+        /// </summary>
+        LocalRepositoryData Export(IEnumerable<string> ids, bool withPasswords);
+
+        /// <summary>
+        /// Adds the folders and connections of a document, with new ids, to a folder (null: the
+        /// root); answers how many entries were added.
+        /// </summary>
+        int Import(LocalRepositoryData document, string targetFolderId);
     }
 
     public class LocalRepositoryStore : ILocalRepositoryStore
@@ -410,6 +428,76 @@ namespace Dratanor.ConnectionManager.LocalStorage
                     data.RecentConnections.RemoveRange(RecentConnectionsLimit, data.RecentConnections.Count - RecentConnectionsLimit);
                 }
             });
+        }
+
+        public LocalRepositoryData Export(IEnumerable<string> ids, bool withPasswords)
+        {
+            var document = new LocalRepositoryData();
+            lock (sync)
+            {
+                EnsureLoaded();
+                foreach (var entity in ids.Select(id => FindEntity(id, out _, out _)).Where(entity => entity != null).Select(Clone))
+                {
+                    if (!withPasswords)
+                    {
+                        RemovePasswords(entity);
+                    }
+                    if (entity is LocalFolder folder)
+                    {
+                        document.Folders.Add(folder);
+                    }
+                    else
+                    {
+                        document.Secrets.Add((LocalSecret)entity);
+                    }
+                }
+            }
+            return document;
+        }
+
+        public int Import(LocalRepositoryData document, string targetFolderId)
+        {
+            var count = 0;
+            Change(() =>
+            {
+                var now = DateTime.Now;
+                foreach (var entity in document.Folders.Cast<LocalEntity>().Concat(document.Secrets))
+                {
+                    if (entity is LocalFolder folder)
+                    {
+                        Normalize(folder);
+                    }
+                    Renew(entity, now);
+                    Attach(entity, targetFolderId);
+                    count += Count(entity);
+                }
+            });
+            return count;
+        }
+
+        private static int Count(LocalEntity entity)
+        {
+            return entity is LocalFolder folder ? 1 + folder.Folders.Sum(Count) + folder.Secrets.Count : 1;
+        }
+
+        private static void RemovePasswords(LocalEntity entity)
+        {
+            entity.Password = null;
+            switch (entity)
+            {
+                case LocalFolder folder:
+                    foreach (var child in folder.Folders.Cast<LocalEntity>().Concat(folder.Secrets))
+                    {
+                        RemovePasswords(child);
+                    }
+                    break;
+                case LocalSecret { Secret: RdpSecret rdp }:
+                    rdp.Password = rdp.GatewayPassword = rdp.SshProxyPassword = null;
+                    break;
+                case LocalSecret { Secret: SshSecret ssh }:
+                    ssh.Password = ssh.PrivateKeyPassphrase = null;
+                    break;
+            }
         }
 
         private static string NewId()

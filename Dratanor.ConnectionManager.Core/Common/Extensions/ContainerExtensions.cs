@@ -27,6 +27,7 @@ namespace Dratanor.ConnectionManager.Common.Extensions
             container.Register<IErrorProcessingManager, ErrorProcessingManager>(Reuse.Singleton);
             container.Register<IExternalLauncherManager, ExternalLauncherManager>(Reuse.Singleton);
             container.Register<IAppMenuSharedCommandManager, AppMenuSharedCommandManager>(Reuse.Singleton);
+            container.Register<IImportManager, ImportManager>(Reuse.Singleton);
             container.Register<ISessionManager, SessionManager>(Reuse.Singleton);
             container.Register<ISecretsGridMetadataProvider, SecretsGridMetadataProvider>(Reuse.Singleton);
             container.Register<ILocalization, Core.Localization.Localization>(Reuse.Singleton);

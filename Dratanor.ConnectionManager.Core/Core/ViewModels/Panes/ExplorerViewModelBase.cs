@@ -64,12 +64,12 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             CreateRdpSecretCommand = Add(DialogNavigation.Command(() => "CreateRdpSecretDialogViewModel", () => new RdpSecretRequest(CreateTargetFolderId), () => CanCreateHere));
             CreateSshSecretCommand = Add(DialogNavigation.Command(() => "CreateSshSecretDialogViewModel", () => new SshSecretRequest(CreateTargetFolderId), () => CanCreateHere));
             CreateSshGroupCommand = Add(DialogNavigation.Unavailable("Creating SSH groups"));
-            ExportSelectedItemCommand = Add(DialogNavigation.Command(() => "ExportEntityDialogViewModel", () => CanCopy));
-            ImportFromJsonCommand = Add(DialogNavigation.Command(() => "SelectFileDialogViewModel", () => CanImportHere));
+            ExportSelectedItemCommand = Add(DialogNavigation.Command(() => "ExportEntityDialogViewModel", () => new ExportEntityRequest(Targets.Select(target => target.Id)), () => CanCopy));
+            ImportFromJsonCommand = Add(new MvxAsyncCommand(() => Import("json"), () => CanImportHere));
             ImportFromCsvCommand = Add(DialogNavigation.Command(() => "ImportCsvDialogViewModel", () => CanImportHere));
-            ImportFromRdpCommand = Add(DialogNavigation.Command(() => "ImportRdpDialogViewModel", () => CanImportHere));
-            ImportFromRdcManCommand = Add(DialogNavigation.Command(() => "SelectFileDialogViewModel", () => CanImportHere));
-            ImportFromDevolutionsCommand = Add(DialogNavigation.Command(() => "SelectFileDialogViewModel", () => CanImportHere));
+            ImportFromRdpCommand = Add(new MvxAsyncCommand(() => Import("rdp"), () => CanImportHere));
+            ImportFromRdcManCommand = Add(new MvxAsyncCommand(() => Import("rdg"), () => CanImportHere));
+            ImportFromDevolutionsCommand = Add(new MvxAsyncCommand(() => Import("rdm"), () => CanImportHere));
             UnlockRepositoryCommand = Add(DialogNavigation.Command(() => UnlockDialogName, () => UnlockTarget?.IsLocked == true && !UnlockTarget.IsUnlocking));
             RefreshSecretCommand = Add(DialogNavigation.Unavailable("Refreshing Secret Server secrets"));
             LaunchSecretCommand = Add(new MvxCommand<SecretLauncher>(launcher => Logger.LogWarning("Launching {Launcher} is not available", launcher?.Id), launcher => false));
@@ -382,6 +382,14 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
                     _ => null
                 };
             }
+        }
+
+        /// <summary>
+        /// Imports files of a kind into the folder entries are created in.
+        /// </summary>
+        private Task Import(string fileType)
+        {
+            return Mvx.IoCProvider.Resolve<Managers.IImportManager>().Import(fileType, CreateTargetFolderId);
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using Dratanor.ConnectionManager.Core.Interactions;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
 using Dratanor.ConnectionManager.Interfaces;
 using Dratanor.ConnectionManager.LocalStorage;
+using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 
@@ -49,12 +50,12 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             EditFolderCommand = Add(DialogNavigation.Command(() => Targets.Count > 1 ? "BulkEditFoldersDialogViewModel" : "EditFolderDialogViewModel", () => new EditFolderRequest(Targets.Select(target => target.Id)), () => CanModify));
             CreateRdpSecretCommand = Add(DialogNavigation.Command(() => "CreateRdpSecretDialogViewModel", () => new RdpSecretRequest(TargetFolderId), () => CanAdd));
             CreateSshSecretCommand = Add(DialogNavigation.Command(() => "CreateSshSecretDialogViewModel", () => new SshSecretRequest(TargetFolderId), () => CanAdd));
-            ExportSelectedItemCommand = Add(DialogNavigation.Command(() => "ExportEntityDialogViewModel", () => CanCopy));
-            ImportFromJsonCommand = Add(DialogNavigation.Command(() => "SelectFileDialogViewModel", () => CanAdd));
+            ExportSelectedItemCommand = Add(DialogNavigation.Command(() => "ExportEntityDialogViewModel", () => new ExportEntityRequest(Targets.Select(target => target.Id)), () => CanCopy));
+            ImportFromJsonCommand = Add(new MvxAsyncCommand(() => Import("json"), () => CanAdd));
             ImportFromCsvCommand = Add(DialogNavigation.Command(() => "ImportCsvDialogViewModel", () => CanAdd));
-            ImportFromRdpCommand = Add(DialogNavigation.Command(() => "ImportRdpDialogViewModel", () => CanAdd));
-            ImportFromRdcManCommand = Add(DialogNavigation.Command(() => "SelectFileDialogViewModel", () => CanAdd));
-            ImportFromDevolutionsCommand = Add(DialogNavigation.Command(() => "SelectFileDialogViewModel", () => CanAdd));
+            ImportFromRdpCommand = Add(new MvxAsyncCommand(() => Import("rdp"), () => CanAdd));
+            ImportFromRdcManCommand = Add(new MvxAsyncCommand(() => Import("rdg"), () => CanAdd));
+            ImportFromDevolutionsCommand = Add(new MvxAsyncCommand(() => Import("rdm"), () => CanAdd));
             UnlockRepositoryCommand = Add(DialogNavigation.Command(() => SelectedRepository?.IsLocalRepository == false ? "ConnectSecretServerDialogViewModel" : "LoginLocalStorageDialogViewModel", () => SelectedRepository?.IsLocked == true && !SelectedRepository.IsUnlocking));
             CreateSshGroupCommand = Add(DialogNavigation.Unavailable("Creating SSH groups"));
             CreateSecretCommand = Add(DialogNavigation.Unavailable("Creating Secret Server secrets"));
@@ -133,6 +134,14 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         /// The selected folder's id; null for a repository (its root).
         /// </summary>
         private string TargetFolderId => (Targets.FirstOrDefault() as FolderViewModel)?.Id;
+
+        /// <summary>
+        /// Imports files of a kind into the selected folder or repository.
+        /// </summary>
+        private Task Import(string fileType)
+        {
+            return Mvx.IoCProvider.Resolve<Managers.IImportManager>().Import(fileType, TargetFolderId);
+        }
 
         private RepositoryViewModel SelectedRepository => Targets.Count == 1 ? Targets[0] as RepositoryViewModel : null;
 
