@@ -6,6 +6,7 @@ using Dratanor.ConnectionManager.Core;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
 using Dratanor.ConnectionManager.Core.Interactions;
+using Dratanor.ConnectionManager.Mac.Native;
 using Foundation;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.ViewModels;

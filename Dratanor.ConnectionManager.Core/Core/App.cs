@@ -80,6 +80,27 @@ namespace Dratanor.ConnectionManager.Core
             await NavigationService.Navigate<ExplorerViewModel, DummyRequest>(request).ConfigureAwait(true);
             MvxLogHost.GetLog<AppStart>().LogInformation("Application started{Mode}", Arguments?.Locked == true ? " (locked)" : string.Empty);
             _ = Task.Run(ShowWhatsNew);
+            if (appSettings.StorageMode == DataFormatType.Encrypted && !appSettings.IsAppInLockedMode)
+            {
+                _ = Task.Run(SignIn);
+            }
+        }
+
+        /// <summary>
+        /// Encrypted local storage asks for its password at the start; until it is given the local
+        /// repository stays locked.
+        /// </summary>
+        private async Task SignIn()
+        {
+            try
+            {
+                var response = await NavigationService.Navigate<LoginLocalStorageDialogViewModel, LoginLocalStorageDialogRequest, LoginLocalStorageDialogResponse>(new LoginLocalStorageDialogRequest()).ConfigureAwait(false);
+                MvxLogHost.GetLog<AppStart>().LogInformation("Local storage opened: {Opened}", response?.IsLoggedIn == true);
+            }
+            catch (Exception exception)
+            {
+                MvxLogHost.GetLog<AppStart>().LogError(exception, "The local storage could not be opened");
+            }
         }
 
         /// <summary>

@@ -2,13 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Security;
+using System.Security.Cryptography;
 using Dratanor.ConnectionManager.Common.Interfaces;
 using Dratanor.ConnectionManager.Common.Interfaces.Security;
+using Dratanor.ConnectionManager.Common.Models.Encryption;
 using Dratanor.ConnectionManager.Common.Models.Security;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Logging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
+using Newtonsoft.Json.Linq;
 
 namespace Dratanor.ConnectionManager.LocalStorage
 {
@@ -38,6 +43,22 @@ namespace Dratanor.ConnectionManager.LocalStorage
         void Load();
 
         void Save();
+
+        /// <summary>
+        /// Writes the storage encrypted under a key derived from the password (an empty repository
+        /// when a new one is asked for); it stays open.
+        /// </summary>
+        void Encrypt(SecureString password, bool newRepository);
+
+        /// <summary>
+        /// Writes the storage in plain form again.
+        /// </summary>
+        void Decrypt();
+
+        /// <summary>
+        /// Opens the encrypted storage with its password; false when the password does not open it.
+        /// </summary>
+        bool Unlock(SecureString password);
 
         LocalEntity Find(string id);
 
@@ -93,14 +114,16 @@ namespace Dratanor.ConnectionManager.LocalStorage
         private readonly object sync = new object();
         private readonly IAppSettings appSettings;
         private readonly IEncryptionAlgorythm encryption;
+        private readonly IEncryptStringAlgorithm storageEncryption;
         private readonly ILogger logger = MvxLogHost.GetLog<LocalRepositoryStore>();
         private LocalRepositoryData data;
         private string loadedPath;
 
-        public LocalRepositoryStore(IAppSettings appSettings, IEncryptionAlgorythm encryption)
+        public LocalRepositoryStore(IAppSettings appSettings, IEncryptionAlgorythm encryption, IEncryptStringAlgorithm storageEncryption)
         {
             this.appSettings = appSettings;
             this.encryption = encryption;
+            this.storageEncryption = storageEncryption;
         }
 
         public event EventHandler Changed;
@@ -154,7 +177,18 @@ namespace Dratanor.ConnectionManager.LocalStorage
                 {
                     try
                     {
-                        data = JsonConvert.DeserializeObject<LocalRepositoryData>(File.ReadAllText(path), CreateSerializerSettings()) ?? new LocalRepositoryData();
+                        var text = File.ReadAllText(path);
+                        var envelope = ReadEnvelope(text);
+                        if (envelope != null)
+                        {
+                            var key = appSettings.LocalStorageKey;
+                            if (key == null || Convert.ToBase64String(key.Salt) != envelope.Salt || key.Iterations != envelope.Iterations)
+                            {
+                                throw new LockedStorageException();
+                            }
+                            text = storageEncryption.DecryptWithPassword(envelope.Data, ToKeyPassword(key));
+                        }
+                        data = JsonConvert.DeserializeObject<LocalRepositoryData>(text, CreateSerializerSettings()) ?? new LocalRepositoryData();
                         data.Folders ??= new List<LocalFolder>();
                         data.Secrets ??= new List<LocalSecret>();
                         data.RecentConnections ??= new List<RecentConnection>();
@@ -162,6 +196,12 @@ namespace Dratanor.ConnectionManager.LocalStorage
                         {
                             Normalize(folder);
                         }
+                    }
+                    catch (LockedStorageException)
+                    {
+                        logger.LogInformation("Local storage {Path} is encrypted and waits for its password", path);
+                        data = new LocalRepositoryData();
+                        IsLocked = true;
                     }
                     catch (Exception exception)
                     {
@@ -188,10 +228,69 @@ namespace Dratanor.ConnectionManager.LocalStorage
                     Directory.CreateDirectory(directory);
                 }
                 var temporaryPath = path + ".tmp";
-                File.WriteAllText(temporaryPath, JsonConvert.SerializeObject(data, typeof(LocalRepositoryData), CreateSerializerSettings()));
+                var text = JsonConvert.SerializeObject(data, typeof(LocalRepositoryData), CreateSerializerSettings());
+                var key = appSettings.LocalStorageKey;
+                if (key != null)
+                {
+                    var envelope = new EncryptedStorage { Salt = Convert.ToBase64String(key.Salt), Iterations = key.Iterations, Data = storageEncryption.EncryptWithPassword(text, ToKeyPassword(key)) };
+                    text = JsonConvert.SerializeObject(envelope, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None, Formatting = Formatting.Indented });
+                }
+                File.WriteAllText(temporaryPath, text);
                 File.Move(temporaryPath, path, true);
                 loadedPath = path;
             }
+        }
+
+        public void Encrypt(SecureString password, bool newRepository)
+        {
+            lock (sync)
+            {
+                if (newRepository)
+                {
+                    data = new LocalRepositoryData();
+                    loadedPath = FilePath;
+                    IsLocked = false;
+                }
+                EnsureWritable();
+                appSettings.LocalStorageKey = PasswordDerivedKey.Create(new NetworkCredential(string.Empty, password).Password);
+                Save();
+            }
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void Decrypt()
+        {
+            lock (sync)
+            {
+                EnsureWritable();
+                appSettings.LocalStorageKey = null;
+                Save();
+            }
+        }
+
+        public bool Unlock(SecureString password)
+        {
+            lock (sync)
+            {
+                var envelope = File.Exists(FilePath) ? ReadEnvelope(File.ReadAllText(FilePath)) : null;
+                if (envelope == null)
+                {
+                    return false;
+                }
+                var key = PasswordDerivedKey.Derive(new NetworkCredential(string.Empty, password).Password, Convert.FromBase64String(envelope.Salt), envelope.Iterations);
+                try
+                {
+                    storageEncryption.DecryptWithPassword(envelope.Data, ToKeyPassword(key));
+                }
+                catch (CryptographicException)
+                {
+                    logger.LogWarning("Local storage {Path}: wrong password", FilePath);
+                    return false;
+                }
+                appSettings.LocalStorageKey = key;
+            }
+            Load();
+            return !IsLocked;
         }
 
         public LocalEntity Find(string id)
@@ -415,6 +514,47 @@ namespace Dratanor.ConnectionManager.LocalStorage
         private static string NewId()
         {
             return Guid.NewGuid().ToString();
+        }
+
+        /// <summary>
+        /// The encrypted form of the storage file: the salt and iterations of the password's key, and
+        /// the repository document encrypted under that key.
+        /// </summary>
+        private class EncryptedStorage
+        {
+            public string Format { get; set; } = EncryptedFormat;
+
+            public string Salt { get; set; }
+
+            public int Iterations { get; set; }
+
+            public string Data { get; set; }
+        }
+
+        private const string EncryptedFormat = "Encrypted";
+
+        /// <summary>
+        /// The storage is encrypted and its password was not given yet.
+        /// </summary>
+        private class LockedStorageException : Exception
+        {
+        }
+
+        private static EncryptedStorage ReadEnvelope(string text)
+        {
+            var document = JToken.Parse(text) as JObject;
+            return document?.Value<string>(nameof(EncryptedStorage.Format)) == EncryptedFormat ? document.ToObject<EncryptedStorage>() : null;
+        }
+
+        private static SecureString ToKeyPassword(PasswordDerivedKey key)
+        {
+            var password = new SecureString();
+            foreach (var character in Convert.ToBase64String(key.Key))
+            {
+                password.AppendChar(character);
+            }
+            password.MakeReadOnly();
+            return password;
         }
 
         private void EnsureLoaded()

@@ -8,9 +8,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Text.RegularExpressions;
 using AppKit;
 using CoreGraphics;
+using Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding;
 using Foundation;
 using ObjCRuntime;
 
@@ -183,10 +186,30 @@ namespace NativeFrameworks
 		{
 			if (Kind is not ("textfield" or "secure"))
 				throw new InvalidOperationException ("a " + ConsoleKind + " takes no text");
-			Native.Send (adapter, member.IsProperty ? member.SetterSelector : member.Selector, new NSString (text));
+			if (!member.IsProperty && member.ParameterType [0] == typeof (SecStrHandle))
+				SendSecret (text);
+			else
+				Native.Send (adapter, member.IsProperty ? member.SetterSelector : member.Selector, new NSString (text));
 			if (!member.IsProperty)
 				value = text;
+			// The dialog tells the adapter after every change of a field.
+			Native.Send (adapter, "stateChanged");
 			changed ();
+		}
+
+		/// <summary>A secret is handed over in unmanaged memory, wiped and freed once the adapter has it.</summary>
+		void SendSecret (string text)
+		{
+			var bytes = Encoding.UTF8.GetBytes (text);
+			var pointer = Marshal.AllocHGlobal (Math.Max (1, bytes.Length));
+			try {
+				Marshal.Copy (bytes, 0, pointer, bytes.Length);
+				using var handle = new SecStrHandle (pointer, bytes.Length);
+				Native.Send (adapter, member.Selector, handle);
+			} finally {
+				Marshal.Copy (new byte [bytes.Length], 0, pointer, bytes.Length);
+				Marshal.FreeHGlobal (pointer);
+			}
 		}
 
 		public IEnumerable<NSObject> ConsoleChildren => Array.Empty<NSObject> ();

@@ -246,7 +246,8 @@ namespace NativeFrameworks
 		/// <summary>
 		/// A text field. A section header ("empty") or a disabled field takes one index; any other
 		/// takes two: the text, then its marker (the error sign showError:info: puts beside it). A
-		/// clear button ("clear") takes the index right after the text.
+		/// clear button ("clear") takes the index right after the text. As the first input it
+		/// counts from 1.
 		/// </summary>
 		[Export ("addTextFieldWithName:info:")]
 		static void AddTextField (IAlert self, NSString name, NSDictionary info)
@@ -257,6 +258,10 @@ namespace NativeFrameworks
 				Add (self, "header", header, () => new NSString (header.StringValue), value => header.StringValue = value?.ToString () ?? string.Empty);
 				return;
 			}
+			// A text field that is the alert's first input leaves index 0 to the alert's header
+			// (a section header or a tab takes it otherwise).
+			if (StateOf (self).Slots.Count == 0)
+				Add (self, "header", null, () => new NSString (self.Title), value => { });
 			var field = Flag (info, "secure") ? new NSSecureTextField () : new NSTextField ();
 			field.StringValue = Text (info, "value") ?? string.Empty;
 			field.PlaceholderString = Text (info, "placeholder");

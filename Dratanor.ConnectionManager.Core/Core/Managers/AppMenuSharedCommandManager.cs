@@ -97,19 +97,34 @@ namespace Dratanor.ConnectionManager.Core.Managers
         }
 
         /// <summary>
-        /// After the confirmation the storage is encrypted with a new password (storage dialogs).
+        /// After the confirmation the storage is encrypted with a new password (the storage dialog
+        /// writes it and keeps the mode).
         /// </summary>
         private async Task EnableEncryptedMode()
         {
             var response = await navigationService.Navigate<EnableEncryptedModeDialogViewModel, DummyRequest, BoolDialogResponse>(new DummyRequest());
             logger.LogInformation("Enable encrypted mode confirmed: {Confirmed}", response?.Result == true);
+            if (response?.Result == true)
+            {
+                var created = await navigationService.Navigate<CreateStorageDialogViewModel, bool, BoolDialogResponse>(false);
+                logger.LogInformation("Encrypted mode enabled: {Enabled}", created?.Result == true);
+            }
             RaiseCanExecuteChanged();
         }
 
+        /// <summary>
+        /// After the confirmation the storage is written plain again.
+        /// </summary>
         private async Task DisableEncryptedMode()
         {
             var response = await navigationService.Navigate<DisableEncryptedModeDialogViewModel, DisableEncryptedModeRequest, BoolDialogResponse>(new DisableEncryptedModeRequest(true));
             logger.LogInformation("Disable encrypted mode confirmed: {Confirmed}", response?.Result == true);
+            if (response?.Result == true)
+            {
+                localRepositoryStore.Decrypt();
+                appSettings.StorageMode = DataFormatType.Plain;
+                configurationManager.Save();
+            }
             RaiseCanExecuteChanged();
         }
 
@@ -153,11 +168,14 @@ namespace Dratanor.ConnectionManager.Core.Managers
             }
             if (localRepositoryStore.IsLocked)
             {
-                logger.LogWarning("Sign in: the local storage is locked");
-                return;
+                var response = await navigationService.Navigate<LoginLocalStorageDialogViewModel, LoginLocalStorageDialogRequest, LoginLocalStorageDialogResponse>(new LoginLocalStorageDialogRequest());
+                if (response?.IsLoggedIn != true)
+                {
+                    logger.LogWarning("Sign in: the local storage is locked");
+                    return;
+                }
             }
             appSettings.ApplicationMode = ReadStoredMode();
-            await Task.CompletedTask;
             RaiseCanExecuteChanged();
         }
 

@@ -1,5 +1,10 @@
+using System.Net;
+using System.Security;
+using Dratanor.ConnectionManager.Common.Constants;
 using Dratanor.ConnectionManager.Common.Interfaces;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
+using Dratanor.ConnectionManager.Core.Managers;
+using Dratanor.ConnectionManager.LocalStorage;
 using MvvmCross.Commands;
 
 namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
@@ -165,35 +170,90 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         }
     }
 
-    // Declared (abstract, so nothing registers or shows it yet) with the members its native
-    // adapter uses; the local-data job implements it.
-
     /// <summary>
-    /// Creates (or re-creates) the encrypted local storage with a password.
+    /// Creates the encrypted local storage with a password typed twice: the request tells whether
+    /// a new, empty storage is created (else the current data is encrypted). The storage mode is
+    /// kept in the settings.
     /// </summary>
-    public abstract class CreateStorageDialogViewModel : DialogViewModelBase<bool, BoolDialogResponse>
+    public class CreateStorageDialogViewModel : DialogViewModelBase<bool, BoolDialogResponse>
     {
-        public abstract bool CreateNew { get; }
+        public const int MinimumPasswordLength = 8;
 
-        public abstract bool HasCancelButton { get; }
+        private readonly IAppSettings appSettings;
+        private readonly IConfigurationManager configurationManager;
+        private readonly ILocalRepositoryStore localRepositoryStore;
+        private SecureString password;
+        private SecureString confirmPassword;
 
-        public abstract bool EditableFolderPath { get; }
+        public CreateStorageDialogViewModel(IAppSettings appSettings, IConfigurationManager configurationManager, ILocalRepositoryStore localRepositoryStore)
+        {
+            this.appSettings = appSettings;
+            this.configurationManager = configurationManager;
+            this.localRepositoryStore = localRepositoryStore;
+            SetPasswordCommand = new MvxCommand<SecureString>(value => SetPassword(ref password, value));
+            SetConfirmPasswordCommand = new MvxCommand<SecureString>(value => SetPassword(ref confirmPassword, value));
+            CreateStorageCommand = new MvxCommand(CreateStorage, () => password?.Length > 0 && confirmPassword?.Length > 0);
+            CancelCommand = new MvxCommand(() => CloseWithResponse(new BoolDialogResponse(false)));
+            DataFolder = appSettings.AppDataFolder;
+        }
 
-        public abstract string DataFolder { get; set; }
+        public bool CreateNew { get; private set; }
 
-        public abstract string BackupFile { get; set; }
+        public bool HasCancelButton => true;
 
-        public abstract string ErrorMessage { get; }
+        /// <summary>
+        /// The storage is written in the current data folder.
+        /// </summary>
+        public bool EditableFolderPath => false;
 
-        public abstract bool HasErrors { get; }
+        public string DataFolder { get; set; }
 
-        public abstract IMvxCommand<System.Security.SecureString> SetPasswordCommand { get; }
+        public string BackupFile { get; set; }
 
-        public abstract IMvxCommand<System.Security.SecureString> SetConfirmPasswordCommand { get; }
+        public IMvxCommand<SecureString> SetPasswordCommand { get; }
 
-        public abstract IMvxCommand CreateStorageCommand { get; }
+        public IMvxCommand<SecureString> SetConfirmPasswordCommand { get; }
 
-        public abstract IMvxCommand CancelCommand { get; }
+        public IMvxCommand CreateStorageCommand { get; }
+
+        public IMvxCommand CancelCommand { get; }
+
+        public override void Prepare(bool parameter)
+        {
+            base.Prepare(parameter);
+            CreateNew = parameter;
+        }
+
+        private void SetPassword(ref SecureString field, SecureString value)
+        {
+            field = value;
+            SetError("Password", null);
+            SetError("ConfirmPassword", null);
+            CreateStorageCommand.RaiseCanExecuteChanged();
+            UpdateCommands();
+        }
+
+        /// <summary>
+        /// The passwords must be long enough and the same; then the storage is written encrypted
+        /// and the settings keep the encrypted mode.
+        /// </summary>
+        private void CreateStorage()
+        {
+            if (password == null || password.Length < MinimumPasswordLength)
+            {
+                SetError("Password", GetText("Error_PasswordRequirement"));
+                return;
+            }
+            if (new NetworkCredential(string.Empty, password).Password != new NetworkCredential(string.Empty, confirmPassword).Password)
+            {
+                SetError("ConfirmPassword", GetText("Error_PasswordsDoNotMatch"));
+                return;
+            }
+            localRepositoryStore.Encrypt(password, CreateNew);
+            appSettings.StorageMode = DataFormatType.Encrypted;
+            configurationManager.Save();
+            CloseWithResponse(new BoolDialogResponse(true));
+        }
     }
 }
 

@@ -85,8 +85,13 @@ namespace MvvmCross.Platforms.Mac.Core
     /// </summary>
     public abstract class MvxApplicationDelegate : NSApplicationDelegate, IMvxApplicationDelegate
     {
+        /// <summary>
+        /// Until this delegate's setup runs there is no IoC provider, as at a process's start (a
+        /// later run of the program in the same process does not see the previous run's).
+        /// </summary>
         protected MvxApplicationDelegate()
         {
+            Mvx.IoCProvider = null;
         }
 
         protected abstract MvxMacSetup Setup { get; }
