@@ -107,8 +107,9 @@ namespace NativeFrameworks
 			if (!member.IsProperty) {
 				var parameters = member.ParameterType ?? Array.Empty<Type> ();
 				if (parameters.Length == 1)
-					return new DialogItem (adapter, member, member.Name.Contains ("Password") ? "secure" : "textfield", changed) { title = () => Words (member.Name) };
-				if (parameters.Length > 1)
+					return new DialogItem (adapter, member, member.Name.Contains ("Password") ? "secure" : "textfield", changed) { title = () => Words (member.Name.StartsWith ("Set", StringComparison.Ordinal) ? member.Name.Substring (3) : member.Name) };
+				// Only the "On…" methods are the user's actions; the others tell the adapter of changes.
+				if (parameters.Length > 1 || !member.Name.StartsWith ("On", StringComparison.Ordinal))
 					return null;
 				// onConfirm is titled by ConfirmButtonName (onSave also by OkButtonText); a caption
 				// that is there but empty hides the button.
@@ -128,11 +129,12 @@ namespace NativeFrameworks
 				return null;
 			var show = "Show" + member.Name;
 			Func<bool> shown = Has (show) ? () => Native.Ask (adapter, members.First (other => other.Name == show).GetterSelector, false) : () => true;
+			// A flag the dialog keeps for itself (HasErrors, CreateButtonEnabled) is not shown.
 			if (member.PropertyType == typeof (bool))
-				return member.SetterSelector is null ? null : new DialogItem (adapter, member, "checkbox", changed) { title = () => Words (member.Name) };
+				return member.SetterSelector is null || member.Name.StartsWith ("Has", StringComparison.Ordinal) || member.Name.EndsWith ("Enabled", StringComparison.Ordinal) ? null : new DialogItem (adapter, member, "checkbox", changed) { title = () => Words (member.Name) };
 			if (member.PropertyType != typeof (string))
 				return null;
-			if (member.SetterSelector is not null)
+			if (member.SetterSelector is not null && !member.Name.EndsWith ("Message", StringComparison.Ordinal))
 				return new DialogItem (adapter, member, "textfield", changed) { title = () => Words (member.Name) };
 			var linkTitle = member.Name switch { "LinkURL" => "LinkTitle", "Link" => "LinkText", _ => null };
 			var item = new DialogItem (adapter, member, "label", changed) { visible = () => shown () && !string.IsNullOrEmpty (Native.Ask<string> (adapter, member.GetterSelector ?? member.Selector, null)) };

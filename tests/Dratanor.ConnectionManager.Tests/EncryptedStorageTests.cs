@@ -27,9 +27,8 @@ namespace Dratanor.ConnectionManager.Tests
             using (var run = new ProgramRun(prepare: dataFolder => ProgramRun.WriteRepository(dataFolder, Repository())))
             {
                 EnableEncryptedMode("other-password");
-                Assert.True(ProgramRun.WaitFor("textfield", "Error Message") >= 0, HeadlessConsole.Windows());
-                Assert.Equal("The passwords do not match.", HeadlessConsole.Controls().Single(control => control.Title == "Error Message").Value);
-                HeadlessConsole.Type(HeadlessConsole.Find("secure", "Set Confirm Password"), Password);
+                Assert.True(ProgramRun.WaitFor("label", "The passwords do not match.") >= 0, HeadlessConsole.Windows());
+                HeadlessConsole.Type(HeadlessConsole.Find("secure", "Confirm Password"), Password);
                 HeadlessConsole.Click(HeadlessConsole.Find("button", "Create Storage"));
                 Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("button", "Create Storage") < 0), HeadlessConsole.Windows());
 
@@ -80,8 +79,8 @@ namespace Dratanor.ConnectionManager.Tests
             HeadlessConsole.Menu("Dratanor Connection Manager/Enable Encrypted Mode…");
             HeadlessConsole.Click(ProgramRun.WaitFor("button", "Enable Local Vault"));
             Assert.True(ProgramRun.WaitFor("button", "Create Storage") >= 0, HeadlessConsole.Windows());
-            HeadlessConsole.Type(HeadlessConsole.Find("secure", "Set Password"), Password);
-            HeadlessConsole.Type(HeadlessConsole.Find("secure", "Set Confirm Password"), confirmPassword);
+            HeadlessConsole.Type(HeadlessConsole.Find("secure", "Password"), Password);
+            HeadlessConsole.Type(HeadlessConsole.Find("secure", "Confirm Password"), confirmPassword);
             HeadlessConsole.Click(HeadlessConsole.Find("button", "Create Storage"));
         }
 
