@@ -206,6 +206,9 @@ namespace NativeFrameworks
 		static AlertSlot Add (IAlert self, string kind, NSView view, Func<NSObject> get, Action<NSObject> set)
 		{
 			var state = StateOf (self);
+			// An alert whose first control is not a section header, tab, step or table keeps index 0 for its message.
+			if (state.Slots.Count == 0 && kind is not ("header" or "tabs" or "step" or "table"))
+				state.Slots.Add (new AlertSlot { Index = 0, Kind = "message", View = state.Message, Tab = -1, Get = () => new NSString (state.Message.StringValue), Set = value => state.Message.StringValue = value?.ToString () ?? string.Empty });
 			var slot = new AlertSlot { Index = state.Slots.Count, Kind = kind, View = view, Tab = state.AddingTab, Get = get, Set = set };
 			state.Slots.Add (slot);
 			if (view is not null && view.Superview is null)
@@ -244,8 +247,8 @@ namespace NativeFrameworks
 		}
 
 		/// <summary>
-		/// A text field. A section header ("empty") or a disabled field takes one index; any other
-		/// takes two: the text, then its marker (the error sign showError:info: puts beside it). A
+		/// A text field. A section header ("empty") or a disabled field on a tab takes one index; any
+		/// other takes two: the text, then its marker (the error sign showError:info: puts beside it). A
 		/// clear button ("clear") takes the index right after the text.
 		/// </summary>
 		[Export ("addTextFieldWithName:info:")]
@@ -276,7 +279,7 @@ namespace NativeFrameworks
 				self.ContentView.AddSubview (clear);
 				Add (self, "clear", clear, () => new NSString (clear.Title), value => clear.Title = value?.ToString () ?? string.Empty);
 			}
-			if (disabled is not null)
+			if (disabled is not null && StateOf (self).Tabs.Count > 0)
 				return;
 			var marker = Label (Text (info, "description") ?? string.Empty, new CGRect (field.Frame.X, field.Frame.Y - 14, 380, 14));
 			self.ContentView.AddSubview (marker);
@@ -324,7 +327,7 @@ namespace NativeFrameworks
 		/// <summary>
 		/// Check boxes, with a caption index first when there is a description. Type 0 one box
 		/// (NSNumber bool); type 2 one three-state box (0, 1, 2); type 5 radio buttons valued by the
-		/// 1-based choice; type 1 radio buttons and type 6 boxes have an index each (type 6 packs
+		/// 1-based choice; type 1 radio buttons (the default counted from 1) and type 6 boxes have an index each (type 6 packs
 		/// two bits per box into the default: 0 off, 1 mixed, 2 on).
 		/// </summary>
 		[Export ("addCheckboxesWithName:type:description:values:defaultValue:")]
@@ -342,7 +345,7 @@ namespace NativeFrameworks
 					var box = NSButton.CreateCheckbox (titles [i], null, null);
 					if (type == 1) {
 						box.ButtonType = NSButtonType.Radio;
-						box.State = i == defaultValue ? NSCellStateValue.On : NSCellStateValue.Off;
+						box.State = i + 1 == defaultValue ? NSCellStateValue.On : NSCellStateValue.Off;
 					} else {
 						var bits = (defaultValue >> (2 * i)) & 3;
 						box.State = bits == 2 ? NSCellStateValue.On : bits == 1 ? NSCellStateValue.Mixed : NSCellStateValue.Off;

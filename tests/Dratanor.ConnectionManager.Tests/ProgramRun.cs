@@ -21,13 +21,14 @@ namespace Dratanor.ConnectionManager.Tests
 
         /// <param name="preferences">More preference entries, as JSON members ("\"Key\": value").</param>
         /// <param name="prepare">Fills the data folder before the start.</param>
-        public ProgramRun(string preferences = null, Action<string> prepare = null)
+        /// <param name="dataLocation">The data folder the preferences name, when not the run's own.</param>
+        public ProgramRun(string preferences = null, Action<string> prepare = null, string dataLocation = null)
         {
             DataFolder = Path.Combine(Path.GetTempPath(), "cm-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataFolder);
             prepare?.Invoke(DataFolder);
             var preferencesFile = Path.Combine(DataFolder, "Preferences.json");
-            File.WriteAllText(preferencesFile, "{ \"Env.DataLocation\": " + JsonConvert.ToString(DataFolder) + ", \"Env.CheckUpdateOnStartup\": 0" + (preferences is null ? string.Empty : ", " + preferences) + " }");
+            File.WriteAllText(preferencesFile, "{ \"Env.DataLocation\": " + JsonConvert.ToString(dataLocation ?? DataFolder) + ", \"Env.CheckUpdateOnStartup\": 0" + (preferences is null ? string.Empty : ", " + preferences) + " }");
             Environment.SetEnvironmentVariable("DRATANOR_PREFERENCES_FILE", preferencesFile);
 
             var launched = new ManualResetEventSlim();
@@ -72,6 +73,8 @@ namespace Dratanor.ConnectionManager.Tests
             HeadlessConsole.Quit();
             if (thread.Join(10000))
             {
+                // The next run starts like a new process: without a container until its setup makes one.
+                Mvx.IoCProvider = null;
                 Directory.Delete(DataFolder, true);
             }
         }

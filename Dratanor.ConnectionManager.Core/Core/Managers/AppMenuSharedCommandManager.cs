@@ -120,6 +120,16 @@ namespace Dratanor.ConnectionManager.Core.Managers
             {
                 return;
             }
+            if (response.ApplicationMode != appSettings.ApplicationMode)
+            {
+                // The local connections may be backed up before the mode changes; no answer cancels the change.
+                var backup = await navigationService.Navigate<BackupLocalConnectionsDialogViewModel, DummyRequest, BackupLocalConnectionsResponse>(new DummyRequest());
+                if (backup == null)
+                {
+                    return;
+                }
+                logger.LogInformation("Backup before the mode change: {File}", backup.BackupFile ?? "none");
+            }
             appSettings.ApplicationMode = response.ApplicationMode;
             if (!string.IsNullOrEmpty(response.DataFolder) && response.DataFolder != appSettings.AppDataFolder)
             {
