@@ -14,7 +14,7 @@ namespace Dratanor.ConnectionManager.LocalStorage
     {
         public static void Write(ILocalRepositoryStore store, IAppSettings appSettings, string path, bool withPasswords)
         {
-            var settings = new LocalRepositoryStore(appSettings, null).CreateSerializerSettings();
+            var settings = new LocalRepositoryStore(appSettings, null, null).CreateSerializerSettings();
             if (!withPasswords)
             {
                 settings.Converters.Insert(0, new LeftOutSecStrJsonConverter());
