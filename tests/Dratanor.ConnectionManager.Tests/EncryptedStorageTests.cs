@@ -36,6 +36,8 @@ namespace Dratanor.ConnectionManager.Tests
                 settings = File.ReadAllText(Path.Combine(run.DataFolder, "Settings.dat"));
                 Assert.DoesNotContain("Web01", repository);
                 Assert.Contains("\"StorageMode\": \"Encrypted\"", settings);
+                // The backup taken before the conversion holds the entries.
+                Assert.Contains("Web01", File.ReadAllText(Path.Combine(run.DataFolder, "Dratanor Connection Manager.backup.json")));
             }
 
             using (var run = new ProgramRun(prepare: dataFolder =>
@@ -78,6 +80,7 @@ namespace Dratanor.ConnectionManager.Tests
             ProgramRun.WaitFor("row", "Local Connections");
             HeadlessConsole.Menu("Dratanor Connection Manager/Enable Encrypted Mode…");
             HeadlessConsole.Click(ProgramRun.WaitFor("button", "Enable Local Vault"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("button", "Next"));
             Assert.True(ProgramRun.WaitFor("button", "Create Storage") >= 0, HeadlessConsole.Windows());
             HeadlessConsole.Type(HeadlessConsole.Find("secure", "Password"), Password);
             HeadlessConsole.Type(HeadlessConsole.Find("secure", "Confirm Password"), confirmPassword);

@@ -104,7 +104,8 @@ namespace Dratanor.ConnectionManager.Core.Managers
         {
             var response = await navigationService.Navigate<EnableEncryptedModeDialogViewModel, DummyRequest, BoolDialogResponse>(new DummyRequest());
             logger.LogInformation("Enable encrypted mode confirmed: {Confirmed}", response?.Result == true);
-            if (response?.Result == true)
+            // The storage is backed up before it is converted; Exit there leaves it as it is.
+            if (response?.Result == true && (await navigationService.Navigate<BackupStorageDialogViewModel, DummyRequest, BoolDialogResponse>(new DummyRequest()))?.Result == true)
             {
                 var created = await navigationService.Navigate<CreateStorageDialogViewModel, bool, BoolDialogResponse>(false);
                 logger.LogInformation("Encrypted mode enabled: {Enabled}", created?.Result == true);
