@@ -8,9 +8,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Text.RegularExpressions;
 using AppKit;
 using CoreGraphics;
+using Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding;
 using Foundation;
 using ObjCRuntime;
 
@@ -104,8 +107,9 @@ namespace NativeFrameworks
 			if (!member.IsProperty) {
 				var parameters = member.ParameterType ?? Array.Empty<Type> ();
 				if (parameters.Length == 1)
-					return new DialogItem (adapter, member, member.Name.Contains ("Password") ? "secure" : "textfield", changed) { title = () => Words (member.Name) };
-				if (parameters.Length > 1)
+					return new DialogItem (adapter, member, member.Name.Contains ("Password") ? "secure" : "textfield", changed) { title = () => Words (member.Name.StartsWith ("Set", StringComparison.Ordinal) ? member.Name.Substring (3) : member.Name) };
+				// Only the "On…" methods are the user's actions; the others tell the adapter of changes.
+				if (parameters.Length > 1 || !member.Name.StartsWith ("On", StringComparison.Ordinal))
 					return null;
 				// onConfirm is titled by ConfirmButtonName (onSave also by OkButtonText); a caption
 				// that is there but empty hides the button.
@@ -125,11 +129,12 @@ namespace NativeFrameworks
 				return null;
 			var show = "Show" + member.Name;
 			Func<bool> shown = Has (show) ? () => Native.Ask (adapter, members.First (other => other.Name == show).GetterSelector, false) : () => true;
+			// A flag the dialog keeps for itself (HasErrors, CreateButtonEnabled) is not shown.
 			if (member.PropertyType == typeof (bool))
-				return member.SetterSelector is null ? null : new DialogItem (adapter, member, "checkbox", changed) { title = () => Words (member.Name) };
+				return member.SetterSelector is null || member.Name.StartsWith ("Has", StringComparison.Ordinal) || member.Name.EndsWith ("Enabled", StringComparison.Ordinal) ? null : new DialogItem (adapter, member, "checkbox", changed) { title = () => Words (member.Name) };
 			if (member.PropertyType != typeof (string))
 				return null;
-			if (member.SetterSelector is not null)
+			if (member.SetterSelector is not null && !member.Name.EndsWith ("Message", StringComparison.Ordinal))
 				return new DialogItem (adapter, member, "textfield", changed) { title = () => Words (member.Name) };
 			var linkTitle = member.Name switch { "LinkURL" => "LinkTitle", "Link" => "LinkText", _ => null };
 			var item = new DialogItem (adapter, member, "label", changed) { visible = () => shown () && !string.IsNullOrEmpty (Native.Ask<string> (adapter, member.GetterSelector ?? member.Selector, null)) };
@@ -183,10 +188,30 @@ namespace NativeFrameworks
 		{
 			if (Kind is not ("textfield" or "secure"))
 				throw new InvalidOperationException ("a " + ConsoleKind + " takes no text");
-			Native.Send (adapter, member.IsProperty ? member.SetterSelector : member.Selector, new NSString (text));
+			if (!member.IsProperty && member.ParameterType [0] == typeof (SecStrHandle))
+				SendSecret (text);
+			else
+				Native.Send (adapter, member.IsProperty ? member.SetterSelector : member.Selector, new NSString (text));
 			if (!member.IsProperty)
 				value = text;
+			// The dialog tells the adapter after every change of a field.
+			Native.Send (adapter, "stateChanged");
 			changed ();
+		}
+
+		/// <summary>A secret is handed over in unmanaged memory, wiped and freed once the adapter has it.</summary>
+		void SendSecret (string text)
+		{
+			var bytes = Encoding.UTF8.GetBytes (text);
+			var pointer = Marshal.AllocHGlobal (Math.Max (1, bytes.Length));
+			try {
+				Marshal.Copy (bytes, 0, pointer, bytes.Length);
+				using var handle = new SecStrHandle (pointer, bytes.Length);
+				Native.Send (adapter, member.Selector, handle);
+			} finally {
+				Marshal.Copy (new byte [bytes.Length], 0, pointer, bytes.Length);
+				Marshal.FreeHGlobal (pointer);
+			}
 		}
 
 		public IEnumerable<NSObject> ConsoleChildren => Array.Empty<NSObject> ();

@@ -97,19 +97,35 @@ namespace Dratanor.ConnectionManager.Core.Managers
         }
 
         /// <summary>
-        /// After the confirmation the storage is encrypted with a new password (storage dialogs).
+        /// After the confirmation the storage is encrypted with a new password (the storage dialog
+        /// writes it and keeps the mode).
         /// </summary>
         private async Task EnableEncryptedMode()
         {
             var response = await navigationService.Navigate<EnableEncryptedModeDialogViewModel, DummyRequest, BoolDialogResponse>(new DummyRequest());
             logger.LogInformation("Enable encrypted mode confirmed: {Confirmed}", response?.Result == true);
+            // The storage is backed up before it is converted; Exit there leaves it as it is.
+            if (response?.Result == true && (await navigationService.Navigate<BackupStorageDialogViewModel, DummyRequest, BoolDialogResponse>(new DummyRequest()))?.Result == true)
+            {
+                var created = await navigationService.Navigate<CreateStorageDialogViewModel, bool, BoolDialogResponse>(false);
+                logger.LogInformation("Encrypted mode enabled: {Enabled}", created?.Result == true);
+            }
             RaiseCanExecuteChanged();
         }
 
+        /// <summary>
+        /// After the confirmation the storage is written plain again.
+        /// </summary>
         private async Task DisableEncryptedMode()
         {
             var response = await navigationService.Navigate<DisableEncryptedModeDialogViewModel, DisableEncryptedModeRequest, BoolDialogResponse>(new DisableEncryptedModeRequest(true));
             logger.LogInformation("Disable encrypted mode confirmed: {Confirmed}", response?.Result == true);
+            if (response?.Result == true)
+            {
+                localRepositoryStore.Decrypt();
+                appSettings.StorageMode = DataFormatType.Plain;
+                configurationManager.Save();
+            }
             RaiseCanExecuteChanged();
         }
 
@@ -119,6 +135,16 @@ namespace Dratanor.ConnectionManager.Core.Managers
             if (response == null)
             {
                 return;
+            }
+            if (response.ApplicationMode != appSettings.ApplicationMode)
+            {
+                // The local connections may be backed up before the mode changes; no answer cancels the change.
+                var backup = await navigationService.Navigate<BackupLocalConnectionsDialogViewModel, DummyRequest, BackupLocalConnectionsResponse>(new DummyRequest());
+                if (backup == null)
+                {
+                    return;
+                }
+                logger.LogInformation("Backup before the mode change: {File}", backup.BackupFile ?? "none");
             }
             appSettings.ApplicationMode = response.ApplicationMode;
             if (!string.IsNullOrEmpty(response.DataFolder) && response.DataFolder != appSettings.AppDataFolder)
@@ -153,11 +179,14 @@ namespace Dratanor.ConnectionManager.Core.Managers
             }
             if (localRepositoryStore.IsLocked)
             {
-                logger.LogWarning("Sign in: the local storage is locked");
-                return;
+                var response = await navigationService.Navigate<LoginLocalStorageDialogViewModel, LoginLocalStorageDialogRequest, LoginLocalStorageDialogResponse>(new LoginLocalStorageDialogRequest());
+                if (response?.IsLoggedIn != true)
+                {
+                    logger.LogWarning("Sign in: the local storage is locked");
+                    return;
+                }
             }
             appSettings.ApplicationMode = ReadStoredMode();
-            await Task.CompletedTask;
             RaiseCanExecuteChanged();
         }
 
