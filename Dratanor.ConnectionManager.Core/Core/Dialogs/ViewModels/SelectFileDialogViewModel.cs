@@ -15,6 +15,8 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         public static readonly Dictionary<string, string> extensionDisplayNames = new Dictionary<string, string>
         {
             { "json", "format_json" },
+            { "rdg", "format_rdg" },
+            { "rdm", "format_rdm" },
             { "*", "format_all" }
         };
 

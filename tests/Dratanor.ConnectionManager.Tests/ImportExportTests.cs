@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using AppKit;
+using Dratanor.ConnectionManager.Common.Models;
+using Dratanor.ConnectionManager.LocalStorage;
+using Xunit;
+
+namespace Dratanor.ConnectionManager.Tests
+{
+    /// <summary>
+    /// File > Export… and File > Import, each import ending in its summary.
+    /// </summary>
+    [Collection(ProgramCollection.Name)]
+    public class ImportExportTests
+    {
+        [Fact]
+        public void ExportedFolderImportsIntoAnotherFolder()
+        {
+            var data = new LocalRepositoryData();
+            data.Folders.Add(new LocalFolder { Id = Guid.NewGuid().ToString(), Name = "Servers", Secrets = { new LocalSecret { Id = Guid.NewGuid().ToString(), Name = "Web01", Type = SecretType.RDP, Secret = new RdpSecret { ComputerName = "10.0.0.5", Port = "3389" } }, new LocalSecret { Id = Guid.NewGuid().ToString(), Name = "Shell", Type = SecretType.SSH, Secret = new SshSecret { ComputerName = "127.0.0.1", Port = "22" } } } });
+            data.Folders.Add(new LocalFolder { Id = Guid.NewGuid().ToString(), Name = "Archive" });
+            using var run = new ProgramRun(prepare: dataFolder => ProgramRun.WriteRepository(dataFolder, data));
+            var exportFile = Path.Combine(run.DataFolder, "export.json");
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Servers"));
+            HeadlessConsole.Menu("File/Export");
+            HeadlessConsole.Execute("file " + exportFile);
+            HeadlessConsole.Click(ProgramRun.WaitFor("button", "Browse"));
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Export"));
+            Assert.True(HeadlessConsole.WaitFor(() => File.Exists(exportFile)), HeadlessConsole.Windows());
+
+            HeadlessConsole.Type(HeadlessConsole.Find("row", "Local Connections"), "toggle");
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Archive"));
+            Import("Dratanor Connection Manager (.json)", exportFile, "3 items imported.");
+            var archive = ProgramRun.Repository.Folders.Single(folder => folder.Name == "Archive").Folders.Single();
+            Assert.Equal("Servers", archive.Name);
+            Assert.Equal(new[] { "Shell", "Web01" }, archive.Secrets.Select(secret => secret.Name).OrderBy(name => name));
+        }
+
+        [Fact]
+        public void RdpRdcManAndDevolutionsFilesImportAndAFileOfTheWrongKindIsReported()
+        {
+            using var run = new ProgramRun();
+            var rdp = Path.Combine(run.DataFolder, "Build host.rdp");
+            File.WriteAllText(rdp, "full address:s:10.1.1.1:3390\nusername:s:alice\nredirectclipboard:i:1\naudiomode:i:2\n");
+            var rdg = Path.Combine(run.DataFolder, "servers.rdg");
+            File.WriteAllText(rdg, "<RDCMan><file><properties><name>servers</name></properties><group><properties><name>Web</name></properties>"
+                + "<server><properties><name>web1.local</name><displayName>Web 1</displayName></properties><logonCredentials><userName>bob</userName><domain>CORP</domain></logonCredentials></server>"
+                + "<server><properties><name>web2.local</name></properties></server></group></file></RDCMan>");
+            var rdm = Path.Combine(run.DataFolder, "sessions.rdm");
+            File.WriteAllText(rdm, "<ArrayOfConnection><Connection><ConnectionType>Group</ConnectionType><Name>Linux</Name></Connection>"
+                + "<Connection><ConnectionType>SSHShell</ConnectionType><Name>Jump</Name><Group>Linux</Group><Terminal><Host>jump.local</Host><HostPort>2222</HostPort><Username>root</Username></Terminal></Connection>"
+                + "<Connection><ConnectionType>WebBrowser</ConnectionType><Name>Portal</Name></Connection></ArrayOfConnection>");
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+
+            HeadlessConsole.Menu("File/Import/Remote Desktop (.rdp)");
+            HeadlessConsole.Execute("file " + rdp);
+            HeadlessConsole.Click(ProgramRun.WaitFor("button", "Browse"));
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Import"));
+            Close("1 items imported.");
+            var host = ProgramRun.Repository.Secrets.Single(secret => secret.Name == "Build host");
+            Assert.Equal(("10.1.1.1", "3390", "alice"), (((RdpSecret)host.Secret).ComputerName, ((RdpSecret)host.Secret).Port, host.UserName));
+
+            Import("RDCMan (.rdg)", rdg, "3 items imported.");
+            var web = ProgramRun.Repository.Folders.Single(folder => folder.Name == "Web");
+            Assert.Equal(new[] { "Web 1", "web2.local" }, web.Secrets.Select(secret => secret.Name));
+            Assert.Equal("bob", web.Secrets[0].UserName);
+
+            // The web session is not an RDP or SSH session: it is reported, the rest still imports.
+            Import("Devolutions (.rdm)", rdm, "2 items imported, 1 items failed.");
+            Assert.Equal(("jump.local", "2222"), (((SshSecret)ProgramRun.Repository.Folders.Single(folder => folder.Name == "Linux").Secrets.Single().Secret).ComputerName, ((SshSecret)ProgramRun.Repository.Folders.Single(folder => folder.Name == "Linux").Secrets.Single().Secret).Port));
+
+            Import("RDCMan (.rdg)", rdm, "0 items imported, 1 items failed.");
+            Assert.Contains("sessions.rdm: This is not an RDCMan file", File.ReadAllText(Path.Combine(run.DataFolder, "ImportFailed.txt")));
+        }
+
+        /// <summary>Imports a file through the File > Import item and closes the summary that tells it.</summary>
+        static void Import(string item, string file, string summary)
+        {
+            HeadlessConsole.Execute("file " + file);
+            // The item comes back once the last import's command has ended.
+            for (var tries = 0; HeadlessConsole.Menu("File/Import/" + item).Contains("is disabled") && tries < 50; tries++)
+            {
+                Thread.Sleep(100);
+            }
+            Close(summary);
+        }
+
+        static void Close(string summary)
+        {
+            Assert.True(ProgramRun.WaitFor("label", summary) >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", summary) < 0), HeadlessConsole.Windows());
+        }
+    }
+}
