@@ -8,8 +8,8 @@ using MvvmCross.Commands;
 namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 {
     /// <summary>
-    /// The backup step of a migration: writes the local connections to a JSON file (passwords in
-    /// plain text only when asked), or lets the migration continue without a backup.
+    /// The backup step of a migration: writes the local connections to a JSON file (passwords only
+    /// when asked), or lets the migration continue without a backup.
     /// </summary>
     public class BackupLocalConnectionsDialogViewModel : DialogViewModelBase<DummyRequest, BackupLocalConnectionsResponse>
     {
@@ -76,7 +76,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             }
             try
             {
-                LocalRepositoryBackup.Write(localRepositoryStore, appSettings, BackupFile.Trim(), IsExportPasswords);
+                LocalRepositoryBackup.Write(localRepositoryStore, null, BackupFile.Trim(), IsExportPasswords);
             }
             catch (Exception exception) when (exception is IOException || exception is UnauthorizedAccessException)
             {
@@ -146,7 +146,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         {
             try
             {
-                LocalRepositoryBackup.Write(localRepositoryStore, appSettings, Path.Combine(BackupFolder.Trim(), appSettings.BackupFileName), false);
+                LocalRepositoryBackup.Write(localRepositoryStore, null, Path.Combine(BackupFolder.Trim(), appSettings.BackupFileName), false);
             }
             catch (Exception exception) when (exception is IOException || exception is UnauthorizedAccessException)
             {

@@ -4,7 +4,6 @@ using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 using Dratanor.ConnectionManager.LocalStorage;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
-using Newtonsoft.Json;
 
 namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 {
@@ -33,10 +32,9 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 
         private void Export()
         {
-            var document = store.Export(Request.EntityIds, IsExportPassword);
             try
             {
-                File.WriteAllText(ExportPath, JsonConvert.SerializeObject(document, typeof(LocalRepositoryData), store.CreateSerializerSettings()));
+                LocalRepositoryBackup.Write(store, Request.EntityIds, ExportPath, IsExportPassword);
             }
             catch (Exception exception) when (exception is IOException || exception is UnauthorizedAccessException)
             {
