@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Xml.Linq;
 using Dratanor.ConnectionManager.Common.Constants;
 using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Common.Models.Security;
+using Dratanor.ConnectionManager.SecureStrings;
 using Newtonsoft.Json;
 
 namespace Dratanor.ConnectionManager.LocalStorage
@@ -152,6 +154,110 @@ namespace Dratanor.ConnectionManager.LocalStorage
                     failures.Add($"\"{name}\": no name or host");
                     continue;
                 }
+                (path.Length > 0 ? Folder(document, path).Secrets : document.Secrets).Add(secret);
+            }
+            return document;
+        }
+
+        /// <summary>
+        /// The records of a CSV text as CSV has them: fields between delimiters; a quoted field holds
+        /// delimiters, line breaks and doubled quotes. A record with a stray quote or a quote that is
+        /// not closed gets an error, and reading goes on with the next one. Empty lines are skipped.
+        /// </summary>
+        public static List<(int Line, List<string> Fields, string Error)> ReadCsv(string text, char delimiter)
+        {
+            var records = new List<(int Line, List<string> Fields, string Error)>();
+            var fields = new List<string>();
+            var field = new StringBuilder();
+            int line = 1, start = 1;
+            bool quoted = false, closed = false;
+            string error = null;
+            void EndRecord()
+            {
+                fields.Add(field.ToString());
+                if (fields.Count > 1 || fields[0].Length > 0 || closed || error != null)
+                {
+                    records.Add((start, fields, error));
+                }
+                (fields, error, closed, start) = (new List<string>(), null, false, line);
+                field.Clear();
+            }
+            for (int i = 0; i < text.Length; i++)
+            {
+                var c = text[i];
+                line += c == '\n' ? 1 : 0;
+                if (quoted)
+                {
+                    if (c != '"')
+                    {
+                        field.Append(c);
+                    }
+                    else if (i + 1 < text.Length && text[i + 1] == '"')
+                    {
+                        field.Append(text[++i]);
+                    }
+                    else
+                    {
+                        (quoted, closed) = (false, true);
+                    }
+                }
+                else if (c == delimiter)
+                {
+                    fields.Add(field.ToString());
+                    field.Clear();
+                    closed = false;
+                }
+                else if (c == '\n' || (c == '\r' && (i + 1 == text.Length || text[i + 1] != '\n')))
+                {
+                    EndRecord();
+                }
+                else if (c == '"' && field.Length == 0 && !closed)
+                {
+                    quoted = true;
+                }
+                else if (c != '\r')
+                {
+                    error ??= closed ? $"Line {line}: text after a closing quote" : c == '"' ? $"Line {line}: a quote inside a field that is not quoted" : null;
+                    field.Append(c);
+                }
+            }
+            error ??= quoted ? $"Line {start}: a quoted field is not closed" : null;
+            EndRecord();
+            return records;
+        }
+
+        /// <summary>
+        /// CSV records as connections of a type. columns gives the field that each property
+        /// (Name, Host, Port, Domain, UserName, Password, Folder) reads, or -1; a folder path ("A/B"
+        /// or "A\B") puts the connection into those folders. A record that cannot be read, or lacks a
+        /// name, a host or a valid port, is reported in the failures.
+        /// </summary>
+        public static LocalRepositoryData ReadCsv(IEnumerable<(int Line, List<string> Fields, string Error)> records, int columnCount, SecretType type, IReadOnlyDictionary<string, int> columns, List<string> failures)
+        {
+            var document = new LocalRepositoryData();
+            foreach (var (line, fields, error) in records)
+            {
+                string Value(string property) => columns.TryGetValue(property, out var column) && column >= 0 ? fields[column].Trim() : string.Empty;
+                if (error != null || fields.Count != columnCount)
+                {
+                    failures.Add(error ?? $"Line {line}: {fields.Count} fields where {columnCount} were expected");
+                    continue;
+                }
+                var (name, host, port) = (Value("Name"), Value("Host"), Value("Port"));
+                if (name.Length == 0 || host.Length == 0)
+                {
+                    failures.Add($"Line {line}: no name or host");
+                    continue;
+                }
+                if (port.Length > 0 && !(int.TryParse(port, NumberStyles.None, CultureInfo.InvariantCulture, out var number) && number is > 0 and < 65536))
+                {
+                    failures.Add($"Line {line}: the port \"{port}\" is not a number from 1 to 65535");
+                    continue;
+                }
+                port = port.Length > 0 ? port : type == SecretType.SSH ? "22" : "3389";
+                var secret = Connection(name, type, type == SecretType.SSH ? new SshSecret { ComputerName = host, Port = port } : new RdpSecret { ComputerName = host, Port = port, Domain = Value("Domain") }, Value("UserName"));
+                secret.Password = Value("Password").Length > 0 ? new SecStr(Value("Password")) : null;
+                var path = Value("Folder").Split(new[] { '/', '\\' }, StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
                 (path.Length > 0 ? Folder(document, path).Secrets : document.Secrets).Add(secret);
             }
             return document;

@@ -45,6 +45,10 @@ namespace NativeFrameworks
 			public NSArray TableContent;
 			public AlertSlot Table;
 			public NSView TableView;
+			/// <summary>Table type 3 (pop-ups per row): the index of its first row.</summary>
+			public int TableRowBase = -1;
+			/// <summary>The steps of a wizard: each a page of controls, and its message and button captions.</summary>
+			public readonly List<(NSView Page, string Message, string Back, string Confirm)> Steps = new List<(NSView, string, string, string)> ();
 			public NSModalResponse Response = NSModalResponse.Cancel;
 			public bool Modal;
 			public nfloat Cursor;
@@ -206,8 +210,8 @@ namespace NativeFrameworks
 		static AlertSlot Add (IAlert self, string kind, NSView view, Func<NSObject> get, Action<NSObject> set)
 		{
 			var state = StateOf (self);
-			// An alert whose first control is not a section header, tab, step or table keeps index 0 for its message.
-			if (state.Slots.Count == 0 && kind is not ("header" or "tabs" or "step" or "table"))
+			// An alert whose first control is not a section header, tab or table keeps index 0 for its message.
+			if (state.Slots.Count == 0 && kind is not ("header" or "tabs" or "table"))
 				state.Slots.Add (new AlertSlot { Index = 0, Kind = "message", View = state.Message, Tab = -1, Get = () => new NSString (state.Message.StringValue), Set = value => state.Message.StringValue = value?.ToString () ?? string.Empty });
 			var slot = new AlertSlot { Index = state.Slots.Count, Kind = kind, View = view, Tab = state.AddingTab, Get = get, Set = set };
 			state.Slots.Add (slot);
@@ -225,7 +229,14 @@ namespace NativeFrameworks
 				frame = new CGRect (200 + state.X, state.Cursor + state.Y, 380, 22);
 			view.Frame = frame;
 			state.Cursor -= 28;
-			self.ContentView.AddSubview (view);
+			Host (self).AddSubview (view);
+		}
+
+		/// <summary>Where controls go: the page of the step being built, or the content view.</summary>
+		static NSView Host (IAlert self)
+		{
+			var state = StateOf (self);
+			return state.Steps.Count > 0 ? state.Steps [Math.Min (state.AddingTab, state.Steps.Count - 1)].Page : self.ContentView;
 		}
 
 		static NSTextField Caption (IAlert self, string text)
@@ -234,7 +245,7 @@ namespace NativeFrameworks
 				return null;
 			var state = StateOf (self);
 			var label = Label (text, new CGRect (30 + state.X, state.Cursor + state.Y, 160, 22));
-			self.ContentView.AddSubview (label);
+			Host (self).AddSubview (label);
 			return label;
 		}
 
@@ -276,13 +287,13 @@ namespace NativeFrameworks
 					field.StringValue = string.Empty;
 					Native.Send (StateOf (self).Delegate, "controlTextDidClear:", button);
 				});
-				self.ContentView.AddSubview (clear);
+				Host (self).AddSubview (clear);
 				Add (self, "clear", clear, () => new NSString (clear.Title), value => clear.Title = value?.ToString () ?? string.Empty);
 			}
-			if (disabled is not null && StateOf (self).Tabs.Count > 0)
+			if (disabled is not null && StateOf (self).TabSlot is not null)
 				return;
 			var marker = Label (Text (info, "description") ?? string.Empty, new CGRect (field.Frame.X, field.Frame.Y - 14, 380, 14));
-			self.ContentView.AddSubview (marker);
+			Host (self).AddSubview (marker);
 			Add (self, "marker", marker, () => new NSString (marker.StringValue), value => marker.StringValue = value?.ToString () ?? string.Empty);
 		}
 
@@ -483,7 +494,7 @@ namespace NativeFrameworks
 				Native.OnAction (link, control => ButtonClicked (self, (int) control.Tag));
 				view = link;
 			}
-			self.ContentView.AddSubview (view);
+			Host (self).AddSubview (view);
 		}
 
 		/// <summary>Two dates (start and end), NSDate values.</summary>
@@ -522,23 +533,34 @@ namespace NativeFrameworks
 			state.Cursor = state.TabSlot.View.Frame.Y - 30;
 		}
 
-		/// <summary>A wizard step; steps are shown one at a time, like tabs.</summary>
+		/// <summary>
+		/// A wizard step: a page of its own, shown one at a time as the content view's first subview,
+		/// with its message as the alert's and its buttons: confirm reports the step's number (1, 2,
+		/// …), back the count of steps plus one. It takes two indices: its message and confirm caption.
+		/// </summary>
 		[Export ("addStepWithMessage:backButton:confirm:")]
 		static void AddStep (IAlert self, NSString message, NSString backButton, NSString confirmButton)
 		{
 			var state = StateOf (self);
-			state.Tabs.Add (message?.ToString () ?? string.Empty);
-			state.AddingTab = state.Tabs.Count - 1;
-			var step = Label (message?.ToString (), CGRect.Empty);
-			Add (self, "step", step, () => new NSString (step.StringValue), value => step.StringValue = value?.ToString () ?? string.Empty);
+			var number = state.Steps.Count;
+			state.Steps.Add ((new NSView (self.ContentView.Bounds), message?.ToString (), backButton?.ToString (), confirmButton?.ToString ()));
+			Add (self, "step", null, () => new NSString (state.Steps [number].Message ?? string.Empty), value => state.Steps [number] = state.Steps [number] with { Message = value?.ToString () });
+			Add (self, "step", null, () => new NSString (state.Steps [number].Confirm ?? string.Empty), value => state.Steps [number] = state.Steps [number] with { Confirm = value?.ToString () });
 			state.Cursor = (nfloat) (self.Frame.Height - 100);
 		}
 
+		/// <summary>
+		/// Shows a step. atStart is for building: the controls added next belong to the step, and
+		/// the alert still opens on the step it showed before.
+		/// </summary>
 		[Export ("select:atStart:")]
 		static void Select (IAlert self, int step, bool atStart)
 		{
-			StateOf (self).AddingTab = step;
+			var state = StateOf (self);
+			var shown = state.SelectedTab;
 			SelectTab (self, step);
+			if (atStart)
+				(state.AddingTab, state.SelectedTab, state.Cursor) = (step, shown, (nfloat) (self.Frame.Height - 100));
 		}
 
 		[Export ("startTab")] static int StartTab (IAlert self) => StateOf (self).SelectedTab;
@@ -550,6 +572,18 @@ namespace NativeFrameworks
 			state.SelectedTab = tab;
 			if (state.TabSlot?.View is NSPopUpButton selector)
 				selector.SelectItem ((nint) tab);
+			if (tab < state.Steps.Count) {
+				foreach (var other in state.Steps)
+					other.Page.RemoveFromSuperview ();
+				var (page, message, back, confirm) = state.Steps [tab];
+				self.ContentView.AddSubview (page, NSWindowOrderingMode.Below, null);
+				state.Message.StringValue = message ?? string.Empty;
+				state.Confirm.Title = confirm ?? string.Empty;
+				state.Confirm.Tag = tab + 1;
+				state.Alternate ??= Button (self, null, 2, new CGRect (30, 16, 120, 28));
+				(state.Alternate.Title, state.Alternate.Tag, state.Alternate.Hidden) = (back ?? string.Empty, state.Steps.Count + 1, back is null);
+				return;
+			}
 			if (state.Tabs.Count < 2)
 				return;
 			foreach (var slot in state.Slots) {
@@ -564,10 +598,35 @@ namespace NativeFrameworks
 		{
 			var state = StateOf (self);
 			var view = new NSView (new CGRect (xInset, bottom, self.Frame.Width - 2 * xInset, Math.Max (40, (double) self.Frame.Height - top - bottom)));
-			self.ContentView.AddSubview (view);
+			Host (self).AddSubview (view);
 			int selected = -1;
 			state.TableView = view;
+			if (type == 3) {
+				state.TableRowBase = state.Slots.Count;
+				return;
+			}
 			state.Table = Add (self, "table", view, () => NSNumber.FromInt32 (selected), value => selected = Native.Number (value)?.Int32Value ?? -1);
+		}
+
+		/// <summary>
+		/// A row of a type 3 table: [caption, [choices, chosen (counted from 1), error], validation
+		/// error, example]. The pop-up takes the index of the table's first row plus the row; its
+		/// value is the chosen choice counted from 0, and a choice reports the row as the change.
+		/// </summary>
+		static void AddMappingRow (IAlert self, int row, NSArray cells)
+		{
+			var state = StateOf (self);
+			var y = state.TableView.Frame.Height - 24 * (row + 1);
+			var popUpCell = (NSArray) cells [1];
+			var marked = Native.Number (popUpCell [2])?.BoolValue == true || Native.Number (cells [2])?.BoolValue == true;
+			state.TableView.AddSubview (Label (cells [0] + (marked ? "  (!)" : string.Empty), new CGRect (0, y, 160, 22)));
+			var popUp = new NSPopUpButton (new CGRect (170, y, 200, 22), false);
+			Fill (popUp, (NSArray) popUpCell [0]);
+			popUp.SelectItem ((nint) ((Native.Number (popUpCell [1])?.Int32Value ?? 0) - 1));
+			Native.OnAction (popUp, _ => Changed (self, row, 0));
+			state.TableView.AddSubview (popUp);
+			state.TableView.AddSubview (Label (cells [3].ToString (), new CGRect (380, y, 200, 22)));
+			state.Slots.Add (new AlertSlot { Index = state.TableRowBase + row, Kind = "row", View = popUp, Tab = -1, Get = () => NSNumber.FromInt64 (popUp.IndexOfSelectedItem), Set = value => popUp.SelectItem ((nint) (Native.Number (value)?.Int64Value ?? -1)) });
 		}
 
 		[Export ("tableContent")] static NSArray TableContent (IAlert self) => StateOf (self).TableContent;
@@ -583,8 +642,13 @@ namespace NativeFrameworks
 				view.RemoveFromSuperview ();
 			var height = state.TableView.Frame.Height;
 			int row = 0;
+			state.Slots.RemoveAll (slot => slot.Kind == "row");
 			foreach (var item in rows ?? new NSArray ()) {
 				var index = row;
+				if (state.TableRowBase >= 0) {
+					AddMappingRow (self, row++, (NSArray) item);
+					continue;
+				}
 				var cells = item as NSArray;
 				var texts = cells?.Select (cell => cell is NSArray choices ? choices.FirstOrDefault ()?.ToString () : cell.ToString ()).ToArray () ?? new [] { item.ToString () };
 				var line = new NSButton (new CGRect (0, height - 24 * (row + 1), state.TableView.Frame.Width - 140, 22)) { Title = string.Join ("  ", texts.Where (text => text is not null && text != "Remove" && text != "Edit")), Bordered = false };

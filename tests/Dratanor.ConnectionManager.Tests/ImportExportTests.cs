@@ -76,6 +76,51 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.Contains("sessions.rdm: This is not an RDCMan file", File.ReadAllText(Path.Combine(run.DataFolder, "ImportFailed.txt")));
         }
 
+        [Fact]
+        public void CsvRowsImportAsConnectionsOnceTheRequiredFieldsAreMatched()
+        {
+            using var run = new ProgramRun();
+            var csv = Path.Combine(run.DataFolder, "hosts.csv");
+            File.WriteAllText(csv, "Name\tHost\tPort\tUser name\tFolder\n\"Jump\thost\"\tjump.local\t2222\troot\tLinux/Edge\nBroken\t\"x\"y\t22\t\t\nBuild\tbuild.local\t\t\t\n");
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            HeadlessConsole.Execute("file " + csv);
+            HeadlessConsole.Menu("File/Import/CSV (.csv)");
+            HeadlessConsole.Click(ProgramRun.WaitFor("button", "Browse"));
+            HeadlessConsole.Type(HeadlessConsole.Find("popup", "RDP|SSH"), "SSH");
+            HeadlessConsole.Click(HeadlessConsole.Find("radio", "Tab"));
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Next"));
+
+            // Without the header row no field is matched, and Finish is refused until Name and Host are.
+            HeadlessConsole.Click(ProgramRun.WaitFor("label", "First row is a header") + 1);
+            HeadlessConsole.Click(ProgramRun.WaitFor("button", "Finish"));
+            Assert.True(ProgramRun.WaitFor("label", "Choose a CSV field for each parameter marked *.") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("label", "First row is a header") + 1);
+            Assert.True(ProgramRun.WaitFor("label", "Jump\thost") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Finish"));
+
+            Close("4 items imported, 1 items failed.");
+            Assert.Contains("Line 3: text after a closing quote", File.ReadAllText(Path.Combine(run.DataFolder, "ImportFailed.txt")));
+            var jump = ProgramRun.Repository.Folders.Single(folder => folder.Name == "Linux").Folders.Single(folder => folder.Name == "Edge").Secrets.Single();
+            Assert.Equal(("Jump\thost", SecretType.SSH, "jump.local", "2222", "root"), (jump.Name, jump.Type, ((SshSecret)jump.Secret).ComputerName, ((SshSecret)jump.Secret).Port, jump.UserName));
+            Assert.Equal("22", ((SshSecret)ProgramRun.Repository.Secrets.Single(secret => secret.Name == "Build").Secret).Port);
+        }
+
+        [Fact]
+        public void CsvQuotedFieldsHoldDelimitersLineBreaksAndQuotesAndABadRecordIsReportedAlone()
+        {
+            var records = ConnectionFiles.ReadCsv("a,\"b,\r\nc \"\"d\"\"\",e\r\n\r\n\"f\" g,h\nx\"y,z\n\"open,i", ',');
+            Assert.Equal(new[] { 1, 4, 5, 6 }, records.Select(record => record.Line));
+            Assert.Equal(new[] { "a", "b,\r\nc \"d\"", "e" }, records[0].Fields);
+            Assert.Null(records[0].Error);
+            Assert.Equal(new[] { "Line 4: text after a closing quote", "Line 5: a quote inside a field that is not quoted", "Line 6: a quoted field is not closed" }, records.Skip(1).Select(record => record.Error));
+
+            var failures = new System.Collections.Generic.List<string>();
+            var columns = new System.Collections.Generic.Dictionary<string, int> { ["Name"] = 0, ["Host"] = 1, ["Port"] = 2 };
+            var document = ConnectionFiles.ReadCsv(ConnectionFiles.ReadCsv("web,w.local,\nshort,s.local\n,n.local,1\nbad,b.local,70000\n", ','), 3, SecretType.RDP, columns, failures);
+            Assert.Equal(("web", "3389"), (document.Secrets.Single().Name, ((RdpSecret)document.Secrets.Single().Secret).Port));
+            Assert.Equal(new[] { "Line 2: 2 fields where 3 were expected", "Line 3: no name or host", "Line 4: the port \"70000\" is not a number from 1 to 65535" }, failures);
+        }
+
         /// <summary>Imports a file through the File > Import item and closes the summary that tells it.</summary>
         static void Import(string item, string file, string summary)
         {

@@ -19,7 +19,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
     public interface IImportManager
     {
         /// <summary>
-        /// Asks for the files of a kind ("json", "rdp", "rdg" or "rdm"), imports them into the folder
+        /// Asks for the files of a kind ("json", "rdp", "rdg" or "rdm"; "csv" opens its wizard), imports them into the folder
         /// (null: the root) and shows the summary.
         /// </summary>
         Task Import(string fileType, string targetFolderId);
@@ -42,21 +42,29 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         public async Task Import(string fileType, string targetFolderId)
         {
-            IReadOnlyList<string> files;
-            if (fileType == "rdp")
+            var failures = new List<string>();
+            int imported;
+            if (fileType == "csv")
             {
-                files = (await navigationService.Navigate<ImportRdpDialogViewModel, DummyRequest, ImportRdpResponse>(new DummyRequest()).ConfigureAwait(true))?.Files;
+                var csv = await navigationService.Navigate<ImportCsvDialogViewModel, DummyRequest, ImportCsvResponse>(new DummyRequest()).ConfigureAwait(true);
+                if (csv == null)
+                {
+                    return;
+                }
+                failures.AddRange(csv.Failures);
+                imported = store.Import(csv.Document, targetFolderId);
             }
             else
             {
-                files = (await navigationService.Navigate<SelectFileDialogViewModel, SelectFileRequest, SelectFileResponse>(new SelectFileRequest(new[] { fileType, "*" })).ConfigureAwait(true))?.Paths;
+                var files = fileType == "rdp"
+                    ? (await navigationService.Navigate<ImportRdpDialogViewModel, DummyRequest, ImportRdpResponse>(new DummyRequest()).ConfigureAwait(true))?.Files
+                    : (await navigationService.Navigate<SelectFileDialogViewModel, SelectFileRequest, SelectFileResponse>(new SelectFileRequest(new[] { fileType, "*" })).ConfigureAwait(true))?.Paths;
+                if (files == null || files.Count == 0)
+                {
+                    return;
+                }
+                imported = files.Sum(file => ImportFile(fileType, file, targetFolderId, failures));
             }
-            if (files == null || files.Count == 0)
-            {
-                return;
-            }
-            var failures = new List<string>();
-            var imported = files.Sum(file => ImportFile(fileType, file, targetFolderId, failures));
             string failedPath = null;
             if (failures.Count > 0)
             {

@@ -43,6 +43,22 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.Interactions
     }
 
     /// <summary>
+    /// The connections read from a CSV file, and the rows that could not be read.
+    /// </summary>
+    public class ImportCsvResponse
+    {
+        public ImportCsvResponse(LocalStorage.LocalRepositoryData document, IEnumerable<string> failures)
+        {
+            Document = document;
+            Failures = failures.ToList();
+        }
+
+        public LocalStorage.LocalRepositoryData Document { get; }
+
+        public IReadOnlyList<string> Failures { get; }
+    }
+
+    /// <summary>
     /// The summary of an import: how many entries came in and failed, and the file that tells why.
     /// </summary>
     public class ImportNotifyDialogRequest

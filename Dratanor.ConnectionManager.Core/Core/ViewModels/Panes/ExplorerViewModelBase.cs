@@ -66,7 +66,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             CreateSshGroupCommand = Add(DialogNavigation.Unavailable("Creating SSH groups"));
             ExportSelectedItemCommand = Add(DialogNavigation.Command(() => "ExportEntityDialogViewModel", () => new ExportEntityRequest(Targets.Select(target => target.Id)), () => CanCopy));
             ImportFromJsonCommand = Add(new MvxAsyncCommand(() => Import("json"), () => CanImportHere));
-            ImportFromCsvCommand = Add(DialogNavigation.Command(() => "ImportCsvDialogViewModel", () => CanImportHere));
+            ImportFromCsvCommand = Add(new MvxAsyncCommand(() => Import("csv"), () => CanImportHere));
             ImportFromRdpCommand = Add(new MvxAsyncCommand(() => Import("rdp"), () => CanImportHere));
             ImportFromRdcManCommand = Add(new MvxAsyncCommand(() => Import("rdg"), () => CanImportHere));
             ImportFromDevolutionsCommand = Add(new MvxAsyncCommand(() => Import("rdm"), () => CanImportHere));

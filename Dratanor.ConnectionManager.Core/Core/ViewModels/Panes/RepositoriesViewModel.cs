@@ -52,7 +52,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             CreateSshSecretCommand = Add(DialogNavigation.Command(() => "CreateSshSecretDialogViewModel", () => new SshSecretRequest(TargetFolderId), () => CanAdd));
             ExportSelectedItemCommand = Add(DialogNavigation.Command(() => "ExportEntityDialogViewModel", () => new ExportEntityRequest(Targets.Select(target => target.Id)), () => CanCopy));
             ImportFromJsonCommand = Add(new MvxAsyncCommand(() => Import("json"), () => CanAdd));
-            ImportFromCsvCommand = Add(DialogNavigation.Command(() => "ImportCsvDialogViewModel", () => CanAdd));
+            ImportFromCsvCommand = Add(new MvxAsyncCommand(() => Import("csv"), () => CanAdd));
             ImportFromRdpCommand = Add(new MvxAsyncCommand(() => Import("rdp"), () => CanAdd));
             ImportFromRdcManCommand = Add(new MvxAsyncCommand(() => Import("rdg"), () => CanAdd));
             ImportFromDevolutionsCommand = Add(new MvxAsyncCommand(() => Import("rdm"), () => CanAdd));
