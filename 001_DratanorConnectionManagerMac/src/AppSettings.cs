@@ -99,6 +99,7 @@ namespace Dratanor.ConnectionManager.Mac
 
         public override int SSHConnectionTimeout => ReadConnectionTimeout("Env.SSHConnectionTimeout", "SSH.ConnectionTimeOut");
         public int RDPConnectionTimeout => ReadConnectionTimeout("Env.RDPConnectionTimeout", "RDP.ConnectionTimeOut");
+        public override int SessionInactivityTimeout => (int)defaults.IntForKey("Env.SessionInactivityTimeout", 0);
 
         private static int ReadConnectionTimeout(string secondsKey, string legacyMillisecondsKey)
         {

@@ -62,7 +62,7 @@ namespace Dratanor.ConnectionManager.LocalStorage
     /// (RdpSecret, SshSecret, SshGroupSecret, WebSecret, ExternalApplicationSecret); the
     /// serializer keeps its type name.
     /// </summary>
-    public class LocalSecret : LocalEntity
+    public class LocalSecret : LocalEntity, Core.Models.Session.ISessionSecret
     {
         public SecretType Type { get; set; }
 

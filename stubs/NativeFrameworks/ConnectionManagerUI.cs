@@ -135,7 +135,7 @@ namespace NativeFrameworks
 	}
 
 	[NativeClass ("NativeViewProvider")]
-	static class NativeViewProviderStandIn
+	static partial class NativeViewProviderStandIn
 	{
 		[Export ("createPropertiesPanelView:")]
 		static NSView CreatePropertiesPanelView (NSObject adapter)

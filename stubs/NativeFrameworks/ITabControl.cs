@@ -242,6 +242,7 @@ namespace NativeFrameworks
 					if (tab.Content.Superview != self) {
 						self.AddSubview (tab.Content);
 						tab.Content.Frame = new CGRect (0, 0, bounds.Width, Math.Max (0, (double) bounds.Height - BarHeight));
+						Native.Send (tab.Content, "becomeFirstResponder");
 					}
 					tab.Content.Hidden = false;
 				} else {

@@ -64,6 +64,11 @@ namespace Dratanor.ConnectionManager.Common.Interfaces
 
         int SSHConnectionTimeout { get; }
 
+        /// <summary>
+        /// Seconds without activity after which a connected session is closed (0: never).
+        /// </summary>
+        int SessionInactivityTimeout { get; }
+
         bool ShowDisconnectMessage { get; }
 
         string AboutLocalVaultUrl { get; }

@@ -66,6 +66,8 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         public abstract int SSHConnectionTimeout { get; }
 
+        public abstract int SessionInactivityTimeout { get; }
+
         public abstract bool ShowDisconnectMessage { get; }
 
         public abstract string AboutLocalVaultUrl { get; }

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
 using Dratanor.ConnectionManager.Core.ViewModels;
+using Dratanor.ConnectionManager.Core.ViewModels.Sessions;
+using Dratanor.ConnectionManager.LocalStorage;
 using MvvmCross.IoC;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
@@ -25,6 +27,17 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         ISessionViewModel GetSession(string tag);
 
+        /// <summary>
+        /// Opens a session of a local RDP connection: a start tab in its place, the launch in the
+        /// recent history, then the session's tab.
+        /// </summary>
+        Task Launch(string secretId, string connectionSource);
+
+        /// <summary>
+        /// Whether Launch can open the connection.
+        /// </summary>
+        bool CanLaunch(string secretId);
+
         IReadOnlyList<ISessionViewModel> GetSessionsInWindow(string windowId);
 
         /// <summary>
@@ -40,11 +53,15 @@ namespace Dratanor.ConnectionManager.Core.Managers
         private readonly List<ISessionViewModel> sessions = new List<ISessionViewModel>();
         private readonly IMvxNavigationService navigationService;
         private readonly IMvxIoCProvider iocProvider;
+        private readonly ILocalRepositoryStore store;
+        private readonly IWatchDogManager watchDog;
 
-        public SessionManager(IMvxNavigationService navigationService, IMvxIoCProvider iocProvider)
+        public SessionManager(IMvxNavigationService navigationService, IMvxIoCProvider iocProvider, ILocalRepositoryStore store, IWatchDogManager watchDog)
         {
             this.navigationService = navigationService;
             this.iocProvider = iocProvider;
+            this.store = store;
+            this.watchDog = watchDog;
         }
 
         public event EventHandler SessionsChanged;
@@ -70,6 +87,10 @@ namespace Dratanor.ConnectionManager.Core.Managers
                 }
                 sessions.Add(session);
             }
+            if (Sessions.Count == 1)
+            {
+                watchDog.Start();
+            }
             SessionsChanged?.Invoke(this, EventArgs.Empty);
         }
 
@@ -79,6 +100,10 @@ namespace Dratanor.ConnectionManager.Core.Managers
             lock (sync)
             {
                 removed = sessions.Remove(session);
+            }
+            if (removed && Sessions.Count == 0)
+            {
+                watchDog.Stop(true);
             }
             if (removed)
             {
@@ -92,6 +117,24 @@ namespace Dratanor.ConnectionManager.Core.Managers
             {
                 return sessions.FirstOrDefault(session => session.Tag == tag);
             }
+        }
+
+        public bool CanLaunch(string secretId)
+        {
+            return !store.IsLocked && store.Find(secretId) is LocalSecret { Type: SecretType.RDP };
+        }
+
+        public async Task Launch(string secretId, string connectionSource)
+        {
+            if (!CanLaunch(secretId))
+            {
+                return;
+            }
+            var secret = (LocalSecret)store.Find(secretId);
+            var tag = Guid.NewGuid().ToString();
+            await navigationService.Navigate<StartSessionViewModel, StartSessionRequest>(new StartSessionRequest(tag, secret.Name)).ConfigureAwait(true);
+            store.AddRecentConnection(new RecentConnection { SecretId = secret.Id, Name = secret.Name, ConnectionType = secret.Type.ToString(), ConnectionSource = connectionSource, ConnectedOn = DateTime.Now });
+            await navigationService.Navigate<RdpSessionViewModel, CreateLocalSessionRequest>(new CreateLocalSessionRequest(secret.Id, tag)).ConfigureAwait(true);
         }
 
         public IReadOnlyList<ISessionViewModel> GetSessionsInWindow(string windowId)

@@ -6,8 +6,9 @@ using MvvmCross.Commands;
 namespace Dratanor.ConnectionManager.Core.ViewModels
 {
     /// <summary>
-    /// Base of the panes shown in the detail area (the single "" tab): they have no session, so
-    /// full screen and reconnect are not available, and closing the tab closes the view model.
+    /// Base of the tabs of the detail area: the panes (the single "" tab), which have no session,
+    /// so full screen and reconnect are not available, and the sessions; closing the tab closes
+    /// the view model.
     /// </summary>
     public abstract class TabViewModelBase<TRequest> : ViewModelBase<TRequest>, ITabViewModel
     {
@@ -19,8 +20,8 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 
         protected TabViewModelBase()
         {
-            ToggleFullScreenCommand = new MvxCommand(ToggleFullScreen, () => false);
-            ReconnectCommand = new MvxCommand(Reconnect, () => false);
+            ToggleFullScreenCommand = new MvxCommand(ToggleFullScreen, () => CanToggleFullScreen);
+            ReconnectCommand = new MvxCommand(Reconnect, () => CanReconnect);
             CloseCommand = new MvxCommand(CloseTab);
         }
 
@@ -75,12 +76,19 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         {
         }
 
-        private void ToggleFullScreen()
+        /// <summary>
+        /// Sessions can show full screen and reconnect; panes cannot.
+        /// </summary>
+        protected virtual bool CanToggleFullScreen => false;
+
+        protected virtual bool CanReconnect => false;
+
+        protected virtual void ToggleFullScreen()
         {
             IsInFullScreen = false;
         }
 
-        private void Reconnect()
+        protected virtual void Reconnect()
         {
         }
 

@@ -543,6 +543,16 @@ namespace AppKit
         {
         }
 
+        /// <summary>The clip view fills the scroll view (it is tiled again at each new size).</summary>
+        public override CGRect Frame {
+            get => base.Frame;
+            set {
+                base.Frame = value;
+                if (contentView is not null)
+                    contentView.Frame = new CGRect (0, 0, value.Width, value.Height);
+            }
+        }
+
         public virtual NSClipView ContentView {
             get {
                 if (contentView is null) {

@@ -242,7 +242,13 @@ namespace AppKit
         {
         }
 
-        public static NSImage ImageNamed (string name) => new NSImage { Name = name };
+        /// <summary>A named image is a blank placeholder with one representation.</summary>
+        public static NSImage ImageNamed (string name)
+        {
+            var image = new NSImage { Name = name };
+            image.representations.Add (new NSBitmapImageRep (new CGSize (128, 128)));
+            return image;
+        }
 
         public virtual string Name { get; set; }
 

@@ -104,9 +104,24 @@ namespace AppKit
         {
         }
 
+        /// <summary>A new size moves and sizes the subviews as their autoresizing masks ask.</summary>
         public virtual CGRect Frame {
             get => frame;
-            set => frame = value;
+            set {
+                var (dw, dh) = (value.Width - frame.Width, value.Height - frame.Height);
+                frame = value;
+                if ((dw == 0 && dh == 0) || !AutoresizesSubviews)
+                    return;
+                foreach (var view in subviews.ToArray ()) {
+                    var mask = view.AutoresizingMask;
+                    var old = view.Frame;
+                    view.Frame = new CGRect (
+                        old.X + (mask.HasFlag (NSViewResizingMask.MinXMargin) && !mask.HasFlag (NSViewResizingMask.WidthSizable) ? dw : 0),
+                        old.Y + (mask.HasFlag (NSViewResizingMask.MinYMargin) && !mask.HasFlag (NSViewResizingMask.HeightSizable) ? dh : 0),
+                        old.Width + (mask.HasFlag (NSViewResizingMask.WidthSizable) ? dw : 0),
+                        old.Height + (mask.HasFlag (NSViewResizingMask.HeightSizable) ? dh : 0));
+                }
+            }
         }
 
         public virtual CGRect Bounds {
@@ -313,6 +328,9 @@ namespace AppKit
             toolTips.Add ((rect, owner, userData));
             return toolTips.Count;
         }
+
+        /// <summary>The tool-tip rectangles, for the console (each a region a person can point at).</summary>
+        internal IReadOnlyList<(CGRect Rect, NSObject Owner, IntPtr Data)> ToolTipRects => toolTips;
 
         public virtual void RemoveAllToolTips ()
         {

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Foundation;
+using CoreGraphics;
 
 namespace AppKit
 {
@@ -319,6 +320,30 @@ namespace AppKit
             var children = control?.ConsoleChildren ?? (item as NSView)?.Subviews ?? Enumerable.Empty<NSObject> ();
             foreach (var child in children.ToList ())
                 Collect (child, listing, seen, ref next);
+            if (control is null && item is NSView drawn)
+                foreach (var region in drawn.ToolTipRects.ToList ())
+                    listing.Entries.Add (new ConsoleEntry { Index = next++, Window = listing.Index, Kind = "region", Title = drawn.ToolTipAt (region.Rect.Location) ?? string.Empty, Value = string.Empty, Enabled = true, Control = new RegionControl (drawn, region.Rect) });
+        }
+
+        /// <summary>A tool-tip rectangle of a view that draws its own items (the tip labels what is drawn under it): a click is a mouse down one label height under it.</summary>
+        sealed class RegionControl : IConsoleControl
+        {
+            readonly NSView view;
+            readonly CGRect rect;
+
+            public RegionControl (NSView view, CGRect rect)
+            {
+                this.view = view;
+                this.rect = rect;
+            }
+
+            public string ConsoleKind => "region";
+            public string ConsoleTitle => view.ToolTipAt (rect.Location);
+            public string ConsoleValue => string.Empty;
+            public bool ConsoleEnabled => true;
+            public void ConsoleClick () => view.MouseDown (new NSEvent (NSEventType.LeftMouseDown, view.ConvertPointToView (new CGPoint (rect.X + rect.Width / 2, rect.Y - rect.Height), null), view.Window));
+            public void ConsoleType (string text) => throw new ConsoleException ("a region takes no text; click it");
+            public IEnumerable<NSObject> ConsoleChildren => null;
         }
 
         /// <summary>The control behind an item: itself when it implements IConsoleControl, else a built-in adapter; null for plain views.</summary>

@@ -106,7 +106,7 @@ namespace Dratanor.ConnectionManager.Mac.NativeIntegration.Adapters
     #region IFullscreenDelegate Implementation
 
     /// <inheritdoc cref="IFullscreenDelegate.FullscreenStateChanged" />
-    [Export("FullscreenStateChanged:")]
+    [Export("fullscreenStateChanged:")]
     public void FullscreenStateChanged(bool fullScreen)
     {
       // Copies the native fullscreen state into the ViewModel, which raises IsInFullScreen and
@@ -115,7 +115,7 @@ namespace Dratanor.ConnectionManager.Mac.NativeIntegration.Adapters
     }
 
     /// <inheritdoc cref="IFullscreenDelegate.WindowFocused" />
-    [Export("WindowFocused")]
+    [Export("windowFocused")]
     public void WindowFocused()
     {
       AppDelegate.DetailController.SetFocusedWindow(viewModel, this);

@@ -132,7 +132,7 @@ namespace Dratanor.ConnectionManager.Mac.NativeIntegration.Adapters
             FullscreenContainer = null;
         }
         
-        [Export(nameof(FullscreenStateChanged))]
+        [Export("fullscreenStateChanged:")]
         public void FullscreenStateChanged(bool fullScreen)
         {
             // Fires from the container when the window enters or leaves fullscreen, which keeps
@@ -140,7 +140,7 @@ namespace Dratanor.ConnectionManager.Mac.NativeIntegration.Adapters
             viewModel.IsInFullScreen = fullScreen;
         }
         
-        [Export(nameof(WindowFocused))]
+        [Export("windowFocused")]
         public void WindowFocused()
         {
             AppDelegate.DetailController.SetFocusedWindow(viewModel, this);

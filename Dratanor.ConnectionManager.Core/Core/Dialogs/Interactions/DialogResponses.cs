@@ -148,4 +148,20 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.Interactions
 
         public string Text { get; }
     }
+
+    /// <summary>
+    /// A session closed for inactivity: its name and the time it was idle, in seconds.
+    /// </summary>
+    public class SessionInactivityDialogRequest
+    {
+        public SessionInactivityDialogRequest(string sessionName, int seconds)
+        {
+            SessionName = sessionName;
+            Seconds = seconds;
+        }
+
+        public string SessionName { get; }
+
+        public int Seconds { get; }
+    }
 }

@@ -58,7 +58,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 
             // Dialogs, imports, exports, launching and Secret Server access are later parts of
             // the application: these commands open their dialog when it is there.
-            ConnectCommand = Add(DialogNavigation.Unavailable("Launching connections"));
+            ConnectCommand = Add(new MvxAsyncCommand(() => SessionManager.Launch(SelectedItem.Id, SelectedItem.Repository?.Name), () => SelectedItem is SecretViewModel && SessionManager.CanLaunch(SelectedItem.Id)));
             EditSelectedItemCommand = Add(DialogNavigation.Command(() => EditDialogName, EditRequest, CanEdit));
             CreateFolderCommand = Add(DialogNavigation.Command(() => "CreateFolderDialogViewModel", () => new CreateFolderRequest(CreateTargetFolderId), () => CanCreateHere));
             CreateRdpSecretCommand = Add(DialogNavigation.Command(() => "CreateRdpSecretDialogViewModel", () => new RdpSecretRequest(CreateTargetFolderId), () => CanCreateHere));
@@ -85,6 +85,8 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         protected IRepositoryTreeManager TreeManager { get; }
 
         protected ILocalRepositoryStore Store { get; }
+
+        private static Managers.ISessionManager SessionManager => Mvx.IoCProvider.Resolve<Managers.ISessionManager>();
 
         #region Bound state
 

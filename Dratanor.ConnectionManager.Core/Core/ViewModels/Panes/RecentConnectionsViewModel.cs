@@ -18,11 +18,13 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
     {
         private readonly ILocalRepositoryStore store;
 
-        public RecentConnectionsViewModel(ILocalRepositoryStore store)
+        private readonly Managers.ISessionManager sessionManager;
+
+        public RecentConnectionsViewModel(ILocalRepositoryStore store, Managers.ISessionManager sessionManager)
         {
             this.store = store;
-            // Launching connections is a later part of the application.
-            CreateSessionCommand = new MvxCommand<object>(recent => Logger.LogWarning("Launching {Secret} is not available", (recent as RecentSecretViewModel)?.SecretId), recent => false);
+            this.sessionManager = sessionManager;
+            CreateSessionCommand = new MvxAsyncCommand<object>(recent => sessionManager.Launch(((RecentSecretViewModel)recent).SecretId, ((RecentSecretViewModel)recent).ConnectionSource), recent => recent is RecentSecretViewModel secret && sessionManager.CanLaunch(secret.SecretId));
         }
 
         public override TabImage? Image => TabImage.RecentTab;

@@ -1,21 +1,31 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Threading.Tasks;
+using Dratanor.ConnectionManager.Common.Constants;
+using Dratanor.ConnectionManager.Common.Interfaces;
 using Dratanor.ConnectionManager.Common.Models;
+using Dratanor.ConnectionManager.Common.Models.Security;
 using Dratanor.ConnectionManager.Common.Models.Session;
+using Dratanor.ConnectionManager.Core.Common;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
+using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
 using Dratanor.ConnectionManager.Core.Interactions;
 using Dratanor.ConnectionManager.Core.Models.Session;
+using Dratanor.ConnectionManager.Core.Managers;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
+using Dratanor.ConnectionManager.Core.ViewModels.Navigation.Activity;
+using Dratanor.ConnectionManager.LocalStorage;
+using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
+using Newtonsoft.Json;
 
 namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
 {
-    // Session view models of the sessions job (and of the Secret Server job for the Secret Server
-    // sessions). They are declared with the members that the session presenters and adapters use;
-    // the classes are abstract, so nothing registers, navigates or shows them until those jobs
-    // implement them (see /work/plan/core-A-deferred.md).
+    // Session view models. The SSH and Secret Server ones are declared with the members that the
+    // session presenters and adapters use; they stay abstract, so nothing registers, navigates or
+    // shows them until their jobs implement them.
 
     /// <summary>
     /// What every session tab offers to its native view.
@@ -70,40 +80,291 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
     }
 
     /// <summary>
-    /// The members every session tab declares for its native view.
+    /// Opens a session of a local connection in the tab of the given tag (the start-session tab
+    /// that stands in its place until then).
     /// </summary>
-    public abstract class SessionTabViewModelBase : TabViewModelBase<DummyRequest>, ISessionTabViewModel
+    public class CreateLocalSessionRequest
     {
-        public abstract string SessionId { get; }
-        public abstract bool IsReconnecting { get; }
-        public abstract IMvxInteraction CloseSessionInteraction { get; }
-        public abstract IMvxInteraction<TakeScreenshotRequest> TakeScreenshotInteraction { get; }
-        public abstract IMvxCommand SetWaitStateCommand { get; }
-        public abstract IMvxCommand ConnectionSuccededCommand { get; }
-        public abstract IMvxCommand ConnectionLostCommand { get; }
-        public abstract IMvxCommand ConnectionErrorCommand { get; }
-        public abstract ISessionSecret Secret { get; }
-        public abstract bool RemovedFromView { get; set; }
-        public abstract bool IsClientEnabled { get; set; }
+        public CreateLocalSessionRequest(string secretId, string tag)
+        {
+            SecretId = secretId;
+            Tag = tag;
+        }
+
+        public string SecretId { get; }
+
+        public string Tag { get; }
     }
 
-    public abstract class RdpSessionViewModel : SessionTabViewModelBase, IRdpSessionViewModel
+    public class StartSessionRequest
     {
-        public abstract RdpSecret RdpSecret { get; }
+        public StartSessionRequest(string tag, string name)
+        {
+            Tag = tag;
+            Name = name;
+        }
+
+        public string Tag { get; }
+
+        public string Name { get; }
+    }
+
+    /// <summary>
+    /// The tab of a session while the session is prepared; the session's tab, of the same tag,
+    /// takes its place.
+    /// </summary>
+    public class StartSessionViewModel : TabViewModelBase<StartSessionRequest>
+    {
+        private string tag;
+
+        public override string Tag => tag;
+
+        public override void Prepare(StartSessionRequest parameter)
+        {
+            tag = parameter.Tag;
+            Text = parameter.Name;
+        }
+    }
+
+    public enum SessionState
+    {
+        Waiting,
+        Connected,
+        Error,
+        Lost,
+        Reconnecting,
+        Closed
+    }
+
+    /// <summary>
+    /// A session tab: its connection state as the session's view reports it (wait, connected,
+    /// error, lost, reconnecting, closed), full screen, reconnect and close, its screenshots, and
+    /// its place among the open sessions. A connected session that sees no activity (selecting its
+    /// tab, full screen, reconnect) for the inactivity time of the settings is closed with a notice.
+    /// </summary>
+    public abstract class SessionViewModelBase<TRequest, TSecret> : TabViewModelBase<TRequest>, ISessionTabViewModel, IScreenshotSource
+        where TSecret : class, ISessionSecret
+    {
+        private readonly MvxInteraction closeSessionInteraction = new MvxInteraction();
+        private readonly MvxInteraction<TakeScreenshotRequest> takeScreenshotInteraction = new MvxInteraction<TakeScreenshotRequest>();
+        private SessionState state;
+        private bool isReconnecting;
+        private DateTime lastActivity = DateTime.UtcNow;
+        private System.Threading.Timer inactivityTimer;
+
+        protected SessionViewModelBase()
+        {
+            SetWaitStateCommand = new MvxCommand<bool>(wait => IsInWaitState = wait);
+            ConnectionSuccededCommand = new MvxCommand(() => SetState(SessionState.Connected));
+            ConnectionLostCommand = new MvxCommand(() => SetState(SessionState.Lost));
+            ConnectionErrorCommand = new MvxCommand<string>(ConnectionError);
+            PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(Selected) && Selected)
+                {
+                    lastActivity = DateTime.UtcNow;
+                }
+            };
+        }
+
+        protected ISessionManager SessionManager => Mvx.IoCProvider.Resolve<ISessionManager>();
+
+        protected IActiveSessionsTracker Tracker => Mvx.IoCProvider.Resolve<IActiveSessionsTracker>();
+
+        public override string Tag => SessionId;
+
+        public string SessionId { get; protected set; }
+
+        public TSecret Secret { get; protected set; }
+
+        ISessionSecret ISessionViewModel.Secret => Secret;
+
+        public SessionState State
+        {
+            get => state;
+            private set => SetProperty(ref state, value);
+        }
+
+        public bool IsReconnecting
+        {
+            get => isReconnecting;
+            protected set => SetProperty(ref isReconnecting, value);
+        }
+
+        public virtual bool IsVideoRecording => false;
+
+        public bool RemovedFromView { get; set; }
+
+        public bool IsClientEnabled { get; set; } = true;
+
+        public IMvxInteraction CloseSessionInteraction => closeSessionInteraction;
+
+        public IMvxInteraction<TakeScreenshotRequest> TakeScreenshotInteraction => takeScreenshotInteraction;
+
+        public IMvxCommand SetWaitStateCommand { get; }
+
+        public IMvxCommand ConnectionSuccededCommand { get; }
+
+        public IMvxCommand ConnectionLostCommand { get; }
+
+        public IMvxCommand ConnectionErrorCommand { get; }
+
+        protected override bool CanToggleFullScreen => State == SessionState.Connected;
+
+        protected override bool CanReconnect => State != SessionState.Closed && !IsReconnecting;
+
+        /// <summary>
+        /// The session joins the open sessions; its view connects it.
+        /// </summary>
+        public override Task Initialize()
+        {
+            IsInWaitState = true;
+            SessionManager.Register(this);
+            Tracker.Add(this);
+            var timeout = Mvx.IoCProvider.Resolve<IAppSettings>().SessionInactivityTimeout;
+            if (timeout > 0)
+            {
+                inactivityTimer = new System.Threading.Timer(_ => CheckActivity(timeout), null, 1000, 1000);
+            }
+            return base.Initialize();
+        }
+
+        public object TakeScreenshot()
+        {
+            var request = new TakeScreenshotRequest();
+            takeScreenshotInteraction.Raise(request);
+            return request.Screenshot;
+        }
+
+        /// <summary>
+        /// The tab was removed: the view closes the session, which leaves the open sessions.
+        /// </summary>
+        public override void Close()
+        {
+            if (State == SessionState.Closed)
+            {
+                return;
+            }
+            inactivityTimer?.Dispose();
+            IsReconnecting = false;
+            State = SessionState.Closed;
+            closeSessionInteraction.Raise();
+            SessionManager.Unregister(this);
+            Tracker.Remove(this);
+            base.Close();
+        }
+
+        protected override void ToggleFullScreen()
+        {
+            lastActivity = DateTime.UtcNow;
+            IsInFullScreen = !IsInFullScreen;
+        }
+
+        protected override void Reconnect()
+        {
+            lastActivity = DateTime.UtcNow;
+            IsReconnecting = true;
+            State = SessionState.Reconnecting;
+            Recreate();
+        }
+
+        /// <summary>
+        /// Hands the view the connection again (read anew) so that it reconnects.
+        /// </summary>
+        protected abstract void Recreate();
+
+        private void SetState(SessionState newState)
+        {
+            IsReconnecting = false;
+            lastActivity = DateTime.UtcNow;
+            State = newState;
+            ReconnectCommand.RaiseCanExecuteChanged();
+            ToggleFullScreenCommand.RaiseCanExecuteChanged();
+        }
+
+        private void ConnectionError(string error)
+        {
+            SetState(SessionState.Error);
+            InvokeOnMainThread(() => NavigationService.Navigate<NotifyDialogViewModel, NotificationRequest, NotificationResponse>(
+                new NotificationRequest("connection_error_title", error, tag: Tag, icon: NotifyDialogIcon.Error)));
+        }
+
+        private void CheckActivity(int timeout)
+        {
+            if (State != SessionState.Connected || DateTime.UtcNow - lastActivity < TimeSpan.FromSeconds(timeout))
+            {
+                return;
+            }
+            inactivityTimer?.Dispose();
+            InvokeOnMainThread(async () =>
+            {
+                await NavigationService.Close(this);
+                await NavigationService.Navigate<SessionInactivityDialogViewModel, SessionInactivityDialogRequest, BoolDialogResponse>(new SessionInactivityDialogRequest(Text, timeout));
+            });
+        }
+    }
+
+    /// <summary>
+    /// An RDP session of a local connection, with the credentials that apply to it.
+    /// </summary>
+    public class RdpSessionViewModel : SessionViewModelBase<CreateLocalSessionRequest, LocalSecret>, IRdpSessionViewModel
+    {
+        private readonly ILocalRepositoryStore store;
+        private readonly MvxInteraction<RdpSecret> recreateSessionInteraction = new MvxInteraction<RdpSecret>();
+
+        public RdpSessionViewModel(ILocalRepositoryStore store)
+        {
+            this.store = store;
+        }
+
+        public RdpSecret RdpSecret { get; private set; }
 
         /// <summary>
         /// Raised with the connection's secret when the session must be created again
         /// </summary>
-        public abstract IMvxInteraction<RdpSecret> RecreateSessionInteraction { get; }
+        public IMvxInteraction<RdpSecret> RecreateSessionInteraction => recreateSessionInteraction;
+
+        public override TabColor Color => TabColor.RDP;
+
+        public override void Prepare(CreateLocalSessionRequest parameter)
+        {
+            SessionId = parameter.Tag ?? Guid.NewGuid().ToString();
+            Secret = (LocalSecret)store.Find(parameter.SecretId);
+            Text = Secret.Name;
+            RdpSecret = Read();
+        }
+
+        protected override void Recreate()
+        {
+            recreateSessionInteraction.Raise(RdpSecret = Read());
+        }
+
+        /// <summary>
+        /// The stored connection with the user name, domain and password that apply to it.
+        /// </summary>
+        private RdpSecret Read()
+        {
+            var stored = (LocalSecret)store.Find(Secret.Id) ?? Secret;
+            var rdp = JsonConvert.DeserializeObject<RdpSecret>(JsonConvert.SerializeObject(stored.Secret, store.CreateSerializerSettings()), store.CreateSerializerSettings());
+            var credentials = store.ResolveCredentials(stored.Id);
+            if (credentials?.CredentialsType == CredentialsType.Local)
+            {
+                var userName = credentials.UserName ?? string.Empty;
+                var slash = userName.IndexOf('\\');
+                (rdp.Domain, rdp.UserName) = slash > 0 ? (userName[..slash], userName[(slash + 1)..]) : (rdp.Domain, userName);
+                rdp.Password = credentials.Password;
+            }
+            return rdp;
+        }
     }
 
-    public abstract class SecretServerRdpSessionViewModel : SessionTabViewModelBase, IRdpSessionViewModel, ISecretSessionViewModel
+    public abstract class SecretServerRdpSessionViewModel : SessionViewModelBase<DummyRequest, ISessionSecret>, IRdpSessionViewModel, ISecretSessionViewModel
     {
         public abstract RdpSecret RdpSecret { get; }
 
         public abstract SecretSession SecretSession { get; }
 
-        public abstract bool IsVideoRecording { get; }
+        public abstract override bool IsVideoRecording { get; }
 
         /// <summary>
         /// Raised with a freshly fetched secret when the session must be created again
@@ -111,7 +372,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public abstract IMvxInteraction<RdpSecret> RecreateSecretSessionInteraction { get; }
     }
 
-    public abstract class SshSessionViewModel : SessionTabViewModelBase, ISshSessionViewModel
+    public abstract class SshSessionViewModel : SessionViewModelBase<DummyRequest, ISessionSecret>, ISshSessionViewModel
     {
         public abstract SshSecret SshSecret { get; }
 
@@ -128,11 +389,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public abstract IMvxInteraction<ConsoleKey> ExecuteConsoleKeyInteraction { get; }
     }
 
-    public abstract class SecretServerSshSessionViewModel : SessionTabViewModelBase, ISshSessionViewModel, ISecretSessionViewModel
+    public abstract class SecretServerSshSessionViewModel : SessionViewModelBase<DummyRequest, ISessionSecret>, ISshSessionViewModel, ISecretSessionViewModel
     {
         public abstract SshSecret SshSecret { get; }
 
-        public abstract bool IsVideoRecording { get; }
+        public abstract override bool IsVideoRecording { get; }
 
         public abstract IMvxInteraction<SshSecret> RecreateSecretSessionInteraction { get; }
 

@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using AppKit;
+using Dratanor.ConnectionManager.Common.Models;
+using Dratanor.ConnectionManager.LocalStorage;
+using Xunit;
+
+namespace Dratanor.ConnectionManager.Tests
+{
+    /// <summary>
+    /// RDP sessions opened from the pane: their tabs and states, the recent history, the active
+    /// sessions and the inactivity time.
+    /// </summary>
+    [Collection(ProgramCollection.Name)]
+    public class SessionTests
+    {
+        static LocalRepositoryData Connections(params (string Name, int Port)[] entries)
+        {
+            var data = new LocalRepositoryData();
+            data.Secrets.AddRange(entries.Select(entry => new LocalSecret { Id = Guid.NewGuid().ToString(), Name = entry.Name, Type = SecretType.RDP, Secret = new RdpSecret { ComputerName = "127.0.0.1", Port = entry.Port.ToString() } }));
+            return data;
+        }
+
+        static void Connect(string name)
+        {
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", name));
+            HeadlessConsole.Type(ProgramRun.WaitFor("row", name), "open");
+        }
+
+        /// <summary>Chooses a menu item once the menus let it (they follow the session's state).</summary>
+        static void Menu(string path)
+        {
+            for (var tries = 0; HeadlessConsole.Menu(path).Contains("is disabled") && tries < 50; tries++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        static bool Shows(string text) => HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains(text));
+
+        [Fact]
+        public void RdpSessionConnectsReconnectsGoesFullScreenShowsAmongActiveSessionsAndCloses()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            try
+            {
+                using var run = new ProgramRun(prepare: folder => ProgramRun.WriteRepository(folder, Connections(("Lab", port))));
+                HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+                Connect("Lab");
+                Assert.True(Shows($"RDP Lab 127.0.0.1:{port}: connected"), HeadlessConsole.Windows());
+                using (listener.AcceptTcpClient())
+                {
+                }
+                Menu("View/Reconnect");
+                Assert.True(listener.AcceptTcpClientAsync().Wait(10000), "the session did not connect again");
+                Assert.True(Shows("connected"), HeadlessConsole.Windows());
+                Menu("View/Enter Full Screen");
+                Assert.True(Shows("\"Full screen\""), HeadlessConsole.Windows());
+                Menu("View/Exit Full Screen");
+                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "Full screen") < 0), HeadlessConsole.Windows());
+
+                HeadlessConsole.Click(HeadlessConsole.Find("item", "Active Sessions"));
+                HeadlessConsole.Click(ProgramRun.WaitFor("region", "Lab"));
+                Assert.True(Shows("connected"), HeadlessConsole.Windows());
+                Menu("View/Close");
+                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("tab", "Lab") < 0), HeadlessConsole.Windows());
+                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("region", "Lab") < 0 && HeadlessConsole.Find("label", "No active sessions") >= 0), HeadlessConsole.Windows());
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void AClosedPortShowsTheConnectionErrorAndRecentListsTheLaunches()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var closedPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using var run = new ProgramRun(prepare: folder => ProgramRun.WriteRepository(folder, Connections(("Gone", closedPort))));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            Connect("Gone");
+            Assert.True(ProgramRun.WaitFor("label", "Unable to connect") >= 0, HeadlessConsole.Windows());
+            Assert.Contains("refused", HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
+            Menu("View/Close");
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("tab", "Gone") < 0), HeadlessConsole.Windows());
+
+            HeadlessConsole.Click(ProgramRun.WaitFor("item", "Recent"));
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Any(entry => entry.Kind == "row" && entry.Title == "Gone" && entry.Value.Contains("Local Connections"))), HeadlessConsole.Windows());
+            HeadlessConsole.Type(HeadlessConsole.Find("row", "Gone"), "open");
+            Assert.True(ProgramRun.WaitFor("label", "Unable to connect") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
+            Menu("View/Close");
+        }
+
+        [Fact]
+        public void AnIdleSessionClosesWithTheNotice()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                using var run = new ProgramRun("\"Env.SessionInactivityTimeout\": 2", folder => ProgramRun.WriteRepository(folder, Connections(("Idle", ((IPEndPoint)listener.LocalEndpoint).Port))));
+                HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+                Connect("Idle");
+                Assert.True(ProgramRun.WaitFor("label", "The session “Idle” was closed after 2 seconds without activity.") >= 0, HeadlessConsole.Windows());
+                Assert.True(HeadlessConsole.Find("tab", "Idle") < 0, HeadlessConsole.Windows());
+                HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+    }
+}
