@@ -40,6 +40,11 @@ namespace NativeFrameworks
 
 		public bool CanShowFullScreen { get; internal set; }
 
+		/// <summary>The window the tab control's mode moved the tab to (null: the main window) and the window it was inserted for (groups).</summary>
+		public string WindowKey { get; internal set; }
+
+		public string GroupWindow { get; internal set; }
+
 		/// <summary>A dialog window shown over this tab.</summary>
 		public IWindow Dialog { get; internal set; }
 
@@ -105,6 +110,10 @@ namespace NativeFrameworks
 			public string Selected;
 			public readonly List<TabItemView> Tabs = new List<TabItemView> ();
 			public NSView Bar;
+			/// <summary>The windows the mode moved tabs to, by key, with their tab bars and selected tabs.</summary>
+			public readonly Dictionary<string, IWindow> Windows = new Dictionary<string, IWindow> ();
+			public readonly Dictionary<string, NSView> Bars = new Dictionary<string, NSView> ();
+			public readonly Dictionary<string, string> SelectedIn = new Dictionary<string, string> ();
 		}
 
 		const int BarHeight = 28;
@@ -124,7 +133,58 @@ namespace NativeFrameworks
 		[Export ("delegate")] static NSObject Delegate (ITabControl self) => StateOf (self).Delegate;
 		[Export ("setDelegate:")] static void SetDelegate (ITabControl self, NSObject value) => StateOf (self).Delegate = value;
 		[Export ("mode")] static int Mode (ITabControl self) => StateOf (self).Mode;
-		[Export ("setMode:")] static void SetMode (ITabControl self, int value) => StateOf (self).Mode = value;
+		/// <summary>0: one window; 1: each session tab in a window of its own; 2: a window per kind of session; 3: a window per group.</summary>
+		[Export ("setMode:")]
+		static void SetMode (ITabControl self, int value)
+		{
+			StateOf (self).Mode = value;
+			Arrange (self);
+		}
+
+		/// <summary>The window key of a tab in a mode (null: the main window); the explorer tab stays in the main window.</summary>
+		static string KeyFor (State state, TabItemView tab) => tab.DraggingType == 0 && tab.GroupWindow is null ? null : state.Mode switch {
+			1 => tab.Identifier,
+			2 => "kind" + tab.DraggingType,
+			3 => tab.GroupWindow is null ? null : tab.GroupWindow == string.Empty ? tab.Identifier : state.Windows.FirstOrDefault (entry => entry.Value.WindowID == tab.GroupWindow).Key ?? tab.GroupWindow,
+			_ => null,
+		};
+
+		/// <summary>Moves the tabs to the windows of the mode (making and closing windows) and tells the delegate where each went.</summary>
+		static void Arrange (ITabControl self)
+		{
+			var state = StateOf (self);
+			var moved = new List<TabItemView> ();
+			foreach (var tab in state.Tabs) {
+				var key = KeyFor (state, tab);
+				if (key == tab.WindowKey)
+					continue;
+				tab.WindowKey = key;
+				if (key is not null && !state.Windows.ContainsKey (key)) {
+					var window = new IWindow ();
+					window.SetFrame (new CGRect (80, 80, 960, 700), false);
+					window.Title = tab.Title;
+					window.WeakDelegate = state.Delegate;
+					state.Windows [key] = window;
+					state.Bars [key] = new NSView ();
+					window.ContentView.AddSubview (state.Bars [key]);
+					window.MakeKeyAndOrderFront (null);
+				}
+				tab.Content?.RemoveFromSuperview ();
+				(key is null ? Bar (self) : state.Bars [key]).AddSubview (tab);
+				moved.Add (tab);
+			}
+			foreach (var entry in state.Windows.Where (entry => state.Tabs.All (tab => tab.WindowKey != entry.Key)).ToList ()) {
+				state.Windows.Remove (entry.Key);
+				state.Bars.Remove (entry.Key);
+				entry.Value.Close ();
+			}
+			Layout (self);
+			foreach (var tab in moved) {
+				var window = tab.WindowKey is null ? null : state.Windows [tab.WindowKey];
+				Native.Send (state.Delegate, "itemDidMoved:toWindow:", new NSString (tab.Identifier), window is null ? null : new NSString (window.WindowID));
+				Report (self, tab, 0, null);
+			}
+		}
 		[Export ("removable")] static bool Removable (ITabControl self) => StateOf (self).Removable;
 		[Export ("setRemovable:")] static void SetRemovable (ITabControl self, bool value) => StateOf (self).Removable = value;
 		[Export ("selectedItem")] static string SelectedItem (ITabControl self) => StateOf (self).Selected;
@@ -134,6 +194,9 @@ namespace NativeFrameworks
 		{
 			var state = StateOf (self);
 			state.Selected = identifier;
+			var tab = state.Tabs.FirstOrDefault (item => item.Identifier == identifier);
+			if (tab is not null)
+				state.SelectedIn [tab.WindowKey ?? string.Empty] = identifier;
 			Layout (self);
 		}
 
@@ -154,7 +217,7 @@ namespace NativeFrameworks
 			var state = StateOf (self);
 			var tab = state.Tabs.FirstOrDefault (item => item.Identifier == identifier);
 			if (tab is null) {
-				tab = new TabItemView (self, identifier) { DraggingType = draggingType, ImageName = image };
+				tab = new TabItemView (self, identifier) { DraggingType = draggingType, ImageName = image, GroupWindow = windowID };
 				state.Tabs.Add (tab);
 				Bar (self).AddSubview (tab);
 			}
@@ -167,7 +230,7 @@ namespace NativeFrameworks
 				tab.Content?.RemoveFromSuperview ();
 				tab.Content = view;
 			}
-			Layout (self);
+			Arrange (self);
 		}
 
 		[Export ("removeItem:")]
@@ -180,6 +243,11 @@ namespace NativeFrameworks
 			state.Tabs.Remove (tab);
 			tab.RemoveFromSuperview ();
 			tab.Content?.RemoveFromSuperview ();
+			if (tab.WindowKey is not null && state.Tabs.All (item => item.WindowKey != tab.WindowKey)) {
+				state.Windows [tab.WindowKey].Close ();
+				state.Windows.Remove (tab.WindowKey);
+				state.Bars.Remove (tab.WindowKey);
+			}
 			if (state.Selected == identifier) {
 				state.Selected = null;
 				var next = state.Tabs.LastOrDefault ();
@@ -223,24 +291,32 @@ namespace NativeFrameworks
 			return (tab?.Content?.Window ?? self.Window) as IWindow;
 		}
 
-		/// <summary>The bar along the top, tabs side by side; the selected tab's view fills the rest.</summary>
+		/// <summary>In the main window and in each window of the mode: the bar along the top, its tabs side by side; the window's selected tab's view fills the rest.</summary>
 		static void Layout (ITabControl self)
 		{
 			var state = StateOf (self);
-			var bounds = self.Bounds;
-			var bar = Bar (self);
+			Place (self, null, self, Bar (self), self.Bounds);
+			foreach (var entry in state.Windows)
+				Place (self, entry.Key, entry.Value.ContentView, state.Bars [entry.Key], entry.Value.ContentView.Bounds);
+		}
+
+		static void Place (ITabControl self, string key, NSView host, NSView bar, CGRect bounds)
+		{
+			var state = StateOf (self);
+			var tabs = state.Tabs.Where (tab => tab.WindowKey == key).ToList ();
+			var selectedId = key is null ? state.Selected : state.SelectedIn.TryGetValue (key, out var chosen) && tabs.Any (tab => tab.Identifier == chosen) ? chosen : tabs.FirstOrDefault ()?.Identifier;
 			bar.Frame = new CGRect (0, Math.Max (0, (double) bounds.Height - BarHeight), bounds.Width, BarHeight);
-			var width = state.Tabs.Count == 0 ? 0 : Math.Min (200.0, (double) bounds.Width / state.Tabs.Count);
-			for (int i = 0; i < state.Tabs.Count; i++) {
-				var tab = state.Tabs [i];
+			var width = tabs.Count == 0 ? 0 : Math.Min (200.0, (double) bounds.Width / tabs.Count);
+			for (int i = 0; i < tabs.Count; i++) {
+				var tab = tabs [i];
 				tab.Frame = new CGRect (width * i, 0, width, BarHeight);
-				var selected = tab.Identifier == state.Selected;
+				var selected = tab.Identifier == selectedId;
 				tab.State = selected ? NSCellStateValue.On : NSCellStateValue.Off;
 				if (tab.Content is null)
 					continue;
 				if (selected) {
-					if (tab.Content.Superview != self) {
-						self.AddSubview (tab.Content);
+					if (tab.Content.Superview != host) {
+						host.AddSubview (tab.Content);
 						tab.Content.Frame = new CGRect (0, 0, bounds.Width, Math.Max (0, (double) bounds.Height - BarHeight));
 						Native.Send (tab.Content, "becomeFirstResponder");
 					}

@@ -4,6 +4,7 @@
 // its completion.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using AppKit;
@@ -50,7 +51,7 @@ namespace NativeFrameworks
 		static bool MainWindowTaken (IWindow window)
 		{
 			lock (states) {
-				mainWindow ??= window;
+				mainWindow ??= NSApplication.SharedApplication.DangerousWindows.OfType<IWindow> ().FirstOrDefault (candidate => candidate is not IAlert) ?? window;
 				return mainWindow != window;
 			}
 		}
