@@ -291,7 +291,7 @@ namespace Dratanor.ConnectionManager.Mac
                 }
                 else
                 {
-                    Alert.SetValue(new NSString("Custom"), 17);
+                    Alert.SetValue(new NSString("Custom"), 16);
                 }
             }
         }

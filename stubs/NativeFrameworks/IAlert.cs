@@ -47,6 +47,8 @@ namespace NativeFrameworks
 			public NSView TableView;
 			/// <summary>Table type 3 (pop-ups per row): the index of its first row.</summary>
 			public int TableRowBase = -1;
+			/// <summary>The last type 3 pop-up, and what turns it into presets when colour wells follow it.</summary>
+			public (AlertSlot Slot, Action CountFromOne) TypeThreePopUp;
 			/// <summary>The steps of a wizard: each a page of controls, and its message and button captions.</summary>
 			public readonly List<(NSView Page, string Message, string Back, string Confirm)> Steps = new List<(NSView, string, string, string)> ();
 			public NSModalResponse Response = NSModalResponse.Cancel;
@@ -301,7 +303,8 @@ namespace NativeFrameworks
 		/// A pop-up; its value is the chosen row (NSNumber). The presets (type 35) count from 1 in
 		/// their value and default (0: none chosen, "Custom"; a number set chooses that row), and
 		/// the check box just before them, which turns them on, reports change type 1. In the
-		/// "multiple values" pop-ups (types 3 and 7) the first row is a placeholder valued -1.
+		/// "multiple values" pop-ups (types 3 and 7) the first row is a placeholder valued -1; a type 3
+		/// pop-up that colour wells follow is presets too (counted from 1).
 		/// </summary>
 		[Export ("addPopUpButtonWithName:image:values:type:defaultValue:")]
 		static void AddPopUpButton (IAlert self, NSString name, NSString image, NSArray values, int type, int defaultValue)
@@ -323,6 +326,11 @@ namespace NativeFrameworks
 				}
 			});
 			Native.OnAction (popUp, _ => Changed (self, slot.Index, 0));
+			if (type == 3)
+				StateOf (self).TypeThreePopUp = (slot, () => {
+					first = 1;
+					popUp.SelectItem ((nint) (defaultValue - 1));
+				});
 			var box = StateOf (self).Slots.ElementAtOrDefault (slot.Index - 1);
 			if (type == 35 && box?.Kind == "checkbox")
 				Native.OnAction ((NSControl) box.View, _ => Changed (self, box.Index, 1));
@@ -336,9 +344,9 @@ namespace NativeFrameworks
 		}
 
 		/// <summary>
-		/// Check boxes, with a caption index first when there is a description. Type 0 one box
-		/// (NSNumber bool); type 2 one three-state box (0, 1, 2); type 5 radio buttons valued by the
-		/// 1-based choice; type 1 radio buttons (the default counted from 1) and type 6 boxes have an index each (type 6 packs
+		/// Check boxes, with a caption index first when there is a description (and no box when the
+		/// list is empty). Type 0 one box (NSNumber bool); type 2 one three-state box (0, 1, 2); types 1
+		/// and 5 radio buttons (the default counted from 1) and type 6 boxes have an index each (type 6 packs
 		/// two bits per box into the default: 0 off, 1 mixed, 2 on).
 		/// </summary>
 		[Export ("addCheckboxesWithName:type:description:values:defaultValue:")]
@@ -350,11 +358,14 @@ namespace NativeFrameworks
 				Add (self, "caption", group, () => new NSString (group.StringValue), value => group.StringValue = value?.ToString () ?? string.Empty);
 			}
 			var titles = values?.Select (value => value.ToString ()).ToArray () ?? new [] { string.Empty };
-			if (type == 1 || type == 6) {
+			if (titles.Length == 0)
+				return;
+			var radio = type == 1 || type == 5;
+			if (radio || type == 6) {
 				var boxes = new List<NSButton> ();
 				for (int i = 0; i < titles.Length; i++) {
 					var box = NSButton.CreateCheckbox (titles [i], null, null);
-					if (type == 1) {
+					if (radio) {
 						box.ButtonType = NSButtonType.Radio;
 						box.State = i + 1 == defaultValue ? NSCellStateValue.On : NSCellStateValue.Off;
 					} else {
@@ -362,43 +373,16 @@ namespace NativeFrameworks
 						box.State = bits == 2 ? NSCellStateValue.On : bits == 1 ? NSCellStateValue.Mixed : NSCellStateValue.Off;
 					}
 					boxes.Add (box);
-					var slot = Add (self, type == 1 ? "radio" : "checkbox", box,
-						() => type == 1 ? NSNumber.FromBoolean (box.State == NSCellStateValue.On) : NSNumber.FromInt32 (box.State == NSCellStateValue.On ? 2 : box.State == NSCellStateValue.Mixed ? 1 : 0),
+					var slot = Add (self, radio ? "radio" : "checkbox", box,
+						() => radio ? NSNumber.FromBoolean (box.State == NSCellStateValue.On) : NSNumber.FromInt32 (box.State == NSCellStateValue.On ? 2 : box.State == NSCellStateValue.Mixed ? 1 : 0),
 						value => box.State = StateFrom (value, type == 6));
 					Native.OnAction (box, _ => {
-						if (type == 1) {
+						if (radio) {
 							foreach (var other in boxes)
 								other.State = other == box ? NSCellStateValue.On : NSCellStateValue.Off;
 						}
 						Changed (self, slot.Index, 0);
 					});
-				}
-				return;
-			}
-			if (type == 5) {
-				var radios = new List<NSButton> ();
-				var choice = defaultValue;
-				AlertSlot slot = null;
-				for (int i = 0; i < titles.Length; i++) {
-					var number = i + 1;
-					var radio = NSButton.CreateCheckbox (titles [i], null, null);
-					radio.ButtonType = NSButtonType.Radio;
-					radio.State = number == choice ? NSCellStateValue.On : NSCellStateValue.Off;
-					radios.Add (radio);
-					Native.OnAction (radio, _ => {
-						choice = number;
-						foreach (var other in radios)
-							other.State = other == radio ? NSCellStateValue.On : NSCellStateValue.Off;
-						Changed (self, slot.Index, 0);
-					});
-					if (i == 0)
-						slot = Add (self, "radio", radio, () => NSNumber.FromInt32 (choice), value => {
-							choice = Native.Number (value)?.Int32Value ?? 0;
-							for (int k = 0; k < radios.Count; k++)
-								radios [k].State = k + 1 == choice ? NSCellStateValue.On : NSCellStateValue.Off;
-						});
-					else
-						Place (self, radio);
 				}
 				return;
 			}
@@ -430,6 +414,9 @@ namespace NativeFrameworks
 		[Export ("addColorWellWithName:color:")]
 		static int AddColorWell (IAlert self, NSString name, NSString color)
 		{
+			var state = StateOf (self);
+			if (state.TypeThreePopUp.Slot is not null && state.TypeThreePopUp.Slot == state.Slots.LastOrDefault ())
+				state.TypeThreePopUp.CountFromOne ();
 			Caption (self, name?.ToString ());
 			var well = new NSTextField { StringValue = color?.ToString () ?? string.Empty };
 			var slot = Add (self, "color", well, () => new NSString (well.StringValue), value => well.StringValue = value?.ToString () ?? string.Empty);
@@ -480,7 +467,10 @@ namespace NativeFrameworks
 			Add (self, "marker", label, () => new NSString (label.StringValue), value => label.StringValue = value?.ToString () ?? string.Empty);
 		}
 
-		/// <summary>A link button reporting its tag through buttonWasClicked: (or, with no name, a static text); it takes no index.</summary>
+		/// <summary>
+		/// A link button reporting its tag through buttonWasClicked: (or, with no name, a static text); it
+		/// takes no index, but a static text given no text (filled in later through its index) takes one.
+		/// </summary>
 		[Export ("addLinkWithName:description:tag:alignment:image:frame:")]
 		static void AddLink (IAlert self, NSString name, NSString description, int tag, nuint alignment, NSString image, CGRect frame)
 		{
@@ -489,6 +479,11 @@ namespace NativeFrameworks
 				var text = Label (description?.ToString (), frame);
 				text.Alignment = (NSTextAlignment) (long) alignment;
 				view = text;
+				if (string.IsNullOrEmpty (text.StringValue)) {
+					Host (self).AddSubview (view);
+					Add (self, "label", text, () => new NSString (text.StringValue), value => text.StringValue = value?.ToString () ?? string.Empty);
+					return;
+				}
 			} else {
 				var link = new NSButton (frame) { Title = name?.ToString () ?? string.Empty, Bordered = false, Tag = tag, Image = Native.Image (image?.ToString ()), ToolTip = description?.ToString () };
 				Native.OnAction (link, control => ButtonClicked (self, (int) control.Tag));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 
 namespace Dratanor.ConnectionManager.Core.Managers
@@ -16,6 +17,11 @@ namespace Dratanor.ConnectionManager.Core.Managers
         /// The version of the application last started on this data folder (null before the first).
         /// </summary>
         string LastVersion { get; set; }
+
+        /// <summary>
+        /// The defaults for new connections saved in the global settings (null until they are).
+        /// </summary>
+        UserSettings UserSettings { get; set; }
 
         /// <summary>
         /// Loads the configuration once; later calls wait for the same load.

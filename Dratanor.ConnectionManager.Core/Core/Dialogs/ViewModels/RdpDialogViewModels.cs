@@ -106,7 +106,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             ParentFolderId = parameter.ParentFolderId;
             SelectedCredential = ParentFolderId != null ? CredentialsType.Inherit : CredentialsType.None;
             RdpSecret = new RdpSecret();
-            LoadSettings(AppSettings.DefaultUserSettings.RdpSettings ?? new RdpSecret { Port = "3389" });
+            LoadSettings(DefaultUserSettings.RdpSettings ?? new RdpSecret { Port = "3389" });
         }
 
         protected void LoadSettings(RdpSecret rdpSecret)

@@ -2,10 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security;
 using Dratanor.ConnectionManager.Common.Interfaces;
+using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Common.Models.Security;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 using Dratanor.ConnectionManager.Core.Dialogs.Utils;
 using Dratanor.ConnectionManager.Core.Localization;
+using Dratanor.ConnectionManager.Core.Managers;
 using Dratanor.ConnectionManager.Core.ViewModels;
 using Dratanor.ConnectionManager.LocalStorage;
 using Dratanor.ConnectionManager.SecureStrings;
@@ -33,6 +35,11 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         protected ILocalRepositoryStore Store { get; }
 
         protected IAppSettings AppSettings { get; }
+
+        /// <summary>
+        /// The defaults for new connections: those saved in the global settings, else the platform's.
+        /// </summary>
+        protected UserSettings DefaultUserSettings => Mvx.IoCProvider.Resolve<IConfigurationManager>().UserSettings ?? AppSettings.DefaultUserSettings;
 
         /// <summary>
         /// Folder of the entries (null: the root of the local repository).

@@ -26,7 +26,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         /// </summary>
         internal static readonly int[] SshFontSizes = { 9, 10, 11, 12, 13, 14, 16, 18, 20, 24 };
 
-        private static readonly SshTerminalColors[] Presets = { SshTerminalColors.DefaultPreset };
+        internal static readonly SshTerminalColors[] Presets = { SshTerminalColors.DefaultPreset };
 
         private SecStr passphrase;
         private string tunnelErrorMessage;
@@ -119,7 +119,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             base.Prepare(parameter);
             ParentFolderId = parameter.ParentFolderId;
             SelectedCredential = ParentFolderId != null ? CredentialsType.Inherit : CredentialsType.None;
-            Load(AppSettings.DefaultUserSettings?.SshSettings ?? new SshSecret());
+            Load(DefaultUserSettings?.SshSettings ?? new SshSecret());
             CustomColors.V = false;
             LoadParentCredentials();
         }
@@ -138,7 +138,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             passphrase = sshSecret.PrivateKeyPassphrase;
             Tunnels.ReplaceWith(sshSecret.Tunnels);
             CustomColors.V = sshSecret.TerminalColors != null;
-            var colors = sshSecret.TerminalColors ?? AppSettings.DefaultUserSettings?.SshSettings?.TerminalColors ?? SshTerminalColors.DefaultPreset;
+            var colors = sshSecret.TerminalColors ?? DefaultUserSettings?.SshSettings?.TerminalColors ?? SshTerminalColors.DefaultPreset;
             BackgroundColor.V = colors.BackgroundColor;
             BoldColor.V = colors.BoldColor;
             ForegroundColor.V = colors.ForegroundColor;
@@ -225,7 +225,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             }
         }
 
-        private static bool Same(string color, string other)
+        internal static bool Same(string color, string other)
         {
             return string.Equals(color, other, StringComparison.OrdinalIgnoreCase);
         }

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Common.Constants;
 using Dratanor.ConnectionManager.Common.Interfaces;
+using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Core.Managers;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Logging;
@@ -13,8 +14,8 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
 {
     /// <summary>
     /// Keeps the application configuration in the settings file of the data folder (JSON): the
-    /// application mode, the storage format, whether credentials of local secrets may be saved and
-    /// the last version of the application started on it.
+    /// application mode, the storage format, whether credentials of local secrets may be saved, the
+    /// last version of the application started on it and the defaults for new connections.
     /// </summary>
     public class ConfigurationManager : IConfigurationManager
     {
@@ -40,9 +41,13 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
             public bool IsSavingCredentialsForLocalSecretsAllowed { get; set; } = true;
 
             public string LastVersion { get; set; }
+
+            public UserSettings UserSettings { get; set; }
         }
 
         public string LastVersion { get; set; }
+
+        public UserSettings UserSettings { get; set; }
 
         public bool IsStarted => loadedPath != null && loadedPath == appSettings.AppSettingsFilePath;
 
@@ -64,6 +69,7 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
                 appSettings.StorageMode = data.StorageMode;
                 appSettings.IsSavingCredentialsForLocalSecretsAllowed = data.IsSavingCredentialsForLocalSecretsAllowed;
                 LastVersion = data.LastVersion;
+                UserSettings = data.UserSettings;
                 loadedPath = path;
                 logger.LogInformation("Configuration loaded from {Path}", path);
             }
@@ -81,7 +87,8 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
                 ApplicationMode = appSettings.IsAppInLockedMode ? Read(path).ApplicationMode : appSettings.ApplicationMode,
                 StorageMode = appSettings.StorageMode,
                 IsSavingCredentialsForLocalSecretsAllowed = appSettings.IsSavingCredentialsForLocalSecretsAllowed,
-                LastVersion = LastVersion
+                LastVersion = LastVersion,
+                UserSettings = UserSettings
             };
             Directory.CreateDirectory(Path.GetDirectoryName(path) ?? ".");
             var temporaryPath = path + ".tmp";

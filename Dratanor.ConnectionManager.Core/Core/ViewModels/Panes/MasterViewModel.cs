@@ -30,9 +30,9 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             SharedSecretsCommand = new MvxAsyncCommand(() => Open<SharedSecretsViewModel>(), IsUnlocked);
             FavoritesCommand = new MvxAsyncCommand(() => Open<FavoritesViewModel>(), IsUnlocked);
             ConnectionsCommand = new MvxAsyncCommand(OpenConnections, IsUnlocked);
-            // The Secret Server connections and the global settings are dialogs of later parts.
+            // The Secret Server connections are a dialog of a later part.
             ConfigurationsCommand = DialogNavigation.Command(() => "ConfigurationSecretServersDialogViewModel", IsUnlocked);
-            GlobalSettingsCommand = DialogNavigation.Command(() => "GlobalSessionsSettingsDialogViewModel", () => true);
+            GlobalSettingsCommand = DialogNavigation.Command(() => "GlobalSessionsSettingsDialogViewModel", () => new GlobalUserSettingsDialogRequest(), () => true);
 
             treeManager.TreeNodeSelected += (sender, node) => SelectRepositoryItemInteraction.Raise(new SelectRepositoryItemRequest());
         }
