@@ -585,9 +585,11 @@ namespace NativeFrameworks
 				if (slot.Tab >= 0 && slot.View is not null)
 					slot.View.Hidden = slot.Tab != tab;
 			}
+			if (state.Table is not null)
+				state.Table.View.Hidden = state.Table.Tab != tab;
 		}
 
-		/// <summary>A table whose rows setTableContent: gives; its value is the selected row. A row's buttons report change type 2.</summary>
+		/// <summary>A table whose rows setTableContent: gives; it takes no index. A row's buttons report change type 2.</summary>
 		[Export ("addTableViewWithType:xInset:top:bottom:")]
 		static void AddTableView (IAlert self, int type, int xInset, int top, int bottom)
 		{
@@ -600,7 +602,7 @@ namespace NativeFrameworks
 				state.TableRowBase = state.Slots.Count;
 				return;
 			}
-			state.Table = Add (self, "table", view, () => NSNumber.FromInt32 (selected), value => selected = Native.Number (value)?.Int32Value ?? -1);
+			state.Table = new AlertSlot { Index = -1, Kind = "table", View = view, Tab = state.AddingTab, Get = () => NSNumber.FromInt32 (selected), Set = value => selected = Native.Number (value)?.Int32Value ?? -1 };
 		}
 
 		/// <summary>
