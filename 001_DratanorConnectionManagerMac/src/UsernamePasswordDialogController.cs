@@ -45,8 +45,8 @@ namespace Dratanor.ConnectionManager.Mac
         {
             // Indices 1 and 3 are the positions the alert reports for the two text fields, not 0
             // and 1.
-            ViewModel.UserName = Alert.ValueAtIndex(1);
-            ViewModel.Password = Alert.ValueAtIndex(3);
+            ViewModel.UserName = Alert.ValueAtIndex(1).ToString();
+            ViewModel.Password = Alert.ValueAtIndex(3).ToString();
             UpdateCommandsAction(null);
         }
     }

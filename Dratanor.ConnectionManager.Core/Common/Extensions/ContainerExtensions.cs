@@ -29,6 +29,7 @@ namespace Dratanor.ConnectionManager.Common.Extensions
             container.Register<IAppMenuSharedCommandManager, AppMenuSharedCommandManager>(Reuse.Singleton);
             container.Register<IImportManager, ImportManager>(Reuse.Singleton);
             container.Register<ISessionManager, SessionManager>(Reuse.Singleton);
+            container.Register<ISshLoginManager, SshLoginManager>();
             container.Register<ISecretsGridMetadataProvider, SecretsGridMetadataProvider>(Reuse.Singleton);
             container.Register<ILocalization, Core.Localization.Localization>(Reuse.Singleton);
             container.RegisterLocalStorage();

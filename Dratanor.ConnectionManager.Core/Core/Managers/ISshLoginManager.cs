@@ -8,8 +8,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
 {
     /// <summary>
     /// Signs an SSH connection in (host key check, password or private key, keyboard-interactive
-    /// questions through authenticationRequest) and returns the signed-in client. Implemented by
-    /// the sessions job (see /work/plan/core-A-deferred.md).
+    /// questions through authenticationRequest) and returns the signed-in client.
     /// </summary>
     public interface ISshLoginManager
     {

@@ -28,7 +28,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
         ISessionViewModel GetSession(string tag);
 
         /// <summary>
-        /// Opens a session of a local RDP connection: a start tab in its place, the launch in the
+        /// Opens a session of a local RDP or SSH connection: a start tab in its place, the launch in the
         /// recent history, then the session's tab.
         /// </summary>
         Task Launch(string secretId, string connectionSource);
@@ -121,7 +121,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         public bool CanLaunch(string secretId)
         {
-            return !store.IsLocked && store.Find(secretId) is LocalSecret { Type: SecretType.RDP };
+            return !store.IsLocked && store.Find(secretId) is LocalSecret { Type: SecretType.RDP or SecretType.SSH };
         }
 
         public async Task Launch(string secretId, string connectionSource)
@@ -134,7 +134,10 @@ namespace Dratanor.ConnectionManager.Core.Managers
             var tag = Guid.NewGuid().ToString();
             await navigationService.Navigate<StartSessionViewModel, StartSessionRequest>(new StartSessionRequest(tag, secret.Name)).ConfigureAwait(true);
             store.AddRecentConnection(new RecentConnection { SecretId = secret.Id, Name = secret.Name, ConnectionType = secret.Type.ToString(), ConnectionSource = connectionSource, ConnectedOn = DateTime.Now });
-            await navigationService.Navigate<RdpSessionViewModel, CreateLocalSessionRequest>(new CreateLocalSessionRequest(secret.Id, tag)).ConfigureAwait(true);
+            var request = new CreateLocalSessionRequest(secret.Id, tag);
+            await (secret.Type == SecretType.SSH
+                ? navigationService.Navigate<SshSessionViewModel, CreateLocalSessionRequest>(request)
+                : navigationService.Navigate<RdpSessionViewModel, CreateLocalSessionRequest>(request)).ConfigureAwait(true);
         }
 
         public IReadOnlyList<ISessionViewModel> GetSessionsInWindow(string windowId)

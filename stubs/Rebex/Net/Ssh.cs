@@ -186,6 +186,24 @@ namespace Rebex.Net
     /// SSH client: Connect checks the server (host key), Login signs in with a password (or with
     /// keyboard-interactive answers from AuthenticationRequest).
     /// </summary>
+    /// <summary>
+    /// A private key for signing in, from a key file or its bytes, with its passphrase.
+    /// </summary>
+    public class SshPrivateKey
+    {
+        public SshPrivateKey(string path, string password)
+        {
+            Key = new PrivateKeyFile(path, string.IsNullOrEmpty(password) ? null : password);
+        }
+
+        public SshPrivateKey(byte[] data, string password)
+        {
+            Key = new PrivateKeyFile(new System.IO.MemoryStream(data), string.IsNullOrEmpty(password) ? null : password);
+        }
+
+        internal PrivateKeyFile Key { get; }
+    }
+
     public class Ssh : IShellChannelFactory, IDisposable
     {
         private string host;
@@ -265,10 +283,6 @@ namespace Rebex.Net
         /// </summary>
         public void Login(string userName, string password)
         {
-            if (acceptedHostKey == null)
-            {
-                throw new SshException("Not connected.");
-            }
             var keyboard = new KeyboardInteractiveAuthenticationMethod(userName);
             keyboard.AuthenticationPrompt += OnAuthenticationPrompt;
             var methods = new List<AuthenticationMethod>();
@@ -277,7 +291,26 @@ namespace Rebex.Net
                 methods.Add(new PasswordAuthenticationMethod(userName, password));
             }
             methods.Add(keyboard);
-            var info = new ConnectionInfo(host, port, userName, methods.ToArray());
+            Login(userName, methods.ToArray());
+        }
+
+        /// <summary>
+        /// Signs in with a private key (and the server's keyboard-interactive questions, if it asks).
+        /// </summary>
+        public void Login(string userName, SshPrivateKey privateKey)
+        {
+            var keyboard = new KeyboardInteractiveAuthenticationMethod(userName);
+            keyboard.AuthenticationPrompt += OnAuthenticationPrompt;
+            Login(userName, new PrivateKeyAuthenticationMethod(userName, privateKey.Key), keyboard);
+        }
+
+        private void Login(string userName, params AuthenticationMethod[] methods)
+        {
+            if (acceptedHostKey == null)
+            {
+                throw new SshException("Not connected.");
+            }
+            var info = new ConnectionInfo(host, port, userName, methods);
             info.Timeout = TimeSpan.FromMilliseconds(Timeout);
             var newClient = new SshClient(info);
             newClient.HostKeyReceived += (s, e) => e.CanTrust = e.HostKey.AsSpan().SequenceEqual(acceptedHostKey);

@@ -260,20 +260,35 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 {
     /// <summary>
-    /// Asks for the user name and password of a session (sessions job).
+    /// Asks for the user name and password of a session before it signs in; Continue needs a user
+    /// name, and a password when the sign-in needs one.
     /// </summary>
-    public abstract class ConfirmUsernamePasswordDialogViewModel : DialogViewModelBase<ConfirmUsernamePasswordRequest, ConfirmUsernamePasswordResponse>, ISessionDialogViewModel
+    public class ConfirmUsernamePasswordDialogViewModel : DialogViewModelBase<ConfirmUsernamePasswordRequest, ConfirmUsernamePasswordResponse>, ISessionDialogViewModel
     {
-        public abstract string Tag { get; set; }
+        public ConfirmUsernamePasswordDialogViewModel()
+        {
+            ContinueCommand = new MvvmCross.Commands.MvxCommand(
+                () => CloseWithResponse(new ConfirmUsernamePasswordResponse { Result = true, UserName = UserName, Password = Password }),
+                () => !string.IsNullOrWhiteSpace(UserName) && (!NeedPasswordForLogin || !string.IsNullOrEmpty(Password)));
+            CancelCommand = new MvvmCross.Commands.MvxCommand(() => CloseWithResponse(new ConfirmUsernamePasswordResponse { Result = false }));
+        }
 
-        public abstract string UserName { get; set; }
+        public string Tag { get; set; }
 
-        public abstract string Password { get; set; }
+        public string UserName { get; set; }
 
-        public abstract bool NeedPasswordForLogin { get; }
+        public string Password { get; set; }
 
-        public abstract MvvmCross.Commands.IMvxCommand ContinueCommand { get; }
+        public bool NeedPasswordForLogin => Request.NeedPasswordForLogin;
 
-        public abstract MvvmCross.Commands.IMvxCommand CancelCommand { get; }
+        public MvvmCross.Commands.IMvxCommand ContinueCommand { get; }
+
+        public MvvmCross.Commands.IMvxCommand CancelCommand { get; }
+
+        public override void Prepare(ConfirmUsernamePasswordRequest parameter)
+        {
+            base.Prepare(parameter);
+            UserName = parameter.UserName ?? string.Empty;
+        }
     }
 }

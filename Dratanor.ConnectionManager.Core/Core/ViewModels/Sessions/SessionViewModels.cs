@@ -372,21 +372,79 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public abstract IMvxInteraction<RdpSecret> RecreateSecretSessionInteraction { get; }
     }
 
-    public abstract class SshSessionViewModel : SessionViewModelBase<DummyRequest, ISessionSecret>, ISshSessionViewModel
+    /// <summary>
+    /// An SSH session of a local connection in a terminal tab, with the credentials that apply to
+    /// it; commands and Ctrl keys can be sent to its terminal.
+    /// </summary>
+    public class SshSessionViewModel : SessionViewModelBase<CreateLocalSessionRequest, LocalSecret>, ISshSessionViewModel
     {
-        public abstract SshSecret SshSecret { get; }
+        private readonly ILocalRepositoryStore store;
+        private readonly MvxInteraction<SshSecret> recreateSessionInteraction = new MvxInteraction<SshSecret>();
+        private readonly MvxInteraction<string[]> executeCommandInteraction = new MvxInteraction<string[]>();
+        private readonly MvxInteraction<ConsoleKey> executeConsoleKeyInteraction = new MvxInteraction<ConsoleKey>();
 
-        public abstract IMvxInteraction<SshSecret> RecreateSessionInteraction { get; }
+        public SshSessionViewModel(ILocalRepositoryStore store)
+        {
+            this.store = store;
+        }
+
+        public SshSecret SshSecret { get; private set; }
+
+        public IMvxInteraction<SshSecret> RecreateSessionInteraction => recreateSessionInteraction;
 
         /// <summary>
         /// Raised with command lines to send to the terminal
         /// </summary>
-        public abstract IMvxInteraction<string[]> ExecuteCommandInteraction { get; }
+        public IMvxInteraction<string[]> ExecuteCommandInteraction => executeCommandInteraction;
 
         /// <summary>
         /// Raised with a console key to send to the terminal as a Ctrl shortcut
         /// </summary>
-        public abstract IMvxInteraction<ConsoleKey> ExecuteConsoleKeyInteraction { get; }
+        public IMvxInteraction<ConsoleKey> ExecuteConsoleKeyInteraction => executeConsoleKeyInteraction;
+
+        public override TabColor Color => TabColor.SSH;
+
+        public override void Prepare(CreateLocalSessionRequest parameter)
+        {
+            SessionId = parameter.Tag ?? Guid.NewGuid().ToString();
+            Secret = (LocalSecret)store.Find(parameter.SecretId);
+            Text = Secret.Name;
+            SshSecret = Read();
+        }
+
+        public void ExecuteCommands(string[] commands)
+        {
+            executeCommandInteraction.Raise(commands);
+        }
+
+        public void SendConsoleKey(ConsoleKey key)
+        {
+            executeConsoleKeyInteraction.Raise(key);
+        }
+
+        protected override void Recreate()
+        {
+            recreateSessionInteraction.Raise(SshSecret = Read());
+        }
+
+        /// <summary>
+        /// The stored connection with the user name and password that apply to it; the terminal
+        /// settings it has none of come from the defaults of the global settings.
+        /// </summary>
+        private SshSecret Read()
+        {
+            var stored = (LocalSecret)store.Find(Secret.Id) ?? Secret;
+            var ssh = JsonConvert.DeserializeObject<SshSecret>(JsonConvert.SerializeObject(stored.Secret, store.CreateSerializerSettings()), store.CreateSerializerSettings());
+            var defaults = (Mvx.IoCProvider.Resolve<IConfigurationManager>().UserSettings ?? Mvx.IoCProvider.Resolve<IAppSettings>().DefaultUserSettings)?.SshSettings;
+            (ssh.CharacterSet, ssh.Font, ssh.TerminalColors) = (ssh.CharacterSet ?? defaults?.CharacterSet, ssh.Font ?? defaults?.Font, ssh.TerminalColors ?? defaults?.TerminalColors);
+            ssh.FontSize = ssh.FontSize > 0 ? ssh.FontSize : defaults?.FontSize ?? 0;
+            var credentials = store.ResolveCredentials(stored.Id);
+            if (credentials?.CredentialsType == CredentialsType.Local)
+            {
+                (ssh.UserName, ssh.Password) = (credentials.UserName, credentials.Password);
+            }
+            return ssh;
+        }
     }
 
     public abstract class SecretServerSshSessionViewModel : SessionViewModelBase<DummyRequest, ISessionSecret>, ISshSessionViewModel, ISecretSessionViewModel
