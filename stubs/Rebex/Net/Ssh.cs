@@ -224,7 +224,8 @@ namespace Rebex.Net
             host = serverName;
             port = serverPort;
             acceptedHostKey = null;
-            var info = new ConnectionInfo(host, port, string.Empty, new NoneAuthenticationMethod(string.Empty));
+            // SSH.NET takes no empty user name; the probe asks only "none" for a name that signs in nowhere.
+            var info = new ConnectionInfo(host, port, "probe", new NoneAuthenticationMethod("probe"));
             info.Timeout = TimeSpan.FromMilliseconds(Timeout);
             using var probe = new SshClient(info);
             probe.HostKeyReceived += OnHostKeyReceived;
