@@ -29,9 +29,9 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         /// <summary>
         /// Opens a session of a local RDP or SSH connection: a start tab in its place, the launch in the
-        /// recent history, then the session's tab.
+        /// recent history, then the session's tab; answers the session's tag (null when it cannot).
         /// </summary>
-        Task Launch(string secretId, string connectionSource);
+        Task<string> Launch(string secretId, string connectionSource);
 
         /// <summary>
         /// Whether Launch can open the connection.
@@ -124,11 +124,11 @@ namespace Dratanor.ConnectionManager.Core.Managers
             return !store.IsLocked && store.Find(secretId) is LocalSecret { Type: SecretType.RDP or SecretType.SSH };
         }
 
-        public async Task Launch(string secretId, string connectionSource)
+        public async Task<string> Launch(string secretId, string connectionSource)
         {
             if (!CanLaunch(secretId))
             {
-                return;
+                return null;
             }
             var secret = (LocalSecret)store.Find(secretId);
             var tag = Guid.NewGuid().ToString();
@@ -138,6 +138,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
             await (secret.Type == SecretType.SSH
                 ? navigationService.Navigate<SshSessionViewModel, CreateLocalSessionRequest>(request)
                 : navigationService.Navigate<RdpSessionViewModel, CreateLocalSessionRequest>(request)).ConfigureAwait(true);
+            return tag;
         }
 
         public IReadOnlyList<ISessionViewModel> GetSessionsInWindow(string windowId)

@@ -58,12 +58,12 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 
             // Dialogs, imports, exports, launching and Secret Server access are later parts of
             // the application: these commands open their dialog when it is there.
-            ConnectCommand = Add(new MvxAsyncCommand(() => SessionManager.Launch(SelectedItem.Id, SelectedItem.Repository?.Name), () => SelectedItem is SecretViewModel && SessionManager.CanLaunch(SelectedItem.Id)));
+            ConnectCommand = Add(new MvxAsyncCommand(() => (Task)SessionManager.Launch(SelectedItem.Id, SelectedItem.Repository?.Name), () => SelectedItem is SecretViewModel && SessionManager.CanLaunch(SelectedItem.Id)));
             EditSelectedItemCommand = Add(DialogNavigation.Command(() => EditDialogName, EditRequest, CanEdit));
             CreateFolderCommand = Add(DialogNavigation.Command(() => "CreateFolderDialogViewModel", () => new CreateFolderRequest(CreateTargetFolderId), () => CanCreateHere));
             CreateRdpSecretCommand = Add(DialogNavigation.Command(() => "CreateRdpSecretDialogViewModel", () => new RdpSecretRequest(CreateTargetFolderId), () => CanCreateHere));
             CreateSshSecretCommand = Add(DialogNavigation.Command(() => "CreateSshSecretDialogViewModel", () => new SshSecretRequest(CreateTargetFolderId), () => CanCreateHere));
-            CreateSshGroupCommand = Add(DialogNavigation.Unavailable("Creating SSH groups"));
+            CreateSshGroupCommand = Add(new MvxAsyncCommand(CreateSshGroup, () => CanCreateSshGroup));
             ExportSelectedItemCommand = Add(DialogNavigation.Command(() => "ExportEntityDialogViewModel", () => new ExportEntityRequest(Targets.Select(target => target.Id)), () => CanCopy));
             ImportFromJsonCommand = Add(new MvxAsyncCommand(() => Import("json"), () => CanImportHere));
             ImportFromCsvCommand = Add(new MvxAsyncCommand(() => Import("csv"), () => CanImportHere));
@@ -542,6 +542,19 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             // The view clicks breadcrumb components by index; the first one, the pane title, stands
             // for no parent.
             return new RepositoryEntityViewModel[] { null };
+        }
+
+        /// <summary>
+        /// Names a group of the selected SSH connections and opens its tab, with a session of each.
+        /// </summary>
+        private async Task CreateSshGroup()
+        {
+            var ids = Targets.Select(target => target.Id).ToList();
+            var name = (await NavigationService.Navigate<EnterTextDialogViewModel, EnterTextRequest, EnterTextResponse>(new EnterTextRequest("ssh_group_caption", "ssh_group_label", text: "SSH Group")).ConfigureAwait(true))?.Text;
+            if (!string.IsNullOrWhiteSpace(name))
+            {
+                await NavigationService.Navigate<Sessions.SshGroupViewModel, Sessions.SshGroupRequest>(new Sessions.SshGroupRequest(name.Trim(), ids)).ConfigureAwait(true);
+            }
         }
 
         protected virtual void OpenParent(RepositoryEntityViewModel parent)

@@ -24,7 +24,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         {
             this.store = store;
             this.sessionManager = sessionManager;
-            CreateSessionCommand = new MvxAsyncCommand<object>(recent => sessionManager.Launch(((RecentSecretViewModel)recent).SecretId, ((RecentSecretViewModel)recent).ConnectionSource), recent => recent is RecentSecretViewModel secret && sessionManager.CanLaunch(secret.SecretId));
+            CreateSessionCommand = new MvxAsyncCommand<object>(recent => (Task)sessionManager.Launch(((RecentSecretViewModel)recent).SecretId, ((RecentSecretViewModel)recent).ConnectionSource), recent => recent is RecentSecretViewModel secret && sessionManager.CanLaunch(secret.SecretId));
         }
 
         public override TabImage? Image => TabImage.RecentTab;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Common.Constants;
 using Dratanor.ConnectionManager.Common.Interfaces;
@@ -487,11 +488,44 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public abstract bool IsClientEnabled { get; set; }
     }
 
-    /// <summary>
-    /// A tab that shows the SSH sessions of a group side by side and sends input to all of them.
-    /// </summary>
-    public abstract class SshGroupViewModel : TabViewModelBase<DummyRequest>
+    public class SshGroupRequest
     {
+        public SshGroupRequest(string name, IEnumerable<string> secretIds)
+        {
+            Name = name;
+            SecretIds = secretIds.ToList();
+        }
+
+        public string Name { get; }
+
+        public IReadOnlyList<string> SecretIds { get; }
+    }
+
+    /// <summary>
+    /// A tab that shows the SSH sessions of a group side by side and sends input to all of them:
+    /// it opens a session of each connection of the group, keeps their screenshots and brings a
+    /// member's tab forward.
+    /// </summary>
+    public class SshGroupViewModel : TabViewModelBase<SshGroupRequest>
+    {
+        private readonly ISessionManager sessionManager;
+        private readonly MvxInteraction updateScreenShotsInteraction = new MvxInteraction();
+        private readonly string tag = Guid.NewGuid().ToString();
+        private HashSet<string> observedSessions = new HashSet<string>();
+        private System.Threading.Timer timer;
+
+        public SshGroupViewModel(ISessionManager sessionManager)
+        {
+            this.sessionManager = sessionManager;
+            ExecuteCommandsCommand = new MvxCommand<string[]>(commands => Members.ForEach(member => member.ExecuteCommands(commands)));
+            SendConsoleKeyCommand = new MvxCommand<(ConsoleKey Key, string Name)>(key => Members.ForEach(member => member.SendConsoleKey(key.Key)));
+            OpenSessionCommand = new MvxAsyncCommand<ActiveSessionViewModel>(session => NavigationService.Navigate(session), session => session != null);
+        }
+
+        public override string Tag => tag;
+
+        public override TabColor Color => TabColor.SSH;
+
         /// <summary>
         /// The group's tab title; the user may rename it
         /// </summary>
@@ -501,29 +535,75 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
             set => base.Text = value;
         }
 
-        public abstract MvxObservableCollection<ActiveSessionViewModel> Sessions { get; }
+        public MvxObservableCollection<ActiveSessionViewModel> Sessions { get; } = new MvxObservableCollection<ActiveSessionViewModel>();
 
-        public abstract int SessionsCount { get; }
+        public int SessionsCount => Sessions.Count;
 
-        public abstract string SessionsCountText { get; }
+        public string SessionsCountText => $"{SessionsCount} sessions";
 
-        public abstract IMvxInteraction UpdateScreenShotsInteraction { get; }
+        public IMvxInteraction UpdateScreenShotsInteraction => updateScreenShotsInteraction;
 
         /// <summary>
         /// Parameter: string[], command lines to send to every session of the group
         /// </summary>
-        public abstract IMvxCommand ExecuteCommandsCommand { get; }
+        public IMvxCommand ExecuteCommandsCommand { get; }
 
         /// <summary>
         /// Parameter: (ConsoleKey, string), a console key to send to every session of the group
         /// </summary>
-        public abstract IMvxCommand SendConsoleKeyCommand { get; }
+        public IMvxCommand SendConsoleKeyCommand { get; }
 
         /// <summary>
         /// Parameter: ActiveSessionViewModel, the session to bring forward
         /// </summary>
-        public abstract IMvxCommand OpenSessionCommand { get; }
+        public IMvxCommand OpenSessionCommand { get; }
 
-        public abstract void UpdateObservingSessions(List<string> sessionIds);
+        private List<SshSessionViewModel> Members => Sessions.Select(session => sessionManager.GetSession(session.Tag)).OfType<SshSessionViewModel>().ToList();
+
+        public override void Prepare(SshGroupRequest parameter)
+        {
+            base.Prepare(parameter);
+            Text = parameter.Name;
+        }
+
+        /// <summary>
+        /// Opens the members' sessions, then shows them in the group and takes their screenshots.
+        /// </summary>
+        public override async Task Initialize()
+        {
+            await base.Initialize().ConfigureAwait(true);
+            foreach (var id in Request.SecretIds)
+            {
+                var sessionTag = await sessionManager.Launch(id, Text).ConfigureAwait(true);
+                if (sessionTag != null)
+                {
+                    Sessions.Add(new ActiveSessionViewModel { SessionId = sessionTag, Tag = sessionTag, Text = sessionManager.GetSession(sessionTag)?.Text });
+                }
+            }
+            RaisePropertyChanged(nameof(SessionsCount));
+            RaisePropertyChanged(nameof(SessionsCountText));
+            await NavigationService.Navigate(this).ConfigureAwait(true);
+            timer = new System.Threading.Timer(_ => InvokeOnMainThread(TakeScreenshots), null, TimeSpan.Zero, ActiveSessionsViewModel.ScreenshotInterval);
+        }
+
+        public void UpdateObservingSessions(List<string> sessionIds)
+        {
+            observedSessions = new HashSet<string>(sessionIds ?? new List<string>());
+        }
+
+        public override void Close()
+        {
+            timer?.Dispose();
+            base.Close();
+        }
+
+        private void TakeScreenshots()
+        {
+            foreach (var session in Sessions.Where(session => observedSessions.Contains(session.SessionId)))
+            {
+                session.ScreenShot = (sessionManager.GetSession(session.Tag) as IScreenshotSource)?.TakeScreenshot() ?? session.ScreenShot;
+            }
+            updateScreenShotsInteraction.Raise();
+        }
     }
 }
