@@ -1,8 +1,10 @@
-// Stands in for SSHTerminalNSView and AuthorizationPrompt of the native "ConnectionManagerUI"
-// framework: the terminal of an SSH session. It is not an emulator: it keeps the text it receives
+// Stands in for SSHTerminalNSView, AuthorizationPrompt, the SSH group view (NativeViewProvider
+// +createSSHGroupView:), ActiveSession and ImagesData of the native "ConnectionManagerUI"
+// framework. The terminal of an SSH session It is not an emulator: it keeps the text it receives
 // (shown by the console as the view's value, with control sequences left out), sends a line typed
 // into it through its onSend callback, turns sendCommand: and sendCtrlShortcut: into the keystrokes
 // they stand for, and shows a sign-in question that the next typed line answers. Its snapshot is blank.
+// The group view sends a typed line to its adapter and lists the group's sessions as buttons.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -137,6 +139,72 @@ namespace NativeFrameworks
 		static NSObject Init (AuthorizationPrompt self, NSString question, Action<NSString> answerCallBack, bool isSecret)
 		{
 			Native.StateOf (states, self).Value = (question?.ToString (), answerCallBack, isSecret);
+			return self;
+		}
+	}
+
+	/// <summary>The SSH group view: its title and count, a line to send to every session, a button per session that has a picture.</summary>
+	public sealed class SshGroupView : NSView, ISSHGroupInteractor
+	{
+		readonly ISSHGroupAdapter adapter;
+		readonly NSTextField title = NSTextField.CreateLabel (string.Empty);
+		readonly NSView sessions = new NSView ();
+
+		internal SshGroupView (ISSHGroupAdapter adapter) : base (new CGRect (0, 0, 960, 700))
+		{
+			this.adapter = adapter;
+			AddSubview (title);
+			AddSubview (new TerminalScreen { OnSend = line => adapter.SendCommand (line.ToString ().TrimEnd ('\r')) });
+			AddSubview (sessions);
+			adapter.Interactor = this;
+			DataChanged ();
+		}
+
+		[Export ("dataChanged")]
+		public void DataChanged () => title.StringValue = $"{adapter.Title}: {adapter.SessionsCountText}";
+
+		[Export ("activeSessionsChanged")]
+		public void ActiveSessionsChanged ()
+		{
+			foreach (var view in sessions.Subviews)
+				view.RemoveFromSuperview ();
+			foreach (var session in adapter.ActiveSessions ?? Array.Empty<ActiveSession> ()) {
+				var id = session.SessionId;
+				var button = new NSButton { Title = session.Title ?? string.Empty };
+				Native.OnAction (button, _ => adapter.SessionSelected (id));
+				sessions.AddSubview (button);
+			}
+		}
+	}
+
+	static partial class NativeViewProviderStandIn
+	{
+		[Export ("createSSHGroupView:")]
+		static NSView CreateSSHGroupView (NSObject adapter) => new SshGroupView ((ISSHGroupAdapter) adapter);
+	}
+
+	/// <summary>A session of a group view, as the adapter builds it: what it is initialised with it keeps.</summary>
+	[NativeClass ("ActiveSession")]
+	public static class ActiveSessionStandIn
+	{
+		[Export ("initWithSessionId:title:screenshot:")]
+		static NSObject Init (ActiveSession self, NSString sessionId, NSString title, NSImage screenshot)
+		{
+			Runtime.SetProperty (self, "sessionId", sessionId);
+			Runtime.SetProperty (self, "title", title);
+			Runtime.SetProperty (self, "screenshot", screenshot);
+			return self;
+		}
+	}
+
+	/// <summary>A screenshot as the session views hand it on: the image it is initialised with.</summary>
+	[NativeClass ("ImagesData")]
+	public static class ImagesDataStandIn
+	{
+		[Export ("initWithImage:convertForRecording:")]
+		static NSObject Init (ImagesData self, NSImage image, bool convertForRecording)
+		{
+			Runtime.SetProperty (self, "image", image);
 			return self;
 		}
 	}

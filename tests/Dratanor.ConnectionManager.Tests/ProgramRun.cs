@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using AppKit;
 using Dratanor.ConnectionManager.LocalStorage;
@@ -71,6 +72,11 @@ namespace Dratanor.ConnectionManager.Tests
             // A dialog that is closing leaves the app's presenter first (it outlives the run).
             HeadlessConsole.WaitFor(() => !Mac.AppPresenter.DialogShown, 2000);
             HeadlessConsole.Quit();
+            // With sessions open the program asks before it ends.
+            if (HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "Close Sessions?") >= 0, 1000))
+            {
+                HeadlessConsole.Click(HeadlessConsole.Controls().Last(entry => entry.Title == "Close").Index);
+            }
             if (thread.Join(10000))
             {
                 Directory.Delete(DataFolder, true);

@@ -43,6 +43,61 @@ namespace Dratanor.ConnectionManager.Tests
 
         static bool TerminalShows(string text) => HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Any(entry => entry.Kind == "terminal" && entry.Value.Contains(text)), 20000);
 
+        /// <summary>Gives a loaded entry its password (stored passwords are encrypted with the app's key).</summary>
+        static void SetPassword(string id, string password)
+        {
+            var store = MvvmCross.Mvx.IoCProvider.Resolve<ILocalRepositoryStore>();
+            var entry = (LocalSecret)store.Find(id);
+            entry.Password = new SecStr(password);
+            store.Update(entry);
+        }
+
+        [Fact]
+        public void PasswordSessionRunsACommandAndAWrongPasswordShowsTheLoginError()
+        {
+            var shell = Entry("Shell", TestSshServer.UserName);
+            var wrong = Entry("Wrong", TestSshServer.UserName);
+            using var run = Start(shell, wrong);
+            SetPassword(shell.Id, TestSshServer.Password);
+            SetPassword(wrong.Id, "not-" + TestSshServer.Password);
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            Open("Shell");
+            Assert.True(TerminalShows("$"), HeadlessConsole.Windows());
+            HeadlessConsole.Type(Terminal(), "echo hel''lo");
+            Assert.True(TerminalShows("\nhello"), HeadlessConsole.Windows());
+            HeadlessConsole.Menu("View/Close");
+
+            // The server asks again (keyboard-interactive) until it gives up.
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            Open("Wrong");
+            Assert.True(HeadlessConsole.WaitFor(() =>
+            {
+                var prompt = HeadlessConsole.Controls().FirstOrDefault(entry => entry.Kind == "terminal" && entry.Title.Contains("Password"));
+                if (prompt != null)
+                {
+                    HeadlessConsole.Type(prompt.Index, "still-wrong");
+                }
+                return HeadlessConsole.Find("label", "Unable to connect") >= 0;
+            }, 30000), HeadlessConsole.Windows());
+            Assert.Contains("Permission denied", HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
+        }
+
+        [Fact]
+        public void AMissingUserNameAndPasswordAreAskedFor()
+        {
+            using var run = Start(Entry("Asks"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            Open("Asks");
+            var userName = ProgramRun.WaitFor("label", "User name") + 1;
+            Assert.True(userName > 0, HeadlessConsole.Windows());
+            Assert.Contains("disabled", HeadlessConsole.Controls().Single(entry => entry.Title == "Continue").ToString());
+            HeadlessConsole.Type(userName, TestSshServer.UserName);
+            HeadlessConsole.Type(HeadlessConsole.Controls().First(entry => entry.Kind == "secure").Index, TestSshServer.Password);
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Continue"));
+            Assert.True(TerminalShows("$"), HeadlessConsole.Windows());
+        }
+
         [Fact]
         public void KeySessionRunsACommandInTheTerminal()
         {
@@ -52,6 +107,29 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.True(TerminalShows("$"), HeadlessConsole.Windows() + string.Join("\n", HeadlessConsole.TakeErrors().Select(e => e.ToString())));
             HeadlessConsole.Type(Terminal(), "echo hel''lo");
             Assert.True(TerminalShows("\nhello"), HeadlessConsole.Windows());
+        }
+
+        [Fact]
+        public void AGroupSendsOneCommandToEverySessionAndOpensAMembersTab()
+        {
+            using var run = Start(Entry("Node A", TestSshServer.UserName, TestSshServer.PrivateKeyPath), Entry("Node B", TestSshServer.UserName, TestSshServer.PrivateKeyPath));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Node A"));
+            HeadlessConsole.Type(ProgramRun.WaitFor("row", "Node B"), "add");
+            for (var tries = 0; HeadlessConsole.Menu("File/New SSH Group").Contains("is disabled") && tries < 50; tries++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            HeadlessConsole.Click(ProgramRun.WaitFor("button", "OK"));
+            // The members are signed in once their tabs stop loading.
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Count(entry => entry.Kind == "tab" && entry.Title.StartsWith("Node") && !entry.Value.Contains("loading")) == 2, 20000), HeadlessConsole.Windows());
+            HeadlessConsole.Click(ProgramRun.WaitFor("tab", "SSH Group"));
+            Assert.True(ProgramRun.WaitFor("label", "SSH Group: 2 sessions") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Type(Terminal(), "echo group-$((6*7))");
+            HeadlessConsole.Click(ProgramRun.WaitFor("button", "Node A"));
+            Assert.True(TerminalShows("group-42"), HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("tab", "Node B"));
+            Assert.True(TerminalShows("group-42"), HeadlessConsole.Windows());
         }
     }
 }

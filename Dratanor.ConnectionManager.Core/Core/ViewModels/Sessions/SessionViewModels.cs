@@ -567,7 +567,8 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         }
 
         /// <summary>
-        /// Opens the members' sessions, then shows them in the group and takes their screenshots.
+        /// Opens the members' sessions (the group's tab is shown meanwhile), then lists them in the
+        /// group and takes their screenshots.
         /// </summary>
         public override async Task Initialize()
         {
@@ -582,7 +583,6 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
             }
             RaisePropertyChanged(nameof(SessionsCount));
             RaisePropertyChanged(nameof(SessionsCountText));
-            await NavigationService.Navigate(this).ConfigureAwait(true);
             timer = new System.Threading.Timer(_ => InvokeOnMainThread(TakeScreenshots), null, TimeSpan.Zero, ActiveSessionsViewModel.ScreenshotInterval);
         }
 
