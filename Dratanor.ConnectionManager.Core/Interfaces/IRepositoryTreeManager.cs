@@ -83,5 +83,20 @@ namespace Dratanor.ConnectionManager.Interfaces
         int Move(IEnumerable<RepositoryEntityViewModel> entities, RepositoryEntityViewModel target);
 
         bool IsLocalEntity(RepositoryEntityViewModel entity);
+
+        /// <summary>
+        /// The server and folder (null: the repository) of a Secret Server node; null for others.
+        /// </summary>
+        (string ServerId, int? FolderId)? SecretServerNode(RepositoryEntityViewModel node);
+
+        int SecretsTotal(RepositoryEntityViewModel node);
+
+        void SynchronizeServers();
+
+        System.Threading.Tasks.Task LoadServer(string serverId);
+
+        System.Threading.Tasks.Task LoadSecrets(RepositoryEntityViewModel node, string search, int skip);
+
+        SecretServerSecretViewModel SecretViewModel(string serverId, SecretServer.Models.SecretServerSecret secret, IEnumerable<SecretServer.Models.SecretServerTemplate> templates, RepositoryEntityViewModel parent);
     }
 }

@@ -10,7 +10,7 @@ using MvvmCross.ViewModels;
 
 namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
 {
-    public class RepositoryTreeManager : IRepositoryTreeManager
+    public partial class RepositoryTreeManager : IRepositoryTreeManager
     {
         public const string LocalRepositoryId = "LocalRepository";
 
@@ -49,6 +49,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
         {
             // Load raises the store's Changed, which brings the entities in step.
             store.Load();
+            SynchronizeServers();
         }
 
         public void Refresh()
@@ -116,6 +117,10 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
             }
             CurrentNode = node;
             CurrentNodeChanged?.Invoke(this, node);
+            if (SecretServerNode(node) != null)
+            {
+                _ = LoadSecretsQuietly(node);
+            }
         }
 
         public void ExplorerOpened()

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -8,6 +9,8 @@ using Dratanor.ConnectionManager.Core.Interactions;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
 using Dratanor.ConnectionManager.Interfaces;
 using Dratanor.ConnectionManager.LocalStorage;
+using Microsoft.Extensions.Logging;
+using MvvmCross;
 using MvvmCross.Commands;
 
 namespace Dratanor.ConnectionManager.Core.ViewModels
@@ -25,8 +28,15 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         public ExplorerViewModel(IRepositoryTreeManager treeManager, ILocalRepositoryStore store) : base(treeManager, store)
         {
             PasteCommand = new MvxCommand(Paste, CanPaste);
-            // Creating a secret from a Secret Server template is part of the Secret Server work.
-            CreateSecretCommand = DialogNavigation.Unavailable("Creating Secret Server secrets");
+            // On a Secret Server the server searches the names of all the folder's secrets.
+            PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(TextForFiltering) && TreeManager.SecretServerNode(CurrentNode) != null)
+                {
+                    _ = Load(() => TreeManager.LoadSecrets(CurrentNode, TextForFiltering, 0));
+                }
+            };
+            CreateSecretCommand = new MvxAsyncCommand(() => Load(CreateSecret), () => TreeManager.SecretServerNode(CurrentNode)?.FolderId != null && CurrentConnectionType != null);
         }
 
         /// <summary>
@@ -86,6 +96,34 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             return TreeManager.GetChildren(CurrentNode);
         }
 
+        /// <summary>
+        /// A Secret Server folder counts all the secrets the server holds for it, read a page at a time.
+        /// </summary>
+        public override int ItemsCount => TreeManager.SecretServerNode(CurrentNode) != null ? Math.Max(Content.Count, TreeManager.GetChildren(CurrentNode).OfType<FolderViewModel>().Count() + TreeManager.SecretsTotal(CurrentNode)) : base.ItemsCount;
+
+        protected override void LoadMore()
+        {
+            if (TreeManager.SecretServerNode(CurrentNode) == null)
+            {
+                base.LoadMore();
+                return;
+            }
+            var loaded = TreeManager.GetChildren(CurrentNode).OfType<SecretViewModel>().Count();
+            _ = Load(() => TreeManager.LoadSecrets(CurrentNode, TextForFiltering, loaded));
+        }
+
+        private async Task Load(Func<Task> load)
+        {
+            try
+            {
+                await load().ConfigureAwait(true);
+            }
+            catch (SecretServer.Services.SecretServerException exception)
+            {
+                Logger.LogWarning(exception, "Secrets could not be read");
+            }
+        }
+
         protected override ExplorerContentType GetContentType()
         {
             if (Repository == null)
@@ -137,6 +175,39 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         private void CurrentNodeChanged(object sender, RepositoryEntityViewModel node)
         {
             Show(node);
+            _ = Load(ShowConnectionTypes);
+        }
+
+        /// <summary>
+        /// On a Secret Server: the templates chosen for it (all when none is) offer their kinds of secret.
+        /// </summary>
+        private async Task ShowConnectionTypes()
+        {
+            var serverId = TreeManager.SecretServerNode(CurrentNode)?.ServerId;
+            var manager = serverId == null ? null : Mvx.IoCProvider.Resolve<SecretServer.Services.ISecretServerManager>();
+            var chosen = manager?.Servers.FirstOrDefault(server => server.Id == serverId)?.TemplateIds ?? new List<int>();
+            var templates = manager == null ? null : await manager.Call(serverId, (client, url, token) => client.GetTemplates(url, token)).ConfigureAwait(true);
+            ConnectionTypes = templates?.Where(template => chosen.Count == 0 || chosen.Contains(template.Id)).Select(template => new SecretRepositoryEntityConnectionType { Id = template.Id, Name = template.Name }).ToList();
+            CurrentConnectionType = ConnectionTypes?.FirstOrDefault();
+            CreateSecretCommand.RaiseCanExecuteChanged();
+        }
+
+        /// <summary>
+        /// A secret of the chosen template, named by the user, in the folder shown; the server keeps it.
+        /// </summary>
+        private async Task CreateSecret()
+        {
+            var (serverId, folderId) = TreeManager.SecretServerNode(CurrentNode).Value;
+            var manager = Mvx.IoCProvider.Resolve<SecretServer.Services.ISecretServerManager>();
+            var template = (await manager.Call(serverId, (client, url, token) => client.GetTemplates(url, token)).ConfigureAwait(true)).First(candidate => candidate.Id == CurrentConnectionType.Id);
+            var name = (await NavigationService.Navigate<Dialogs.ViewModels.EnterTextDialogViewModel, Dialogs.Interactions.EnterTextRequest, Dialogs.Interactions.EnterTextResponse>(new Dialogs.Interactions.EnterTextRequest("new_secret_caption", "new_secret_label")).ConfigureAwait(true))?.Text;
+            if (string.IsNullOrWhiteSpace(name))
+            {
+                return;
+            }
+            var secret = new SecretServer.Models.SecretServerSecret { Name = name.Trim(), TemplateId = template.Id, FolderId = folderId, Fields = template.FieldNames.Select(field => new SecretServer.Models.SecretServerField { Name = field, Value = string.Empty }).ToList() };
+            await manager.Call(serverId, (client, url, token) => client.CreateSecret(url, token, secret)).ConfigureAwait(true);
+            await TreeManager.LoadSecrets(CurrentNode, TextForFiltering, 0).ConfigureAwait(true);
         }
 
         private void Show(RepositoryEntityViewModel node)

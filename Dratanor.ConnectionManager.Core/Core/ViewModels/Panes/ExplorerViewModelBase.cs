@@ -52,7 +52,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             SetSortingCommand = Add(new MvxCommand<UpdateModelSortingRequest>(SetSorting, request => request == null || !string.IsNullOrEmpty(request.SortColumn)));
             RefreshCommand = Add(new MvxCommand(RefreshFromStore, () => ContentType != ExplorerContentType.Loading));
             ReloadRepositoryFolderCommand = Add(new MvxCommand(Reload));
-            LoadMoreCommand = Add(new MvxCommand(Reload, () => ItemsCount > Content.Count));
+            LoadMoreCommand = Add(new MvxCommand(LoadMore, () => ItemsCount > Content.Count));
             DeleteSelectedItemCommand = Add(new MvxAsyncCommand(DeleteSelectedItems, CanDelete));
             DuplicateCommand = Add(new MvxCommand(DuplicateSelectedItem, CanDuplicate));
 
@@ -555,6 +555,14 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             {
                 await NavigationService.Navigate<Sessions.SshGroupViewModel, Sessions.SshGroupRequest>(new Sessions.SshGroupRequest(name.Trim(), ids)).ConfigureAwait(true);
             }
+        }
+
+        /// <summary>
+        /// Reads the next page of the content where there is more of it.
+        /// </summary>
+        protected virtual void LoadMore()
+        {
+            Reload();
         }
 
         protected virtual void OpenParent(RepositoryEntityViewModel parent)

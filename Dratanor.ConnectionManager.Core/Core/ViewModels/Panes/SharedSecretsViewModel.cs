@@ -6,6 +6,9 @@ using Dratanor.ConnectionManager.Core.Common;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
 using Dratanor.ConnectionManager.Interfaces;
 using Dratanor.ConnectionManager.LocalStorage;
+using Dratanor.ConnectionManager.SecretServer.Services;
+using Microsoft.Extensions.Logging;
+using MvvmCross;
 
 namespace Dratanor.ConnectionManager.Core.ViewModels
 {
@@ -15,6 +18,8 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
     /// </summary>
     public class SharedSecretsViewModel : ExplorerViewModelBase
     {
+        private List<RepositoryEntityViewModel> sharedSecrets = new List<RepositoryEntityViewModel>();
+
         public SharedSecretsViewModel(IRepositoryTreeManager treeManager, ILocalRepositoryStore store) : base(treeManager, store)
         {
         }
@@ -28,16 +33,43 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             await Task.Yield();
             Reload();
             await base.Initialize();
+            await LoadShared();
+        }
+
+        /// <summary>
+        /// Asks each signed-in server for the secrets shared with the user.
+        /// </summary>
+        private async Task LoadShared()
+        {
+            var servers = SignedInServers.ToList();
+            if (servers.Count == 0)
+            {
+                return;
+            }
+            var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
+            var secrets = new List<RepositoryEntityViewModel>();
+            foreach (var server in servers)
+            {
+                try
+                {
+                    var shared = await manager.Call(server.Id, (client, url, token) => client.GetSharedSecrets(url, token)).ConfigureAwait(true);
+                    var templates = await manager.Call(server.Id, (client, url, token) => client.GetTemplates(url, token)).ConfigureAwait(true);
+                    secrets.AddRange(shared.Select(secret => TreeManager.SecretViewModel(server.Id, secret, templates, server)));
+                }
+                catch (SecretServerException exception)
+                {
+                    Logger.LogWarning(exception, "Shared secrets of {Server} could not be read", server.Name);
+                }
+            }
+            sharedSecrets = secrets;
+            Reload();
         }
 
         private IEnumerable<SecretServerRepositoryViewModel> SignedInServers => TreeManager.Repositories.OfType<SecretServerRepositoryViewModel>().Where(server => !server.IsLocked);
 
-        /// <summary>
-        /// Shared secrets are listed by the Secret Server work; none are known to this pane yet.
-        /// </summary>
         protected override IEnumerable<RepositoryEntityViewModel> LoadItems()
         {
-            return Enumerable.Empty<RepositoryEntityViewModel>();
+            return sharedSecrets;
         }
 
         protected override ExplorerContentType GetContentType()
