@@ -1,0 +1,78 @@
+using System.Linq;
+using Dratanor.ConnectionManager.SecretServer.Models;
+using Dratanor.ConnectionManager.SecretServer.Services;
+using AppKit;
+using MvvmCross;
+using Xunit;
+
+namespace Dratanor.ConnectionManager.Tests
+{
+    /// <summary>
+    /// A Secret Server signed in to: its folders and secrets in the tree and the explorer, the
+    /// server's search, the secrets shared with the user, and a secret created from a template.
+    /// </summary>
+    [Collection(ProgramCollection.Name)]
+    public class SecretServerBrowseTests
+    {
+        /// <summary>Configures the stand-in as a server of the running program and signs in to it.</summary>
+        static void SignIn(TestSecretServer server)
+        {
+            var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
+            var settings = new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice" };
+            manager.Save(settings);
+            manager.SignIn(settings.Id, "Secret-Pass1").Wait();
+        }
+
+        static void OpenServers()
+        {
+            HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
+        }
+
+        static bool Lists(params string[] names) => HeadlessConsole.WaitFor(() => names.All(name => HeadlessConsole.Find("row", name) >= 0));
+
+        [Fact]
+        public void FoldersAndSecretsListAndTheServerSearches()
+        {
+            using var server = TestSecretServer.Start(TestSecretServer.SampleData);
+            using var run = new ProgramRun();
+            SignIn(server);
+            OpenServers();
+            Assert.True(Lists("Linux", "Web01", "Db01"), HeadlessConsole.Windows());
+            HeadlessConsole.Type(HeadlessConsole.Controls().First(entry => entry.Kind == "textfield" || entry.Kind == "search").Index, "web");
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("row", "Db01") < 0 && HeadlessConsole.Find("row", "Web01") >= 0), HeadlessConsole.Windows());
+        }
+
+        [Fact]
+        public void SharedSecretsListWhatOthersShared()
+        {
+            using var server = TestSecretServer.Start(TestSecretServer.SampleData);
+            using var run = new ProgramRun();
+            SignIn(server);
+            HeadlessConsole.Click(ProgramRun.WaitFor("item", "Shared Secrets"));
+            Assert.True(Lists("Db01"), HeadlessConsole.Windows());
+            Assert.True(HeadlessConsole.Find("row", "Web01") < 0, HeadlessConsole.Windows());
+        }
+
+        [Fact]
+        public void NewSecretIsKeptOnTheServer()
+        {
+            using var server = TestSecretServer.Start(TestSecretServer.SampleData);
+            using var run = new ProgramRun();
+            SignIn(server);
+            OpenServers();
+            Assert.True(Lists("Web01"), HeadlessConsole.Windows());
+            for (var tries = 0; HeadlessConsole.Menu("File/New Secret").Contains("is disabled") && tries < 50; tries++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            HeadlessConsole.Type(ProgramRun.WaitFor("label", "Secret name") + 1, "Print01");
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
+            Assert.True(Lists("Print01"), HeadlessConsole.Windows());
+            var client = new SecretServerClient();
+            var token = client.SignIn(server.Url, "alice", "Secret-Pass1", null, null).Result;
+            var found = client.GetSecrets(server.Url, token, 1, "Print01", 0, 10).Result.Items.Single();
+            Assert.Equal(6000, found.TemplateId);
+        }
+    }
+}
