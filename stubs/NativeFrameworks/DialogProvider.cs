@@ -49,6 +49,9 @@ namespace NativeFrameworks
 				y -= 30;
 			}
 			Refresh (items);
+			// A wizard's adapter is told of its interactor, which hears of changes the dialog did not make (a sign-in's answer).
+			if (members.Any (member => member.Name == "Interactor" && member.PropertyType == typeof (IConnectionDialogInteractor)))
+				Native.Send (adapter, "setInteractor:", new ConnectionDialogInteractorStandIn (() => Refresh (items)));
 			var title = members.FirstOrDefault (member => member.Name is "Title" or "CaptionText" or "AppName");
 			window.Title = title is null ? string.Empty : Native.Ask<string> (adapter, title.GetterSelector ?? title.Selector, null) ?? string.Empty;
 			window.MakeKeyAndOrderFront (null);
@@ -68,7 +71,24 @@ namespace NativeFrameworks
 		}
 	}
 
-	/// <summary>One member of an adapter's protocol as a control: label, link, textfield, secure, checkbox or button.</summary>
+	/// <summary>The native wizard's interactor: every change the adapter reports reads the dialog again.</summary>
+	sealed class ConnectionDialogInteractorStandIn : NSObject, IConnectionDialogInteractor
+	{
+		readonly Action refresh;
+
+		public ConnectionDialogInteractorStandIn (Action refresh)
+		{
+			this.refresh = refresh;
+		}
+
+		public void StepUpdated () => refresh ();
+
+		public void ErrorsUpdated () => refresh ();
+
+		public void TemplatesUpdated () => refresh ();
+	}
+
+	/// <summary>One member of an adapter's protocol as a control: label, link, textfield, secure, checkbox, button or list.</summary>
 	public sealed class DialogItem : NSView, IConsoleControl
 	{
 		readonly NSObject adapter;
@@ -76,8 +96,11 @@ namespace NativeFrameworks
 		readonly Action changed;
 		Func<string> title = () => string.Empty;
 		Func<bool> visible = () => true;
+		Func<bool> enabled = () => true;
+		bool isEnabled = true;
 		string value;
 		bool on;
+		string toggleSelector;
 
 		DialogItem (NSObject adapter, ProtocolMemberAttribute member, string kind, Action changed) : base (new CGRect (0, 0, 480, 24))
 		{
@@ -106,6 +129,9 @@ namespace NativeFrameworks
 
 			if (!member.IsProperty) {
 				var parameters = member.ParameterType ?? Array.Empty<Type> ();
+				// A method that takes a list's item or a flag is the list's (below), not a field.
+				if (parameters.Length == 1 && parameters [0] != typeof (string) && parameters [0] != typeof (SecStrHandle))
+					return null;
 				if (parameters.Length == 1)
 					return new DialogItem (adapter, member, member.Name.Contains ("Password") ? "secure" : "textfield", changed) { title = () => Words (member.Name.StartsWith ("Set", StringComparison.Ordinal) ? member.Name.Substring (3) : member.Name) };
 				// Only the "On…" methods are the user's actions; the others tell the adapter of changes.
@@ -120,9 +146,12 @@ namespace NativeFrameworks
 				var caption = captions.FirstOrDefault (Has);
 				var only = members.Count (other => !other.IsProperty && (other.ParameterType ?? Array.Empty<Type> ()).Length == 0) == 1;
 				var fallback = verb == "Cancel" && only ? "Close" : Words (verb);
+				// CanConnect, CanGoNext, CanFinish: the button is enabled while the adapter says so.
+				var can = members.FirstOrDefault (other => other.IsProperty && other.PropertyType == typeof (bool) && (other.Name == "Can" + verb || other.Name == "CanGo" + verb));
 				return new DialogItem (adapter, member, "button", changed) {
 					title = () => caption is null ? fallback : Text (caption),
 					visible = () => caption is null || !string.IsNullOrEmpty (Text (caption)),
+					enabled = () => can is null || Native.Ask (adapter, can.GetterSelector, true),
 				};
 			}
 			if (member.Name == "Tag" || member.Name.EndsWith ("ButtonName", StringComparison.Ordinal) || member.Name.EndsWith ("ButtonText", StringComparison.Ordinal) || member.Name is "LinkTitle" or "LinkText")
@@ -132,6 +161,14 @@ namespace NativeFrameworks
 			// A flag the dialog keeps for itself (HasErrors, CreateButtonEnabled) is not shown.
 			if (member.PropertyType == typeof (bool))
 				return member.SetterSelector is null || member.Name.StartsWith ("Has", StringComparison.Ordinal) || member.Name.EndsWith ("Enabled", StringComparison.Ordinal) ? null : new DialogItem (adapter, member, "checkbox", changed) { title = () => Words (member.Name) };
+			// A step or kind shows as a label with its value's name.
+			if (member.PropertyType.IsEnum)
+				return new DialogItem (adapter, member, "label", changed) { title = () => Words (member.Name) + ": " + Words (Enum.GetName (member.PropertyType, Enum.ToObject (member.PropertyType, Native.Ask<long> (adapter, member.GetterSelector, 0))) ?? string.Empty) };
+			// Checkable items (templates): a check box each, toggled through the method that takes one.
+			var element = member.PropertyType.IsArray ? member.PropertyType.GetElementType () : null;
+			var toggle = element is null ? null : members.FirstOrDefault (other => !other.IsProperty && other.ParameterType?.Length == 1 && other.ParameterType [0] == element);
+			if (toggle is not null && element.GetProperty ("IsChecked") is not null)
+				return new DialogItem (adapter, member, "list", changed) { title = () => Words (member.Name), toggleSelector = toggle.Selector };
 			if (member.PropertyType != typeof (string))
 				return null;
 			if (member.SetterSelector is not null && !member.Name.EndsWith ("Message", StringComparison.Ordinal))
@@ -154,6 +191,7 @@ namespace NativeFrameworks
 			else if (member.IsProperty)
 				value = Native.Ask<string> (adapter, Getter, null);
 			Hidden = !visible ();
+			isEnabled = enabled ();
 		}
 
 		public string ConsoleKind => IsLink ? "link" : Kind;
@@ -167,7 +205,7 @@ namespace NativeFrameworks
 			_ => string.Empty,
 		};
 
-		public bool ConsoleEnabled => true;
+		public bool ConsoleEnabled => isEnabled;
 
 		/// <summary>A button sends its selector, a link opens its URL, a check box sends the other state.</summary>
 		public void ConsoleClick ()
@@ -213,6 +251,48 @@ namespace NativeFrameworks
 				Marshal.FreeHGlobal (pointer);
 			}
 		}
+
+		public IEnumerable<NSObject> ConsoleChildren => Kind == "list"
+			? (Native.Ask<NSObject []> (adapter, Getter, null) ?? Array.Empty<NSObject> ()).Select (item => (NSObject) new CheckableItem (adapter, item, toggleSelector, changed))
+			: Array.Empty<NSObject> ();
+	}
+
+	/// <summary>An item of a list of checkable items: a click sends a copy with the other state to the adapter's toggle method.</summary>
+	sealed class CheckableItem : NSObject, IConsoleControl
+	{
+		readonly NSObject adapter;
+		readonly NSObject item;
+		readonly string toggleSelector;
+		readonly Action changed;
+
+		public CheckableItem (NSObject adapter, NSObject item, string toggleSelector, Action changed)
+		{
+			this.adapter = adapter;
+			this.item = item;
+			this.toggleSelector = toggleSelector;
+			this.changed = changed;
+		}
+
+		bool IsChecked => (bool) item.GetType ().GetProperty ("IsChecked").GetValue (item);
+
+		public string ConsoleKind => "checkbox";
+
+		public string ConsoleTitle => item.GetType ().GetProperty ("Name")?.GetValue (item) as string ?? string.Empty;
+
+		public string ConsoleValue => IsChecked ? "on" : "off";
+
+		public bool ConsoleEnabled => true;
+
+		public void ConsoleClick ()
+		{
+			var copy = (NSObject) Activator.CreateInstance (item.GetType ());
+			foreach (var property in item.GetType ().GetProperties ().Where (property => property.CanWrite && property.DeclaringType == item.GetType ()))
+				property.SetValue (copy, property.Name == "IsChecked" ? !IsChecked : property.GetValue (item));
+			Native.Send (adapter, toggleSelector, copy);
+			changed ();
+		}
+
+		public void ConsoleType (string text) => throw new InvalidOperationException ("a checkbox takes no text");
 
 		public IEnumerable<NSObject> ConsoleChildren => Array.Empty<NSObject> ();
 	}

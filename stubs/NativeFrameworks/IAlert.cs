@@ -589,7 +589,7 @@ namespace NativeFrameworks
 				state.Table.View.Hidden = state.Table.Tab != tab;
 		}
 
-		/// <summary>A table whose rows setTableContent: gives; it takes no index. A row's buttons report change type 2.</summary>
+		/// <summary>A table whose rows setTableContent: gives; it takes no index. A row's buttons report change type 2 (the first) and 3 (the second).</summary>
 		[Export ("addTableViewWithType:xInset:top:bottom:")]
 		static void AddTableView (IAlert self, int type, int xInset, int top, int bottom)
 		{
@@ -655,11 +655,14 @@ namespace NativeFrameworks
 				});
 				state.TableView.AddSubview (line);
 				var x = line.Frame.Right;
-				foreach (var action in texts.Where (text => text == "Edit" || text == "Remove")) {
+				var actions = texts.Where (text => text == "Edit" || text == "Remove").ToList ();
+				foreach (var action in actions) {
 					var button = new NSButton (new CGRect (x, line.Frame.Y, 68, 22)) { Title = action, Tag = action == "Remove" ? 1 : 0 };
+					// The first button of a row reports change type 2 (Edit, or a lone Remove), the second type 3.
+					var type = 2 + actions.IndexOf (action);
 					Native.OnAction (button, control => {
 						state.Table.Set (NSNumber.FromInt32 (index));
-						Changed (self, index, 2);
+						Changed (self, index, type);
 					});
 					state.TableView.AddSubview (button);
 					x += 70;

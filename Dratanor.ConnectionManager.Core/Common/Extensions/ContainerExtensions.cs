@@ -31,6 +31,7 @@ namespace Dratanor.ConnectionManager.Common.Extensions
             container.Register<ISessionManager, SessionManager>(Reuse.Singleton);
             container.Register<ISshLoginManager, SshLoginManager>();
             container.Register<ISecretsGridMetadataProvider, SecretsGridMetadataProvider>(Reuse.Singleton);
+            container.Register<ISecretServerManager, SecretServerManager>(Reuse.Singleton);
             container.Register<ILocalization, Core.Localization.Localization>(Reuse.Singleton);
             container.RegisterLocalStorage();
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
+using Dratanor.ConnectionManager.SecretServer.Models;
 
 namespace Dratanor.ConnectionManager.Core.Managers
 {
@@ -22,6 +23,11 @@ namespace Dratanor.ConnectionManager.Core.Managers
         /// The defaults for new connections saved in the global settings (null until they are).
         /// </summary>
         UserSettings UserSettings { get; set; }
+
+        /// <summary>
+        /// The configured Secret Servers (see ISecretServerManager).
+        /// </summary>
+        List<SecretServerSettings> SecretServers { get; set; }
 
         /// <summary>
         /// Loads the configuration once; later calls wait for the same load.

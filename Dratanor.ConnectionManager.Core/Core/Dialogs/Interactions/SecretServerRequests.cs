@@ -1,14 +1,18 @@
 namespace Dratanor.ConnectionManager.Core.Dialogs.Interactions
 {
-    // Requests and responses of the Secret Server dialogs. Their fields come with the Secret
-    // Server job (see /work/plan/core-A-deferred.md); the types exist now because the native
-    // dialog adapters name them.
+    // Requests and responses of the Secret Server dialogs.
 
     /// <summary>
     /// Opens a Secret Server connection dialog for an existing connection.
     /// </summary>
     public class SecretServerDialogRequest
     {
+        public SecretServerDialogRequest(string serverId)
+        {
+            ServerId = serverId;
+        }
+
+        public string ServerId { get; }
     }
 
     /// <summary>
@@ -23,14 +27,45 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.Interactions
     /// </summary>
     public class SecretServerDialogResponse
     {
+        public SecretServerDialogResponse(string serverId)
+        {
+            ServerId = serverId;
+        }
+
+        /// <summary>
+        /// The server saved or signed in to.
+        /// </summary>
+        public string ServerId { get; }
+    }
+
+    /// <summary>
+    /// Answer of the Secret Server connections list (closed).
+    /// </summary>
+    public class ConfigurationSecretServerResponse
+    {
     }
 
     public class ReconnectingSecretServerDialogRequest
     {
+        public ReconnectingSecretServerDialogRequest(string serverId)
+        {
+            ServerId = serverId;
+        }
+
+        public string ServerId { get; }
     }
 
     public class ReconnectingSecretServerDialogResponse
     {
+        public ReconnectingSecretServerDialogResponse(bool reconnected)
+        {
+            Reconnected = reconnected;
+        }
+
+        /// <summary>
+        /// True when the session was signed in again (the call is made again), false on cancel.
+        /// </summary>
+        public bool Reconnected { get; }
     }
 
     public class SelectSecretServerSecretResponse

@@ -1,11 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Common.Constants;
 using Dratanor.ConnectionManager.Common.Interfaces;
+using Dratanor.ConnectionManager.Common.Interfaces.Security;
 using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Core.Managers;
+using Dratanor.ConnectionManager.LocalStorage;
+using Dratanor.ConnectionManager.SecretServer.Models;
 using Microsoft.Extensions.Logging;
 using MvvmCross.Logging;
 using Newtonsoft.Json;
@@ -15,18 +19,21 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
     /// <summary>
     /// Keeps the application configuration in the settings file of the data folder (JSON): the
     /// application mode, the storage format, whether credentials of local secrets may be saved, the
-    /// last version of the application started on it and the defaults for new connections.
+    /// last version of the application started on it, the defaults for new connections and the
+    /// configured Secret Servers (their stored passwords encrypted as those of the local data).
     /// </summary>
     public class ConfigurationManager : IConfigurationManager
     {
         private readonly IAppSettings appSettings;
+        private readonly IEncryptionAlgorythm encryption;
         private readonly SemaphoreSlim gate = new SemaphoreSlim(1, 1);
         private readonly ILogger logger = MvxLogHost.GetLog<ConfigurationManager>();
         private string loadedPath;
 
-        public ConfigurationManager(IAppSettings appSettings)
+        public ConfigurationManager(IAppSettings appSettings, IEncryptionAlgorythm encryption)
         {
             this.appSettings = appSettings;
+            this.encryption = encryption;
         }
 
         /// <summary>
@@ -43,11 +50,15 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
             public string LastVersion { get; set; }
 
             public UserSettings UserSettings { get; set; }
+
+            public List<SecretServerSettings> SecretServers { get; set; }
         }
 
         public string LastVersion { get; set; }
 
         public UserSettings UserSettings { get; set; }
+
+        public List<SecretServerSettings> SecretServers { get; set; } = new List<SecretServerSettings>();
 
         public bool IsStarted => loadedPath != null && loadedPath == appSettings.AppSettingsFilePath;
 
@@ -70,6 +81,7 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
                 appSettings.IsSavingCredentialsForLocalSecretsAllowed = data.IsSavingCredentialsForLocalSecretsAllowed;
                 LastVersion = data.LastVersion;
                 UserSettings = data.UserSettings;
+                SecretServers = data.SecretServers ?? new List<SecretServerSettings>();
                 loadedPath = path;
                 logger.LogInformation("Configuration loaded from {Path}", path);
             }
@@ -88,13 +100,19 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
                 StorageMode = appSettings.StorageMode,
                 IsSavingCredentialsForLocalSecretsAllowed = appSettings.IsSavingCredentialsForLocalSecretsAllowed,
                 LastVersion = LastVersion,
-                UserSettings = UserSettings
+                UserSettings = UserSettings,
+                SecretServers = SecretServers
             };
             Directory.CreateDirectory(Path.GetDirectoryName(path) ?? ".");
             var temporaryPath = path + ".tmp";
-            File.WriteAllText(temporaryPath, JsonConvert.SerializeObject(data, Formatting.Indented, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None }));
+            File.WriteAllText(temporaryPath, JsonConvert.SerializeObject(data, Formatting.Indented, CreateSerializerSettings()));
             File.Move(temporaryPath, path, true);
             loadedPath = path;
+        }
+
+        private JsonSerializerSettings CreateSerializerSettings()
+        {
+            return new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None, Converters = { new SecStrJsonConverter(encryption) } };
         }
 
         private ConfigurationData Read(string path)
@@ -105,7 +123,7 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
             }
             try
             {
-                return JsonConvert.DeserializeObject<ConfigurationData>(File.ReadAllText(path), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None }) ?? new ConfigurationData();
+                return JsonConvert.DeserializeObject<ConfigurationData>(File.ReadAllText(path), CreateSerializerSettings()) ?? new ConfigurationData();
             }
             catch (Exception exception) when (exception is JsonException || exception is IOException)
             {

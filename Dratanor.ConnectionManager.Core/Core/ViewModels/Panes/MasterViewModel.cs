@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Common.Interfaces;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
+using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
 using Dratanor.ConnectionManager.Core.Interactions;
 using Dratanor.ConnectionManager.Core.Managers;
 using Dratanor.ConnectionManager.Core.ViewModels.Navigation;
@@ -30,8 +31,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             SharedSecretsCommand = new MvxAsyncCommand(() => Open<SharedSecretsViewModel>(), IsUnlocked);
             FavoritesCommand = new MvxAsyncCommand(() => Open<FavoritesViewModel>(), IsUnlocked);
             ConnectionsCommand = new MvxAsyncCommand(OpenConnections, IsUnlocked);
-            // The Secret Server connections are a dialog of a later part.
-            ConfigurationsCommand = DialogNavigation.Command(() => "ConfigurationSecretServersDialogViewModel", IsUnlocked);
+            ConfigurationsCommand = new MvxAsyncCommand(() => NavigationService.Navigate<ConfigurationSecretServersDialogViewModel, DummyRequest, ConfigurationSecretServerResponse>(new DummyRequest()), IsUnlocked);
             GlobalSettingsCommand = DialogNavigation.Command(() => "GlobalSessionsSettingsDialogViewModel", () => new GlobalUserSettingsDialogRequest(), () => true);
 
             treeManager.TreeNodeSelected += (sender, node) => SelectRepositoryItemInteraction.Raise(new SelectRepositoryItemRequest());
