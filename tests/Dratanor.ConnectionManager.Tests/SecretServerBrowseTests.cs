@@ -62,13 +62,15 @@ namespace Dratanor.ConnectionManager.Tests
             SignIn(server);
             OpenServers();
             Assert.True(Lists("Web01"), HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("row", "Web01"));
             for (var tries = 0; HeadlessConsole.Menu("File/New Secret").Contains("is disabled") && tries < 50; tries++)
             {
                 System.Threading.Thread.Sleep(100);
             }
-            HeadlessConsole.Type(ProgramRun.WaitFor("label", "Secret name") + 1, "Print01");
+            Assert.True(ProgramRun.WaitFor("label", "Secret name") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Type(HeadlessConsole.Controls().Last(entry => entry.Kind == "textfield").Index, "Print01");
             HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
-            Assert.True(Lists("Print01"), HeadlessConsole.Windows());
+            Assert.True(Lists("Print01"), server.Output + HeadlessConsole.Windows());
             var client = new SecretServerClient();
             var token = client.SignIn(server.Url, "alice", "Secret-Pass1", null, null).Result;
             var found = client.GetSecrets(server.Url, token, 1, "Print01", 0, 10).Result.Items.Single();

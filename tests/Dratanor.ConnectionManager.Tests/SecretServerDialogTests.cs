@@ -59,7 +59,8 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.Contains("\"UserName\": \"alice\"", settings);
             Assert.DoesNotContain("Secret-Pass1", settings);
             Assert.True(Mvx.IoCProvider.Resolve<ISecretServerManager>().IsSignedIn(Mvx.IoCProvider.Resolve<ISecretServerManager>().Servers.Single().Id));
-            HeadlessConsole.Click(HeadlessConsole.Find("button", "Close"));
+            HeadlessConsole.Click(HeadlessConsole.Controls().Last(control => control.Title == "Close").Index);
+            Assert.True(HeadlessConsole.WaitFor(() => !Mac.AppPresenter.DialogShown), HeadlessConsole.Windows());
         }
 
         [Fact]

@@ -23,6 +23,8 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
         private static readonly JsonSerializerSettings JsonSettings = new JsonSerializerSettings
         {
             ContractResolver = new CamelCasePropertyNamesContractResolver(),
+            // The application's default settings name types; the wire form has none.
+            TypeNameHandling = TypeNameHandling.None,
             DateTimeZoneHandling = DateTimeZoneHandling.Utc,
         };
 

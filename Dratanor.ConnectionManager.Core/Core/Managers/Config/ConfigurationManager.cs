@@ -91,6 +91,8 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
             }
         }
 
+        private readonly object saving = new object();
+
         public void Save()
         {
             var path = appSettings.AppSettingsFilePath;
@@ -105,8 +107,12 @@ namespace Dratanor.ConnectionManager.Core.Managers.Config
             };
             Directory.CreateDirectory(Path.GetDirectoryName(path) ?? ".");
             var temporaryPath = path + ".tmp";
-            File.WriteAllText(temporaryPath, JsonConvert.SerializeObject(data, Formatting.Indented, CreateSerializerSettings()));
-            File.Move(temporaryPath, path, true);
+            // Saves from the start and from a dialog may meet: one writes at a time.
+            lock (saving)
+            {
+                File.WriteAllText(temporaryPath, JsonConvert.SerializeObject(data, Formatting.Indented, CreateSerializerSettings()));
+                File.Move(temporaryPath, path, true);
+            }
             loadedPath = path;
         }
 

@@ -70,7 +70,9 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             ImportFromRdpCommand = Add(new MvxAsyncCommand(() => Import("rdp"), () => CanImportHere));
             ImportFromRdcManCommand = Add(new MvxAsyncCommand(() => Import("rdg"), () => CanImportHere));
             ImportFromDevolutionsCommand = Add(new MvxAsyncCommand(() => Import("rdm"), () => CanImportHere));
-            UnlockRepositoryCommand = Add(DialogNavigation.Command(() => UnlockDialogName, () => UnlockTarget?.IsLocked == true && !UnlockTarget.IsUnlocking));
+            UnlockRepositoryCommand = Add(new MvxAsyncCommand(
+                () => UnlockTarget.IsLocalRepository ? DialogNavigation.Navigate(NavigationService, UnlockDialogName) : (Task)DialogNavigation.Navigate(NavigationService, UnlockDialogName, new SecretServerDialogRequest(UnlockTarget.Id)),
+                () => UnlockTarget?.IsLocked == true && !UnlockTarget.IsUnlocking && DialogNavigation.IsAvailable(UnlockDialogName)));
             RefreshSecretCommand = Add(DialogNavigation.Unavailable("Refreshing Secret Server secrets"));
             LaunchSecretCommand = Add(new MvxCommand<SecretLauncher>(launcher => Logger.LogWarning("Launching {Launcher} is not available", launcher?.Id), launcher => false));
             UnlockSecretCommand = Add(DialogNavigation.Unavailable("Secret Server secret access"));
@@ -282,10 +284,9 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         public bool CanAdd => IsWritableLocal(CurrentNode);
 
         /// <summary>
-        /// Entities can be added to the Secret Server folder shown (Secret Server folders are not
-        /// browsed yet).
+        /// Secrets can be added to the Secret Server folder shown.
         /// </summary>
-        public bool CanRemoteModify => false;
+        public bool CanRemoteModify => TreeManager.SecretServerNode(Folder)?.FolderId != null;
 
         /// <summary>
         /// The pane shows a place of the local repository, where entities can be created and moved.
@@ -309,9 +310,9 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         }
 
         /// <summary>
-        /// A Secret Server secret can be created here (Secret Server folders are not browsed yet).
+        /// A Secret Server secret can be created here.
         /// </summary>
-        public bool CanCreateSecret => false;
+        public bool CanCreateSecret => CanRemoteModify;
 
         public bool CanFavorite => Targets.Any(target => IsFavoritable(target) && !target.IsFavorite);
 

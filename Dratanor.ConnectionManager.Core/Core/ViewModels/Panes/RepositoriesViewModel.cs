@@ -56,7 +56,9 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             ImportFromRdpCommand = Add(new MvxAsyncCommand(() => Import("rdp"), () => CanAdd));
             ImportFromRdcManCommand = Add(new MvxAsyncCommand(() => Import("rdg"), () => CanAdd));
             ImportFromDevolutionsCommand = Add(new MvxAsyncCommand(() => Import("rdm"), () => CanAdd));
-            UnlockRepositoryCommand = Add(DialogNavigation.Command(() => SelectedRepository?.IsLocalRepository == false ? "ConnectSecretServerDialogViewModel" : "LoginLocalStorageDialogViewModel", () => SelectedRepository?.IsLocked == true && !SelectedRepository.IsUnlocking));
+            UnlockRepositoryCommand = Add(new MvxAsyncCommand(
+                () => SelectedRepository.IsLocalRepository ? DialogNavigation.Navigate(NavigationService, "LoginLocalStorageDialogViewModel") : (Task)DialogNavigation.Navigate(NavigationService, "ConnectSecretServerDialogViewModel", new SecretServerDialogRequest(SelectedRepository.Id)),
+                () => SelectedRepository?.IsLocked == true && !SelectedRepository.IsUnlocking));
             CreateSshGroupCommand = Add(DialogNavigation.Unavailable("Creating SSH groups"));
             CreateSecretCommand = Add(DialogNavigation.Unavailable("Creating Secret Server secrets"));
             ConnectCommand = Add(DialogNavigation.Unavailable("Launching connections"));
