@@ -185,6 +185,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         {
             var serverId = TreeManager.SecretServerNode(CurrentNode)?.ServerId;
             var manager = serverId == null ? null : Mvx.IoCProvider.Resolve<SecretServer.Services.ISecretServerManager>();
+            manager = manager?.IsSignedIn(serverId) == true ? manager : null;
             var chosen = manager?.Servers.FirstOrDefault(server => server.Id == serverId)?.TemplateIds ?? new List<int>();
             var templates = manager == null ? null : await manager.Call(serverId, (client, url, token) => client.GetTemplates(url, token)).ConfigureAwait(true);
             ConnectionTypes = templates?.Where(template => chosen.Count == 0 || chosen.Contains(template.Id)).Select(template => new SecretRepositoryEntityConnectionType { Id = template.Id, Name = template.Name }).ToList();
