@@ -59,6 +59,33 @@ namespace Dratanor.ConnectionManager.Mac
 
         #endregion Public Properties
 
+        /// <summary>
+        /// The picker: the servers and their folders on the left, the secrets of the node chosen on
+        /// the right, the filter above them; Select (slot 1) answers the chosen secret.
+        /// </summary>
+        public SelectSecretDialog() : base()
+        {
+            cache = new Dictionary<object, RepositoriesPresenter>();
+            Commands[0] = new ViewToModelCommand<SelectSecretDialog, SelectSecretServerSecretDialogViewModel>(this, viewModel => viewModel.CancelCommand);
+            Commands[1] = new ViewToModelCommand<SelectSecretDialog, SelectSecretServerSecretDialogViewModel>(this, viewModel => viewModel.SelectCommand);
+            selectNodeCommand = new ViewToModelCommandWithArgument<SelectSecretDialog, SelectSecretServerSecretDialogViewModel, object>(this, viewModel => viewModel.SelectNodeCommand);
+            unlockRepositoryCommand = new ViewToModelCommand<SelectSecretDialog, SelectSecretServerSecretDialogViewModel>(this, viewModel => viewModel.UnlockRepositoryCommand);
+            loadMoreCommand = new ViewToModelCommand<SelectSecretDialog, SelectSecretServerSecretDialogViewModel>(this, viewModel => viewModel.LoadMoreCommand);
+            selectSidebarNodeInteraction = new ModelToViewInteraction<SelectSecretDialog, SelectSecretServerSecretDialogViewModel, SelectTreeViewNodeRequest>(this, viewModel => viewModel.SelectTreeViewNodeInteraction, SelectSidebarNodeAction);
+            expandTreeViewNodeInteraction = new ModelToViewInteraction<SelectSecretDialog, SelectSecretServerSecretDialogViewModel, ExpandTreeViewNodeRequest>(this, viewModel => viewModel.ExpandTreeViewNodeInteraction, ExpandTreeViewNodeAction);
+            UpdateControlsInteraction = new ModelToViewInteraction<SelectSecretDialog, SelectSecretServerSecretDialogViewModel, UpdateCommandsRequest>(this, viewModel => viewModel.UpdateCommandsInteraction, UpdateCommandsAction);
+
+            Alert = new IAlert(Localize("TextBlock_Header"), Utils.Objc(""), null, Localize("Button_Select"), Localize("Button_Cancel"), 520, 0, 0, this);
+            filter = new NSTextField(new CoreGraphics.CGRect(30, 430, 580, 22)) { Delegate = this };
+            Alert.Content.AddSubview(filter);
+            outlineView = new IListView(IListType.LEFT, Alert.Content, this) { Root = root = new RepositoriesPresenter(this) };
+            tableView = new IListView(1, Alert.Content, this) { Root = container = new RepositoriesPresenter(this) };
+            Repositories = new BindingContext<SelectSecretDialog, SelectSecretServerSecretDialogViewModel, RepositoryViewModel>(this, v => v.repositories, mv => mv.Repositories, UpdateRepositories);
+            Content = new BindingContext<SelectSecretDialog, SelectSecretServerSecretDialogViewModel, SecretViewModel>(this, v => v.content, mv => mv.Secrets, () => ReloadTable(true));
+            UpdateRepositories();
+            outlineView.Reload();
+        }
+
         #region Methods
 
         public void UpdateRepositories()

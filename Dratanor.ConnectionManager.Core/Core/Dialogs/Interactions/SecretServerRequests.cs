@@ -68,8 +68,20 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.Interactions
         public bool Reconnected { get; }
     }
 
+    /// <summary>
+    /// The secret picked on a Secret Server.
+    /// </summary>
     public class SelectSecretServerSecretResponse
     {
+        public SelectSecretServerSecretResponse(string secretId, string name)
+        {
+            SecretId = secretId;
+            Name = name;
+        }
+
+        public string SecretId { get; }
+
+        public string Name { get; }
     }
 
     public class LauncherPromptFieldValueRequest

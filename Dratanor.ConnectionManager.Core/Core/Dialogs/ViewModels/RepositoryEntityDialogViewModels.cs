@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Security;
 using Dratanor.ConnectionManager.Common.Interfaces;
 using Dratanor.ConnectionManager.Common.Models;
@@ -131,6 +132,20 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 
         protected RepositoryEntityDialogViewModel(ILocalRepositoryStore store, IAppSettings appSettings) : base(store, appSettings)
         {
+            SelectSecretCommand = new MvxAsyncCommand(SelectSecret);
+        }
+
+        /// <summary>
+        /// Maps a secret picked on a Secret Server: the credentials become that secret's.
+        /// </summary>
+        private async Task SelectSecret()
+        {
+            var picked = await NavigationService.Navigate<SelectSecretServerSecretDialogViewModel, DummyRequest, SelectSecretServerSecretResponse>(new DummyRequest()).ConfigureAwait(true);
+            if (picked != null)
+            {
+                (SecretName, SelectedCredential) = (picked.Name, CredentialsType.Secret);
+                RaisePropertyChanged(nameof(SecretName));
+            }
         }
 
         public CredentialsType SelectedCredential { get; set; }

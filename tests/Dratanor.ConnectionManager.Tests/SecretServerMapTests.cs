@@ -1,0 +1,49 @@
+using System.Linq;
+using Dratanor.ConnectionManager.Common.Models.Security;
+using Dratanor.ConnectionManager.SecretServer.Models;
+using Dratanor.ConnectionManager.SecretServer.Services;
+using AppKit;
+using MvvmCross;
+using Xunit;
+
+namespace Dratanor.ConnectionManager.Tests
+{
+    /// <summary>
+    /// The picker of the connection dialogs maps a Secret Server secret to a local entry.
+    /// </summary>
+    [Collection(ProgramCollection.Name)]
+    public class SecretServerMapTests
+    {
+        [Fact]
+        public void PickedSecretBecomesTheCredentialsOfANewRdpEntry()
+        {
+            using var server = TestSecretServer.Start(TestSecretServer.SampleData);
+            using var run = new ProgramRun();
+            var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
+            var settings = new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice" };
+            manager.Save(settings);
+            manager.SignIn(settings.Id, "Secret-Pass1").Wait();
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            for (var tries = 0; HeadlessConsole.Menu("File/New RDP Connection").Contains("is disabled") && tries < 50; tries++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            HeadlessConsole.Type(ProgramRun.WaitFor("label", "Connection name") + 1, "Mapped");
+            HeadlessConsole.Type(HeadlessConsole.Find("label", "Computer name") + 1, "10.0.0.7");
+            HeadlessConsole.Type(HeadlessConsole.Controls().First(entry => entry.Kind == "popup" && entry.Title.Contains("Map Secret")).Index, "Map Secret");
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Select Secret"));
+            // The picker is the last window.
+            int Row(string title) => HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Any(entry => entry.Title == title && entry.Window == HeadlessConsole.Controls().Max(other => other.Window))) ? HeadlessConsole.Controls().Last(entry => entry.Title == title).Index : -1;
+            HeadlessConsole.Click(Row("Vault"));
+            HeadlessConsole.Click(Row("  Servers"));
+            HeadlessConsole.Click(Row("Web01"));
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Any(entry => entry.Title == "Select" && entry.Enabled)), HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Select"));
+            Assert.True(ProgramRun.WaitFor("button", "Web01") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Create"));
+            Assert.True(HeadlessConsole.WaitFor(() => ProgramRun.Repository.Secrets.Any(secret => secret.Name == "Mapped")), HeadlessConsole.Windows());
+            var mapped = ProgramRun.Repository.Secrets.Single(secret => secret.Name == "Mapped");
+            Assert.Equal((CredentialsType.Secret, "Web01"), (mapped.CredentialsType, mapped.SecretName));
+        }
+    }
+}
