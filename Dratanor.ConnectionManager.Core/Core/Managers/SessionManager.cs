@@ -5,7 +5,9 @@ using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
 using Dratanor.ConnectionManager.Core.ViewModels;
 using Dratanor.ConnectionManager.Core.ViewModels.Sessions;
+using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.LocalStorage;
+using Dratanor.ConnectionManager.SecretServer.Services;
 using MvvmCross.IoC;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
@@ -28,8 +30,9 @@ namespace Dratanor.ConnectionManager.Core.Managers
         ISessionViewModel GetSession(string tag);
 
         /// <summary>
-        /// Opens a session of a local RDP or SSH connection: a start tab in its place, the launch in the
-        /// recent history, then the session's tab; answers the session's tag (null when it cannot).
+        /// Opens a session of a local RDP or SSH connection (a start tab in its place, the launch in the
+        /// recent history, then the session's tab), or of a Secret Server RDP or SSH secret
+        /// ("server/secret/id"); answers the session's tag (null when it cannot).
         /// </summary>
         Task<string> Launch(string secretId, string connectionSource);
 
@@ -37,6 +40,12 @@ namespace Dratanor.ConnectionManager.Core.Managers
         /// Whether Launch can open the connection.
         /// </summary>
         bool CanLaunch(string secretId);
+
+        /// <summary>
+        /// A Secret Server secret ("server/secret/id") read again: its kind and its connection
+        /// (an RdpSecret or an SshSecret made from its fields; null for other kinds).
+        /// </summary>
+        Task<(SecretType Type, object Model, string Name)> ReadSecretServerConnection(string serverId, string secretId);
 
         IReadOnlyList<ISessionViewModel> GetSessionsInWindow(string windowId);
 
@@ -121,7 +130,41 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         public bool CanLaunch(string secretId)
         {
+            if (SecretServerPlace(secretId) is { } place)
+            {
+                return iocProvider.Resolve<ISecretServerManager>().IsSignedIn(place.ServerId);
+            }
             return !store.IsLocked && store.Find(secretId) is LocalSecret { Type: SecretType.RDP or SecretType.SSH };
+        }
+
+        /// <summary>
+        /// The server and the secret's number of a Secret Server secret's id ("server/secret/id").
+        /// </summary>
+        private static (string ServerId, int SecretId)? SecretServerPlace(string secretId)
+        {
+            var parts = secretId?.Split("/secret/");
+            return parts?.Length == 2 && int.TryParse(parts[1], out var number) ? (parts[0], number) : null;
+        }
+
+        public async Task<(SecretType Type, object Model, string Name)> ReadSecretServerConnection(string serverId, string secretId)
+        {
+            var manager = iocProvider.Resolve<ISecretServerManager>();
+            var number = SecretServerPlace(secretId).Value.SecretId;
+            var secret = await manager.Call(serverId, (client, url, token) => client.GetSecret(url, token, number)).ConfigureAwait(true);
+            var templates = await manager.Call(serverId, (client, url, token) => client.GetTemplates(url, token)).ConfigureAwait(true);
+            var type = Enum.TryParse<SecretType>(templates.FirstOrDefault(template => template.Id == secret.TemplateId)?.Type, true, out var kind) ? kind : SecretType.P;
+            string Field(string name) => secret.Fields.FirstOrDefault(field => string.Equals(field.Name, name, StringComparison.OrdinalIgnoreCase))?.Value;
+            var machine = Field("Machine") ?? string.Empty;
+            var colon = machine.LastIndexOf(':');
+            var (host, port) = colon > 0 ? (machine[..colon], machine[(colon + 1)..]) : (machine, type == SecretType.SSH ? "22" : "3389");
+            var password = string.IsNullOrEmpty(Field("Password")) ? null : new SecureStrings.SecStr(Field("Password"));
+            object model = type switch
+            {
+                SecretType.RDP => new RdpSecret { ComputerName = host, Port = port, UserName = Field("Username"), Domain = Field("Domain"), Password = password, IsLocalClipboardEnabled = true },
+                SecretType.SSH => new SshSecret { ComputerName = host, Port = port, UserName = Field("Username"), Password = password },
+                _ => null
+            };
+            return (type, model, secret.Name);
         }
 
         public async Task<string> Launch(string secretId, string connectionSource)
@@ -129,6 +172,21 @@ namespace Dratanor.ConnectionManager.Core.Managers
             if (!CanLaunch(secretId))
             {
                 return null;
+            }
+            if (SecretServerPlace(secretId) is { } place)
+            {
+                var (type, model, name) = await ReadSecretServerConnection(place.ServerId, secretId).ConfigureAwait(true);
+                if (model == null)
+                {
+                    return null;
+                }
+                var sessionTag = Guid.NewGuid().ToString();
+                await navigationService.Navigate<StartSessionViewModel, StartSessionRequest>(new StartSessionRequest(sessionTag, name)).ConfigureAwait(true);
+                var sessionRequest = new CreateSecretServerSessionRequest(place.ServerId, new SecretServerSessionSecret(secretId, name), model, sessionTag);
+                await (type == SecretType.SSH
+                    ? navigationService.Navigate<SecretServerSshSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)
+                    : navigationService.Navigate<SecretServerRdpSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)).ConfigureAwait(true);
+                return sessionTag;
             }
             var secret = (LocalSecret)store.Find(secretId);
             var tag = Guid.NewGuid().ToString();

@@ -359,18 +359,90 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         }
     }
 
-    public abstract class SecretServerRdpSessionViewModel : SessionViewModelBase<DummyRequest, ISessionSecret>, IRdpSessionViewModel, ISecretSessionViewModel
+    /// <summary>
+    /// Opens a session of a Secret Server secret (its connection read from the secret's fields)
+    /// in the tab of the given tag.
+    /// </summary>
+    public class CreateSecretServerSessionRequest
     {
-        public abstract RdpSecret RdpSecret { get; }
+        public CreateSecretServerSessionRequest(string serverId, ISessionSecret secret, object model, string tag)
+        {
+            ServerId = serverId;
+            Secret = secret;
+            Model = model;
+            Tag = tag;
+        }
 
-        public abstract SecretSession SecretSession { get; }
+        public string ServerId { get; }
 
-        public abstract override bool IsVideoRecording { get; }
+        public ISessionSecret Secret { get; }
+
+        /// <summary>
+        /// The connection: an RdpSecret or an SshSecret.
+        /// </summary>
+        public object Model { get; }
+
+        public string Tag { get; }
+    }
+
+    /// <summary>
+    /// A Secret Server secret as a session knows it: "server/secret/id" and its name.
+    /// </summary>
+    public class SecretServerSessionSecret : ISessionSecret
+    {
+        public SecretServerSessionSecret(string id, string name)
+        {
+            Id = id;
+            Name = name;
+        }
+
+        public string Id { get; }
+
+        public string Name { get; }
+    }
+
+    /// <summary>
+    /// An RDP session of a Secret Server secret; reconnecting reads the secret again.
+    /// </summary>
+    public class SecretServerRdpSessionViewModel : SessionViewModelBase<CreateSecretServerSessionRequest, ISessionSecret>, IRdpSessionViewModel, ISecretSessionViewModel
+    {
+        private readonly MvxInteraction<RdpSecret> recreateSecretSessionInteraction = new MvxInteraction<RdpSecret>();
+
+        public RdpSecret RdpSecret { get; private set; }
+
+        public SecretSession SecretSession { get; } = new SecretSession(new SecretLauncher { Name = "Remote Desktop" });
+
+        public override bool IsVideoRecording => false;
 
         /// <summary>
         /// Raised with a freshly fetched secret when the session must be created again
         /// </summary>
-        public abstract IMvxInteraction<RdpSecret> RecreateSecretSessionInteraction { get; }
+        public IMvxInteraction<RdpSecret> RecreateSecretSessionInteraction => recreateSecretSessionInteraction;
+
+        public override TabColor Color => TabColor.RDP;
+
+        public override void Prepare(CreateSecretServerSessionRequest parameter)
+        {
+            base.Prepare(parameter);
+            SessionId = parameter.Tag;
+            Secret = parameter.Secret;
+            Text = parameter.Secret.Name;
+            RdpSecret = (RdpSecret)parameter.Model;
+        }
+
+        protected override async void Recreate()
+        {
+            try
+            {
+                RdpSecret = (RdpSecret)(await SessionManager.ReadSecretServerConnection(Request.ServerId, Secret.Id).ConfigureAwait(true)).Model;
+            }
+            catch (SecretServer.Services.SecretServerException exception)
+            {
+                ConnectionErrorCommand.Execute(exception.Message);
+                return;
+            }
+            recreateSecretSessionInteraction.Raise(RdpSecret);
+        }
     }
 
     /// <summary>
@@ -429,6 +501,18 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         }
 
         /// <summary>
+        /// The terminal settings a connection has none of (character set, font, colours) from the
+        /// defaults of the global settings.
+        /// </summary>
+        internal static SshSecret WithDefaults(SshSecret ssh)
+        {
+            var defaults = (Mvx.IoCProvider.Resolve<IConfigurationManager>().UserSettings ?? Mvx.IoCProvider.Resolve<IAppSettings>().DefaultUserSettings)?.SshSettings;
+            (ssh.CharacterSet, ssh.Font, ssh.TerminalColors) = (ssh.CharacterSet ?? defaults?.CharacterSet, ssh.Font ?? defaults?.Font, ssh.TerminalColors ?? defaults?.TerminalColors);
+            ssh.FontSize = ssh.FontSize > 0 ? ssh.FontSize : defaults?.FontSize ?? 0;
+            return ssh;
+        }
+
+        /// <summary>
         /// The stored connection with the user name and password that apply to it; the terminal
         /// settings it has none of come from the defaults of the global settings.
         /// </summary>
@@ -436,9 +520,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         {
             var stored = (LocalSecret)store.Find(Secret.Id) ?? Secret;
             var ssh = JsonConvert.DeserializeObject<SshSecret>(JsonConvert.SerializeObject(stored.Secret, store.CreateSerializerSettings()), store.CreateSerializerSettings());
-            var defaults = (Mvx.IoCProvider.Resolve<IConfigurationManager>().UserSettings ?? Mvx.IoCProvider.Resolve<IAppSettings>().DefaultUserSettings)?.SshSettings;
-            (ssh.CharacterSet, ssh.Font, ssh.TerminalColors) = (ssh.CharacterSet ?? defaults?.CharacterSet, ssh.Font ?? defaults?.Font, ssh.TerminalColors ?? defaults?.TerminalColors);
-            ssh.FontSize = ssh.FontSize > 0 ? ssh.FontSize : defaults?.FontSize ?? 0;
+            WithDefaults(ssh);
             var credentials = store.ResolveCredentials(stored.Id);
             if (credentials?.CredentialsType == CredentialsType.Local)
             {
@@ -448,17 +530,49 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         }
     }
 
-    public abstract class SecretServerSshSessionViewModel : SessionViewModelBase<DummyRequest, ISessionSecret>, ISshSessionViewModel, ISecretSessionViewModel
+    /// <summary>
+    /// An SSH session of a Secret Server secret; reconnecting reads the secret again.
+    /// </summary>
+    public class SecretServerSshSessionViewModel : SessionViewModelBase<CreateSecretServerSessionRequest, ISessionSecret>, ISshSessionViewModel, ISecretSessionViewModel
     {
-        public abstract SshSecret SshSecret { get; }
+        private readonly MvxInteraction<SshSecret> recreateSecretSessionInteraction = new MvxInteraction<SshSecret>();
+        private readonly MvxInteraction<string[]> executeCommandInteraction = new MvxInteraction<string[]>();
+        private readonly MvxInteraction<ConsoleKey> executeConsoleKeyInteraction = new MvxInteraction<ConsoleKey>();
 
-        public abstract override bool IsVideoRecording { get; }
+        public SshSecret SshSecret { get; private set; }
 
-        public abstract IMvxInteraction<SshSecret> RecreateSecretSessionInteraction { get; }
+        public override bool IsVideoRecording => false;
 
-        public abstract IMvxInteraction<string[]> ExecuteCommandInteraction { get; }
+        public IMvxInteraction<SshSecret> RecreateSecretSessionInteraction => recreateSecretSessionInteraction;
 
-        public abstract IMvxInteraction<ConsoleKey> ExecuteConsoleKeyInteraction { get; }
+        public IMvxInteraction<string[]> ExecuteCommandInteraction => executeCommandInteraction;
+
+        public IMvxInteraction<ConsoleKey> ExecuteConsoleKeyInteraction => executeConsoleKeyInteraction;
+
+        public override TabColor Color => TabColor.SSH;
+
+        public override void Prepare(CreateSecretServerSessionRequest parameter)
+        {
+            base.Prepare(parameter);
+            SessionId = parameter.Tag;
+            Secret = parameter.Secret;
+            Text = parameter.Secret.Name;
+            SshSecret = SshSessionViewModel.WithDefaults((SshSecret)parameter.Model);
+        }
+
+        protected override async void Recreate()
+        {
+            try
+            {
+                SshSecret = SshSessionViewModel.WithDefaults((SshSecret)(await SessionManager.ReadSecretServerConnection(Request.ServerId, Secret.Id).ConfigureAwait(true)).Model);
+            }
+            catch (SecretServer.Services.SecretServerException exception)
+            {
+                ConnectionErrorCommand.Execute(exception.Message);
+                return;
+            }
+            recreateSecretSessionInteraction.Raise(SshSecret);
+        }
     }
 
     /// <summary>

@@ -1,0 +1,63 @@
+using System.Net;
+using System.Net.Sockets;
+using Dratanor.ConnectionManager.SecretServer.Models;
+using Dratanor.ConnectionManager.SecretServer.Services;
+using AppKit;
+using MvvmCross;
+using Xunit;
+
+namespace Dratanor.ConnectionManager.Tests
+{
+    /// <summary>
+    /// Connect on a Secret Server secret opens the session its fields describe.
+    /// </summary>
+    [Collection(ProgramCollection.Name)]
+    public class SecretServerLaunchTests
+    {
+        [Fact]
+        public void RdpSecretConnectsToTheMachineItNames()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            try
+            {
+                using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + port));
+                using var run = new ProgramRun();
+                var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
+                var settings = new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice" };
+                manager.Save(settings);
+                manager.SignIn(settings.Id, "Secret-Pass1").Wait();
+                HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
+                HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
+                HeadlessConsole.Click(ProgramRun.WaitFor("row", "Web01"));
+                HeadlessConsole.Type(ProgramRun.WaitFor("row", "Web01"), "open");
+                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Web01 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
+                Assert.True(listener.AcceptTcpClientAsync().Wait(5000));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void SshSecretOpensATerminalOnTheHostItNames()
+        {
+            TestSshServer.EnsureRunning();
+            using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:2222", $"{TestSshServer.Host}:{TestSshServer.Port}").Replace("\"cmtest\" }, { \"name\": \"Password\", \"value\": \"Jump-Pass\"", $"\"{TestSshServer.UserName}\" }}, {{ \"name\": \"Password\", \"value\": \"{TestSshServer.Password}\""));
+            using var run = new ProgramRun();
+            var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
+            var settings = new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice" };
+            manager.Save(settings);
+            manager.SignIn(settings.Id, "Secret-Pass1").Wait();
+            HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Linux"));
+            HeadlessConsole.Type(ProgramRun.WaitFor("row", "Linux"), "open");
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Jump"));
+            HeadlessConsole.Type(ProgramRun.WaitFor("row", "Jump"), "open");
+            Assert.True(HeadlessConsole.WaitFor(() => System.Linq.Enumerable.Any(HeadlessConsole.Controls(), entry => entry.Kind == "terminal" && entry.Value.Contains("$")), 20000), HeadlessConsole.Windows());
+        }
+    }
+}
