@@ -42,6 +42,26 @@ namespace Dratanor.ConnectionManager.Tests
         }
 
         [Fact]
+        public void ProtocolLinkSignsInWithTheStoredPasswordAndOpensTheSecret()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            try
+            {
+                using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + port));
+                using var run = new ProgramRun();
+                Mvx.IoCProvider.Resolve<ISecretServerManager>().Save(new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice", Password = new SecureStrings.SecStr("Secret-Pass1"), StoreCredentials = true });
+                Assert.Contains("opened link", HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid=1"));
+                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Web01 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void SshSecretOpensATerminalOnTheHostItNames()
         {
             TestSshServer.EnsureRunning();

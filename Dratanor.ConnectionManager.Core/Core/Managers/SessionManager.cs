@@ -71,6 +71,44 @@ namespace Dratanor.ConnectionManager.Core.Managers
             this.iocProvider = iocProvider;
             this.store = store;
             this.watchDog = watchDog;
+            if (iocProvider.CanResolve<IExternalLauncherManager>() && iocProvider.Resolve<IExternalLauncherManager>() is Links.ExternalLauncherManager links)
+            {
+                links.LocalLaunchHandler = secret => Launch(secret.Id, secret.Name) != null;
+                links.SecretServerLaunchHandler = (url, secretId, launcherId) =>
+                {
+                    _ = LaunchLinked(url, secretId);
+                    return true;
+                };
+            }
+        }
+
+        /// <summary>
+        /// A link to a secret of a configured server: signs in first where needed (with the stored
+        /// password, else through the sign-in dialog), then launches it.
+        /// </summary>
+        private async Task LaunchLinked(string url, string secretId)
+        {
+            var manager = iocProvider.Resolve<ISecretServerManager>();
+            var server = manager.Servers.FirstOrDefault(candidate => string.Equals(candidate.Url?.TrimEnd('/'), url.TrimEnd('/'), StringComparison.OrdinalIgnoreCase));
+            if (server == null)
+            {
+                return;
+            }
+            if (!manager.IsSignedIn(server.Id))
+            {
+                try
+                {
+                    await manager.SignIn(server.Id).ConfigureAwait(true);
+                }
+                catch (SecretServerException)
+                {
+                    await navigationService.Navigate<ConnectSecretServerDialogViewModel, Dialogs.Interactions.SecretServerDialogRequest, Dialogs.Interactions.SecretServerDialogResponse>(new Dialogs.Interactions.SecretServerDialogRequest(server.Id)).ConfigureAwait(true);
+                }
+            }
+            if (manager.IsSignedIn(server.Id))
+            {
+                await Launch($"{server.Id}/secret/{secretId}", server.Name).ConfigureAwait(true);
+            }
         }
 
         public event EventHandler SessionsChanged;

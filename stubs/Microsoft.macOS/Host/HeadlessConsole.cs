@@ -70,7 +70,7 @@ namespace AppKit
     /// </summary>
     public static class HeadlessConsole
     {
-        const string Help = "commands: windows | type <index> <text> | click <index> | close <window> | menu [<Top>/<Item>[/<Sub>]] | context <Item>[/<Sub>] | file <path>|cancel | quit";
+        const string Help = "commands: windows | type <index> <text> | click <index> | close <window> | menu [<Top>/<Item>[/<Sub>]] | context <Item>[/<Sub>] | file <path>|cancel | url <link> | quit";
 
         /// <summary>
         /// Runs one command line on the main loop and returns what it printed. From another thread it
@@ -232,6 +232,13 @@ namespace AppKit
                     NSSavePanel.QueueAnswer (rest.Trim () == "cancel" ? null : rest.Trim ());
                     write (rest.Trim () == "cancel" ? "the next file panel is cancelled" : "the next file panel picks " + rest.Trim ());
                     break;
+                case "url": {
+                    // The system opening a link of the app's scheme: a GetURL Apple event whose direct object ("----") is the link.
+                    var appleEvent = new NSAppleEventDescriptor (AEEventClass.Internet, AEEventID.GetUrl);
+                    appleEvent.SetParamDescriptorforKeyword (new NSAppleEventDescriptor (rest.Trim ()), 0x2d2d2d2d);
+                    write (NSAppleEventManager.SharedAppleEventManager.Dispatch (appleEvent) ? "opened link " + rest.Trim () : "nobody handles links");
+                    break;
+                }
                 case "quit":
                     write ("quitting");
                     NSApplication.SharedApplication.Terminate (NSApplication.SharedApplication);
