@@ -1,5 +1,6 @@
 // Stands in for the native RDP client of the "ConnectionManagerUI" framework (NativeViewProvider
-// +createRDPSessionView: and its IRDPInteractor), for FullscreenContainer and for the watchdog of
+// +createRDPSessionView: and its IRDPInteractor), the web session's placeholder view
+// (+createWebSessionView), for FullscreenContainer and for the watchdog of
 // IProcessLauncher. It does not speak RDP: it reads what the adapter hands it, lets the adapter
 // prepare the connection, opens a TCP connection to the host and port of the adapter's RdpSecret
 // and reports connectionStarted, or connectionFailedWithError: with the socket's error; a
@@ -150,6 +151,17 @@ namespace NativeFrameworks
 
 	static partial class NativeViewProviderStandIn
 	{
+		/// <summary>A web launcher's tab: the page itself opens in the browser.</summary>
+		[Export ("createWebSessionView")]
+		static NSView CreateWebSessionView ()
+		{
+			var view = new NSView (new CGRect (0, 0, 800, 600));
+			var label = NSTextField.CreateLabel ("Opened in your browser");
+			label.Frame = new CGRect (20, 560, 760, 24);
+			view.AddSubview (label);
+			return view;
+		}
+
 		[Export ("createRDPSessionView:")]
 		static NSView CreateRDPSessionView (NSObject adapter) => new RdpSessionView ((IRdpSessionAdapter) adapter);
 	}

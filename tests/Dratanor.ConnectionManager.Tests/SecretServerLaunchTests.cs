@@ -62,6 +62,28 @@ namespace Dratanor.ConnectionManager.Tests
         }
 
         [Fact]
+        public void WebSecretShowsTheTipOnceAndOpensItsAddress()
+        {
+            var data = Newtonsoft.Json.Linq.JObject.Parse(TestSecretServer.SampleData);
+            ((Newtonsoft.Json.Linq.JArray)data["templates"]).Add(Newtonsoft.Json.Linq.JObject.Parse("{ \"id\": 6020, \"name\": \"Web Password\", \"type\": \"Web\", \"fields\": [ { \"name\": \"URL\" } ] }"));
+            ((Newtonsoft.Json.Linq.JArray)data["secrets"]).Add(Newtonsoft.Json.Linq.JObject.Parse("{ \"id\": 9, \"name\": \"Portal\", \"templateId\": 6020, \"folderId\": 1, \"owner\": \"alice\", \"fields\": [ { \"name\": \"URL\", \"value\": \"https://portal.example.test/\" } ] }"));
+            using var server = TestSecretServer.Start(data.ToString());
+            using var run = new ProgramRun();
+            Mvx.IoCProvider.Resolve<ISecretServerManager>().Save(new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice", Password = new SecureStrings.SecStr("Secret-Pass1"), StoreCredentials = true });
+            int Opened() => System.Linq.Enumerable.Count(NSWorkspace.SharedWorkspace.OpenedUrls, url => url.AbsoluteString == "https://portal.example.test/");
+            var before = Opened();
+            HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid=9");
+            Assert.True(ProgramRun.WaitFor("label", "The secret's page opens in your browser.") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Click(System.Linq.Enumerable.Last(HeadlessConsole.Controls(), entry => entry.Kind == "checkbox").Index);
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Confirm"));
+            Assert.True(HeadlessConsole.WaitFor(() => Opened() == before + 1), HeadlessConsole.Windows());
+            Assert.True(ProgramRun.WaitFor("tab", "Portal") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid=9");
+            // The tip is not shown again.
+            Assert.True(HeadlessConsole.WaitFor(() => Opened() == before + 2), HeadlessConsole.Windows());
+        }
+
+        [Fact]
         public void SshSecretOpensATerminalOnTheHostItNames()
         {
             TestSshServer.EnsureRunning();

@@ -43,7 +43,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         /// <summary>
         /// A Secret Server secret ("server/secret/id") read again: its kind and its connection
-        /// (an RdpSecret or an SshSecret made from its fields; null for other kinds).
+        /// (an RdpSecret or an SshSecret made from its fields; for other kinds its URL field, null without one).
         /// </summary>
         Task<(SecretType Type, object Model, string Name)> ReadSecretServerConnection(string serverId, string secretId);
 
@@ -200,7 +200,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
             {
                 SecretType.RDP => new RdpSecret { ComputerName = host, Port = port, UserName = Field("Username"), Domain = Field("Domain"), Password = password, IsLocalClipboardEnabled = true },
                 SecretType.SSH => new SshSecret { ComputerName = host, Port = port, UserName = Field("Username"), Password = password },
-                _ => null
+                _ => Field("URL")
             };
             return (type, model, secret.Name);
         }
@@ -221,9 +221,9 @@ namespace Dratanor.ConnectionManager.Core.Managers
                 var sessionTag = Guid.NewGuid().ToString();
                 await navigationService.Navigate<StartSessionViewModel, StartSessionRequest>(new StartSessionRequest(sessionTag, name)).ConfigureAwait(true);
                 var sessionRequest = new CreateSecretServerSessionRequest(place.ServerId, new SecretServerSessionSecret(secretId, name), model, sessionTag);
-                await (type == SecretType.SSH
-                    ? navigationService.Navigate<SecretServerSshSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)
-                    : navigationService.Navigate<SecretServerRdpSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)).ConfigureAwait(true);
+                await (type == SecretType.SSH ? navigationService.Navigate<SecretServerSshSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)
+                    : type == SecretType.RDP ? navigationService.Navigate<SecretServerRdpSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)
+                    : navigationService.Navigate<SecretServerWebSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)).ConfigureAwait(true);
                 return sessionTag;
             }
             var secret = (LocalSecret)store.Find(secretId);

@@ -578,12 +578,47 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
     /// <summary>
     /// A web launcher session of a Secret Server secret.
     /// </summary>
-    public abstract class SecretServerWebSessionViewModel : TabViewModelBase<DummyRequest>, ISessionViewModel, ISecretSessionViewModel
+    public class SecretServerWebSessionViewModel : TabViewModelBase<CreateSecretServerSessionRequest>, ISessionViewModel, ISecretSessionViewModel
     {
-        public abstract bool IsVideoRecording { get; }
-        public abstract ISessionSecret Secret { get; }
-        public abstract bool RemovedFromView { get; set; }
-        public abstract bool IsClientEnabled { get; set; }
+        private string tag;
+
+        public bool IsVideoRecording => false;
+
+        public ISessionSecret Secret { get; private set; }
+
+        public bool RemovedFromView { get; set; }
+
+        public bool IsClientEnabled { get; set; } = true;
+
+        public override string Tag => tag;
+
+        public override void Prepare(CreateSecretServerSessionRequest parameter)
+        {
+            base.Prepare(parameter);
+            (tag, Secret, Text) = (parameter.Tag, parameter.Secret, parameter.Secret.Name);
+        }
+
+        /// <summary>
+        /// Opens the secret's address in the browser, after the tip unless the user asked not to see it again.
+        /// </summary>
+        public override async Task Initialize()
+        {
+            await base.Initialize().ConfigureAwait(true);
+            Mvx.IoCProvider.Resolve<ISessionManager>().Register(this);
+            Mvx.IoCProvider.Resolve<IActiveSessionsTracker>().Add(this);
+            if (!Mvx.IoCProvider.Resolve<IAppSettings>().TrainingDialogWebLauncherHide)
+            {
+                await NavigationService.Navigate<TrainingDialogViewModel, NotificationRequest, BoolDialogResponse>(new NotificationRequest("Training_Title", info: "Training_WebLauncher", tag: Tag)).ConfigureAwait(true);
+            }
+            Mvx.IoCProvider.Resolve<IBrowserManager>().OpenUrl((string)Request.Model);
+        }
+
+        public override void Close()
+        {
+            Mvx.IoCProvider.Resolve<ISessionManager>().Unregister(this);
+            Mvx.IoCProvider.Resolve<IActiveSessionsTracker>().Remove(this);
+            base.Close();
+        }
     }
 
     /// <summary>
