@@ -32,7 +32,7 @@ namespace Dratanor.ConnectionManager.Tests
                 HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
                 HeadlessConsole.Click(ProgramRun.WaitFor("row", "Web01"));
                 HeadlessConsole.Type(ProgramRun.WaitFor("row", "Web01"), "open");
-                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Web01 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
+                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Vault - Web01 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
                 Assert.True(listener.AcceptTcpClientAsync().Wait(5000));
             }
             finally
@@ -53,7 +53,7 @@ namespace Dratanor.ConnectionManager.Tests
                 using var run = new ProgramRun();
                 Mvx.IoCProvider.Resolve<ISecretServerManager>().Save(new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice", Password = new SecureStrings.SecStr("Secret-Pass1"), StoreCredentials = true });
                 Assert.Contains("opened link", HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid=1"));
-                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Web01 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
+                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Vault - Web01 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
             }
             finally
             {
@@ -77,7 +77,7 @@ namespace Dratanor.ConnectionManager.Tests
             HeadlessConsole.Click(System.Linq.Enumerable.Last(HeadlessConsole.Controls(), entry => entry.Kind == "checkbox").Index);
             HeadlessConsole.Click(HeadlessConsole.Find("button", "Confirm"));
             Assert.True(HeadlessConsole.WaitFor(() => Opened() == before + 1), HeadlessConsole.Windows());
-            Assert.True(ProgramRun.WaitFor("tab", "Portal") >= 0, HeadlessConsole.Windows());
+            Assert.True(ProgramRun.WaitFor("tab", "Vault - Portal") >= 0, HeadlessConsole.Windows());
             HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid=9");
             // The tip is not shown again.
             Assert.True(HeadlessConsole.WaitFor(() => Opened() == before + 2), HeadlessConsole.Windows());

@@ -219,8 +219,11 @@ namespace Dratanor.ConnectionManager.Core.Managers
                     return null;
                 }
                 var sessionTag = Guid.NewGuid().ToString();
-                await navigationService.Navigate<StartSessionViewModel, StartSessionRequest>(new StartSessionRequest(sessionTag, name)).ConfigureAwait(true);
-                var sessionRequest = new CreateSecretServerSessionRequest(place.ServerId, new SecretServerSessionSecret(secretId, name), model, sessionTag);
+                // The tab names the server too, before the secret or after it as the global settings say.
+                var serverName = iocProvider.Resolve<ISecretServerManager>().Servers.FirstOrDefault(server => server.Id == place.ServerId)?.Name;
+                var tabText = iocProvider.Resolve<IConfigurationManager>().UserSettings?.TabNamingSettings?.DisplayServerNameBeforeSecretName == false ? $"{name} - {serverName}" : $"{serverName} - {name}";
+                await navigationService.Navigate<StartSessionViewModel, StartSessionRequest>(new StartSessionRequest(sessionTag, tabText)).ConfigureAwait(true);
+                var sessionRequest = new CreateSecretServerSessionRequest(place.ServerId, new SecretServerSessionSecret(secretId, name), model, sessionTag) { Text = tabText };
                 await (type == SecretType.SSH ? navigationService.Navigate<SecretServerSshSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)
                     : type == SecretType.RDP ? navigationService.Navigate<SecretServerRdpSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)
                     : navigationService.Navigate<SecretServerWebSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)).ConfigureAwait(true);

@@ -378,6 +378,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public ISessionSecret Secret { get; }
 
         /// <summary>
+        /// The tab's text (the secret's and the server's names).
+        /// </summary>
+        public string Text { get; init; }
+
+        /// <summary>
         /// The connection: an RdpSecret or an SshSecret.
         /// </summary>
         public object Model { get; }
@@ -426,7 +431,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
             base.Prepare(parameter);
             SessionId = parameter.Tag;
             Secret = parameter.Secret;
-            Text = parameter.Secret.Name;
+            Text = parameter.Text ?? parameter.Secret.Name;
             RdpSecret = (RdpSecret)parameter.Model;
         }
 
@@ -556,7 +561,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
             base.Prepare(parameter);
             SessionId = parameter.Tag;
             Secret = parameter.Secret;
-            Text = parameter.Secret.Name;
+            Text = parameter.Text ?? parameter.Secret.Name;
             SshSecret = SshSessionViewModel.WithDefaults((SshSecret)parameter.Model);
         }
 
@@ -595,7 +600,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public override void Prepare(CreateSecretServerSessionRequest parameter)
         {
             base.Prepare(parameter);
-            (tag, Secret, Text) = (parameter.Tag, parameter.Secret, parameter.Secret.Name);
+            (tag, Secret, Text) = (parameter.Tag, parameter.Secret, parameter.Text ?? parameter.Secret.Name);
         }
 
         /// <summary>
