@@ -237,12 +237,8 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         {
             if (PresetColors.V > 0)
             {
-                var preset = CreateSshSecretDialogViewModel.Presets[PresetColors.V - 1];
                 loadingPreset = true;
-                BackgroundColor.V = preset.BackgroundColor;
-                BoldColor.V = preset.BoldColor;
-                ForegroundColor.V = preset.ForegroundColor;
-                UnderlinedColor.V = preset.UnderlinedColor;
+                CreateSshSecretDialogViewModel.ApplyPreset(PresetColors.V, BackgroundColor, BoldColor, ForegroundColor, UnderlinedColor);
                 loadingPreset = false;
             }
             RaisePropertyChanged(nameof(PresetColors));
@@ -255,8 +251,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         {
             if (!loadingPreset)
             {
-                PresetColors.V = Array.FindIndex(CreateSshSecretDialogViewModel.Presets, preset => CreateSshSecretDialogViewModel.Same(preset.BackgroundColor, BackgroundColor) && CreateSshSecretDialogViewModel.Same(preset.BoldColor, BoldColor)
-                    && CreateSshSecretDialogViewModel.Same(preset.ForegroundColor, ForegroundColor) && CreateSshSecretDialogViewModel.Same(preset.UnderlinedColor, UnderlinedColor)) + 1;
+                PresetColors.V = CreateSshSecretDialogViewModel.PresetOf(BackgroundColor, BoldColor, ForegroundColor, UnderlinedColor);
             }
         }
     }

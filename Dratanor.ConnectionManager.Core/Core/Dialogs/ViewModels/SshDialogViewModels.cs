@@ -203,12 +203,8 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         {
             if (PresetColors.V > 0)
             {
-                var preset = Presets[PresetColors.V - 1];
                 loadingPreset = true;
-                BackgroundColor.V = preset.BackgroundColor;
-                BoldColor.V = preset.BoldColor;
-                ForegroundColor.V = preset.ForegroundColor;
-                UnderlinedColor.V = preset.UnderlinedColor;
+                ApplyPreset(PresetColors.V, BackgroundColor, BoldColor, ForegroundColor, UnderlinedColor);
                 loadingPreset = false;
             }
             RaisePropertyChanged(nameof(PresetColors));
@@ -221,8 +217,28 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         {
             if (!loadingPreset)
             {
-                PresetColors.V = Array.FindIndex(Presets, preset => Same(preset.BackgroundColor, BackgroundColor) && Same(preset.BoldColor, BoldColor) && Same(preset.ForegroundColor, ForegroundColor) && Same(preset.UnderlinedColor, UnderlinedColor)) + 1;
+                PresetColors.V = PresetOf(BackgroundColor, BoldColor, ForegroundColor, UnderlinedColor);
             }
+        }
+
+        /// <summary>
+        /// Puts the colours of a preset (counted from 1) into the four colour fields.
+        /// </summary>
+        internal static void ApplyPreset(int preset, Observable<string> background, Observable<string> bold, Observable<string> foreground, Observable<string> underlined)
+        {
+            var colors = Presets[preset - 1];
+            background.V = colors.BackgroundColor;
+            bold.V = colors.BoldColor;
+            foreground.V = colors.ForegroundColor;
+            underlined.V = colors.UnderlinedColor;
+        }
+
+        /// <summary>
+        /// The preset (counted from 1) that the four colours match, else 0.
+        /// </summary>
+        internal static int PresetOf(string background, string bold, string foreground, string underlined)
+        {
+            return Array.FindIndex(Presets, preset => Same(preset.BackgroundColor, background) && Same(preset.BoldColor, bold) && Same(preset.ForegroundColor, foreground) && Same(preset.UnderlinedColor, underlined)) + 1;
         }
 
         internal static bool Same(string color, string other)
