@@ -1,8 +1,6 @@
 using System.Linq;
-using Dratanor.ConnectionManager.SecretServer.Models;
 using Dratanor.ConnectionManager.SecretServer.Services;
 using AppKit;
-using MvvmCross;
 using Xunit;
 
 namespace Dratanor.ConnectionManager.Tests
@@ -14,15 +12,6 @@ namespace Dratanor.ConnectionManager.Tests
     [Collection(ProgramCollection.Name)]
     public class SecretServerBrowseTests
     {
-        /// <summary>Configures the stand-in as a server of the running program and signs in to it.</summary>
-        static void SignIn(TestSecretServer server)
-        {
-            var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
-            var settings = new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice" };
-            manager.Save(settings);
-            manager.SignIn(settings.Id, "Secret-Pass1").Wait();
-        }
-
         static void OpenServers()
         {
             HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
@@ -36,7 +25,7 @@ namespace Dratanor.ConnectionManager.Tests
         {
             using var server = TestSecretServer.Start(TestSecretServer.SampleData);
             using var run = new ProgramRun();
-            SignIn(server);
+            server.SignIn();
             OpenServers();
             Assert.True(Lists("Linux", "Web01", "Db01"), HeadlessConsole.Windows());
             HeadlessConsole.Type(HeadlessConsole.Controls().First(entry => entry.Kind == "textfield" || entry.Kind == "search").Index, "web");
@@ -48,7 +37,7 @@ namespace Dratanor.ConnectionManager.Tests
         {
             using var server = TestSecretServer.Start(TestSecretServer.SampleData);
             using var run = new ProgramRun();
-            SignIn(server);
+            server.SignIn();
             HeadlessConsole.Click(ProgramRun.WaitFor("item", "Shared Secrets"));
             Assert.True(Lists("Db01"), HeadlessConsole.Windows());
             Assert.True(HeadlessConsole.Find("row", "Web01") < 0, HeadlessConsole.Windows());
@@ -59,7 +48,7 @@ namespace Dratanor.ConnectionManager.Tests
         {
             using var server = TestSecretServer.Start(TestSecretServer.SampleData);
             using var run = new ProgramRun();
-            SignIn(server);
+            server.SignIn();
             OpenServers();
             Assert.True(Lists("Web01"), HeadlessConsole.Windows());
             HeadlessConsole.Click(HeadlessConsole.Find("row", "Web01"));

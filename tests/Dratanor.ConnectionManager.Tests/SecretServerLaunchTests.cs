@@ -24,10 +24,7 @@ namespace Dratanor.ConnectionManager.Tests
             {
                 using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + port));
                 using var run = new ProgramRun();
-                var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
-                var settings = new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice" };
-                manager.Save(settings);
-                manager.SignIn(settings.Id, "Secret-Pass1").Wait();
+                server.SignIn();
                 HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
                 HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
                 HeadlessConsole.Click(ProgramRun.WaitFor("row", "Web01"));
@@ -89,10 +86,7 @@ namespace Dratanor.ConnectionManager.Tests
             TestSshServer.EnsureRunning();
             using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:2222", $"{TestSshServer.Host}:{TestSshServer.Port}").Replace("\"cmtest\" }, { \"name\": \"Password\", \"value\": \"Jump-Pass\"", $"\"{TestSshServer.UserName}\" }}, {{ \"name\": \"Password\", \"value\": \"{TestSshServer.Password}\""));
             using var run = new ProgramRun();
-            var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
-            var settings = new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice" };
-            manager.Save(settings);
-            manager.SignIn(settings.Id, "Secret-Pass1").Wait();
+            server.SignIn();
             HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Linux"));

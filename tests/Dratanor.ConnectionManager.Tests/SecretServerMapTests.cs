@@ -1,9 +1,6 @@
 using System.Linq;
 using Dratanor.ConnectionManager.Common.Models.Security;
-using Dratanor.ConnectionManager.SecretServer.Models;
-using Dratanor.ConnectionManager.SecretServer.Services;
 using AppKit;
-using MvvmCross;
 using Xunit;
 
 namespace Dratanor.ConnectionManager.Tests
@@ -19,10 +16,7 @@ namespace Dratanor.ConnectionManager.Tests
         {
             using var server = TestSecretServer.Start(TestSecretServer.SampleData);
             using var run = new ProgramRun();
-            var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
-            var settings = new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice" };
-            manager.Save(settings);
-            manager.SignIn(settings.Id, "Secret-Pass1").Wait();
+            server.SignIn();
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
             for (var tries = 0; HeadlessConsole.Menu("File/New RDP Connection").Contains("is disabled") && tries < 50; tries++)
             {

@@ -77,6 +77,15 @@ namespace Dratanor.ConnectionManager.Tests
 
         public string Url => $"http://127.0.0.1:{Port}";
 
+        /// <summary>Configures this server in the running program as "Vault" for alice and signs in to it.</summary>
+        public void SignIn()
+        {
+            var manager = MvvmCross.Mvx.IoCProvider.Resolve<Dratanor.ConnectionManager.SecretServer.Services.ISecretServerManager>();
+            var settings = new Dratanor.ConnectionManager.SecretServer.Models.SecretServerSettings { Name = "Vault", Url = Url, UserName = "alice" };
+            manager.Save(settings);
+            manager.SignIn(settings.Id, "Secret-Pass1").Wait();
+        }
+
         /// <summary>What the stand-in printed (its "listening" line and a line per call).</summary>
         public string Output
         {
