@@ -16,52 +16,12 @@ namespace Dratanor.ConnectionManager.Tests
     public sealed class TestSecretServer : IDisposable
     {
         /// <summary>
-        /// alice (Secret-Pass1, no PIN) and bob (Bob-Pass2, PIN 246810); folders Servers (1) and Linux (2, in 1);
-        /// templates 6000 "Windows Account" (RDP) and 6010 "Unix Account (SSH)" (SSH); secrets Web01 and Db01 (RDP, in
-        /// Servers), Jump and Build (SSH, in Linux), all alice's but Db01, which is bob's and shared with alice.
-        /// The same as stubs/SecretServer/sample-data.json.
+        /// stubs/SecretServer/sample-data.json: alice (Secret-Pass1, no PIN) and bob (Bob-Pass2, PIN 246810); folders
+        /// Servers (1) and Linux (2, in 1); templates 6000 "Windows Account" (RDP) and 6010 "Unix Account (SSH)" (SSH);
+        /// secrets Web01 and Db01 (RDP, in Servers), Jump and Build (SSH, in Linux), all alice's but Db01, which is
+        /// bob's and shared with alice.
         /// </summary>
-        public const string SampleData = """
-            {
-              "users": [
-                { "userName": "alice", "password": "Secret-Pass1" },
-                { "userName": "bob", "password": "Bob-Pass2", "pin": "246810" }
-              ],
-              "folders": [
-                { "id": 1, "name": "Servers", "parentFolderId": null },
-                { "id": 2, "name": "Linux", "parentFolderId": 1 }
-              ],
-              "templates": [
-                {
-                  "id": 6000, "name": "Windows Account", "type": "RDP",
-                  "fields": [ { "name": "Machine" }, { "name": "Username" }, { "name": "Password", "isPassword": true } ]
-                },
-                {
-                  "id": 6010, "name": "Unix Account (SSH)", "type": "SSH",
-                  "fields": [ { "name": "Machine" }, { "name": "Username" }, { "name": "Password", "isPassword": true } ]
-                }
-              ],
-              "secrets": [
-                {
-                  "id": 1, "name": "Web01", "templateId": 6000, "folderId": 1, "owner": "alice",
-                  "fields": [ { "name": "Machine", "value": "127.0.0.1:33890" }, { "name": "Username", "value": "administrator" }, { "name": "Password", "value": "Web01-Pass" } ]
-                },
-                {
-                  "id": 2, "name": "Db01", "templateId": 6000, "folderId": 1, "owner": "bob", "sharedWith": [ "alice" ],
-                  "lastAccessed": "2025-01-15T09:30:00Z",
-                  "fields": [ { "name": "Machine", "value": "127.0.0.1:33891" }, { "name": "Username", "value": "dbadmin" }, { "name": "Password", "value": "Db01-Pass" } ]
-                },
-                {
-                  "id": 3, "name": "Jump", "templateId": 6010, "folderId": 2, "owner": "alice",
-                  "fields": [ { "name": "Machine", "value": "127.0.0.1:2222" }, { "name": "Username", "value": "cmtest" }, { "name": "Password", "value": "Jump-Pass" } ]
-                },
-                {
-                  "id": 4, "name": "Build", "templateId": 6010, "folderId": 2, "owner": "alice",
-                  "fields": [ { "name": "Machine", "value": "127.0.0.1:2223" }, { "name": "Username", "value": "builder" }, { "name": "Password", "value": "Build-Pass" } ]
-                }
-              ]
-            }
-            """;
+        public static string SampleData => File.ReadAllText(Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(FindServer()))), "..", "sample-data.json"));
 
         private readonly string dataFile;
         private readonly StringBuilder output = new StringBuilder();
