@@ -1,7 +1,8 @@
 // Stands in for a Secret Server: a small HTTP server on 127.0.0.1 that keeps users, folders, secret
 // templates and secrets in memory (loaded from a JSON data file) and answers the calls the app makes,
 // in plain JSON of its own design: sign-in with a bearer token, templates, folders, secrets (a page
-// of a folder or search, shared with me, one, create, update).
+// of a folder or search, shared with me, one, create, update), and the video segments of the
+// sessions of secrets it records (kept in memory; a line per segment on standard output).
 // Start: dotnet run --project stubs/SecretServer -- --data <file.json> --port <port>
 using System;
 using System.Collections.Generic;
@@ -19,6 +20,7 @@ namespace SecretServer
         private static readonly TimeSpan SessionLength = TimeSpan.FromMinutes(20);
         private static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions(JsonSerializerDefaults.Web);
         private static readonly Dictionary<string, (UserData User, DateTime Expires)> sessions = new Dictionary<string, (UserData, DateTime)>();
+        private static readonly Dictionary<(int SecretId, string SessionId), List<SegmentData>> recordings = new Dictionary<(int, string), List<SegmentData>>();
         private static ServerData data;
 
         public static int Main(string[] arguments)
@@ -130,6 +132,11 @@ namespace SecretServer
             {
                 return Create(user, ReadBody<SecretData>(request));
             }
+            var recording = System.Text.RegularExpressions.Regex.Match(path, @"^/secrets/(\d+)/recordings(?:/([^/]+)/segments)?$");
+            if (recording.Success)
+            {
+                return Recording(user, method, int.Parse(recording.Groups[1].Value), recording.Groups[2].Success ? recording.Groups[2].Value : null, request);
+            }
             if (path.StartsWith("/secrets/") && int.TryParse(path.Substring("/secrets/".Length), out var secretId))
             {
                 var secret = VisibleSecrets(user).FirstOrDefault(candidate => candidate.Id == secretId)
@@ -145,6 +152,40 @@ namespace SecretServer
                 }
             }
             throw new CallException(404, $"No call {method} {path}.");
+        }
+
+        /// <summary>
+        /// POST /secrets/{id}/recordings/{session}/segments keeps a segment of a session of a recorded secret (none
+        /// after its last); GET /secrets/{id}/recordings answers the sessions kept, each with its segments.
+        /// </summary>
+        private static object Recording(UserData user, string method, int secretId, string sessionId, HttpListenerRequest request)
+        {
+            var secret = VisibleSecrets(user).FirstOrDefault(candidate => candidate.Id == secretId)
+                ?? throw new CallException(404, $"Secret {secretId} not found.");
+            if (method == "GET" && sessionId == null)
+            {
+                return recordings.Where(entry => entry.Key.SecretId == secretId).Select(entry => new { entry.Key.SessionId, Segments = entry.Value });
+            }
+            if (method != "POST" || sessionId == null)
+            {
+                throw new CallException(404, $"No call {method} {request.Url.AbsolutePath}.");
+            }
+            if (!secret.Recorded)
+            {
+                throw new CallException(400, $"Secret {secretId} is not recorded.");
+            }
+            var segment = ReadBody<SegmentData>(request) ?? throw new CallException(400, "A segment needs its content.");
+            if (!recordings.TryGetValue((secretId, sessionId), out var segments))
+            {
+                recordings[(secretId, sessionId)] = segments = new List<SegmentData>();
+            }
+            if (segments.Any(kept => kept.IsLast))
+            {
+                throw new CallException(409, $"The recording of session {sessionId} has ended.");
+            }
+            segments.Add(segment);
+            Console.WriteLine($"segment of secret {secretId} session {sessionId}: #{segment.Order} at {segment.ElapsedMs} ms, {segment.Content?.Length ?? 0} bytes{(segment.IsLast ? ", last" : "")}");
+            return new { segment.Order, Count = segments.Count };
         }
 
         private static object SignIn(SignInData signIn)
@@ -252,7 +293,7 @@ namespace SecretServer
                 var isPassword = template?.Fields.Any(templateField => templateField.IsPassword && Same(templateField.Name, field.Name)) == true;
                 return new { field.Name, Value = isPassword && !withPasswords ? null : field.Value, IsPassword = isPassword };
             });
-            return new { secret.Id, secret.Name, secret.TemplateId, TemplateName = template?.Name, secret.FolderId, secret.LastAccessed, Fields = fields };
+            return new { secret.Id, secret.Name, secret.TemplateId, TemplateName = template?.Name, secret.FolderId, secret.LastAccessed, secret.Recorded, Fields = fields };
         }
 
         private static T ReadBody<T>(HttpListenerRequest request)

@@ -77,7 +77,25 @@ namespace SecretServer
 
         public DateTime? LastAccessed { get; set; }
 
+        /// <summary>Sessions launched from it are recorded: the app uploads their video segments.</summary>
+        public bool Recorded { get; set; }
+
         public List<FieldData> Fields { get; set; } = new List<FieldData>();
+    }
+
+    /// <summary>A video segment of a recorded session, as uploaded (and as answered by GET /secrets/{id}/recordings).</summary>
+    public class SegmentData
+    {
+        public int Order { get; set; }
+
+        public long ElapsedMs { get; set; }
+
+        public bool IsLast { get; set; }
+
+        public int ImageDifferential { get; set; }
+
+        /// <summary>The segment's bytes (base64 in JSON).</summary>
+        public byte[] Content { get; set; }
     }
 
     public class FieldData

@@ -43,9 +43,10 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         /// <summary>
         /// A Secret Server secret ("server/secret/id") read again: its kind and its connection
-        /// (an RdpSecret or an SshSecret made from its fields; for other kinds its URL field, null without one).
+        /// (an RdpSecret or an SshSecret made from its fields; for other kinds its URL field, null without one),
+        /// its name, and whether the server records its sessions.
         /// </summary>
-        Task<(SecretType Type, object Model, string Name)> ReadSecretServerConnection(string serverId, string secretId);
+        Task<(SecretType Type, object Model, string Name, bool IsRecorded)> ReadSecretServerConnection(string serverId, string secretId);
 
         IReadOnlyList<ISessionViewModel> GetSessionsInWindow(string windowId);
 
@@ -184,7 +185,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
             return parts?.Length == 2 && int.TryParse(parts[1], out var number) ? (parts[0], number) : null;
         }
 
-        public async Task<(SecretType Type, object Model, string Name)> ReadSecretServerConnection(string serverId, string secretId)
+        public async Task<(SecretType Type, object Model, string Name, bool IsRecorded)> ReadSecretServerConnection(string serverId, string secretId)
         {
             var manager = iocProvider.Resolve<ISecretServerManager>();
             var number = SecretServerPlace(secretId).Value.SecretId;
@@ -202,7 +203,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
                 SecretType.SSH => new SshSecret { ComputerName = host, Port = port, UserName = Field("Username"), Password = password },
                 _ => Field("URL")
             };
-            return (type, model, secret.Name);
+            return (type, model, secret.Name, secret.Recorded);
         }
 
         public async Task<string> Launch(string secretId, string connectionSource)
@@ -213,7 +214,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
             }
             if (SecretServerPlace(secretId) is { } place)
             {
-                var (type, model, name) = await ReadSecretServerConnection(place.ServerId, secretId).ConfigureAwait(true);
+                var (type, model, name, recorded) = await ReadSecretServerConnection(place.ServerId, secretId).ConfigureAwait(true);
                 if (model == null)
                 {
                     return null;
@@ -223,7 +224,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
                 var serverName = iocProvider.Resolve<ISecretServerManager>().Servers.FirstOrDefault(server => server.Id == place.ServerId)?.Name;
                 var tabText = iocProvider.Resolve<IConfigurationManager>().UserSettings?.TabNamingSettings?.DisplayServerNameBeforeSecretName == false ? $"{name} - {serverName}" : $"{serverName} - {name}";
                 await navigationService.Navigate<StartSessionViewModel, StartSessionRequest>(new StartSessionRequest(sessionTag, tabText)).ConfigureAwait(true);
-                var sessionRequest = new CreateSecretServerSessionRequest(place.ServerId, new SecretServerSessionSecret(secretId, name), model, sessionTag) { Text = tabText };
+                var sessionRequest = new CreateSecretServerSessionRequest(place.ServerId, new SecretServerSessionSecret(secretId, name), model, sessionTag) { Text = tabText, IsRecorded = recorded };
                 await (type == SecretType.SSH ? navigationService.Navigate<SecretServerSshSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)
                     : type == SecretType.RDP ? navigationService.Navigate<SecretServerRdpSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)
                     : navigationService.Navigate<SecretServerWebSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)).ConfigureAwait(true);

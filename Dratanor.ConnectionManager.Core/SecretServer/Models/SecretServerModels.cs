@@ -81,6 +81,11 @@ namespace Dratanor.ConnectionManager.SecretServer.Models
         public DateTime? LastAccessed { get; set; }
 
         /// <summary>
+        /// The server records the sessions launched from it.
+        /// </summary>
+        public bool Recorded { get; set; }
+
+        /// <summary>
         /// Its fields; lists and searches give the fields without their password values.
         /// </summary>
         public List<SecretServerField> Fields { get; set; } = new List<SecretServerField>();

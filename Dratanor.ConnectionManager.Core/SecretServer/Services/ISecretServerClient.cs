@@ -56,6 +56,12 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
         Task<SecretServerSecret> CreateSecret(string url, string token, SecretServerSecret secret);
 
         Task UpdateSecret(string url, string token, SecretServerSecret secret);
+
+        /// <summary>
+        /// Uploads a video segment of a recorded session (sessionId) of a secret: the segments in order,
+        /// with the time since the recording began; isLast ends the session's recording.
+        /// </summary>
+        Task UploadVideoSegment(string url, string token, int secretId, string sessionId, int order, long elapsedMs, bool isLast, VideoSegment segment);
     }
 
     /// <summary>

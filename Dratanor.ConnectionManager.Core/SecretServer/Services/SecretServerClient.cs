@@ -16,7 +16,7 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
     /// Talks to a Secret Server over HTTP in plain JSON (camel-case names): POST /signin answers a token
     /// that every other call sends as "Authorization: Bearer"; GET /templates, /folders, /secrets
     /// (folderId, search, skip, take: {items, total}), /secrets/shared, /secrets/{id}; POST /secrets,
-    /// PUT /secrets/{id}. Failures answer {message}.
+    /// PUT /secrets/{id}; POST /secrets/{id}/recordings/{session}/segments. Failures answer {message}.
     /// </summary>
     public class SecretServerClient : ISecretServerClient
     {
@@ -79,6 +79,12 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
         public Task UpdateSecret(string url, string token, SecretServerSecret secret)
         {
             return Send<SecretServerSecret>(HttpMethod.Put, url, "/secrets/" + secret.Id, token, secret, false);
+        }
+
+        public Task UploadVideoSegment(string url, string token, int secretId, string sessionId, int order, long elapsedMs, bool isLast, VideoSegment segment)
+        {
+            var body = new { order, elapsedMs, isLast, segment.ImageDifferential, segment.Content };
+            return Send<JObject>(HttpMethod.Post, url, $"/secrets/{secretId}/recordings/{Uri.EscapeDataString(sessionId)}/segments", token, body, false);
         }
 
         private async Task<IReadOnlyList<T>> SendList<T>(string url, string path, string token)

@@ -142,6 +142,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
     /// error, lost, reconnecting, closed), full screen, reconnect and close, its screenshots, and
     /// its place among the open sessions. A connected session that sees no activity (selecting its
     /// tab, full screen, reconnect) for the inactivity time of the settings is closed with a notice.
+    /// A session of a secret the Secret Server records is recorded while it runs (SessionRecorder).
     /// </summary>
     public abstract class SessionViewModelBase<TRequest, TSecret> : TabViewModelBase<TRequest>, ISessionTabViewModel, IScreenshotSource
         where TSecret : class, ISessionSecret
@@ -152,6 +153,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         private bool isReconnecting;
         private DateTime lastActivity = DateTime.UtcNow;
         private System.Threading.Timer inactivityTimer;
+        private SessionRecorder recorder;
 
         protected SessionViewModelBase()
         {
@@ -227,6 +229,10 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
             {
                 inactivityTimer = new System.Threading.Timer(_ => CheckActivity(timeout), null, 1000, 1000);
             }
+            if (IsVideoRecording && (object)Request is CreateSecretServerSessionRequest request)
+            {
+                recorder = new SessionRecorder(request.ServerId, Secret.Id, SessionId, TakeScreenshot, () => State == SessionState.Connected, action => InvokeOnMainThread(action));
+            }
             return base.Initialize();
         }
 
@@ -247,6 +253,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
                 return;
             }
             inactivityTimer?.Dispose();
+            recorder?.Stop();
             IsReconnecting = false;
             State = SessionState.Closed;
             closeSessionInteraction.Raise();
@@ -388,6 +395,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public object Model { get; }
 
         public string Tag { get; }
+
+        /// <summary>
+        /// The server records the secret's sessions.
+        /// </summary>
+        public bool IsRecorded { get; init; }
     }
 
     /// <summary>
@@ -417,7 +429,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
 
         public SecretSession SecretSession { get; } = new SecretSession(new SecretLauncher { Name = "Remote Desktop" });
 
-        public override bool IsVideoRecording => false;
+        public override bool IsVideoRecording => Request?.IsRecorded == true;
 
         /// <summary>
         /// Raised with a freshly fetched secret when the session must be created again
@@ -433,6 +445,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
             Secret = parameter.Secret;
             Text = parameter.Text ?? parameter.Secret.Name;
             RdpSecret = (RdpSecret)parameter.Model;
+            SecretSession.Launcher.ShowRecordingIndicator = parameter.IsRecorded;
         }
 
         protected override async void Recreate()
@@ -546,7 +559,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
 
         public SshSecret SshSecret { get; private set; }
 
-        public override bool IsVideoRecording => false;
+        public override bool IsVideoRecording => Request?.IsRecorded == true;
 
         public IMvxInteraction<SshSecret> RecreateSecretSessionInteraction => recreateSecretSessionInteraction;
 
