@@ -4,7 +4,7 @@
 // IProcessLauncher. It does not speak RDP: it reads what the adapter hands it, lets the adapter
 // prepare the connection, opens a TCP connection to the host and port of the adapter's RdpSecret
 // and reports connectionStarted, or connectionFailedWithError: with the socket's error; a
-// connection the server closes is reported with no error (lost). Its screenshot is blank.
+// connection the server closes is reported with no error (lost). Its screenshot shows its status line.
 using System;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
@@ -141,7 +141,7 @@ namespace NativeFrameworks
 		}
 
 		[Export ("screenshot")]
-		public ImagesData Screenshot => new ImagesData (new NSImage (Frame.Size), false);
+		public ImagesData Screenshot => new ImagesData (Screenshots.Draw (Frame.Size, status.StringValue), adapter.SessionRecording);
 
 		[Export ("copy")] public void Copy () { }
 		[Export ("paste")] public void Paste () { }

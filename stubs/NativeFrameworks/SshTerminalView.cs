@@ -3,7 +3,7 @@
 // framework. The terminal of an SSH session It is not an emulator: it keeps the text it receives
 // (shown by the console as the view's value, with control sequences left out), sends a line typed
 // into it through its onSend callback, turns sendCommand: and sendCtrlShortcut: into the keystrokes
-// they stand for, and shows a sign-in question that the next typed line answers. Its snapshot is blank.
+// they stand for, and shows a sign-in question that the next typed line answers. Its snapshot carries its text.
 // The group view sends a typed line to its adapter and lists the group's sessions as buttons.
 using System;
 using System.Collections.Generic;
@@ -113,7 +113,7 @@ namespace NativeFrameworks
 
 		[Export ("hideAuthorizationPrompt")] static void HideAuthorizationPrompt (SSHTerminalNSView self) => Screen (self).PromptShown = false;
 
-		[Export ("snapshot")] static NSImage Snapshot (SSHTerminalNSView self) => NSImage.ImageNamed ("TerminalSnapshot");
+		[Export ("snapshot")] static NSImage Snapshot (SSHTerminalNSView self) => Screenshots.Draw (self.Frame.Size, ((IConsoleControl) Screen (self)).ConsoleValue);
 
 		[Export ("copyAction")] static void CopyAction (SSHTerminalNSView self) { }
 
@@ -197,7 +197,7 @@ namespace NativeFrameworks
 		}
 	}
 
-	/// <summary>A screenshot as the session views hand it on: the image it is initialised with.</summary>
+	/// <summary>A screenshot as the session views hand it on: the image it is initialised with, as a BMP when made for recording (no JPEG).</summary>
 	[NativeClass ("ImagesData")]
 	public static class ImagesDataStandIn
 	{
@@ -205,7 +205,13 @@ namespace NativeFrameworks
 		static NSObject Init (ImagesData self, NSImage image, bool convertForRecording)
 		{
 			Runtime.SetProperty (self, "image", image);
+			Runtime.SetProperty (self, "convertForRecording", convertForRecording);
 			return self;
 		}
+
+		[Export ("bmp")]
+		static NSData Bmp (ImagesData self) => Runtime.TryGetProperty (self, "convertForRecording", out var convert) && (bool) convert && self.Image is { } image ? NSData.FromArray (Screenshots.Bmp (image)) : null;
+
+		[Export ("jpg")] static NSData Jpg (ImagesData self) => null;
 	}
 }
