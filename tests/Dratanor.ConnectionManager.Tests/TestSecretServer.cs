@@ -19,7 +19,7 @@ namespace Dratanor.ConnectionManager.Tests
         /// stubs/SecretServer/sample-data.json: alice (Secret-Pass1, no PIN) and bob (Bob-Pass2, PIN 246810); folders
         /// Servers (1) and Linux (2, in 1); templates 6000 "Windows Account" (RDP) and 6010 "Unix Account (SSH)" (SSH);
         /// secrets Web01 and Db01 (RDP, in Servers), Jump and Build (SSH, in Linux), all alice's but Db01, which is
-        /// bob's and shared with alice.
+        /// bob's and shared with alice; Recorded01 (15, RDP, in Servers, 127.0.0.1:33892), which the server records.
         /// </summary>
         public static string SampleData => File.ReadAllText(Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(FindServer()))), "..", "sample-data.json"));
 
