@@ -36,7 +36,8 @@ namespace Dratanor.ConnectionManager.Tests
             var seek = operations.FindLastIndex(operation => operation.Type == StreamOpType.Seek);
             Assert.Equal(8, operations[seek].Offset);
             var frames = System.BitConverter.ToInt32(operations[seek + 1].Data);
-            Assert.True(frames >= 1 && frames <= segments.Count - 1, $"{frames} frames in {segments.Count} segments");
+            // Each segment before the last carries one frame.
+            Assert.Equal(segments.Count - 1, frames);
         }
 
         [Fact]
