@@ -5,6 +5,7 @@
 // [ProtocolMember]s of the binding interfaces the adapter implements) and shows its texts as
 // labels, its URLs as links, its settable values as fields and check boxes, and its methods as
 // buttons that send the adapter's selectors back. After each use the adapter is read again.
+// SecretStepUpMfa's web view loads its page over HTTP and hands the page's answer (the token) back.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,12 +56,26 @@ namespace NativeFrameworks
 			var title = members.FirstOrDefault (member => member.Name is "Title" or "CaptionText" or "AppName");
 			window.Title = title is null ? string.Empty : Native.Ask<string> (adapter, title.GetterSelector ?? title.Selector, null) ?? string.Empty;
 			window.MakeKeyAndOrderFront (null);
+			if (adapter is ISecretStepUpMfaAdapter)
+				LoadStepUpPage (adapter, Native.Ask<string> (adapter, "stepUpMfaUrl", null));
 			if (waitUntilDone) {
 				var observer = NSNotificationCenter.DefaultCenter.AddObserver (new NSString ("NSWindowWillCloseNotification"), _ => NSApplication.SharedApplication.StopModal (), window);
 				NSApplication.SharedApplication.RunModalForWindow (window);
 				NSNotificationCenter.DefaultCenter.RemoveObserver (observer);
 			}
 			return true;
+		}
+
+		/// <summary>The step-up MFA web view: the page's answer (the platform token's JSON) goes to onTokenReceived:.</summary>
+		static async void LoadStepUpPage (NSObject adapter, string url)
+		{
+			try {
+				using var http = new System.Net.Http.HttpClient ();
+				var page = await http.GetStringAsync (url);
+				adapter.BeginInvokeOnMainThread (() => Native.Send (adapter, "onTokenReceived:", new NSString (page)));
+			} catch (Exception exception) when (exception is System.Net.Http.HttpRequestException or System.Threading.Tasks.TaskCanceledException or UriFormatException) {
+				Console.Error.WriteLine ("step-up page not loaded: " + exception.Message);
+			}
 		}
 
 		/// <summary>Reads every value again (the adapter's view model may have changed them).</summary>

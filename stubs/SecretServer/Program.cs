@@ -1,7 +1,7 @@
 // Stands in for a Secret Server: a small HTTP server on 127.0.0.1 that keeps users, folders, secret
 // templates and secrets in memory (loaded from a JSON data file) and answers the calls the app makes,
 // in plain JSON of its own design: sign-in with a bearer token, templates, folders, secrets (a page
-// of a folder or search, shared with me, one, create, update).
+// of a folder or search, shared with me, one, create, update), and the access rules of secrets (Access.cs).
 // Start: dotnet run --project stubs/SecretServer -- --data <file.json> --port <port>
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ using System.Text.Json;
 
 namespace SecretServer
 {
-    public static class Program
+    public static partial class Program
     {
         private static readonly TimeSpan SessionLength = TimeSpan.FromMinutes(20);
         private static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions(JsonSerializerDefaults.Web);
@@ -47,12 +47,16 @@ namespace SecretServer
             listener.Prefixes.Add(url);
             listener.Start();
             Console.WriteLine("listening on " + url.TrimEnd('/'));
+            new System.Threading.Thread(ReadConsole) { IsBackground = true }.Start();
             while (true)
             {
                 var context = listener.GetContext();
                 try
                 {
-                    Answer(context);
+                    lock (data)
+                    {
+                        Answer(context);
+                    }
                 }
                 catch (Exception exception) when (exception is HttpListenerException || exception is IOException)
                 {
@@ -73,7 +77,7 @@ namespace SecretServer
             catch (CallException exception)
             {
                 status = exception.Status;
-                answer = new { message = exception.Message };
+                answer = new { message = exception.Message, code = exception.Code };
             }
             catch (Exception exception) when (exception is JsonException || exception is FormatException || exception is OverflowException)
             {
@@ -94,6 +98,10 @@ namespace SecretServer
             if (method == "POST" && path == "/signin")
             {
                 return SignIn(ReadBody<SignInData>(request));
+            }
+            if (method == "GET" && path == "/stepup")
+            {
+                return StepUp(request.QueryString);
             }
             var user = Authorize(request);
             var query = request.QueryString;
@@ -117,18 +125,22 @@ namespace SecretServer
                     .ToList();
                 var skip = int.TryParse(query["skip"], out var skipValue) ? Math.Max(0, skipValue) : 0;
                 var take = int.TryParse(query["take"], out var takeValue) && takeValue > 0 ? takeValue : 50;
-                return new { Items = found.Skip(skip).Take(take).Select(secret => Describe(secret, false)), Total = found.Count };
+                return new { Items = found.Skip(skip).Take(take).Select(secret => Describe(secret, false, user)), Total = found.Count };
             }
             if (method == "GET" && path == "/secrets/shared")
             {
                 return VisibleSecrets(user)
                     .Where(secret => !Same(secret.Owner, user.UserName))
                     .OrderBy(secret => secret.Name, StringComparer.OrdinalIgnoreCase)
-                    .Select(secret => Describe(secret, false));
+                    .Select(secret => Describe(secret, false, user));
             }
             if (method == "POST" && path == "/secrets")
             {
                 return Create(user, ReadBody<SecretData>(request));
+            }
+            if (RouteAccess(method, path, request, user) is { } accessAnswer)
+            {
+                return accessAnswer;
             }
             if (path.StartsWith("/secrets/") && int.TryParse(path.Substring("/secrets/".Length), out var secretId))
             {
@@ -136,6 +148,7 @@ namespace SecretServer
                     ?? throw new CallException(404, $"Secret {secretId} not found.");
                 if (method == "GET")
                 {
+                    CheckAccess(user, secret, request.Headers["X-Platform-Token"]);
                     secret.LastAccessed = DateTime.UtcNow;
                     return Describe(secret, true);
                 }
@@ -178,6 +191,7 @@ namespace SecretServer
                 sessions.Remove(token);
                 throw new CallException(401, "Your session has expired or is not valid: sign in again.");
             }
+            callToken = token;
             return session.User;
         }
 
@@ -244,7 +258,7 @@ namespace SecretServer
         }
 
         /// <summary>A secret as answered: its template's name and each field's kind; password values only when withPasswords.</summary>
-        private static object Describe(SecretData secret, bool withPasswords)
+        private static object Describe(SecretData secret, bool withPasswords, UserData user = null)
         {
             var template = data.Templates.FirstOrDefault(candidate => candidate.Id == secret.TemplateId);
             var fields = secret.Fields.Select(field =>
@@ -252,7 +266,7 @@ namespace SecretServer
                 var isPassword = template?.Fields.Any(templateField => templateField.IsPassword && Same(templateField.Name, field.Name)) == true;
                 return new { field.Name, Value = isPassword && !withPasswords ? null : field.Value, IsPassword = isPassword };
             });
-            return new { secret.Id, secret.Name, secret.TemplateId, TemplateName = template?.Name, secret.FolderId, secret.LastAccessed, Fields = fields };
+            return new { secret.Id, secret.Name, secret.TemplateId, TemplateName = template?.Name, secret.FolderId, secret.LastAccessed, Fields = fields, Access = user == null ? null : AccessState(user, secret) };
         }
 
         private static T ReadBody<T>(HttpListenerRequest request)
@@ -268,12 +282,16 @@ namespace SecretServer
 
         private sealed class CallException : Exception
         {
-            public CallException(int status, string message) : base(message)
+            public CallException(int status, string message, string code = null) : base(message)
             {
                 Status = status;
+                Code = code;
             }
 
             public int Status { get; }
+
+            /// <summary>Why a secret may not be read (CommentRequired, CheckOutRequired ...); see Access.cs.</summary>
+            public string Code { get; }
         }
     }
 }

@@ -14,6 +14,60 @@ namespace SecretServer
         public List<TemplateData> Templates { get; set; } = new List<TemplateData>();
 
         public List<SecretData> Secrets { get; set; } = new List<SecretData>();
+
+        public List<TicketSystemData> TicketSystems { get; set; } = new List<TicketSystemData>();
+    }
+
+    public class TicketSystemData
+    {
+        public int Id { get; set; }
+
+        public string Name { get; set; }
+
+        /// <summary>"Optional", "Required" (a ticket number is needed) or "ChangeDescription" (and the comment describes the change).</summary>
+        public string ForceRequireTicketNumber { get; set; }
+    }
+
+    /// <summary>What a user must do before reading a secret; every part is optional.</summary>
+    public class AccessRuleData
+    {
+        /// <summary>A comment is asked first (with a ticket of the ticket systems when Ticket).</summary>
+        public bool Comment { get; set; }
+
+        public bool Ticket { get; set; }
+
+        /// <summary>The secret must be checked out; one user at a time, for this many minutes.</summary>
+        public int? CheckOutMinutes { get; set; }
+
+        /// <summary>Users who approve access requests; others need an approved request.</summary>
+        public List<string> Approvers { get; set; } = new List<string>();
+
+        public string DoubleLockPassword { get; set; }
+
+        /// <summary>A platform token from the step-up page (GET /stepup) must come with each read.</summary>
+        public bool StepUpMfa { get; set; }
+    }
+
+    public class AccessRequestData
+    {
+        public int Id { get; set; }
+
+        public int SecretId { get; set; }
+
+        public string UserName { get; set; }
+
+        public string Reason { get; set; }
+
+        public string TicketNumber { get; set; }
+
+        public DateTime StartDate { get; set; }
+
+        public DateTime EndDate { get; set; }
+
+        /// <summary>"Pending", "Approved" or "Canceled".</summary>
+        public string Status { get; set; }
+
+        public string ApprovedBy { get; set; }
     }
 
     public class UserData
@@ -78,6 +132,9 @@ namespace SecretServer
         public DateTime? LastAccessed { get; set; }
 
         public List<FieldData> Fields { get; set; } = new List<FieldData>();
+
+        /// <summary>The access rule; null: the secret is read freely.</summary>
+        public AccessRuleData Access { get; set; }
     }
 
     public class FieldData

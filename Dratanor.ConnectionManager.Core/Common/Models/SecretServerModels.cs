@@ -1,10 +1,12 @@
 namespace Dratanor.ConnectionManager.Common.Models
 {
     /// <summary>
-    /// Token returned in JSON by a platform (step-up MFA) sign-in page. Its fields come with the
-    /// Secret Server job.
+    /// Token returned in JSON by a platform (step-up MFA) sign-in page; presented when reading the secret.
     /// </summary>
     public class PlatformToken
     {
+        public string AccessToken { get; set; }
+
+        public int ExpiresIn { get; set; }
     }
 }

@@ -188,7 +188,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
         {
             var manager = iocProvider.Resolve<ISecretServerManager>();
             var number = SecretServerPlace(secretId).Value.SecretId;
-            var secret = await manager.Call(serverId, (client, url, token) => client.GetSecret(url, token, number)).ConfigureAwait(true);
+            var secret = await manager.Call(serverId, (client, url, token) => client.GetSecret(url, token, number, SecretAccessWorkflow.PlatformToken(serverId, number))).ConfigureAwait(true);
             var templates = await manager.Call(serverId, (client, url, token) => client.GetTemplates(url, token)).ConfigureAwait(true);
             var type = Enum.TryParse<SecretType>(templates.FirstOrDefault(template => template.Id == secret.TemplateId)?.Type, true, out var kind) ? kind : SecretType.P;
             string Field(string name) => secret.Fields.FirstOrDefault(field => string.Equals(field.Name, name, StringComparison.OrdinalIgnoreCase))?.Value;
@@ -213,6 +213,11 @@ namespace Dratanor.ConnectionManager.Core.Managers
             }
             if (SecretServerPlace(secretId) is { } place)
             {
+                // A secret whose access rule is not met yet opens once its dialogs grant it.
+                if (!await SecretAccessWorkflow.Grant(place.ServerId, place.SecretId).ConfigureAwait(true))
+                {
+                    return null;
+                }
                 var (type, model, name) = await ReadSecretServerConnection(place.ServerId, secretId).ConfigureAwait(true);
                 if (model == null)
                 {

@@ -84,6 +84,11 @@ namespace Dratanor.ConnectionManager.SecretServer.Models
         /// Its fields; lists and searches give the fields without their password values.
         /// </summary>
         public List<SecretServerField> Fields { get; set; } = new List<SecretServerField>();
+
+        /// <summary>
+        /// In lists, its access state for the user (null: no access rule).
+        /// </summary>
+        public SecretServerAccessState Access { get; set; }
     }
 
     public class SecretServerPage<T>

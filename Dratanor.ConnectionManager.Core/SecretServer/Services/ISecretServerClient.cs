@@ -10,10 +10,16 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
     /// </summary>
     public class SecretServerException : Exception
     {
-        public SecretServerException(string message, bool isSessionExpired = false, Exception innerException = null) : base(message, innerException)
+        public SecretServerException(string message, bool isSessionExpired = false, Exception innerException = null, string code = null) : base(message, innerException)
         {
             IsSessionExpired = isSessionExpired;
+            Code = code;
         }
+
+        /// <summary>
+        /// Why the server refused to give a secret (see SecretServerAccessState.Error), null for other failures.
+        /// </summary>
+        public string Code { get; }
 
         /// <summary>
         /// The token is no longer valid, or the server could not be reached: signing in again may help.
@@ -46,9 +52,15 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
         Task<IReadOnlyList<SecretServerSecret>> GetSharedSecrets(string url, string token);
 
         /// <summary>
-        /// One secret with all its fields (password values included).
+        /// One secret with all its fields (password values included), with the step-up MFA token where its rule asks one.
         /// </summary>
-        Task<SecretServerSecret> GetSecret(string url, string token, int secretId);
+        Task<SecretServerSecret> GetSecret(string url, string token, int secretId, string platformToken = null);
+
+        /// <summary>
+        /// A call on a secret's access (null: read its state; comment, checkout, checkin, extend, doublelock,
+        /// request, cancelrequest with their body); answers the secret with its access state.
+        /// </summary>
+        Task<SecretServerSecret> SecretAccess(string url, string token, int secretId, string call, object body = null);
 
         /// <summary>
         /// Creates a secret; answers it as the server keeps it (with its id).

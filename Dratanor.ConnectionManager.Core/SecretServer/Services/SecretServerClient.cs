@@ -16,7 +16,8 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
     /// Talks to a Secret Server over HTTP in plain JSON (camel-case names): POST /signin answers a token
     /// that every other call sends as "Authorization: Bearer"; GET /templates, /folders, /secrets
     /// (folderId, search, skip, take: {items, total}), /secrets/shared, /secrets/{id}; POST /secrets,
-    /// PUT /secrets/{id}. Failures answer {message}.
+    /// PUT /secrets/{id}; GET /secrets/{id}/access and POST /secrets/{id}/{call} (access workflow). Failures
+    /// answer {message} (and a refused read its code).
     /// </summary>
     public class SecretServerClient : ISecretServerClient
     {
@@ -66,9 +67,14 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
             return SendList<SecretServerSecret>(url, "/secrets/shared", token);
         }
 
-        public Task<SecretServerSecret> GetSecret(string url, string token, int secretId)
+        public Task<SecretServerSecret> GetSecret(string url, string token, int secretId, string platformToken = null)
         {
-            return Send<SecretServerSecret>(HttpMethod.Get, url, "/secrets/" + secretId, token, null, false);
+            return Send<SecretServerSecret>(HttpMethod.Get, url, "/secrets/" + secretId, token, null, false, platformToken);
+        }
+
+        public Task<SecretServerSecret> SecretAccess(string url, string token, int secretId, string call, object body = null)
+        {
+            return Send<SecretServerSecret>(call == null ? HttpMethod.Get : HttpMethod.Post, url, $"/secrets/{secretId}/{call ?? "access"}", token, call == null ? null : body ?? new { }, false);
         }
 
         public Task<SecretServerSecret> CreateSecret(string url, string token, SecretServerSecret secret)
@@ -89,9 +95,13 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
         /// <summary>
         /// Makes one call and reads its answer; a refusal, an expired session or an unreachable server throws SecretServerException.
         /// </summary>
-        private async Task<T> Send<T>(HttpMethod method, string url, string path, string token, object body, bool isSignIn)
+        private async Task<T> Send<T>(HttpMethod method, string url, string path, string token, object body, bool isSignIn, string platformToken = null)
         {
             using var request = new HttpRequestMessage(method, (url ?? "").TrimEnd('/') + path);
+            if (platformToken != null)
+            {
+                request.Headers.Add("X-Platform-Token", platformToken);
+            }
             if (token != null)
             {
                 request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
@@ -132,16 +142,16 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
                         throw new SecretServerException("The Secret Server's answer could not be read: " + exception.Message, false, exception);
                     }
                 }
-                var message = ReadMessage(text) ?? $"The Secret Server answered {(int)response.StatusCode} {response.ReasonPhrase}.";
-                throw new SecretServerException(message, response.StatusCode == HttpStatusCode.Unauthorized && !isSignIn);
+                var message = ReadMessage(text, "message") ?? $"The Secret Server answered {(int)response.StatusCode} {response.ReasonPhrase}.";
+                throw new SecretServerException(message, response.StatusCode == HttpStatusCode.Unauthorized && !isSignIn, null, ReadMessage(text, "code"));
             }
         }
 
-        private static string ReadMessage(string text)
+        private static string ReadMessage(string text, string name)
         {
             try
             {
-                return (string)JObject.Parse(text)["message"];
+                return (string)JObject.Parse(text)[name];
             }
             catch (JsonException)
             {

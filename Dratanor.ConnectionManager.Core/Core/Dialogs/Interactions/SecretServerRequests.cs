@@ -91,4 +91,43 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.Interactions
     public class LauncherPromptFieldValueResponse
     {
     }
+
+    /// <summary>
+    /// Asks to meet a secret's access rule: the dialog of its access error.
+    /// </summary>
+    public class UnlockSecretRequest
+    {
+        public string ServerId { get; set; }
+
+        public int SecretId { get; set; }
+
+        public string SecretName { get; set; }
+
+        /// <summary>
+        /// The user signed in to the server (shown as the requester).
+        /// </summary>
+        public string Email { get; set; }
+
+        public SecretServer.Models.AccessSecretError Error { get; set; }
+
+        public SecretServer.Models.SecretServerAccessState Access { get; set; }
+    }
+
+    public class UnlockSecretResponse
+    {
+        /// <summary>
+        /// The secret may be read now.
+        /// </summary>
+        public bool Unlocked { get; set; }
+
+        /// <summary>
+        /// The access request was sent and waits for approval.
+        /// </summary>
+        public bool Pending { get; set; }
+
+        /// <summary>
+        /// The step-up MFA token to present when reading the secret.
+        /// </summary>
+        public Dratanor.ConnectionManager.Common.Models.PlatformToken Token { get; set; }
+    }
 }

@@ -19,18 +19,6 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
     // use.
 
     /// <summary>
-    /// Shows the platform's step-up MFA page and keeps the token it returns.
-    /// </summary>
-    public abstract class SecretStepUpMfaDialogViewModel : DialogViewModelBase<DummyRequest, BoolDialogResponse>
-    {
-        public abstract string StepUpMfaUrl { get; }
-
-        public abstract PlatformToken Token { get; set; }
-
-        public abstract IMvxCommand CloseDialogCommand { get; }
-    }
-
-    /// <summary>
     /// Picks a Secret Server secret (e.g. for credentials of a local connection).
     /// </summary>
     /// <summary>

@@ -176,6 +176,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
                 LastAccessed = secret.LastAccessed,
                 Secret = secret
             };
+            viewModel.SetAccess(secret.Id, secret.Access);
             secretServerNodes[viewModel.Id] = (serverId, secret.FolderId);
             var values = viewModel.ColumnValues;
             values[SecretColumns.Name] = secret.Name;

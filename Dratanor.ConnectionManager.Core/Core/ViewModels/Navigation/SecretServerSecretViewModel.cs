@@ -8,6 +8,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
     public class SecretServerSecretViewModel : SecretViewModel
     {
         private SecretData secretData;
+        private AccessSecretError? accessSecretError;
 
         public SecretServerSecretViewModel(string id) : base(id)
         {
@@ -17,6 +18,33 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
         {
             get => secretData;
             set => SetProperty(ref secretData, value);
+        }
+
+        /// <summary>
+        /// Why the secret cannot be read now (null: it can), as the server's list said.
+        /// </summary>
+        public AccessSecretError? AccessSecretError
+        {
+            get => accessSecretError;
+            set => SetProperty(ref accessSecretError, value);
+        }
+
+        /// <summary>
+        /// Takes the access state the server answered for the secret (null: no access rule).
+        /// </summary>
+        public void SetAccess(int secretId, SecretServerAccessState access)
+        {
+            AccessSecretError = SecretServerAccessState.ErrorOf(access?.Error);
+            SecretData = new SecretData
+            {
+                SecretId = secretId,
+                Name = Name,
+                CheckOutEnabled = access?.CheckOutMinutes != null,
+                CheckedOut = access?.CheckedOutBy != null,
+                CheckedOutUserDisplayName = access?.CheckedOutBy,
+                CheckOutIntervalMinutes = access?.CheckOutMinutes,
+                CheckOutMinutesRemaining = access?.CheckOutMinutesRemaining
+            };
         }
     }
 }

@@ -73,13 +73,13 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             UnlockRepositoryCommand = Add(new MvxAsyncCommand(
                 () => UnlockTarget.IsLocalRepository ? DialogNavigation.Navigate(NavigationService, UnlockDialogName) : (Task)DialogNavigation.Navigate(NavigationService, UnlockDialogName, new SecretServerDialogRequest(UnlockTarget.Id)),
                 () => UnlockTarget?.IsLocked == true && !UnlockTarget.IsUnlocking && DialogNavigation.IsAvailable(UnlockDialogName)));
-            RefreshSecretCommand = Add(DialogNavigation.Unavailable("Refreshing Secret Server secrets"));
+            RefreshSecretCommand = Add(new MvxAsyncCommand(() => SecretAccess(null), () => SelectedItem is SecretServerSecretViewModel));
             LaunchSecretCommand = Add(new MvxCommand<SecretLauncher>(launcher => Logger.LogWarning("Launching {Launcher} is not available", launcher?.Id), launcher => false));
-            UnlockSecretCommand = Add(DialogNavigation.Unavailable("Secret Server secret access"));
-            ChallengeMfaSecretCommand = Add(DialogNavigation.Command(() => "SecretStepUpMfaDialogViewModel", () => SelectedItem is SecretServerSecretViewModel));
-            CheckinCommand = Add(DialogNavigation.Unavailable("Secret Server check-in"));
-            ExtendCheckoutCommand = Add(DialogNavigation.Unavailable("Secret Server check-out"));
-            CancelSecretAccessRequestCommand = Add(DialogNavigation.Unavailable("Secret Server access requests"));
+            UnlockSecretCommand = Add(new MvxAsyncCommand(() => SecretAccess("unlock"), () => SelectedItem is SecretServerSecretViewModel { AccessSecretError: not null }));
+            ChallengeMfaSecretCommand = Add(new MvxAsyncCommand(() => SecretAccess("unlock"), () => SelectedItem is SecretServerSecretViewModel { AccessSecretError: SecretServer.Models.AccessSecretError.SecretAccessMfaRequired }));
+            CheckinCommand = Add(new MvxAsyncCommand(() => SecretAccess("checkin"), () => SelectedItem is SecretServerSecretViewModel { AccessSecretError: null, SecretData.CheckedOut: true }));
+            ExtendCheckoutCommand = Add(new MvxAsyncCommand(() => SecretAccess("extend"), () => SelectedItem is SecretServerSecretViewModel { AccessSecretError: null, SecretData.CheckedOut: true }));
+            CancelSecretAccessRequestCommand = Add(new MvxAsyncCommand(() => SecretAccess("cancelrequest"), () => SelectedItem is SecretServerSecretViewModel { AccessSecretError: SecretServer.Models.AccessSecretError.SecretAccessApprovalPending }));
 
             TreeManager.TreeChanged += TreeChanged;
         }
@@ -585,6 +585,42 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         protected virtual bool CanOpenSelectedItem()
         {
             return SelectedItem != null;
+        }
+
+        /// <summary>
+        /// An access call on the selected Secret Server secret ("unlock": the dialog of its access
+        /// error; checkin, extend, cancelrequest; null: none), then its access state read again.
+        /// </summary>
+        private async Task SecretAccess(string call)
+        {
+            if (SelectedItem is not SecretServerSecretViewModel secret || secret.Id.Split("/secret/") is not [var serverId, var number])
+            {
+                return;
+            }
+            var secretId = int.Parse(number);
+            var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
+            try
+            {
+                if (call == "unlock")
+                {
+                    await SecretAccessWorkflow.Unlock(serverId, secretId).ConfigureAwait(true);
+                }
+                else if (call != null)
+                {
+                    await manager.Call(serverId, (client, url, token) => client.SecretAccess(url, token, secretId, call)).ConfigureAwait(true);
+                }
+                var state = await manager.Call(serverId, (client, url, token) => client.SecretAccess(url, token, secretId, null)).ConfigureAwait(true);
+                secret.SetAccess(secretId, state.Access);
+            }
+            catch (SecretServerException exception)
+            {
+                Logger.LogWarning(exception, "Access to {Secret} failed", secret.Name);
+            }
+            if (ReferenceEquals(SelectedItem, secret))
+            {
+                RaisePropertyChanged(nameof(SelectedItem));
+                CommandsChanged();
+            }
         }
 
         protected void CommandsChanged()
