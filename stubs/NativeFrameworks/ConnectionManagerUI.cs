@@ -3,7 +3,6 @@
 // with its optional button, and the properties panel of the selected entry, which drives its
 // adapter through the adapter's C# interface.
 using System;
-using System.Linq;
 using System.Runtime.CompilerServices;
 using AppKit;
 using CoreGraphics;
@@ -96,13 +95,12 @@ namespace NativeFrameworks
 
 	/// <summary>
 	/// The properties panel: the selected entry's title and the Edit, Refresh, Check in and Close buttons;
-	/// for an entry that can't be opened, its messages (and who checked it out) and the action button.
+	/// for an entry that can't be opened, the button of its action (check out, request access ...).
 	/// </summary>
 	public class PropertiesPanelView : NSView
 	{
 		readonly NSTextField title;
 		readonly NSButton edit, refresh, checkIn, close, action;
-		readonly NSTextField messages;
 
 		internal PropertiesPanelView (IPropertiesPanelAdapter adapter) : base (new CGRect (0, 0, 250, 600))
 		{
@@ -114,9 +112,6 @@ namespace NativeFrameworks
 			refresh = Button ("Refresh", 70, () => Adapter.Refresh ());
 			checkIn = Button ("Check In", 130, () => Adapter.CheckIn ());
 			close = Button ("Close", 190, () => Adapter.Close ());
-			messages = NSTextField.CreateLabel (string.Empty);
-			messages.Frame = new CGRect (10, 480, 230, 24);
-			AddSubview (messages);
 			action = Button (string.Empty, 10, () => Adapter.PropertiesInaccessibleInfo?.ButtonAction?.Invoke ());
 			action.Frame = new CGRect (10, 440, 230, 24);
 			adapter.OnDataChanged = Update;
@@ -141,8 +136,6 @@ namespace NativeFrameworks
 			title.StringValue = inaccessible is not null ? inaccessible.Title ?? string.Empty : item?.Name ?? string.Empty;
 			edit.Enabled = Adapter.CanEdit;
 			checkIn.Hidden = item is null;
-			var checkedOut = inaccessible?.CheckedOutInfo;
-			messages.StringValue = string.Join (" ", (inaccessible?.Messages ?? Array.Empty<string> ()).Append (checkedOut is null ? null : $"{checkedOut.Title} {checkedOut.Name}. {checkedOut.Message}").Where (text => !string.IsNullOrEmpty (text)));
 			action.Title = inaccessible?.ButtonTitle ?? string.Empty;
 			action.Hidden = inaccessible?.ButtonAction is null;
 		}

@@ -260,9 +260,10 @@ namespace NativeFrameworks
 		}
 
 		/// <summary>
-		/// A text field. A section header ("empty") or a disabled field on a tab takes one index; any
-		/// other takes two: the text, then its marker (the error sign showError:info: puts beside it). A
-		/// clear button ("clear") takes the index right after the text.
+		/// A text field. A section header ("empty"), a disabled field on a tab or one disabled by a BOOL
+		/// (read-only, not dimmed by an alpha) takes one index; any other takes two: the text, then its
+		/// marker (the error sign showError:info: puts beside it). A clear button ("clear") takes the
+		/// index right after the text; a field whose caption changes ("mutable") has the caption's before it.
 		/// </summary>
 		[Export ("addTextFieldWithName:info:")]
 		static void AddTextField (IAlert self, NSString name, NSDictionary info)
@@ -281,6 +282,8 @@ namespace NativeFrameworks
 			var isDisabled = disabled is not null && (disabled is not NSNumber number || number.DoubleValue != 0);
 			field.Enabled = !isDisabled && field.Enabled;
 			var numbers = Flag (info, "numbers");
+			if (Flag (info, "mutable") && caption is not null)
+				Add (self, "caption", caption, () => new NSString (caption.StringValue), value => caption.StringValue = value?.ToString () ?? string.Empty);
 			var slot = Add (self, "text", field, () => new NSString (field.StringValue), value => field.StringValue = value?.ToString () ?? string.Empty);
 			field.WeakDelegate = AlertFieldDelegate.For (self, slot.Index, numbers);
 			if (Flag (info, "clear")) {
@@ -292,7 +295,7 @@ namespace NativeFrameworks
 				Host (self).AddSubview (clear);
 				Add (self, "clear", clear, () => new NSString (clear.Title), value => clear.Title = value?.ToString () ?? string.Empty);
 			}
-			if (disabled is not null && StateOf (self).TabSlot is not null)
+			if (disabled is not null && StateOf (self).TabSlot is not null || disabled is NSNumber { ObjCType: "c", BoolValue: true })
 				return;
 			var marker = Label (Text (info, "description") ?? string.Empty, new CGRect (field.Frame.X, field.Frame.Y - 14, 380, 14));
 			Host (self).AddSubview (marker);

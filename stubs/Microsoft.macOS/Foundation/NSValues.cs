@@ -40,6 +40,9 @@ namespace Foundation
 
         public NSNumber (bool value) : this ((object) value) { }
 
+        /// <summary>The Objective-C type code of the value: "c" for a BOOL, "d" double, "f" float, else "q".</summary>
+        public virtual string ObjCType => value is bool ? "c" : value is double ? "d" : value is float ? "f" : "q";
+
         public NSNumber (nint value) : this ((object) (long) value) { }
 
         public NSNumber (nuint value) : this ((object) (ulong) value) { }
