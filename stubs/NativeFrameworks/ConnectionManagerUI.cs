@@ -1,7 +1,7 @@
 // Stands in for EmptyPanel and NativeViewProvider (+createPropertiesPanelView:) of the native
 // "ConnectionManagerUI" framework: the panel a list shows while it is empty, loading or locked,
 // with its optional button, and the properties panel of the selected entry, which drives its
-// adapter through the adapter's C# interface.
+// adapter through the adapter's C# interface (and PropertiesInaccessibleInfo's button action).
 using System;
 using System.Runtime.CompilerServices;
 using AppKit;
@@ -112,7 +112,7 @@ namespace NativeFrameworks
 			refresh = Button ("Refresh", 70, () => Adapter.Refresh ());
 			checkIn = Button ("Check In", 130, () => Adapter.CheckIn ());
 			close = Button ("Close", 190, () => Adapter.Close ());
-			action = Button (string.Empty, 10, () => Adapter.PropertiesInaccessibleInfo?.ButtonAction?.Invoke ());
+			action = Button (string.Empty, 10, () => PropertiesInaccessibleInfoStandIn.ActionOf (Adapter.PropertiesInaccessibleInfo)?.Invoke ());
 			action.Frame = new CGRect (10, 440, 230, 24);
 			adapter.OnDataChanged = Update;
 			Update ();
@@ -137,8 +137,20 @@ namespace NativeFrameworks
 			edit.Enabled = Adapter.CanEdit;
 			checkIn.Hidden = item is null;
 			action.Title = inaccessible?.ButtonTitle ?? string.Empty;
-			action.Hidden = inaccessible?.ButtonAction is null;
+			action.Hidden = PropertiesInaccessibleInfoStandIn.ActionOf (inaccessible) is null;
 		}
+	}
+
+	/// <summary>The panel's card of an entry that can't be opened keeps its button's action (a block, read when set).</summary>
+	[NativeClass ("PropertiesInaccessibleInfo")]
+	public static class PropertiesInaccessibleInfoStandIn
+	{
+		static readonly ConditionalWeakTable<NSObject, Action> actions = new ConditionalWeakTable<NSObject, Action> ();
+
+		[Export ("setButtonAction:")]
+		static void SetButtonAction (PropertiesInaccessibleInfo self, Action value) => actions.AddOrUpdate (self, value);
+
+		public static Action ActionOf (NSObject info) => info is not null && actions.TryGetValue (info, out var action) ? action : null;
 	}
 
 	[NativeClass ("NativeViewProvider")]

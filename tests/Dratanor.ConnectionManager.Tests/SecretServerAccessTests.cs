@@ -55,7 +55,7 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.False(Opened("Ops DoubleLock", 1000), HeadlessConsole.Windows());
             HeadlessConsole.Type(FieldAfter("DoubleLock password"), "Lock-Pass3");
             HeadlessConsole.Click(Last("Continue"));
-            Assert.True(Opened("Ops DoubleLock"), HeadlessConsole.Windows());
+            Assert.True(Opened("Ops DoubleLock"), HeadlessConsole.Windows() + server.Output);
         }
 
         [Fact]
@@ -101,7 +101,8 @@ namespace Dratanor.ConnectionManager.Tests
             HeadlessConsole.Click(HeadlessConsole.Find("button", "Refresh"));
             HeadlessConsole.Click(ProgramRun.WaitFor("button", "Cancel Request"));
             // Canceled, the panel offers a new request.
-            HeadlessConsole.Click(ProgramRun.WaitFor("button", "Request Access"));
+            Assert.True(ProgramRun.WaitFor("button", "Request Access") >= 0, server.Output);
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Request Access"));
             Request();
             Open("Ops Approval");
             Assert.True(ProgramRun.WaitFor("label", "Access Request Pending") >= 0, HeadlessConsole.Windows());

@@ -159,10 +159,12 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         }
 
         /// <summary>
-        /// The comment, and the ticket number where the selected system requires one, are given.
+        /// The comment, and the ticket number where the selected system requires one, are given (the
+        /// server's last refusal is cleared).
         /// </summary>
         protected bool Validate()
         {
+            SetError(nameof(Request), null);
             SetError(nameof(TicketSystemField), TicketRequired && string.IsNullOrWhiteSpace(TicketSystemField) ? string.Format(GetText("Error_Required"), GetText("TextBlock_TicketNumber")) : null);
             SetError(nameof(Comment), string.IsNullOrWhiteSpace(Comment) ? string.Format(GetText("Error_Required"), ReasonFieldName) : null);
             return !HasErrors;
@@ -249,6 +251,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 
         private async Task Continue()
         {
+            SetError(nameof(Request), null);
             SetError(nameof(Password), string.IsNullOrEmpty(Password) ? string.Format(GetText("Error_Required"), GetText("TextBlock_Password")) : null);
             if (!HasErrors && await Call("doublelock", new { password = Password }).ConfigureAwait(true))
             {
@@ -328,8 +331,9 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 
         private async Task Submit()
         {
+            var valid = Validate();
             SetError(nameof(EndDateTime), endDateTime <= startDateTime ? GetText("Error_Period") : null);
-            if (!HasErrors && Validate() && await Call("request", new
+            if (valid && !HasErrors && await Call("request", new
             {
                 reason = Comment,
                 startDate = DateTime.SpecifyKind(startDateTime, DateTimeKind.Utc),
