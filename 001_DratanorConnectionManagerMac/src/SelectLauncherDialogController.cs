@@ -11,13 +11,9 @@ using MvvmCross.ViewModels;
 
 using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Common.Interfaces;
-using Dratanor.ConnectionManager.Core.Services;
-using Dratanor.ConnectionManager.Core.Configuration;
-using Dratanor.ConnectionManager.Core.Commands;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
 using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
 using Dratanor.ConnectionManager.Core;
-using Dratanor.ConnectionManager.Common.Diagnostic;
 using Dratanor.ConnectionManager.Mac.Native;
 
 namespace Dratanor.ConnectionManager.Mac

@@ -3,7 +3,7 @@
 // EnterText, CreateStorage, LauncherPromptField, SecretStepUpMfa, Connect, ConnectionDialog,
 // Reconnecting). One generic renderer, not a view per dialog: it reads the adapter's protocol (the
 // [ProtocolMember]s of the binding interfaces the adapter implements) and shows its texts as
-// labels, its URLs as links, its settable values as fields and check boxes, and its methods as
+// labels, its URLs as links, the choices it offers (arrays) as labels listing them, its settable values as fields and check boxes, and its methods as
 // buttons that send the adapter's selectors back. After each use the adapter is read again.
 using System;
 using System.Collections.Generic;
@@ -169,6 +169,9 @@ namespace NativeFrameworks
 			var toggle = element is null ? null : members.FirstOrDefault (other => !other.IsProperty && other.ParameterType?.Length == 1 && other.ParameterType [0] == element);
 			if (toggle is not null && element.GetProperty ("IsChecked") is not null)
 				return new DialogItem (adapter, member, "list", changed) { title = () => Words (member.Name), toggleSelector = toggle.Selector };
+			// Choices offered (sites, groups of computers): a label that lists them; the value chosen is typed into its field.
+			if (element is not null)
+				return new DialogItem (adapter, member, "label", changed) { title = () => Words (member.Name) + ": " + Choices (Native.Ask<object> (adapter, member.GetterSelector ?? member.Selector, null)) };
 			if (member.PropertyType != typeof (string))
 				return null;
 			if (member.SetterSelector is not null && !member.Name.EndsWith ("Message", StringComparison.Ordinal))
@@ -177,6 +180,15 @@ namespace NativeFrameworks
 			var item = new DialogItem (adapter, member, "label", changed) { visible = () => shown () && !string.IsNullOrEmpty (Native.Ask<string> (adapter, member.GetterSelector ?? member.Selector, null)) };
 			item.title = () => item.IsLink ? (linkTitle is null ? Words (member.Name) : Text (linkTitle) ?? Words (member.Name)) : item.value;
 			return item;
+		}
+
+		/// <summary>The items of an array: strings as they are, an object as its Name and its Computers ("Lab: a, b").</summary>
+		static string Choices (object items)
+		{
+			string One (object item) => item is string text ? text : string.Join (": ", new [] {
+				item?.GetType ().GetProperty ("Name")?.GetValue (item) as string,
+				string.Join (", ", item?.GetType ().GetProperty ("Computers")?.GetValue (item) as string [] ?? Array.Empty<string> ()) }.Where (part => !string.IsNullOrEmpty (part)));
+			return string.Join ("; ", (items as Array)?.Cast<object> ().Select (One) ?? Enumerable.Empty<string> ());
 		}
 
 		static string Words (string name) => Regex.Replace (name, "(?<=[a-z])(?=[A-Z])", " ");

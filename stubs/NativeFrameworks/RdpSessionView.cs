@@ -1,11 +1,12 @@
 // Stands in for the native RDP client of the "ConnectionManagerUI" framework (NativeViewProvider
 // +createRDPSessionView: and its IRDPInteractor), the web session's placeholder view
-// (+createWebSessionView), for FullscreenContainer and for the watchdog of
-// IProcessLauncher. It does not speak RDP: it reads what the adapter hands it, lets the adapter
+// (+createWebSessionView), for FullscreenContainer and for IProcessLauncher (the watchdog, and
+// external applications started as processes of this machine). It does not speak RDP: it reads what the adapter hands it, lets the adapter
 // prepare the connection, opens a TCP connection to the host and port of the adapter's RdpSecret
 // and reports connectionStarted, or connectionFailedWithError: with the socket's error; a
 // connection the server closes is reported with no error (lost). Its screenshot is blank.
 using System;
+using System.Diagnostics;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
@@ -14,6 +15,7 @@ using CoreGraphics;
 using Foundation;
 using ObjCRuntime;
 using Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding;
+using Dratanor.ConnectionManager.Mac.Native;
 
 namespace NativeFrameworks
 {
@@ -224,11 +226,70 @@ namespace NativeFrameworks
 		}
 	}
 
-	/// <summary>The watchdog process: only whether it runs.</summary>
+	/// <summary>
+	/// The watchdog process (only whether it runs) and the launcher of external applications: it
+	/// starts the process with its arguments, tells the delegate applicationStarted, and
+	/// applicationClosed: (all applications) when it exits; stop ends it. No window is recorded or
+	/// brought forward (activate prints it on standard error), the screenshot is blank.
+	/// </summary>
 	[NativeClass ("IProcessLauncher")]
 	public static class ProcessLauncherStandIn
 	{
+		sealed class State
+		{
+			public Process Process;
+		}
+
+		static readonly ConditionalWeakTable<NSObject, State> states = new ConditionalWeakTable<NSObject, State> ();
+
 		public static bool WatchDogRunning { get; private set; }
+
+		[Export ("launchTask:arguments:fileToRun:appsToTrack:stopping:recording:allWindows:delegate:")]
+		static IProcessLauncher LaunchTask (string launchPath, string arguments, string fileToRun, NSArray appsToTrack, bool stopping, bool recording, bool allWindows, NSObject @delegate)
+		{
+			var launcher = new IProcessLauncher ();
+			var state = Native.StateOf (states, launcher);
+			var start = string.IsNullOrEmpty (launchPath)
+				? new ProcessStartInfo (fileToRun) { UseShellExecute = true }
+				: new ProcessStartInfo (launchPath, arguments ?? string.Empty) { UseShellExecute = false };
+			// The start is told before the exit, however soon the process ends.
+			var told = new object ();
+			lock (told) {
+				try {
+					state.Process = new Process { StartInfo = start, EnableRaisingEvents = true };
+					state.Process.Exited += (sender, e) => {
+						lock (told)
+							launcher.BeginInvokeOnMainThread (() => Native.Send (@delegate, "applicationClosed:", true));
+					};
+					state.Process.Start ();
+				} catch (Exception exception) when (exception is System.ComponentModel.Win32Exception || exception is InvalidOperationException) {
+					Console.Error.WriteLine ("launch failed: " + exception.Message);
+					state.Process = null;
+					return launcher;
+				}
+				launcher.BeginInvokeOnMainThread (() => Native.Send (@delegate, "applicationStarted"));
+			}
+			return launcher;
+		}
+
+		/// <summary>The running process stands for the watchdog of its application (none when it did not start).</summary>
+		[Export ("watchdog")] static NSObject Watchdog (IProcessLauncher self) => Native.StateOf (states, self).Process is null ? null : self;
+
+		/// <summary>Bringing the application forward is only told on standard error.</summary>
+		[Export ("activate")] static void Activate (IProcessLauncher self) => Console.Error.WriteLine ("activate " + Native.StateOf (states, self).Process?.StartInfo.FileName);
+
+		[Export ("stop")]
+		static void Stop (IProcessLauncher self)
+		{
+			var process = Native.StateOf (states, self).Process;
+			try {
+				if (process is not null && !process.HasExited)
+					process.Kill (true);
+			} catch (InvalidOperationException) {
+			}
+		}
+
+		[Export ("screenShot")] static NSImage ScreenShot (IProcessLauncher self) => new NSImage (new CGSize (800, 600));
 
 		[Export ("startWatchDog")] static void StartWatchDog () => WatchDogRunning = true;
 

@@ -1,6 +1,6 @@
 // Stands in for a Secret Server: a small HTTP server on 127.0.0.1 that keeps users, folders, secret
 // templates and secrets in memory (loaded from a JSON data file) and answers the calls the app makes,
-// in plain JSON of its own design: sign-in with a bearer token, templates, folders, secrets (a page
+// in plain JSON of its own design: sign-in with a bearer token, templates (with their launchers), folders, secrets (a page
 // of a folder or search, shared with me, one, create, update).
 // Start: dotnet run --project stubs/SecretServer -- --data <file.json> --port <port>
 using System;
@@ -99,7 +99,11 @@ namespace SecretServer
             var query = request.QueryString;
             if (method == "GET" && path == "/templates")
             {
-                return data.Templates.Select(template => new { template.Id, template.Name, template.Type, FieldNames = template.Fields.Select(field => field.Name) });
+                return data.Templates.Select(template => new
+                {
+                    template.Id, template.Name, template.Type, FieldNames = template.Fields.Select(field => field.Name),
+                    Launchers = template.Launchers.Select(launcher => new { launcher.Id, launcher.Name, launcher.Kind, launcher.ProcessName, launcher.Arguments, launcher.UseSshProxy, launcher.Prompt, SshProxy = launcher.UseSshProxy ? data.SshProxy : null })
+                });
             }
             if (method == "GET" && path == "/folders")
             {

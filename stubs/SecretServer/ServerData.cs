@@ -14,6 +14,9 @@ namespace SecretServer
         public List<TemplateData> Templates { get; set; } = new List<TemplateData>();
 
         public List<SecretData> Secrets { get; set; } = new List<SecretData>();
+
+        /// <summary>The SSH proxy that launchers with UseSshProxy go through (null: none).</summary>
+        public SshProxyData SshProxy { get; set; }
     }
 
     public class UserData
@@ -51,6 +54,65 @@ namespace SecretServer
         public string Type { get; set; }
 
         public List<TemplateFieldData> Fields { get; set; } = new List<TemplateFieldData>();
+
+        /// <summary>The ways its secrets are launched (none: by the template's type).</summary>
+        public List<LauncherData> Launchers { get; set; } = new List<LauncherData>();
+    }
+
+    public class LauncherData
+    {
+        public string Id { get; set; }
+
+        public string Name { get; set; }
+
+        /// <summary>"RDP", "SSH", "Web" or "Process".</summary>
+        public string Kind { get; set; }
+
+        /// <summary>Process: the application (a name or a path) and its arguments, where $FIELD (a field's name in capitals) takes the secret's value.</summary>
+        public string ProcessName { get; set; }
+
+        public string Arguments { get; set; }
+
+        public bool UseSshProxy { get; set; }
+
+        /// <summary>The field asked for before the launch (null: none).</summary>
+        public PromptData Prompt { get; set; }
+    }
+
+    public class PromptData
+    {
+        /// <summary>The field the answer replaces (its label in the prompt).</summary>
+        public string Field { get; set; }
+
+        public List<string> Computers { get; set; } = new List<string>();
+
+        public List<CategoryData> Categories { get; set; } = new List<CategoryData>();
+
+        public List<string> AdSites { get; set; } = new List<string>();
+
+        /// <summary>Only the computers listed may be chosen.</summary>
+        public bool OnlyListed { get; set; }
+    }
+
+    public class CategoryData
+    {
+        public string Name { get; set; }
+
+        public List<string> Computers { get; set; } = new List<string>();
+    }
+
+    public class SshProxyData
+    {
+        public string Host { get; set; }
+
+        public int Port { get; set; } = 22;
+
+        public string UserName { get; set; }
+
+        public string Password { get; set; }
+
+        /// <summary>The MD5 fingerprint of its host key.</summary>
+        public string Fingerprint { get; set; }
     }
 
     public class TemplateFieldData

@@ -39,7 +39,7 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.Null(web.Fields.Single(field => field.IsPassword).Value);
             Assert.Equal("Web01-Pass", (await client.GetSecret(url, token, web.Id)).Fields.Single(field => field.Name == "Password").Value);
             var page = await client.GetSecrets(url, token, null, null, 1, 2);
-            Assert.Equal(4, page.Total);
+            Assert.Equal(7, page.Total);
             Assert.Equal(new[] { "Db01", "Jump" }, page.Items.Select(secret => secret.Name));
             Assert.Equal("Db01", Assert.Single(await client.GetSharedSecrets(url, token)).Name);
 

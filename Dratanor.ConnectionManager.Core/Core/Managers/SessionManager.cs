@@ -31,10 +31,15 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         /// <summary>
         /// Opens a session of a local RDP or SSH connection (a start tab in its place, the launch in the
-        /// recent history, then the session's tab), or of a Secret Server RDP or SSH secret
-        /// ("server/secret/id"); answers the session's tag (null when it cannot).
+        /// recent history, then the session's tab), or of a Secret Server secret ("server/secret/id"):
+        /// RDP, SSH, web or an application on this computer; answers the session's tag (null when it cannot).
         /// </summary>
-        Task<string> Launch(string secretId, string connectionSource);
+        /// <remarks>
+        /// A Secret Server secret whose template has launchers opens through the one given (its id),
+        /// else its only one, the one kept for the template, or the one chosen in the select dialog;
+        /// a launcher with a prompt asks for the computer first.
+        /// </remarks>
+        Task<string> Launch(string secretId, string connectionSource, string launcherId = null);
 
         /// <summary>
         /// Whether Launch can open the connection.
@@ -76,7 +81,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
                 links.LocalLaunchHandler = secret => Launch(secret.Id, secret.Name) != null;
                 links.SecretServerLaunchHandler = (url, secretId, launcherId) =>
                 {
-                    _ = LaunchLinked(url, secretId);
+                    _ = LaunchLinked(url, secretId, launcherId);
                     return true;
                 };
             }
@@ -86,7 +91,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
         /// A link to a secret of a configured server: signs in first where needed (with the stored
         /// password, else through the sign-in dialog), then launches it.
         /// </summary>
-        private async Task LaunchLinked(string url, string secretId)
+        private async Task LaunchLinked(string url, string secretId, string launcherId)
         {
             var manager = iocProvider.Resolve<ISecretServerManager>();
             var server = manager.Servers.FirstOrDefault(candidate => string.Equals(candidate.Url?.TrimEnd('/'), url.TrimEnd('/'), StringComparison.OrdinalIgnoreCase));
@@ -107,7 +112,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
             }
             if (manager.IsSignedIn(server.Id))
             {
-                await Launch($"{server.Id}/secret/{secretId}", server.Name).ConfigureAwait(true);
+                await Launch($"{server.Id}/secret/{secretId}", server.Name, string.IsNullOrEmpty(launcherId) ? null : launcherId).ConfigureAwait(true);
             }
         }
 
@@ -186,11 +191,24 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         public async Task<(SecretType Type, object Model, string Name)> ReadSecretServerConnection(string serverId, string secretId)
         {
+            var (secret, template) = await ReadSecret(serverId, SecretServerPlace(secretId).Value.SecretId).ConfigureAwait(true);
+            return Connection(secret, template?.Type);
+        }
+
+        private async Task<(SecretServer.Models.SecretServerSecret Secret, SecretServer.Models.SecretServerTemplate Template)> ReadSecret(string serverId, int number)
+        {
             var manager = iocProvider.Resolve<ISecretServerManager>();
-            var number = SecretServerPlace(secretId).Value.SecretId;
             var secret = await manager.Call(serverId, (client, url, token) => client.GetSecret(url, token, number)).ConfigureAwait(true);
             var templates = await manager.Call(serverId, (client, url, token) => client.GetTemplates(url, token)).ConfigureAwait(true);
-            var type = Enum.TryParse<SecretType>(templates.FirstOrDefault(template => template.Id == secret.TemplateId)?.Type, true, out var kind) ? kind : SecretType.P;
+            return (secret, templates.FirstOrDefault(template => template.Id == secret.TemplateId));
+        }
+
+        /// <summary>
+        /// The connection of a secret's fields as the kind (a template's type or a launcher's kind) says.
+        /// </summary>
+        private static (SecretType Type, object Model, string Name) Connection(SecretServer.Models.SecretServerSecret secret, string kindName)
+        {
+            var type = Enum.TryParse<SecretType>(kindName, true, out var kind) ? kind : SecretType.P;
             string Field(string name) => secret.Fields.FirstOrDefault(field => string.Equals(field.Name, name, StringComparison.OrdinalIgnoreCase))?.Value;
             var machine = Field("Machine") ?? string.Empty;
             var colon = machine.LastIndexOf(':');
@@ -205,7 +223,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
             return (type, model, secret.Name);
         }
 
-        public async Task<string> Launch(string secretId, string connectionSource)
+        public async Task<string> Launch(string secretId, string connectionSource, string launcherId = null)
         {
             if (!CanLaunch(secretId))
             {
@@ -213,17 +231,39 @@ namespace Dratanor.ConnectionManager.Core.Managers
             }
             if (SecretServerPlace(secretId) is { } place)
             {
-                var (type, model, name) = await ReadSecretServerConnection(place.ServerId, secretId).ConfigureAwait(true);
+                var (read, template) = await ReadSecret(place.ServerId, place.SecretId).ConfigureAwait(true);
+                var launch = await ChooseLauncher(place.ServerId, read, template, launcherId).ConfigureAwait(true);
+                if (launch.Cancelled)
+                {
+                    return null;
+                }
+                var (type, model, name) = Connection(read, launch.Launcher?.Kind ?? template?.Type);
+                if (string.Equals(launch.Launcher?.Kind, "Process", StringComparison.OrdinalIgnoreCase))
+                {
+                    model = Application(read, launch.Launcher);
+                }
                 if (model == null)
                 {
                     return null;
+                }
+                if (launch.Computer != null)
+                {
+                    UseComputer(model, launch.Computer, type);
                 }
                 var sessionTag = Guid.NewGuid().ToString();
                 // The tab names the server too, before the secret or after it as the global settings say.
                 var serverName = iocProvider.Resolve<ISecretServerManager>().Servers.FirstOrDefault(server => server.Id == place.ServerId)?.Name;
                 var tabText = iocProvider.Resolve<IConfigurationManager>().UserSettings?.TabNamingSettings?.DisplayServerNameBeforeSecretName == false ? $"{name} - {serverName}" : $"{serverName} - {name}";
                 await navigationService.Navigate<StartSessionViewModel, StartSessionRequest>(new StartSessionRequest(sessionTag, tabText)).ConfigureAwait(true);
-                var sessionRequest = new CreateSecretServerSessionRequest(place.ServerId, new SecretServerSessionSecret(secretId, name), model, sessionTag) { Text = tabText };
+                if (model is ExternalApplicationSecret application)
+                {
+                    await navigationService.Navigate<SecretServerExternalAppSessionViewModel, CreateSecretServerExternalAppSessionRequest>(new CreateSecretServerExternalAppSessionRequest(place.ServerId, new SecretServerSecret(secretId, name), application, sessionTag) { Text = tabText }).ConfigureAwait(true);
+                    return sessionTag;
+                }
+                var sessionRequest = new CreateSecretServerSessionRequest(place.ServerId, new SecretServerSecret(secretId, name), model, sessionTag)
+                {
+                    Text = tabText, Launcher = launch.Launcher == null ? null : Launcher(launch.Launcher), Computer = launch.Computer
+                };
                 await (type == SecretType.SSH ? navigationService.Navigate<SecretServerSshSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)
                     : type == SecretType.RDP ? navigationService.Navigate<SecretServerRdpSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)
                     : navigationService.Navigate<SecretServerWebSessionViewModel, CreateSecretServerSessionRequest>(sessionRequest)).ConfigureAwait(true);
@@ -238,6 +278,107 @@ namespace Dratanor.ConnectionManager.Core.Managers
                 ? navigationService.Navigate<SshSessionViewModel, CreateLocalSessionRequest>(request)
                 : navigationService.Navigate<RdpSessionViewModel, CreateLocalSessionRequest>(request)).ConfigureAwait(true);
             return tag;
+        }
+
+        /// <summary>
+        /// A template's launcher as the dialogs and the properties panel show it.
+        /// </summary>
+        internal static SecretLauncher Launcher(SecretServer.Models.SecretServerLauncher launcher)
+        {
+            return new SecretLauncher { Id = launcher.Id, Name = launcher.Name };
+        }
+
+        /// <summary>
+        /// The launcher of a secret's template to launch it with and the computer its prompt chose:
+        /// none for a template without launchers; the one asked for, the template's only one, the
+        /// one kept for the template, else the user's choice (kept when asked). Cancelled when the
+        /// user cancelled a dialog.
+        /// </summary>
+        private async Task<(SecretServer.Models.SecretServerLauncher Launcher, string Computer, bool Cancelled)> ChooseLauncher(string serverId, SecretServer.Models.SecretServerSecret secret, SecretServer.Models.SecretServerTemplate template, string launcherId)
+        {
+            var launchers = template?.Launchers ?? new List<SecretServer.Models.SecretServerLauncher>();
+            if (launchers.Count == 0)
+            {
+                return (null, null, false);
+            }
+            var server = iocProvider.Resolve<ISecretServerManager>().Servers.FirstOrDefault(candidate => candidate.Id == serverId);
+            var kept = server?.TemplateLaunchers?.GetValueOrDefault(template.Id);
+            var launcher = launchers.FirstOrDefault(candidate => candidate.Id == (launcherId ?? kept)) ?? (launchers.Count == 1 ? launchers[0] : null);
+            if (launcher == null)
+            {
+                var choice = await navigationService.Navigate<SelectSecretLauncherDialogViewModel, Dialogs.Interactions.SelectSecretLauncherRequest, Dialogs.Interactions.SelectSecretLauncherResponse>(
+                    new Dialogs.Interactions.SelectSecretLauncherRequest(secret.Name, launchers.Select(Launcher).ToList(), server != null)).ConfigureAwait(true);
+                launcher = launchers.FirstOrDefault(candidate => candidate.Id == choice?.Launcher?.Id);
+                if (launcher == null)
+                {
+                    return (null, null, true);
+                }
+                if (choice.UseLauncherForOtherSecrets)
+                {
+                    (server.TemplateLaunchers ??= new Dictionary<int, string>())[template.Id] = launcher.Id;
+                    iocProvider.Resolve<IConfigurationManager>().Save();
+                }
+            }
+            if (launcher.Prompt == null)
+            {
+                return (launcher, null, false);
+            }
+            var computers = launcher.Prompt.Computers.Select(name => new ComputerItem { Name = name })
+                .Concat(launcher.Prompt.Categories.Select(category => new ComputerItem { Name = category.Name, IsCategory = true, ChildValues = category.Computers.Select(name => new ComputerItem { Name = name }).ToList() }));
+            var prompt = await navigationService.Navigate<LauncherPromptFieldValueDialogViewModel, Dialogs.Interactions.LauncherPromptFieldValueRequest, Dialogs.Interactions.LauncherPromptFieldValueResponse>(new Dialogs.Interactions.LauncherPromptFieldValueRequest
+            {
+                FieldName = launcher.Prompt.Field, Computers = computers.ToList(), ADSiteNames = launcher.Prompt.AdSites, OnlyListed = launcher.Prompt.OnlyListed
+            }).ConfigureAwait(true);
+            return (launcher, prompt?.ComputerName, prompt == null);
+        }
+
+        /// <summary>
+        /// The computer chosen ("host" or "host:port") in place of the connection's machine.
+        /// </summary>
+        private static void UseComputer(object model, string computer, SecretType type)
+        {
+            var colon = computer.LastIndexOf(':');
+            var (host, port) = colon > 0 ? (computer[..colon], computer[(colon + 1)..]) : (computer, type == SecretType.SSH ? "22" : "3389");
+            switch (model)
+            {
+                case RdpSecret rdp:
+                    (rdp.ComputerName, rdp.Port) = (host, port);
+                    break;
+                case SshSecret ssh:
+                    (ssh.ComputerName, ssh.Port) = (host, port);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The application of a Process launcher: its arguments with $FIELD (a field's name in
+        /// capitals, without spaces) replaced by the secret's value of it, longer names first; with
+        /// the SSH proxy the server gives, the tunnel goes to the secret's machine.
+        /// </summary>
+        private static ExternalApplicationSecret Application(SecretServer.Models.SecretServerSecret secret, SecretServer.Models.SecretServerLauncher launcher)
+        {
+            var arguments = launcher.Arguments ?? string.Empty;
+            foreach (var field in secret.Fields.OrderByDescending(field => field.Name.Length))
+            {
+                arguments = arguments.Replace("$" + field.Name.Replace(" ", string.Empty).ToUpperInvariant(), field.Value ?? string.Empty);
+            }
+            var machine = secret.Fields.FirstOrDefault(field => string.Equals(field.Name, "Machine", StringComparison.OrdinalIgnoreCase))?.Value ?? string.Empty;
+            var colon = machine.LastIndexOf(':');
+            var proxy = launcher.SshProxy;
+            return new ExternalApplicationSecret
+            {
+                MacProcessName = launcher.ProcessName,
+                MacFileToRun = string.Empty,
+                MacProcessArguments = arguments,
+                UseSshProxy = launcher.UseSshProxy && proxy != null,
+                SshProxyHost = proxy?.Host,
+                SshProxyPort = proxy?.Port > 0 ? proxy.Port : 22,
+                SshProxyUserName = proxy?.UserName,
+                SshProxyPassword = string.IsNullOrEmpty(proxy?.Password) ? null : new SecureStrings.SecStr(proxy.Password),
+                SshPublicKeyFingerPrint = proxy?.Fingerprint,
+                TunnelRemoteHost = colon > 0 ? machine[..colon] : machine,
+                TunnelRemotePort = colon > 0 && int.TryParse(machine[(colon + 1)..], out var port) ? port : 22
+            };
         }
 
         public IReadOnlyList<ISessionViewModel> GetSessionsInWindow(string windowId)

@@ -32,6 +32,12 @@ namespace Dratanor.ConnectionManager.SecretServer.Models
         /// The templates whose secrets are shown and can be created (empty: all).
         /// </summary>
         public List<int> TemplateIds { get; set; } = new List<int>();
+
+        /// <summary>
+        /// The launcher used for the secrets of a template (template id, launcher id) when the user
+        /// asked to use it for other secrets; they are not asked again.
+        /// </summary>
+        public Dictionary<int, string> TemplateLaunchers { get; set; } = new Dictionary<int, string>();
     }
 
     public class SecretServerFolder
@@ -55,6 +61,82 @@ namespace Dratanor.ConnectionManager.SecretServer.Models
         public string Type { get; set; }
 
         public List<string> FieldNames { get; set; } = new List<string>();
+
+        /// <summary>
+        /// The ways its secrets are launched; none: by its type.
+        /// </summary>
+        public List<SecretServerLauncher> Launchers { get; set; } = new List<SecretServerLauncher>();
+    }
+
+    /// <summary>
+    /// A launcher of a template: an RDP or SSH session, a web page or a process on this computer.
+    /// </summary>
+    public class SecretServerLauncher
+    {
+        public string Id { get; set; }
+
+        public string Name { get; set; }
+
+        /// <summary>
+        /// "RDP", "SSH", "Web" or "Process".
+        /// </summary>
+        public string Kind { get; set; }
+
+        /// <summary>
+        /// Process: the application (a name or a path) and its arguments, where $FIELD (the name of
+        /// a field in capitals) stands for the secret's value of it.
+        /// </summary>
+        public string ProcessName { get; set; }
+
+        public string Arguments { get; set; }
+
+        public bool UseSshProxy { get; set; }
+
+        /// <summary>
+        /// The proxy the server gives a launcher that uses one.
+        /// </summary>
+        public SecretServerSshProxy SshProxy { get; set; }
+
+        /// <summary>
+        /// The field asked for before the launch; null: none.
+        /// </summary>
+        public SecretServerLauncherPrompt Prompt { get; set; }
+    }
+
+    public class SecretServerLauncherPrompt
+    {
+        public string Field { get; set; }
+
+        public List<string> Computers { get; set; } = new List<string>();
+
+        public List<SecretServerComputerCategory> Categories { get; set; } = new List<SecretServerComputerCategory>();
+
+        public List<string> AdSites { get; set; } = new List<string>();
+
+        /// <summary>
+        /// Only the computers listed may be chosen.
+        /// </summary>
+        public bool OnlyListed { get; set; }
+    }
+
+    public class SecretServerComputerCategory
+    {
+        public string Name { get; set; }
+
+        public List<string> Computers { get; set; } = new List<string>();
+    }
+
+    public class SecretServerSshProxy
+    {
+        public string Host { get; set; }
+
+        public int Port { get; set; }
+
+        public string UserName { get; set; }
+
+        public string Password { get; set; }
+
+        public string Fingerprint { get; set; }
     }
 
     public class SecretServerField

@@ -58,7 +58,8 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
                 Password = server.StoreCredentials ? server.Password?.Copy() : null,
                 StoreCredentials = server.StoreCredentials,
                 IsLaunchAutomatically = server.IsLaunchAutomatically,
-                TemplateIds = (server.TemplateIds ?? new List<int>()).ToList()
+                TemplateIds = (server.TemplateIds ?? new List<int>()).ToList(),
+                TemplateLaunchers = server.TemplateLaunchers ?? new Dictionary<int, string>()
             };
             lock (sync)
             {

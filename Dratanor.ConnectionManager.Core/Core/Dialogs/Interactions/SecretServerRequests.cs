@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using Dratanor.ConnectionManager.Common.Models;
+
 namespace Dratanor.ConnectionManager.Core.Dialogs.Interactions
 {
     // Requests and responses of the Secret Server dialogs.
@@ -84,11 +87,66 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.Interactions
         public string Name { get; }
     }
 
+    /// <summary>
+    /// Asks for the computer (and the AD site) a launcher connects to: those it offers, a name
+    /// typed in unless OnlyListed.
+    /// </summary>
     public class LauncherPromptFieldValueRequest
     {
+        public string FieldName { get; init; }
+
+        public IList<ViewModels.ComputerItem> Computers { get; init; } = new List<ViewModels.ComputerItem>();
+
+        public IList<string> ADSiteNames { get; init; } = new List<string>();
+
+        public bool OnlyListed { get; init; }
     }
 
     public class LauncherPromptFieldValueResponse
     {
+        public LauncherPromptFieldValueResponse(string computerName, string adSite)
+        {
+            ComputerName = computerName;
+            ADSite = adSite;
+        }
+
+        public string ComputerName { get; }
+
+        public string ADSite { get; }
+    }
+
+    /// <summary>
+    /// Asks which launcher of a secret's template to launch it with.
+    /// </summary>
+    public class SelectSecretLauncherRequest
+    {
+        public SelectSecretLauncherRequest(string secretName, IList<SecretLauncher> launchers, bool showCheckbox)
+        {
+            SecretName = secretName;
+            Launchers = launchers;
+            ShowCheckbox = showCheckbox;
+        }
+
+        public string SecretName { get; }
+
+        public IList<SecretLauncher> Launchers { get; }
+
+        /// <summary>
+        /// The choice may be kept for the other secrets of the template.
+        /// </summary>
+        public bool ShowCheckbox { get; }
+    }
+
+    public class SelectSecretLauncherResponse
+    {
+        public SelectSecretLauncherResponse(SecretLauncher launcher, bool useLauncherForOtherSecrets)
+        {
+            Launcher = launcher;
+            UseLauncherForOtherSecrets = useLauncherForOtherSecrets;
+        }
+
+        public SecretLauncher Launcher { get; }
+
+        public bool UseLauncherForOtherSecrets { get; }
     }
 }

@@ -14,7 +14,7 @@ using MvvmCross.ViewModels;
 
 namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 {
-    // Dialog view models of the Secret Server jobs. Those of the launch job are declared (abstract,
+    // Dialog view models of the Secret Server jobs. Those not yet built are declared (abstract,
     // so nothing registers or shows them yet) with the members the native adapters and controllers
     // use.
 
@@ -139,32 +139,109 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
     }
 
     /// <summary>
-    /// Asks for the value of a launcher's prompt field (computer, AD site) before launching.
+    /// Asks for the value of a launcher's prompt field before launching: the computer (one of
+    /// those offered, or any typed in where the list is not closed) and the AD site; Connect
+    /// refuses an empty or (on a closed list) an unlisted computer.
     /// </summary>
-    public abstract class LauncherPromptFieldValueDialogViewModel : DialogViewModelBase<LauncherPromptFieldValueRequest, LauncherPromptFieldValueResponse>
+    public class LauncherPromptFieldValueDialogViewModel : DialogViewModelBase<LauncherPromptFieldValueRequest, LauncherPromptFieldValueResponse>
     {
-        public abstract string FieldName { get; }
+        private string computerName;
 
-        public abstract bool IsReadOnly { get; }
+        public LauncherPromptFieldValueDialogViewModel()
+        {
+            ConnectCommand = new MvxCommand(Connect);
+            CancelCommand = new MvxCommand(() => CloseWithResponse(null));
+        }
 
-        public abstract bool IsMultiValueField { get; }
+        public string FieldName { get; private set; }
 
-        public abstract bool IsAdSiteSelectionAllowed { get; }
+        /// <summary>
+        /// Only the computers offered may be chosen.
+        /// </summary>
+        public bool IsReadOnly { get; private set; }
 
-        public abstract bool RememberSiteVisible { get; }
+        public bool IsMultiValueField => Computers.Count > 0;
 
-        public abstract bool RememberSiteValue { get; set; }
+        public bool IsAdSiteSelectionAllowed => ADSiteNames.Count > 0;
 
-        public abstract IList<ComputerItem> Computers { get; }
+        public bool RememberSiteVisible => false;
 
-        public abstract string ComputerName { get; set; }
+        public bool RememberSiteValue { get; set; }
 
-        public abstract IList<string> ADSiteNames { get; }
+        public IList<ComputerItem> Computers { get; private set; } = new List<ComputerItem>();
 
-        public abstract string SelectedADSite { get; set; }
+        public string ComputerName
+        {
+            get => computerName;
+            set
+            {
+                computerName = value;
+                SetError(nameof(ComputerName), null);
+            }
+        }
 
-        public abstract IMvxCommand ConnectCommand { get; }
+        public IList<string> ADSiteNames { get; private set; } = new List<string>();
 
-        public abstract IMvxCommand CancelCommand { get; }
+        public string SelectedADSite { get; set; }
+
+        public IMvxCommand ConnectCommand { get; }
+
+        public IMvxCommand CancelCommand { get; }
+
+        public override void Prepare(LauncherPromptFieldValueRequest parameter)
+        {
+            base.Prepare(parameter);
+            (FieldName, IsReadOnly, Computers, ADSiteNames) = (parameter.FieldName, parameter.OnlyListed, parameter.Computers, parameter.ADSiteNames);
+            SelectedADSite = ADSiteNames.FirstOrDefault();
+        }
+
+        private void Connect()
+        {
+            var computer = ComputerName?.Trim();
+            var offered = Computers.SelectMany(item => item.IsCategory ? item.ChildValues : new[] { item }).Select(item => item.Name);
+            var error = string.IsNullOrEmpty(computer) ? "Error_ComputerRequired"
+                : IsReadOnly && !offered.Contains(computer, System.StringComparer.OrdinalIgnoreCase) ? "Error_ComputerNotOffered" : null;
+            if (error != null)
+            {
+                SetError(nameof(ComputerName), GetText(error));
+                UpdateCommands();
+                return;
+            }
+            CloseWithResponse(new LauncherPromptFieldValueResponse(computer, string.IsNullOrEmpty(SelectedADSite) ? null : SelectedADSite));
+        }
+    }
+
+    /// <summary>
+    /// Asks which of the launchers of a secret's template to launch it with (the first one
+    /// preselected), and whether to use it for the template's other secrets.
+    /// </summary>
+    public class SelectSecretLauncherDialogViewModel : DialogViewModelBase<SelectSecretLauncherRequest, SelectSecretLauncherResponse>
+    {
+        public SelectSecretLauncherDialogViewModel()
+        {
+            LaunchCommand = new MvxCommand(() => CloseWithResponse(new SelectSecretLauncherResponse(SelectedLauncher, UseLauncherForOtherSecrets)), () => SelectedLauncher != null);
+            CancelCommand = new MvxCommand(() => CloseWithResponse(null));
+        }
+
+        public string SecretName { get; private set; }
+
+        public IList<SecretLauncher> Launchers { get; private set; } = new List<SecretLauncher>();
+
+        public SecretLauncher SelectedLauncher { get; set; }
+
+        public bool ShowCheckbox { get; private set; }
+
+        public bool UseLauncherForOtherSecrets { get; set; }
+
+        public IMvxCommand LaunchCommand { get; }
+
+        public IMvxCommand CancelCommand { get; }
+
+        public override void Prepare(SelectSecretLauncherRequest parameter)
+        {
+            base.Prepare(parameter);
+            (SecretName, Launchers, ShowCheckbox) = (parameter.SecretName, parameter.Launchers, parameter.ShowCheckbox);
+            SelectedLauncher = Launchers.FirstOrDefault();
+        }
     }
 }

@@ -174,7 +174,8 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
                 Parent = parent,
                 Type = Enum.TryParse<SecretType>(template?.Type, true, out var type) ? type : SecretType.P,
                 LastAccessed = secret.LastAccessed,
-                Secret = secret
+                Secret = secret,
+                TemplateLaunchers = (template?.Launchers ?? new List<SecretServerLauncher>()).Select(Managers.SessionManager.Launcher).ToList()
             };
             secretServerNodes[viewModel.Id] = (serverId, secret.FolderId);
             var values = viewModel.ColumnValues;

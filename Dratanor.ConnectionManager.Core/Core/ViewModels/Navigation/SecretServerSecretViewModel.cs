@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Dratanor.ConnectionManager.SecretServer.Models;
 
 namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
@@ -18,5 +19,12 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
             get => secretData;
             set => SetProperty(ref secretData, value);
         }
+
+        /// <summary>
+        /// The launchers of its template.
+        /// </summary>
+        public IList<ConnectionManager.Common.Models.SecretLauncher> TemplateLaunchers { get; set; } = new List<ConnectionManager.Common.Models.SecretLauncher>();
+
+        public override IEnumerable<ConnectionManager.Common.Models.SecretLauncher> Launchers => TemplateLaunchers;
     }
 }

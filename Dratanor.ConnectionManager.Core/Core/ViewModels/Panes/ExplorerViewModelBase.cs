@@ -74,7 +74,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
                 () => UnlockTarget.IsLocalRepository ? DialogNavigation.Navigate(NavigationService, UnlockDialogName) : (Task)DialogNavigation.Navigate(NavigationService, UnlockDialogName, new SecretServerDialogRequest(UnlockTarget.Id)),
                 () => UnlockTarget?.IsLocked == true && !UnlockTarget.IsUnlocking && DialogNavigation.IsAvailable(UnlockDialogName)));
             RefreshSecretCommand = Add(DialogNavigation.Unavailable("Refreshing Secret Server secrets"));
-            LaunchSecretCommand = Add(new MvxCommand<SecretLauncher>(launcher => Logger.LogWarning("Launching {Launcher} is not available", launcher?.Id), launcher => false));
+            LaunchSecretCommand = Add(new MvxAsyncCommand<SecretLauncher>(launcher => (Task)SessionManager.Launch(SelectedItem.Id, SelectedItem.Repository?.Name, launcher.Id), launcher => launcher != null && SelectedItem is SecretServerSecretViewModel && SessionManager.CanLaunch(SelectedItem.Id)));
             UnlockSecretCommand = Add(DialogNavigation.Unavailable("Secret Server secret access"));
             ChallengeMfaSecretCommand = Add(DialogNavigation.Command(() => "SecretStepUpMfaDialogViewModel", () => SelectedItem is SecretServerSecretViewModel));
             CheckinCommand = Add(DialogNavigation.Unavailable("Secret Server check-in"));

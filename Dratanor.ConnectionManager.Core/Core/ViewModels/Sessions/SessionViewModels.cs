@@ -388,14 +388,24 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public object Model { get; }
 
         public string Tag { get; }
+
+        /// <summary>
+        /// The launcher chosen (null: the template's type decides).
+        /// </summary>
+        public SecretLauncher Launcher { get; init; }
+
+        /// <summary>
+        /// The computer the launcher's prompt chose instead of the secret's machine (null: none asked).
+        /// </summary>
+        public string Computer { get; init; }
     }
 
     /// <summary>
     /// A Secret Server secret as a session knows it: "server/secret/id" and its name.
     /// </summary>
-    public class SecretServerSessionSecret : ISessionSecret
+    public class SecretServerSecret : ISessionSecret
     {
-        public SecretServerSessionSecret(string id, string name)
+        public SecretServerSecret(string id, string name)
         {
             Id = id;
             Name = name;
@@ -415,7 +425,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
 
         public RdpSecret RdpSecret { get; private set; }
 
-        public SecretSession SecretSession { get; } = new SecretSession(new SecretLauncher { Name = "Remote Desktop" });
+        public SecretSession SecretSession { get; private set; }
 
         public override bool IsVideoRecording => false;
 
@@ -433,13 +443,17 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
             Secret = parameter.Secret;
             Text = parameter.Text ?? parameter.Secret.Name;
             RdpSecret = (RdpSecret)parameter.Model;
+            SecretSession = new SecretSession(parameter.Launcher ?? new SecretLauncher { Name = "Remote Desktop" });
         }
 
         protected override async void Recreate()
         {
             try
             {
-                RdpSecret = (RdpSecret)(await SessionManager.ReadSecretServerConnection(Request.ServerId, Secret.Id).ConfigureAwait(true)).Model;
+                var rdp = (RdpSecret)(await SessionManager.ReadSecretServerConnection(Request.ServerId, Secret.Id).ConfigureAwait(true)).Model;
+                // The computer the prompt chose stays.
+                (rdp.ComputerName, rdp.Port) = Request.Computer == null ? (rdp.ComputerName, rdp.Port) : (RdpSecret.ComputerName, RdpSecret.Port);
+                RdpSecret = rdp;
             }
             catch (SecretServer.Services.SecretServerException exception)
             {
@@ -546,6 +560,8 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
 
         public SshSecret SshSecret { get; private set; }
 
+        public SecretSession SecretSession { get; private set; }
+
         public override bool IsVideoRecording => false;
 
         public IMvxInteraction<SshSecret> RecreateSecretSessionInteraction => recreateSecretSessionInteraction;
@@ -563,13 +579,16 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
             Secret = parameter.Secret;
             Text = parameter.Text ?? parameter.Secret.Name;
             SshSecret = SshSessionViewModel.WithDefaults((SshSecret)parameter.Model);
+            SecretSession = new SecretSession(parameter.Launcher ?? new SecretLauncher { Name = "SSH" });
         }
 
         protected override async void Recreate()
         {
             try
             {
-                SshSecret = SshSessionViewModel.WithDefaults((SshSecret)(await SessionManager.ReadSecretServerConnection(Request.ServerId, Secret.Id).ConfigureAwait(true)).Model);
+                var ssh = SshSessionViewModel.WithDefaults((SshSecret)(await SessionManager.ReadSecretServerConnection(Request.ServerId, Secret.Id).ConfigureAwait(true)).Model);
+                (ssh.ComputerName, ssh.Port) = Request.Computer == null ? (ssh.ComputerName, ssh.Port) : (SshSecret.ComputerName, SshSecret.Port);
+                SshSecret = ssh;
             }
             catch (SecretServer.Services.SecretServerException exception)
             {
@@ -627,19 +646,82 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
     }
 
     /// <summary>
-    /// An external application session of a Secret Server secret.
+    /// Opens a Secret Server secret in an application on this computer, in the tab of the given tag.
     /// </summary>
-    public abstract class SecretServerExternalAppSessionViewModel : TabViewModelBase<DummyRequest>, ISessionViewModel, ISecretSessionViewModel
+    public class CreateSecretServerExternalAppSessionRequest
     {
+        public CreateSecretServerExternalAppSessionRequest(string serverId, SecretServerSecret secret, ExternalApplicationSecret application, string tag)
+        {
+            (ServerId, Secret, ExternalApplicationSecret, Tag) = (serverId, secret, application, tag);
+        }
+
+        public string ServerId { get; }
+
+        public SecretServerSecret Secret { get; }
+
+        /// <summary>
+        /// The application, its arguments (the secret's values in place) and its SSH proxy.
+        /// </summary>
+        public ExternalApplicationSecret ExternalApplicationSecret { get; }
+
+        public string Tag { get; }
+
+        public string Text { get; init; }
+    }
+
+    /// <summary>
+    /// An external application session of a Secret Server secret: its view starts the application;
+    /// the tab closes when the application has ended. It cannot be reconnected.
+    /// </summary>
+    public class SecretServerExternalAppSessionViewModel : SessionViewModelBase<CreateSecretServerExternalAppSessionRequest, SecretServerSecret>, ISecretSessionViewModel
+    {
+        private readonly MvxInteraction toggleFullScreenInteraction = new MvxInteraction();
+
+        public SecretServerExternalAppSessionViewModel()
+        {
+            PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(State) && State == SessionState.Lost)
+                {
+                    InvokeOnMainThread(() => NavigationService.Close(this));
+                }
+            };
+        }
+
         /// <summary>
         /// Bring the external application to the front when its tab is selected
         /// </summary>
-        public abstract bool OpenInForeground { get; set; }
+        public bool OpenInForeground { get; set; } = true;
 
-        public abstract bool IsVideoRecording { get; }
-        public abstract ISessionSecret Secret { get; }
-        public abstract bool RemovedFromView { get; set; }
-        public abstract bool IsClientEnabled { get; set; }
+        public ExternalApplicationSecret ExternalApplicationSecret { get; private set; }
+
+        /// <summary>
+        /// Raised when the user asks for full screen: the application comes to the front.
+        /// </summary>
+        public IMvxInteraction ToggleFullScreenInteraction => toggleFullScreenInteraction;
+
+        public override TabColor Color => TabColor.ExternalApp;
+
+        public override void Prepare(CreateSecretServerExternalAppSessionRequest parameter)
+        {
+            base.Prepare(parameter);
+            (SessionId, Secret, ExternalApplicationSecret) = (parameter.Tag, parameter.Secret, parameter.ExternalApplicationSecret);
+            Text = parameter.Text ?? parameter.Secret.Name;
+        }
+
+        protected override bool CanReconnect => false;
+
+        protected override void ToggleFullScreen()
+        {
+            toggleFullScreenInteraction.Raise();
+        }
+
+        /// <summary>
+        /// Never asked: the application runs on its own and the session cannot reconnect it.
+        /// </summary>
+        protected override void Recreate()
+        {
+        }
     }
 
     public class SshGroupRequest
