@@ -1,7 +1,7 @@
 // Stands in for DialogProvider of the native "ConnectionManagerUI" framework: the window in which
 // the app shows its dialog adapters (About, Notify, Error, ErrorSmart, WebBrowserError, Training,
 // EnterText, CreateStorage, LauncherPromptField, SecretStepUpMfa, Connect, ConnectionDialog,
-// Reconnecting). One generic renderer, not a view per dialog: it reads the adapter's protocol (the
+// Reconnecting), and the ComputerGroup a launcher prompt offers. One generic renderer, not a view per dialog: it reads the adapter's protocol (the
 // [ProtocolMember]s of the binding interfaces the adapter implements) and shows its texts as
 // labels, its URLs as links, the choices it offers (arrays) as labels listing them, its settable values as fields and check boxes, and its methods as
 // buttons that send the adapter's selectors back. After each use the adapter is read again.
@@ -68,6 +68,20 @@ namespace NativeFrameworks
 		{
 			foreach (var item in items)
 				item.Read ();
+		}
+	}
+
+	/// <summary>A group of the computers a launcher prompt offers: it keeps its name and computers.</summary>
+	[NativeClass ("ComputerGroup")]
+	public static class ComputerGroupStandIn
+	{
+		[Export ("initWithName:computers:")]
+		static NSObject Init (ComputerGroup self, NSString name, NSArray computers)
+		{
+			// Copies: the caller releases what it passed.
+			Runtime.SendVoid (self.Handle, Selector.GetHandle ("setName:"), new NSString (name?.ToString () ?? string.Empty));
+			Runtime.SendVoid (self.Handle, Selector.GetHandle ("setComputers:"), NSArray.FromStrings (NSArray.StringArrayFromHandle (computers.GetHandle ())));
+			return self;
 		}
 	}
 
@@ -170,7 +184,7 @@ namespace NativeFrameworks
 			if (toggle is not null && element.GetProperty ("IsChecked") is not null)
 				return new DialogItem (adapter, member, "list", changed) { title = () => Words (member.Name), toggleSelector = toggle.Selector };
 			// Choices offered (sites, groups of computers): a label that lists them; the value chosen is typed into its field.
-			if (element is not null)
+			if (element == typeof (string) || element == typeof (ComputerGroup))
 				return new DialogItem (adapter, member, "label", changed) { title = () => Words (member.Name) + ": " + Choices (Native.Ask<object> (adapter, member.GetterSelector ?? member.Selector, null)) };
 			if (member.PropertyType != typeof (string))
 				return null;

@@ -249,9 +249,8 @@ namespace NativeFrameworks
 		{
 			var launcher = new IProcessLauncher ();
 			var state = Native.StateOf (states, launcher);
-			var start = string.IsNullOrEmpty (launchPath)
-				? new ProcessStartInfo (fileToRun) { UseShellExecute = true }
-				: new ProcessStartInfo (launchPath, arguments ?? string.Empty) { UseShellExecute = false };
+			// The application found, else the file to run, with the arguments.
+			var start = new ProcessStartInfo (string.IsNullOrEmpty (launchPath) ? fileToRun : launchPath, arguments ?? string.Empty) { UseShellExecute = false };
 			// The start is told before the exit, however soon the process ends.
 			var told = new object ();
 			lock (told) {

@@ -102,7 +102,7 @@ namespace SecretServer
                 return data.Templates.Select(template => new
                 {
                     template.Id, template.Name, template.Type, FieldNames = template.Fields.Select(field => field.Name),
-                    Launchers = template.Launchers.Select(launcher => new { launcher.Id, launcher.Name, launcher.Kind, launcher.ProcessName, launcher.Arguments, launcher.UseSshProxy, launcher.Prompt, SshProxy = launcher.UseSshProxy ? data.SshProxy : null })
+                    Launchers = template.Launchers.Select(launcher => new { launcher.Id, launcher.Name, launcher.Kind, launcher.ProcessName, launcher.FileToRun, launcher.Arguments, launcher.UseSshProxy, launcher.Prompt, SshProxy = launcher.UseSshProxy ? data.SshProxy : null })
                 });
             }
             if (method == "GET" && path == "/folders")

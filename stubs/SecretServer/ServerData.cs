@@ -68,8 +68,10 @@ namespace SecretServer
         /// <summary>"RDP", "SSH", "Web" or "Process".</summary>
         public string Kind { get; set; }
 
-        /// <summary>Process: the application (a name or a path) and its arguments, where $FIELD (a field's name in capitals) takes the secret's value.</summary>
+        /// <summary>Process: the application (a name or a path), the file it runs and its arguments, where $FIELD (a field's name in capitals) takes the secret's value.</summary>
         public string ProcessName { get; set; }
+
+        public string FileToRun { get; set; }
 
         public string Arguments { get; set; }
 

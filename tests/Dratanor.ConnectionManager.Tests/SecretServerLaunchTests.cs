@@ -62,7 +62,6 @@ namespace Dratanor.ConnectionManager.Tests
         public void WebSecretShowsTheTipOnceAndOpensItsAddress()
         {
             var data = Newtonsoft.Json.Linq.JObject.Parse(TestSecretServer.SampleData);
-            ((Newtonsoft.Json.Linq.JArray)data["templates"]).Add(Newtonsoft.Json.Linq.JObject.Parse("{ \"id\": 6020, \"name\": \"Web Password\", \"type\": \"Web\", \"fields\": [ { \"name\": \"URL\" } ] }"));
             ((Newtonsoft.Json.Linq.JArray)data["secrets"]).Add(Newtonsoft.Json.Linq.JObject.Parse("{ \"id\": 9, \"name\": \"Portal\", \"templateId\": 6020, \"folderId\": 1, \"owner\": \"alice\", \"fields\": [ { \"name\": \"URL\", \"value\": \"https://portal.example.test/\" } ] }"));
             using var server = TestSecretServer.Start(data.ToString());
             using var run = new ProgramRun();

@@ -368,7 +368,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
             return new ExternalApplicationSecret
             {
                 MacProcessName = launcher.ProcessName,
-                MacFileToRun = string.Empty,
+                MacFileToRun = launcher.FileToRun ?? string.Empty,
                 MacProcessArguments = arguments,
                 UseSshProxy = launcher.UseSshProxy && proxy != null,
                 SshProxyHost = proxy?.Host,

@@ -83,10 +83,13 @@ namespace Dratanor.ConnectionManager.SecretServer.Models
         public string Kind { get; set; }
 
         /// <summary>
-        /// Process: the application (a name or a path) and its arguments, where $FIELD (the name of
-        /// a field in capitals) stands for the secret's value of it.
+        /// Process: the application (a name or a path), the file it runs (used where no application
+        /// of the name is found) and its arguments, where $FIELD (the name of a field in capitals)
+        /// stands for the secret's value of it.
         /// </summary>
         public string ProcessName { get; set; }
+
+        public string FileToRun { get; set; }
 
         public string Arguments { get; set; }
 

@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using AppKit;
+using Dratanor.ConnectionManager.Core.Managers;
+using MvvmCross;
+using Xunit;
+
+namespace Dratanor.ConnectionManager.Tests
+{
+    /// <summary>
+    /// Secrets whose template has launchers: the choice of launcher (kept for the template when
+    /// asked), the prompt for the computer, and an application started on this machine.
+    /// </summary>
+    [Collection(ProgramCollection.Name)]
+    public class SecretServerLauncherTests
+    {
+        static void Open(TestSecretServer server, int secretId)
+        {
+            ProgramRun.WaitFor("row", "Vault");
+            Assert.Contains("opened link", HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid={secretId}"));
+        }
+
+        static int Last(string kind) => HeadlessConsole.Controls().Last(entry => entry.Kind == kind).Index;
+
+        static void ChooseLauncher(string name)
+        {
+            Assert.True(ProgramRun.WaitFor("label", "Select Launcher") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Type(Last("popup"), name);
+        }
+
+        static bool Shows(string text) => HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains(text));
+
+        [Fact]
+        public void ChosenLauncherOpensItsSessionAndIsKeptForTheTemplate()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            try
+            {
+                using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + port));
+                using var run = new ProgramRun();
+                server.SignIn();
+                Open(server, 5);
+                ChooseLauncher("Remote Desktop");
+                HeadlessConsole.Click(Last("checkbox"));
+                HeadlessConsole.Click(HeadlessConsole.Find("button", "Launch"));
+                Assert.True(Shows($"RDP Vault - Win02 127.0.0.1:{port}: connected"), HeadlessConsole.Windows());
+                Assert.Contains("\"6001\": \"rdp\"", File.ReadAllText(Path.Combine(run.DataFolder, "Settings.dat")));
+
+                // The template's launcher is not asked again.
+                Open(server, 5);
+                Assert.True(HeadlessConsole.WaitFor(() => Mvx.IoCProvider.Resolve<ISessionManager>().Sessions.Count == 2), HeadlessConsole.Windows());
+                Assert.True(HeadlessConsole.Find("label", "Select Launcher") < 0, HeadlessConsole.Windows());
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void PromptedComputerIsRequiredAndReplacesTheMachine()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            try
+            {
+                using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33893", "127.0.0.1:" + port));
+                using var run = new ProgramRun();
+                server.SignIn();
+                Open(server, 5);
+                ChooseLauncher("Remote Desktop (pick computer)");
+                HeadlessConsole.Click(HeadlessConsole.Find("button", "Launch"));
+                Assert.True(ProgramRun.WaitFor("label", $"Computers: Lab: 127.0.0.1:33892, 127.0.0.1:{port}") >= 0, HeadlessConsole.Windows());
+                Assert.True(HeadlessConsole.Find("label", "Ad Sites: Default-First-Site; Branch-Site") >= 0, HeadlessConsole.Windows());
+                // Without a computer, and with one the launcher does not offer, Connect is refused.
+                HeadlessConsole.Click(HeadlessConsole.Find("button", "Continue"));
+                HeadlessConsole.Type(HeadlessConsole.Find("textfield", "Computer"), "127.0.0.1:9");
+                HeadlessConsole.Click(HeadlessConsole.Find("button", "Continue"));
+                Assert.True(HeadlessConsole.Find("label", "Ad Sites: Default-First-Site; Branch-Site") >= 0, HeadlessConsole.Windows());
+                HeadlessConsole.Type(HeadlessConsole.Find("textfield", "Computer"), "127.0.0.1:" + port);
+                HeadlessConsole.Type(HeadlessConsole.Find("textfield", "Selected Site"), "Branch-Site");
+                HeadlessConsole.Click(HeadlessConsole.Find("button", "Continue"));
+                Assert.True(Shows($"RDP Vault - Win02 127.0.0.1:{port}: connected"), HeadlessConsole.Windows());
+                Assert.True(listener.AcceptTcpClientAsync().Wait(5000));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void ExternalApplicationRunsWithTheSecretsValuesAndItsTabClosesWhenItEnds()
+        {
+            var output = Path.Combine(Path.GetTempPath(), "dratanor-tool-" + Guid.NewGuid().ToString("N") + ".txt");
+            try
+            {
+                using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("/tmp/dratanor-tool.txt", output).Replace(">> $OUTPUT", ">> $OUTPUT; sleep 1"));
+                using var run = new ProgramRun();
+                server.SignIn();
+                Open(server, 7);
+                Assert.True(ProgramRun.WaitFor("tab", "Vault - Tool") >= 0, HeadlessConsole.Windows());
+                Assert.True(HeadlessConsole.WaitFor(() => File.Exists(output)), HeadlessConsole.Windows());
+                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("tab", "Vault - Tool") < 0, 10000), HeadlessConsole.Windows());
+                Assert.Equal("cmtest@127.0.0.1:2222", File.ReadAllText(output).Trim());
+                Assert.Empty(Mvx.IoCProvider.Resolve<ISessionManager>().Sessions);
+            }
+            finally
+            {
+                File.Delete(output);
+            }
+        }
+    }
+}
