@@ -170,11 +170,12 @@ namespace NativeFrameworks
 			}
 			if (member.Name == "Tag" || member.Name.EndsWith ("ButtonName", StringComparison.Ordinal) || member.Name.EndsWith ("ButtonText", StringComparison.Ordinal) || member.Name is "LinkTitle" or "LinkText")
 				return null;
-			var show = "Show" + member.Name;
+			// Shown while ShowX (or XVisible) says so, where the adapter has one.
+			var show = Has ("Show" + member.Name) ? "Show" + member.Name : member.Name + "Visible";
 			Func<bool> shown = Has (show) ? () => Native.Ask (adapter, members.First (other => other.Name == show).GetterSelector, false) : () => true;
 			// A flag the dialog keeps for itself (HasErrors, CreateButtonEnabled) is not shown.
 			if (member.PropertyType == typeof (bool))
-				return member.SetterSelector is null || member.Name.StartsWith ("Has", StringComparison.Ordinal) || member.Name.EndsWith ("Enabled", StringComparison.Ordinal) ? null : new DialogItem (adapter, member, "checkbox", changed) { title = () => Words (member.Name) };
+				return member.SetterSelector is null || member.Name.StartsWith ("Has", StringComparison.Ordinal) || member.Name.EndsWith ("Enabled", StringComparison.Ordinal) ? null : new DialogItem (adapter, member, "checkbox", changed) { title = () => Words (member.Name), visible = shown };
 			// A step or kind shows as a label with its value's name.
 			if (member.PropertyType.IsEnum)
 				return new DialogItem (adapter, member, "label", changed) { title = () => Words (member.Name) + ": " + Words (Enum.GetName (member.PropertyType, Enum.ToObject (member.PropertyType, Native.Ask<long> (adapter, member.GetterSelector, 0))) ?? string.Empty) };
