@@ -1,9 +1,9 @@
 // Stands in for DialogProvider of the native "ConnectionManagerUI" framework: the window in which
 // the app shows its dialog adapters (About, Notify, Error, ErrorSmart, WebBrowserError, Training,
 // EnterText, CreateStorage, LauncherPromptField, SecretStepUpMfa, Connect, ConnectionDialog,
-// Reconnecting). One generic renderer, not a view per dialog: it reads the adapter's protocol (the
+// Reconnecting), and the ComputerGroup a launcher prompt offers. One generic renderer, not a view per dialog: it reads the adapter's protocol (the
 // [ProtocolMember]s of the binding interfaces the adapter implements) and shows its texts as
-// labels, its URLs as links, its settable values as fields and check boxes, and its methods as
+// labels, its URLs as links, the choices it offers (arrays) as labels listing them, its settable values as fields and check boxes, and its methods as
 // buttons that send the adapter's selectors back. After each use the adapter is read again.
 // SecretStepUpMfa's web view loads its page over HTTP and hands the page's answer (the token) back.
 using System;
@@ -83,6 +83,20 @@ namespace NativeFrameworks
 		{
 			foreach (var item in items)
 				item.Read ();
+		}
+	}
+
+	/// <summary>A group of the computers a launcher prompt offers: it keeps its name and computers.</summary>
+	[NativeClass ("ComputerGroup")]
+	public static class ComputerGroupStandIn
+	{
+		[Export ("initWithName:computers:")]
+		static NSObject Init (ComputerGroup self, NSString name, NSArray computers)
+		{
+			// Copies: the caller releases what it passed.
+			Runtime.SendVoid (self.Handle, Selector.GetHandle ("setName:"), new NSString (name?.ToString () ?? string.Empty));
+			Runtime.SendVoid (self.Handle, Selector.GetHandle ("setComputers:"), NSArray.FromStrings (NSArray.StringArrayFromHandle (computers.GetHandle ())));
+			return self;
 		}
 	}
 
@@ -171,11 +185,12 @@ namespace NativeFrameworks
 			}
 			if (member.Name == "Tag" || member.Name.EndsWith ("ButtonName", StringComparison.Ordinal) || member.Name.EndsWith ("ButtonText", StringComparison.Ordinal) || member.Name is "LinkTitle" or "LinkText")
 				return null;
-			var show = "Show" + member.Name;
+			// Shown while ShowX (or XVisible) says so, where the adapter has one.
+			var show = Has ("Show" + member.Name) ? "Show" + member.Name : member.Name + "Visible";
 			Func<bool> shown = Has (show) ? () => Native.Ask (adapter, members.First (other => other.Name == show).GetterSelector, false) : () => true;
 			// A flag the dialog keeps for itself (HasErrors, CreateButtonEnabled) is not shown.
 			if (member.PropertyType == typeof (bool))
-				return member.SetterSelector is null || member.Name.StartsWith ("Has", StringComparison.Ordinal) || member.Name.EndsWith ("Enabled", StringComparison.Ordinal) ? null : new DialogItem (adapter, member, "checkbox", changed) { title = () => Words (member.Name) };
+				return member.SetterSelector is null || member.Name.StartsWith ("Has", StringComparison.Ordinal) || member.Name.EndsWith ("Enabled", StringComparison.Ordinal) ? null : new DialogItem (adapter, member, "checkbox", changed) { title = () => Words (member.Name), visible = shown };
 			// A step or kind shows as a label with its value's name.
 			if (member.PropertyType.IsEnum)
 				return new DialogItem (adapter, member, "label", changed) { title = () => Words (member.Name) + ": " + Words (Enum.GetName (member.PropertyType, Enum.ToObject (member.PropertyType, Native.Ask<long> (adapter, member.GetterSelector, 0))) ?? string.Empty) };
@@ -184,6 +199,9 @@ namespace NativeFrameworks
 			var toggle = element is null ? null : members.FirstOrDefault (other => !other.IsProperty && other.ParameterType?.Length == 1 && other.ParameterType [0] == element);
 			if (toggle is not null && element.GetProperty ("IsChecked") is not null)
 				return new DialogItem (adapter, member, "list", changed) { title = () => Words (member.Name), toggleSelector = toggle.Selector };
+			// Choices offered (sites, groups of computers): a label that lists them; the value chosen is typed into its field.
+			if (element == typeof (string) || element == typeof (ComputerGroup))
+				return new DialogItem (adapter, member, "label", changed) { title = () => Words (member.Name) + ": " + Choices (Native.Ask<object> (adapter, member.GetterSelector ?? member.Selector, null)) };
 			if (member.PropertyType != typeof (string))
 				return null;
 			if (member.SetterSelector is not null && !member.Name.EndsWith ("Message", StringComparison.Ordinal))
@@ -192,6 +210,15 @@ namespace NativeFrameworks
 			var item = new DialogItem (adapter, member, "label", changed) { visible = () => shown () && !string.IsNullOrEmpty (Native.Ask<string> (adapter, member.GetterSelector ?? member.Selector, null)) };
 			item.title = () => item.IsLink ? (linkTitle is null ? Words (member.Name) : Text (linkTitle) ?? Words (member.Name)) : item.value;
 			return item;
+		}
+
+		/// <summary>The items of an array: strings as they are, an object as its Name and its Computers ("Lab: a, b").</summary>
+		static string Choices (object items)
+		{
+			string One (object item) => item is string text ? text : string.Join (": ", new [] {
+				item?.GetType ().GetProperty ("Name")?.GetValue (item) as string,
+				string.Join (", ", item?.GetType ().GetProperty ("Computers")?.GetValue (item) as string [] ?? Array.Empty<string> ()) }.Where (part => !string.IsNullOrEmpty (part)));
+			return string.Join ("; ", (items as Array)?.Cast<object> ().Select (One) ?? Enumerable.Empty<string> ());
 		}
 
 		static string Words (string name) => Regex.Replace (name, "(?<=[a-z])(?=[A-Z])", " ");

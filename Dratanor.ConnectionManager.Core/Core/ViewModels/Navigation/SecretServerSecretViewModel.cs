@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Dratanor.ConnectionManager.SecretServer.Models;
 
 namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
@@ -46,5 +47,12 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
                 CheckOutMinutesRemaining = access?.CheckOutMinutesRemaining
             };
         }
+
+        /// <summary>
+        /// The launchers of its template.
+        /// </summary>
+        public IList<ConnectionManager.Common.Models.SecretLauncher> TemplateLaunchers { get; set; } = new List<ConnectionManager.Common.Models.SecretLauncher>();
+
+        public override IEnumerable<ConnectionManager.Common.Models.SecretLauncher> Launchers => TemplateLaunchers;
     }
 }

@@ -74,7 +74,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
                 () => UnlockTarget.IsLocalRepository ? DialogNavigation.Navigate(NavigationService, UnlockDialogName) : (Task)DialogNavigation.Navigate(NavigationService, UnlockDialogName, new SecretServerDialogRequest(UnlockTarget.Id)),
                 () => UnlockTarget?.IsLocked == true && !UnlockTarget.IsUnlocking && DialogNavigation.IsAvailable(UnlockDialogName)));
             RefreshSecretCommand = Add(new MvxAsyncCommand(() => SecretAccess(null), () => SelectedItem is SecretServerSecretViewModel));
-            LaunchSecretCommand = Add(new MvxCommand<SecretLauncher>(launcher => Logger.LogWarning("Launching {Launcher} is not available", launcher?.Id), launcher => false));
+            LaunchSecretCommand = Add(new MvxAsyncCommand<SecretLauncher>(launcher => (Task)SessionManager.Launch(SelectedItem.Id, SelectedItem.Repository?.Name, launcher.Id), launcher => launcher != null && SelectedItem is SecretServerSecretViewModel && SessionManager.CanLaunch(SelectedItem.Id)));
             UnlockSecretCommand = Add(new MvxAsyncCommand(() => SecretAccess("unlock"), () => SelectedItem is SecretServerSecretViewModel { AccessSecretError: not null }));
             ChallengeMfaSecretCommand = Add(new MvxAsyncCommand(() => SecretAccess("unlock"), () => SelectedItem is SecretServerSecretViewModel { AccessSecretError: SecretServer.Models.AccessSecretError.SecretAccessMfaRequired }));
             CheckinCommand = Add(new MvxAsyncCommand(() => SecretAccess("checkin"), () => SelectedItem is SecretServerSecretViewModel { AccessSecretError: null, SecretData.CheckedOut: true }));
