@@ -44,5 +44,8 @@ namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding {
 
 		/// <summary>Why the entity can't be opened, or null when it can; the properties panel explains it.</summary>
 		public virtual global::Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding.AccessSecretError? AccessSecretError { get; set; }
+
+		/// <summary>The ways the entity can be launched; the panel lists them and hands the one chosen to onLauncherSelected:.</summary>
+		public virtual SecretLauncher[]? Launchers { get; set; }
 	}
 }

@@ -3,6 +3,7 @@
 // with its optional button, and the properties panel of the selected entry, which drives its
 // adapter through the adapter's C# interface (and PropertiesInaccessibleInfo's button action).
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using AppKit;
 using CoreGraphics;
@@ -95,12 +96,14 @@ namespace NativeFrameworks
 
 	/// <summary>
 	/// The properties panel: the selected entry's title and the Edit, Refresh, Check in and Close buttons;
-	/// for an entry that can't be opened, the button of its action (check out, request access ...).
+	/// for an entry that can't be opened, the button of its action (check out, request access ...); a button
+	/// per launcher of the entry.
 	/// </summary>
 	public class PropertiesPanelView : NSView
 	{
 		readonly NSTextField title;
 		readonly NSButton edit, refresh, checkIn, close, action;
+		readonly List<NSButton> launchers = new List<NSButton> ();
 
 		internal PropertiesPanelView (IPropertiesPanelAdapter adapter) : base (new CGRect (0, 0, 250, 600))
 		{
@@ -138,6 +141,13 @@ namespace NativeFrameworks
 			checkIn.Hidden = item is null;
 			action.Title = inaccessible?.ButtonTitle ?? string.Empty;
 			action.Hidden = PropertiesInaccessibleInfoStandIn.ActionOf (inaccessible) is null;
+			launchers.ForEach (button => button.RemoveFromSuperview ());
+			launchers.Clear ();
+			foreach (var launcher in item?.Launchers ?? Array.Empty<SecretLauncher> ()) {
+				var button = Button (launcher.Name, 10, () => Adapter.OnLauncherSelected (launcher));
+				button.Frame = new CGRect (10, 400 - 30 * launchers.Count, 230, 24);
+				launchers.Add (button);
+			}
 		}
 	}
 

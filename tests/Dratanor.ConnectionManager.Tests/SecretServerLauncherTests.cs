@@ -73,9 +73,11 @@ namespace Dratanor.ConnectionManager.Tests
                 using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33893", "127.0.0.1:" + port));
                 using var run = new ProgramRun();
                 server.SignIn();
-                Open(server, 5);
-                ChooseLauncher("Remote Desktop (pick computer)");
-                HeadlessConsole.Click(HeadlessConsole.Find("button", "Launch"));
+                // The properties panel's launcher launches the selected secret with it, without asking which.
+                HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
+                HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
+                HeadlessConsole.Click(ProgramRun.WaitFor("row", "Win02"));
+                HeadlessConsole.Click(ProgramRun.WaitFor("button", "Remote Desktop (pick computer)"));
                 Assert.True(ProgramRun.WaitFor("label", $"Computers: Lab: 127.0.0.1:33892, 127.0.0.1:{port}") >= 0, HeadlessConsole.Windows());
                 Assert.True(HeadlessConsole.Find("label", "Ad Sites: Default-First-Site; Branch-Site") >= 0, HeadlessConsole.Windows());
                 // Without a computer, and with one the launcher does not offer, Connect is refused.

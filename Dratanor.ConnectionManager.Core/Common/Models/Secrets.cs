@@ -174,7 +174,10 @@ namespace Dratanor.ConnectionManager.Common.Models
 
         public string Name { get; set; }
 
-        public int Type { get; set; }
+        /// <summary>
+        /// The native panel's SecretType number.
+        /// </summary>
+        public long Type { get; set; }
 
         public bool ShowRecordingIndicator { get; set; }
 
