@@ -61,7 +61,7 @@ namespace SecretServer
                         Answer(context);
                     }
                 }
-                catch (Exception exception) when (exception is HttpListenerException || exception is IOException)
+                catch (Exception exception) when (exception is HttpListenerException || exception is IOException || exception is ObjectDisposedException)
                 {
                     Console.WriteLine("answer not sent: " + exception.Message);
                 }
