@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Text;
 using AppKit;
 using Dratanor.ConnectionManager.SecretServer.Services;
@@ -18,21 +16,18 @@ namespace Dratanor.ConnectionManager.Tests
     [Collection(ProgramCollection.Name)]
     public sealed class SecretServerAccessTests : IDisposable
     {
-        private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        private readonly TestHost host = new TestHost();
         private readonly TestSecretServer server;
         private readonly ProgramRun run;
 
         public SecretServerAccessTests()
         {
-            listener.Start();
-            server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + Port));
+            server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + host.Port));
             run = new ProgramRun();
             server.SignIn();
             HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
         }
-
-        private int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
 
         [Fact]
         public void CommentWithTicketAndDoubleLockPasswordOpenTheirSecrets()
@@ -132,7 +127,7 @@ namespace Dratanor.ConnectionManager.Tests
         {
             run.Dispose();
             server.Dispose();
-            listener.Stop();
+            host.Dispose();
         }
 
         private static void Open(string name)
@@ -142,7 +137,7 @@ namespace Dratanor.ConnectionManager.Tests
             HeadlessConsole.Type(ProgramRun.WaitFor("row", name), "open");
         }
 
-        private bool Opened(string name, int millisecondsTimeout = 10000) => HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Vault - {name} 127.0.0.1:{Port}: connected"), millisecondsTimeout);
+        private bool Opened(string name, int millisecondsTimeout = 10000) => HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Vault - {name} 127.0.0.1:{host.Port}: connected"), millisecondsTimeout);
 
         /// <summary>The field after the last label with that caption.</summary>
         private static int FieldAfter(string caption) => HeadlessConsole.Controls().SkipWhile(control => control.Index <= HeadlessConsole.Controls().Last(label => label.Title == caption).Index).First(control => control.Kind is "textfield" or "secure").Index;

@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using Dratanor.ConnectionManager.SecretServer.Models;
 using Dratanor.ConnectionManager.SecretServer.Services;
 using AppKit;
@@ -17,45 +15,29 @@ namespace Dratanor.ConnectionManager.Tests
         [Fact]
         public void RdpSecretConnectsToTheMachineItNames()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            try
-            {
-                using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + port));
-                using var run = new ProgramRun();
-                server.SignIn();
-                HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
-                HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
-                HeadlessConsole.Click(ProgramRun.WaitFor("row", "Web01"));
-                HeadlessConsole.Type(ProgramRun.WaitFor("row", "Web01"), "open");
-                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Vault - Web01 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
-                Assert.True(listener.AcceptTcpClientAsync().Wait(5000));
-            }
-            finally
-            {
-                listener.Stop();
-            }
+            using var host = new TestHost();
+            var (listener, port) = (host.Listener, host.Port);
+            using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + port));
+            using var run = new ProgramRun();
+            server.SignIn();
+            HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Web01"));
+            HeadlessConsole.Type(ProgramRun.WaitFor("row", "Web01"), "open");
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Vault - Web01 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
+            Assert.True(listener.AcceptTcpClientAsync().Wait(5000));
         }
 
         [Fact]
         public void ProtocolLinkSignsInWithTheStoredPasswordAndOpensTheSecret()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            try
-            {
-                using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + port));
-                using var run = new ProgramRun();
-                Mvx.IoCProvider.Resolve<ISecretServerManager>().Save(new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice", Password = new SecureStrings.SecStr("Secret-Pass1"), StoreCredentials = true });
-                Assert.Contains("opened link", HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid=1"));
-                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Vault - Web01 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
-            }
-            finally
-            {
-                listener.Stop();
-            }
+            using var host = new TestHost();
+            var port = host.Port;
+            using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + port));
+            using var run = new ProgramRun();
+            Mvx.IoCProvider.Resolve<ISecretServerManager>().Save(new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice", Password = new SecureStrings.SecStr("Secret-Pass1"), StoreCredentials = true });
+            Assert.Contains("opened link", HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid=1"));
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Vault - Web01 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
         }
 
         [Fact]

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using AppKit;
 using Dratanor.ConnectionManager.Core.Managers;
 using MvvmCross;
@@ -36,65 +34,49 @@ namespace Dratanor.ConnectionManager.Tests
         [Fact]
         public void ChosenLauncherOpensItsSessionAndIsKeptForTheTemplate()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            try
-            {
-                using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + port));
-                using var run = new ProgramRun();
-                server.SignIn();
-                Open(server, 5);
-                ChooseLauncher("Remote Desktop");
-                HeadlessConsole.Click(Last("checkbox"));
-                HeadlessConsole.Click(HeadlessConsole.Find("button", "Launch"));
-                Assert.True(Shows($"RDP Vault - Win02 127.0.0.1:{port}: connected"), HeadlessConsole.Windows());
-                Assert.Contains("\"6001\": \"rdp\"", File.ReadAllText(Path.Combine(run.DataFolder, "Settings.dat")));
+            using var host = new TestHost();
+            var port = host.Port;
+            using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33890", "127.0.0.1:" + port));
+            using var run = new ProgramRun();
+            server.SignIn();
+            Open(server, 5);
+            ChooseLauncher("Remote Desktop");
+            HeadlessConsole.Click(Last("checkbox"));
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Launch"));
+            Assert.True(Shows($"RDP Vault - Win02 127.0.0.1:{port}: connected"), HeadlessConsole.Windows());
+            Assert.Contains("\"6001\": \"rdp\"", File.ReadAllText(Path.Combine(run.DataFolder, "Settings.dat")));
 
-                // The template's launcher is not asked again.
-                Open(server, 5);
-                Assert.True(HeadlessConsole.WaitFor(() => Mvx.IoCProvider.Resolve<ISessionManager>().Sessions.Count == 2), HeadlessConsole.Windows());
-                Assert.True(HeadlessConsole.Find("label", "Select Launcher") < 0, HeadlessConsole.Windows());
-            }
-            finally
-            {
-                listener.Stop();
-            }
+            // The template's launcher is not asked again.
+            Open(server, 5);
+            Assert.True(HeadlessConsole.WaitFor(() => Mvx.IoCProvider.Resolve<ISessionManager>().Sessions.Count == 2), HeadlessConsole.Windows());
+            Assert.True(HeadlessConsole.Find("label", "Select Launcher") < 0, HeadlessConsole.Windows());
         }
 
         [Fact]
         public void PromptedComputerIsRequiredAndReplacesTheMachine()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            try
-            {
-                using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33893", "127.0.0.1:" + port));
-                using var run = new ProgramRun();
-                server.SignIn();
-                // The properties panel's launcher launches the selected secret with it, without asking which.
-                HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
-                HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
-                HeadlessConsole.Click(ProgramRun.WaitFor("row", "Win02"));
-                HeadlessConsole.Click(ProgramRun.WaitFor("button", "Remote Desktop (pick computer)"));
-                Assert.True(ProgramRun.WaitFor("label", $"Computers: Lab: 127.0.0.1:33892, 127.0.0.1:{port}") >= 0, HeadlessConsole.Windows());
-                Assert.True(HeadlessConsole.Find("label", "Ad Sites: Default-First-Site; Branch-Site") >= 0, HeadlessConsole.Windows());
-                // Without a computer, and with one the launcher does not offer, Connect is refused.
-                HeadlessConsole.Click(HeadlessConsole.Find("button", "Continue"));
-                HeadlessConsole.Type(HeadlessConsole.Find("textfield", "Computer"), "127.0.0.1:9");
-                HeadlessConsole.Click(HeadlessConsole.Find("button", "Continue"));
-                Assert.True(HeadlessConsole.Find("label", "Ad Sites: Default-First-Site; Branch-Site") >= 0, HeadlessConsole.Windows());
-                HeadlessConsole.Type(HeadlessConsole.Find("textfield", "Computer"), "127.0.0.1:" + port);
-                HeadlessConsole.Type(HeadlessConsole.Find("textfield", "Selected Site"), "Branch-Site");
-                HeadlessConsole.Click(HeadlessConsole.Find("button", "Continue"));
-                Assert.True(Shows($"RDP Vault - Win02 127.0.0.1:{port}: connected"), HeadlessConsole.Windows());
-                Assert.True(listener.AcceptTcpClientAsync().Wait(5000));
-            }
-            finally
-            {
-                listener.Stop();
-            }
+            using var host = new TestHost();
+            var (listener, port) = (host.Listener, host.Port);
+            using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("127.0.0.1:33893", "127.0.0.1:" + port));
+            using var run = new ProgramRun();
+            server.SignIn();
+            // The properties panel's launcher launches the selected secret with it, without asking which.
+            HeadlessConsole.Type(ProgramRun.WaitFor("row", "Vault"), "toggle");
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Servers"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Win02"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("button", "Remote Desktop (pick computer)"));
+            Assert.True(ProgramRun.WaitFor("label", $"Computers: Lab: 127.0.0.1:33892, 127.0.0.1:{port}") >= 0, HeadlessConsole.Windows());
+            Assert.True(HeadlessConsole.Find("label", "Ad Sites: Default-First-Site; Branch-Site") >= 0, HeadlessConsole.Windows());
+            // Without a computer, and with one the launcher does not offer, Connect is refused.
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Continue"));
+            HeadlessConsole.Type(HeadlessConsole.Find("textfield", "Computer"), "127.0.0.1:9");
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Continue"));
+            Assert.True(HeadlessConsole.Find("label", "Ad Sites: Default-First-Site; Branch-Site") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Type(HeadlessConsole.Find("textfield", "Computer"), "127.0.0.1:" + port);
+            HeadlessConsole.Type(HeadlessConsole.Find("textfield", "Selected Site"), "Branch-Site");
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Continue"));
+            Assert.True(Shows($"RDP Vault - Win02 127.0.0.1:{port}: connected"), HeadlessConsole.Windows());
+            Assert.True(listener.AcceptTcpClientAsync().Wait(5000));
         }
 
         [Fact]

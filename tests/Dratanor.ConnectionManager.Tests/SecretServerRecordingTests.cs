@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using AppKit;
@@ -49,33 +47,25 @@ namespace Dratanor.ConnectionManager.Tests
         /// <summary>Opens the secret's session against a listener, lets it run, closes it; answers what the server keeps of its recordings.</summary>
         private static JArray RunSession(int secretId, string machine, string name)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            try
+            using var host = new TestHost();
+            var port = host.Port;
+            using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace(machine, "127.0.0.1:" + port));
+            using (var run = new ProgramRun())
             {
-                using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace(machine, "127.0.0.1:" + port));
-                using (var run = new ProgramRun())
-                {
-                    Mvx.IoCProvider.Resolve<ISecretServerManager>().Save(new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice", Password = new SecureStrings.SecStr("Secret-Pass1"), StoreCredentials = true });
-                    HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid={secretId}");
-                    Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Vault - {name} 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
-                    Thread.Sleep(3500);
-                    HeadlessConsole.Type(ProgramRun.WaitFor("tab", "Vault - " + name), "close");
-                    Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("tab", "Vault - " + name) < 0), HeadlessConsole.Windows());
-                    HeadlessConsole.WaitFor(() => server.Output.Contains(", last"), 3000);
-                }
-                using var http = new HttpClient();
-                var signIn = http.PostAsync(server.Url + "/signin", new StringContent("{\"userName\":\"alice\",\"password\":\"Secret-Pass1\"}", Encoding.UTF8, "application/json")).Result;
-                var token = (string)JObject.Parse(signIn.Content.ReadAsStringAsync().Result)["token"];
-                using var request = new HttpRequestMessage(HttpMethod.Get, $"{server.Url}/secrets/{secretId}/recordings");
-                request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
-                return JArray.Parse(http.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
+                Mvx.IoCProvider.Resolve<ISecretServerManager>().Save(new SecretServerSettings { Name = "Vault", Url = server.Url, UserName = "alice", Password = new SecureStrings.SecStr("Secret-Pass1"), StoreCredentials = true });
+                HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid={secretId}");
+                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Windows().Contains($"RDP Vault - {name} 127.0.0.1:{port}: connected")), HeadlessConsole.Windows());
+                Thread.Sleep(3500);
+                HeadlessConsole.Type(ProgramRun.WaitFor("tab", "Vault - " + name), "close");
+                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("tab", "Vault - " + name) < 0), HeadlessConsole.Windows());
+                HeadlessConsole.WaitFor(() => server.Output.Contains(", last"), 3000);
             }
-            finally
-            {
-                listener.Stop();
-            }
+            using var http = new HttpClient();
+            var signIn = http.PostAsync(server.Url + "/signin", new StringContent("{\"userName\":\"alice\",\"password\":\"Secret-Pass1\"}", Encoding.UTF8, "application/json")).Result;
+            var token = (string)JObject.Parse(signIn.Content.ReadAsStringAsync().Result)["token"];
+            using var request = new HttpRequestMessage(HttpMethod.Get, $"{server.Url}/secrets/{secretId}/recordings");
+            request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
+            return JArray.Parse(http.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
         }
     }
 }

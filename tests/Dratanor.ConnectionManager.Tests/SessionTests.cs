@@ -44,37 +44,29 @@ namespace Dratanor.ConnectionManager.Tests
         [Fact]
         public void RdpSessionConnectsReconnectsGoesFullScreenShowsAmongActiveSessionsAndCloses()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            try
+            using var host = new TestHost();
+            var (listener, port) = (host.Listener, host.Port);
+            using var run = new ProgramRun(prepare: folder => ProgramRun.WriteRepository(folder, Connections(("Lab", port))));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            Connect("Lab");
+            Assert.True(Shows($"RDP Lab 127.0.0.1:{port}: connected"), HeadlessConsole.Windows());
+            using (listener.AcceptTcpClient())
             {
-                using var run = new ProgramRun(prepare: folder => ProgramRun.WriteRepository(folder, Connections(("Lab", port))));
-                HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
-                Connect("Lab");
-                Assert.True(Shows($"RDP Lab 127.0.0.1:{port}: connected"), HeadlessConsole.Windows());
-                using (listener.AcceptTcpClient())
-                {
-                }
-                Menu("View/Reconnect");
-                Assert.True(listener.AcceptTcpClientAsync().Wait(10000), "the session did not connect again");
-                Assert.True(Shows("connected"), HeadlessConsole.Windows());
-                Menu("View/Enter Full Screen");
-                Assert.True(Shows("\"Full screen\""), HeadlessConsole.Windows());
-                Menu("View/Exit Full Screen");
-                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "Full screen") < 0), HeadlessConsole.Windows());
+            }
+            Menu("View/Reconnect");
+            Assert.True(listener.AcceptTcpClientAsync().Wait(10000), "the session did not connect again");
+            Assert.True(Shows("connected"), HeadlessConsole.Windows());
+            Menu("View/Enter Full Screen");
+            Assert.True(Shows("\"Full screen\""), HeadlessConsole.Windows());
+            Menu("View/Exit Full Screen");
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "Full screen") < 0), HeadlessConsole.Windows());
 
-                HeadlessConsole.Click(HeadlessConsole.Find("item", "Active Sessions"));
-                HeadlessConsole.Click(ProgramRun.WaitFor("region", "Lab"));
-                Assert.True(Shows("connected"), HeadlessConsole.Windows());
-                Menu("View/Close");
-                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("tab", "Lab") < 0), HeadlessConsole.Windows());
-                Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("region", "Lab") < 0 && HeadlessConsole.Find("label", "No active sessions") >= 0), HeadlessConsole.Windows());
-            }
-            finally
-            {
-                listener.Stop();
-            }
+            HeadlessConsole.Click(HeadlessConsole.Find("item", "Active Sessions"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("region", "Lab"));
+            Assert.True(Shows("connected"), HeadlessConsole.Windows());
+            Menu("View/Close");
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("tab", "Lab") < 0), HeadlessConsole.Windows());
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("region", "Lab") < 0 && HeadlessConsole.Find("label", "No active sessions") >= 0), HeadlessConsole.Windows());
         }
 
         [Fact]
@@ -104,21 +96,13 @@ namespace Dratanor.ConnectionManager.Tests
         [Fact]
         public void AnIdleSessionClosesWithTheNotice()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            try
-            {
-                using var run = new ProgramRun("\"Env.SessionInactivityTimeout\": 2", folder => ProgramRun.WriteRepository(folder, Connections(("Idle", ((IPEndPoint)listener.LocalEndpoint).Port))));
-                HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
-                Connect("Idle");
-                Assert.True(ProgramRun.WaitFor("label", "The session “Idle” was closed after 2 seconds without activity.") >= 0, HeadlessConsole.Windows());
-                Assert.True(HeadlessConsole.Find("tab", "Idle") < 0, HeadlessConsole.Windows());
-                HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
-            }
-            finally
-            {
-                listener.Stop();
-            }
+            using var host = new TestHost();
+            using var run = new ProgramRun("\"Env.SessionInactivityTimeout\": 2", folder => ProgramRun.WriteRepository(folder, Connections(("Idle", host.Port))));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            Connect("Idle");
+            Assert.True(ProgramRun.WaitFor("label", "The session “Idle” was closed after 2 seconds without activity.") >= 0, HeadlessConsole.Windows());
+            Assert.True(HeadlessConsole.Find("tab", "Idle") < 0, HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
         }
     }
 }
