@@ -100,5 +100,26 @@ namespace Dratanor.ConnectionManager.Tests
                 File.Delete(output);
             }
         }
+
+        [Fact]
+        public void ExternalApplicationReachesTheSecretsMachineThroughTheSshProxy()
+        {
+            TestSshServer.EnsureRunning();
+            using var host = new TestHost();
+            var data = Newtonsoft.Json.Linq.JObject.Parse(TestSecretServer.SampleData);
+            data["secrets"].Single(secret => (int)secret["id"] == 7)["fields"][0]["value"] = $"127.0.0.1:{host.Port}";
+            var launcher = data["templates"].Single(template => (int)template["id"] == 6030)["launchers"][0];
+            (launcher["fileToRun"], launcher["useSshProxy"], launcher["arguments"]) = ("/bin/bash", true, "-c \"exec 3>/dev/tcp/[TunnelRemoteHost]/[TunnelRemotePort]; echo $USERNAME >&3; sleep 2\"");
+            data["sshProxy"] = Newtonsoft.Json.Linq.JObject.FromObject(new { host = TestSshServer.Host, port = TestSshServer.Port, userName = TestSshServer.UserName, password = TestSshServer.Password, fingerprint = TestSshServer.Md5Fingerprint });
+            using var server = TestSecretServer.Start(data.ToString());
+            using var run = new ProgramRun();
+            server.SignIn();
+            Open(server, 7);
+            // The application is given the tunnel's local end, which the proxy carries to the secret's machine.
+            var accepted = host.Listener.AcceptTcpClientAsync();
+            Assert.True(accepted.Wait(15000), HeadlessConsole.Windows());
+            using var reader = new StreamReader(accepted.Result.GetStream());
+            Assert.Equal("cmtest", reader.ReadLine());
+        }
     }
 }
