@@ -77,6 +77,9 @@ namespace Dratanor.ConnectionManager.Tests
             HeadlessConsole.Click(HeadlessConsole.Find("button", "Continue"));
             Assert.True(Shows($"RDP Vault - Win02 127.0.0.1:{port}: connected"), HeadlessConsole.Windows());
             Assert.True(listener.AcceptTcpClientAsync().Wait(5000));
+            // Reconnecting reads the secret again and keeps the computer the prompt chose.
+            Assert.DoesNotContain("is disabled", HeadlessConsole.Menu("View/Reconnect"));
+            Assert.True(listener.AcceptTcpClientAsync().Wait(10000), HeadlessConsole.Windows());
         }
 
         [Fact]

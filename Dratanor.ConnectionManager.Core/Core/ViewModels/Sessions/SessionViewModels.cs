@@ -429,13 +429,14 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
     }
 
     /// <summary>
-    /// An RDP session of a Secret Server secret; reconnecting reads the secret again.
+    /// A session of a Secret Server secret through a launcher: its connection (an RdpSecret or an
+    /// SshSecret) is made from the secret's fields at launch and read again when the session is
+    /// created anew, keeping the computer that a launcher's prompt chose.
     /// </summary>
-    public class SecretServerRdpSessionViewModel : SessionViewModelBase<CreateSecretServerSessionRequest, ISessionSecret>, IRdpSessionViewModel, ISecretSessionViewModel
+    public abstract class SecretServerSessionViewModel<TConnection> : SessionViewModelBase<CreateSecretServerSessionRequest, ISessionSecret>, ISecretSessionViewModel
+        where TConnection : class
     {
-        private readonly MvxInteraction<RdpSecret> recreateSecretSessionInteraction = new MvxInteraction<RdpSecret>();
-
-        public RdpSecret RdpSecret { get; private set; }
+        private readonly MvxInteraction<TConnection> recreateSecretSessionInteraction = new MvxInteraction<TConnection>();
 
         public SecretSession SecretSession { get; private set; }
 
@@ -444,9 +445,19 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         /// <summary>
         /// Raised with a freshly fetched secret when the session must be created again
         /// </summary>
-        public IMvxInteraction<RdpSecret> RecreateSecretSessionInteraction => recreateSecretSessionInteraction;
+        public IMvxInteraction<TConnection> RecreateSecretSessionInteraction => recreateSecretSessionInteraction;
 
-        public override TabColor Color => TabColor.RDP;
+        protected TConnection Connection { get; private set; }
+
+        /// <summary>
+        /// The launcher named when none was chosen (the secret's template has none).
+        /// </summary>
+        protected abstract string DefaultLauncherName { get; }
+
+        /// <summary>
+        /// The connection of the model read; previous is the session's connection before a reconnect (else null).
+        /// </summary>
+        protected abstract TConnection ConnectionOf(object model, TConnection previous);
 
         public override void Prepare(CreateSecretServerSessionRequest parameter)
         {
@@ -454,8 +465,8 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
             SessionId = parameter.Tag;
             Secret = parameter.Secret;
             Text = parameter.Text ?? parameter.Secret.Name;
-            RdpSecret = (RdpSecret)parameter.Model;
-            SecretSession = new SecretSession(parameter.Launcher ?? new SecretLauncher { Name = "Remote Desktop" });
+            Connection = ConnectionOf(parameter.Model, null);
+            SecretSession = new SecretSession(parameter.Launcher ?? new SecretLauncher { Name = DefaultLauncherName });
             SecretSession.Launcher.ShowRecordingIndicator = parameter.IsRecorded;
         }
 
@@ -463,17 +474,33 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         {
             try
             {
-                var rdp = (RdpSecret)(await SessionManager.ReadSecretServerConnection(Request.ServerId, Secret.Id).ConfigureAwait(true)).Model;
-                // The computer the prompt chose stays.
-                (rdp.ComputerName, rdp.Port) = Request.Computer == null ? (rdp.ComputerName, rdp.Port) : (RdpSecret.ComputerName, RdpSecret.Port);
-                RdpSecret = rdp;
+                Connection = ConnectionOf((await SessionManager.ReadSecretServerConnection(Request.ServerId, Secret.Id).ConfigureAwait(true)).Model, Connection);
             }
             catch (SecretServer.Services.SecretServerException exception)
             {
                 ConnectionErrorCommand.Execute(exception.Message);
                 return;
             }
-            recreateSecretSessionInteraction.Raise(RdpSecret);
+            recreateSecretSessionInteraction.Raise(Connection);
+        }
+    }
+
+    /// <summary>
+    /// An RDP session of a Secret Server secret; reconnecting reads the secret again.
+    /// </summary>
+    public class SecretServerRdpSessionViewModel : SecretServerSessionViewModel<RdpSecret>, IRdpSessionViewModel
+    {
+        public RdpSecret RdpSecret => Connection;
+
+        public override TabColor Color => TabColor.RDP;
+
+        protected override string DefaultLauncherName => "Remote Desktop";
+
+        protected override RdpSecret ConnectionOf(object model, RdpSecret previous)
+        {
+            var rdp = (RdpSecret)model;
+            (rdp.ComputerName, rdp.Port) = Request.Computer == null || previous == null ? (rdp.ComputerName, rdp.Port) : (previous.ComputerName, previous.Port);
+            return rdp;
         }
     }
 
@@ -565,19 +592,12 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
     /// <summary>
     /// An SSH session of a Secret Server secret; reconnecting reads the secret again.
     /// </summary>
-    public class SecretServerSshSessionViewModel : SessionViewModelBase<CreateSecretServerSessionRequest, ISessionSecret>, ISshSessionViewModel, ISecretSessionViewModel
+    public class SecretServerSshSessionViewModel : SecretServerSessionViewModel<SshSecret>, ISshSessionViewModel
     {
-        private readonly MvxInteraction<SshSecret> recreateSecretSessionInteraction = new MvxInteraction<SshSecret>();
         private readonly MvxInteraction<string[]> executeCommandInteraction = new MvxInteraction<string[]>();
         private readonly MvxInteraction<ConsoleKey> executeConsoleKeyInteraction = new MvxInteraction<ConsoleKey>();
 
-        public SshSecret SshSecret { get; private set; }
-
-        public SecretSession SecretSession { get; private set; }
-
-        public override bool IsVideoRecording => Request?.IsRecorded == true;
-
-        public IMvxInteraction<SshSecret> RecreateSecretSessionInteraction => recreateSecretSessionInteraction;
+        public SshSecret SshSecret => Connection;
 
         public IMvxInteraction<string[]> ExecuteCommandInteraction => executeCommandInteraction;
 
@@ -585,30 +605,13 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
 
         public override TabColor Color => TabColor.SSH;
 
-        public override void Prepare(CreateSecretServerSessionRequest parameter)
-        {
-            base.Prepare(parameter);
-            SessionId = parameter.Tag;
-            Secret = parameter.Secret;
-            Text = parameter.Text ?? parameter.Secret.Name;
-            SshSecret = SshSessionViewModel.WithDefaults((SshSecret)parameter.Model);
-            SecretSession = new SecretSession(parameter.Launcher ?? new SecretLauncher { Name = "SSH" });
-        }
+        protected override string DefaultLauncherName => "SSH";
 
-        protected override async void Recreate()
+        protected override SshSecret ConnectionOf(object model, SshSecret previous)
         {
-            try
-            {
-                var ssh = SshSessionViewModel.WithDefaults((SshSecret)(await SessionManager.ReadSecretServerConnection(Request.ServerId, Secret.Id).ConfigureAwait(true)).Model);
-                (ssh.ComputerName, ssh.Port) = Request.Computer == null ? (ssh.ComputerName, ssh.Port) : (SshSecret.ComputerName, SshSecret.Port);
-                SshSecret = ssh;
-            }
-            catch (SecretServer.Services.SecretServerException exception)
-            {
-                ConnectionErrorCommand.Execute(exception.Message);
-                return;
-            }
-            recreateSecretSessionInteraction.Raise(SshSecret);
+            var ssh = SshSessionViewModel.WithDefaults((SshSecret)model);
+            (ssh.ComputerName, ssh.Port) = Request.Computer == null || previous == null ? (ssh.ComputerName, ssh.Port) : (previous.ComputerName, previous.Port);
+            return ssh;
         }
     }
 
