@@ -184,7 +184,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
         /// <summary>
         /// The server and the secret's number of a Secret Server secret's id ("server/secret/id").
         /// </summary>
-        private static (string ServerId, int SecretId)? SecretServerPlace(string secretId)
+        internal static (string ServerId, int SecretId)? SecretServerPlace(string secretId)
         {
             var parts = secretId?.Split("/secret/");
             return parts?.Length == 2 && int.TryParse(parts[1], out var number) ? (parts[0], number) : null;
@@ -198,10 +198,14 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         private async Task<(SecretServer.Models.SecretServerSecret Secret, SecretServer.Models.SecretServerTemplate Template)> ReadSecret(string serverId, int number)
         {
-            var manager = iocProvider.Resolve<ISecretServerManager>();
-            var secret = await manager.Call(serverId, (client, url, token) => client.GetSecret(url, token, number, SecretAccessWorkflow.PlatformToken(serverId, number))).ConfigureAwait(true);
-            var templates = await manager.Call(serverId, (client, url, token) => client.GetTemplates(url, token)).ConfigureAwait(true);
-            return (secret, templates.FirstOrDefault(template => template.Id == secret.TemplateId));
+            var secret = await iocProvider.Resolve<ISecretServerManager>().Call(serverId, (client, url, token) => client.GetSecret(url, token, number, SecretAccessWorkflow.PlatformToken(serverId, number))).ConfigureAwait(true);
+            return (secret, await TemplateOf(serverId, secret).ConfigureAwait(true));
+        }
+
+        private async Task<SecretServer.Models.SecretServerTemplate> TemplateOf(string serverId, SecretServer.Models.SecretServerSecret secret)
+        {
+            var templates = await iocProvider.Resolve<ISecretServerManager>().Call(serverId, (client, url, token) => client.GetTemplates(url, token)).ConfigureAwait(true);
+            return templates.FirstOrDefault(template => template.Id == secret.TemplateId);
         }
 
         /// <summary>
@@ -233,11 +237,12 @@ namespace Dratanor.ConnectionManager.Core.Managers
             if (SecretServerPlace(secretId) is { } place)
             {
                 // A secret whose access rule is not met yet opens once its dialogs grant it.
-                if (!await SecretAccessWorkflow.Grant(place.ServerId, place.SecretId).ConfigureAwait(true))
+                var read = await SecretAccessWorkflow.Grant(place.ServerId, place.SecretId).ConfigureAwait(true);
+                if (read == null)
                 {
                     return null;
                 }
-                var (read, template) = await ReadSecret(place.ServerId, place.SecretId).ConfigureAwait(true);
+                var template = await TemplateOf(place.ServerId, read).ConfigureAwait(true);
                 var launch = await ChooseLauncher(place.ServerId, read, template, launcherId).ConfigureAwait(true);
                 if (launch.Cancelled)
                 {

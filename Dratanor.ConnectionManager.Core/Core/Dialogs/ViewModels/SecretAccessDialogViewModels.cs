@@ -34,27 +34,27 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         }
 
         /// <summary>
-        /// True when the secret may be read: at once, or after the dialogs of its access rule granted it.
+        /// The secret read with all its fields: at once, or after the dialogs of its access rule granted
+        /// it; null when it was not granted.
         /// </summary>
-        public static async Task<bool> Grant(string serverId, int secretId)
+        public static async Task<SecretServerSecret> Grant(string serverId, int secretId)
         {
             var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
             for (var attempt = 0; attempt < 3; attempt++)
             {
                 try
                 {
-                    await manager.Call(serverId, (client, url, token) => client.GetSecret(url, token, secretId, PlatformToken(serverId, secretId))).ConfigureAwait(true);
-                    return true;
+                    return await manager.Call(serverId, (client, url, token) => client.GetSecret(url, token, secretId, PlatformToken(serverId, secretId))).ConfigureAwait(true);
                 }
                 catch (SecretServerException exception) when (exception.Code != null)
                 {
                 }
                 if ((await Unlock(serverId, secretId).ConfigureAwait(true))?.Unlocked != true)
                 {
-                    return false;
+                    return null;
                 }
             }
-            return false;
+            return null;
         }
 
         /// <summary>

@@ -593,11 +593,10 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         /// </summary>
         private async Task SecretAccess(string call)
         {
-            if (SelectedItem is not SecretServerSecretViewModel secret || secret.Id.Split("/secret/") is not [var serverId, var number])
+            if (SelectedItem is not SecretServerSecretViewModel secret || Managers.SessionManager.SecretServerPlace(secret.Id) is not (var serverId, var secretId))
             {
                 return;
             }
-            var secretId = int.Parse(number);
             var manager = Mvx.IoCProvider.Resolve<ISecretServerManager>();
             try
             {
