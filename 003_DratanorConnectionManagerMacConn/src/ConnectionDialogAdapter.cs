@@ -9,7 +9,7 @@ namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding {
   /// implement all of them or the selector is missing at runtime.
   /// </summary>
   [Protocol]
-  public interface ConnectionDialogAdapter {
+  interface ConnectionDialogAdapter {
     /// <summary>
     /// Retain semantics: the adapter keeps the interactor alive, so the interactor holding the
     /// adapter strongly would form a cycle.

@@ -12,7 +12,6 @@ using CoreMedia;
 using CoreText;
 using CoreVideo;
 using Metal;
-using Symbols;
 using UniformTypeIdentifiers;
 
 namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding {

@@ -12,7 +12,7 @@ namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding
     /// Export attribute, so a misspelled selector fails only at runtime.
     /// </summary>
     [BaseType(typeof(NSView))]
-    public interface SSHTerminalNSView
+    interface SSHTerminalNSView
     {
         /// <summary>
         /// Designated initializer; other init paths must route through this selector.
