@@ -7,8 +7,6 @@ using Foundation;
 
 namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding
 {
-    interface IConnectionDialogInteractor {}
-
     /// <summary>
     /// The Objective-C side must declare a protocol named c_ConnectionDialogInteractor; renaming
     /// the Name breaks the lookup at runtime.

@@ -8,10 +8,6 @@ using CoreGraphics;
 
 namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding
 {
-	// The classes the protocol names (bound in RepositoryEntityModel.g.cs and SecretLauncher.cs).
-	[BaseType (typeof(NSObject))] interface RepositoryEntityModel {}
-	[BaseType (typeof(NSObject))] interface SecretLauncher {}
-
 	// @protocol IPropertiesPanelAdapter
 	[Protocol (Name = "IPropertiesPanelAdapter"),
 	 Model]

@@ -6,6 +6,7 @@ using CoreFoundation;
 using ObjCRuntime;
 using CoreGraphics;
 using Metal;
+using PreserveAttribute = Foundation.PreserveAttribute;
 
 
 namespace Dratanor.ConnectionManager.Mac.ConnectionManagerUIBinding
