@@ -149,10 +149,12 @@ namespace NativeFrameworks
 			_ => null,
 		};
 
-		/// <summary>Moves the tabs to the windows of the mode (making and closing windows) and tells the delegate where each went.</summary>
+		/// <summary>Moves the tabs to the windows of the mode (making and closing windows) and tells the delegate where each went; the window holding the control, and each window made, has the control's delegate as its own.</summary>
 		static void Arrange (ITabControl self)
 		{
 			var state = StateOf (self);
+			if (self.Window is IWindow holder)
+				holder.WeakDelegate = state.Delegate;
 			var moved = new List<TabItemView> ();
 			foreach (var tab in state.Tabs) {
 				var key = KeyFor (state, tab);
