@@ -149,7 +149,7 @@ namespace NativeFrameworks
 			_ => null,
 		};
 
-		/// <summary>Moves the tabs to the windows of the mode (making and closing windows) and tells the delegate where each went; the window holding the control, and each window made, has the control's delegate as its own.</summary>
+		/// <summary>Moves the tabs to the windows of the mode (making and closing windows) and tells the delegate where each went; the window holding the control has the control's delegate as its own.</summary>
 		static void Arrange (ITabControl self)
 		{
 			var state = StateOf (self);
@@ -165,7 +165,7 @@ namespace NativeFrameworks
 					var window = new IWindow ();
 					window.SetFrame (new CGRect (80, 80, 960, 700), false);
 					window.Title = tab.Title;
-					window.WeakDelegate = state.Delegate;
+					window.WeakDelegate = new TabWindowDelegate { Control = self };
 					state.Windows [key] = window;
 					state.Bars [key] = new NSView ();
 					window.ContentView.AddSubview (state.Bars [key]);
@@ -212,7 +212,7 @@ namespace NativeFrameworks
 			return state.Bar;
 		}
 
-		/// <summary>Adds a tab, or renames an existing one (and gives it a new view when one is passed).</summary>
+		/// <summary>Adds a tab, or renames an existing one (and gives it a new view, type and window when a view is passed).</summary>
 		[Export ("insertItemWithTitle:identifier:maxTitle:image:color:view:draggingType:windowID:")]
 		static void InsertItem (ITabControl self, string title, string identifier, string maxTitle, string image, string colorName, NSView view, int draggingType, string windowID)
 		{
@@ -231,6 +231,10 @@ namespace NativeFrameworks
 			if (view is not null) {
 				tab.Content?.RemoveFromSuperview ();
 				tab.Content = view;
+				// With a new view the item takes its new type and window; one in a window of the mode is placed anew, which the delegate hears.
+				(tab.DraggingType, tab.GroupWindow) = (draggingType, windowID);
+				if (tab.WindowKey is not null)
+					tab.WindowKey = string.Empty;
 			}
 			Arrange (self);
 		}
@@ -327,6 +331,21 @@ namespace NativeFrameworks
 					tab.Content.RemoveFromSuperview ();
 				}
 			}
+		}
+	}
+
+	/// <summary>The delegate of a window the control made: asked to close, the control first tells its delegate the tab shown there (the window the user acts in), then asks it.</summary>
+	sealed class TabWindowDelegate : NSObject
+	{
+		public ITabControl Control;
+
+		[Export ("windowShouldClose:")]
+		public bool WindowShouldClose (NSWindow window)
+		{
+			var shown = ITabControlStandIn.Tabs (Control).FirstOrDefault (tab => tab.Window == window && tab.State == NSCellStateValue.On);
+			if (shown is not null)
+				ITabControlStandIn.Report (Control, shown, 0, null);
+			return Native.Ask (ITabControlStandIn.StateOf (Control).Delegate, "windowShouldClose:", true, window);
 		}
 	}
 }

@@ -94,6 +94,31 @@ namespace Dratanor.ConnectionManager.Tests
         }
 
         [Fact]
+        public void ClosingOneOfTwoSessionWindowsLeavesTheOthersSessionOpen()
+        {
+            using var first = new TestHost();
+            using var second = new TestHost();
+            using var run = new ProgramRun(prepare: folder => ProgramRun.WriteRepository(folder, Connections(("Lab One", first.Port), ("Lab Two", second.Port))));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            Connect("Lab One");
+            Assert.True(Shows($"RDP Lab One 127.0.0.1:{first.Port}: connected"), HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("tab", "Connections"));
+            Connect("Lab Two");
+            Assert.True(Shows($"RDP Lab Two 127.0.0.1:{second.Port}: connected"), HeadlessConsole.Windows());
+            Menu("Window/Tabs in Separate Windows");
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Where(entry => entry.Kind == "tab" && entry.Title.StartsWith("Lab")).Select(entry => entry.Window).Distinct().Count() == 2), HeadlessConsole.Windows());
+
+            // The window of the first session is closed, the second's was the last to be shown.
+            HeadlessConsole.Close(HeadlessConsole.Controls().First(entry => entry.Kind == "tab" && entry.Title == "Lab One").Window);
+            Assert.True(ProgramRun.WaitFor("label", "Close Sessions?") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Controls().Last(entry => entry.Kind == "button" && entry.Title == "Close").Index);
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("tab", "Lab One") < 0), HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("item", "Active Sessions"));
+            Assert.True(ProgramRun.WaitFor("region", "Lab Two") >= 0 && HeadlessConsole.Find("region", "Lab One") < 0, HeadlessConsole.Windows());
+            Assert.True(Shows($"RDP Lab Two 127.0.0.1:{second.Port}: connected"), HeadlessConsole.Windows());
+        }
+
+        [Fact]
         public void AnIdleSessionClosesWithTheNotice()
         {
             using var host = new TestHost();

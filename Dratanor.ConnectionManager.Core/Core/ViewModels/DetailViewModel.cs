@@ -24,6 +24,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         }
 
         /// <summary>
+        /// The window the user acts in: the one of the tab last selected or moved.
+        /// </summary>
+        public static string ActiveWindowId { get; private set; } = MainWindowId;
+
+        /// <summary>
         /// The tab selected in the window.
         /// </summary>
         public ITabViewModel GetSelectedTab(string windowId)
@@ -49,7 +54,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             {
                 return;
             }
-            var windowId = tab.WindowId ?? MainWindowId;
+            var windowId = ActiveWindowId = tab.WindowId ?? MainWindowId;
             selectedTabs[windowId] = tab;
             if (tab is ISessionViewModel session)
             {

@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Common.Constants;
 using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
@@ -48,14 +47,15 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 
         /// <summary>
         /// Closing a window with open sessions asks first; then its sessions (all of them for the
-        /// main window) are closed and the view closes the window.
+        /// main window; for another, those of the window the user acts in) are closed and the view
+        /// closes the window.
         /// </summary>
         private async Task CloseWindow(bool isMainWindow)
         {
             var request = new CloseWindowRequest(isMainWindow);
             var sessions = isMainWindow
                 ? sessionManager.Sessions
-                : sessionManager.Sessions.Where(session => session.WindowId != DetailViewModel.MainWindowId).ToList();
+                : sessionManager.GetSessionsInWindow(DetailViewModel.ActiveWindowId);
             if (sessions.Count > 0)
             {
                 var response = await navigationService.Navigate<NotifyDialogViewModel, NotificationRequest, NotificationResponse>(
