@@ -142,7 +142,7 @@ namespace NativeFrameworks
 		}
 
 		/// <summary>The window key of a tab in a mode (null: the main window); the explorer tab stays in the main window.</summary>
-		static string KeyFor (State state, TabItemView tab) => tab.DraggingType == 0 && tab.GroupWindow is null ? null : state.Mode switch {
+		static string KeyFor (State state, TabItemView tab, int mode) => tab.DraggingType == 0 && tab.GroupWindow is null ? null : mode switch {
 			1 => tab.Identifier,
 			2 => "kind" + tab.DraggingType,
 			3 => tab.GroupWindow is null ? null : tab.GroupWindow == string.Empty ? tab.Identifier : state.Windows.FirstOrDefault (entry => entry.Value.WindowID == tab.GroupWindow).Key ?? tab.GroupWindow,
@@ -150,14 +150,15 @@ namespace NativeFrameworks
 		};
 
 		/// <summary>Moves the tabs to the windows of the mode (making and closing windows) and tells the delegate where each went; the window holding the control has the control's delegate as its own.</summary>
-		static void Arrange (ITabControl self)
+		static void Arrange (ITabControl self, TabItemView inserted = null)
 		{
 			var state = StateOf (self);
 			if (self.Window is IWindow holder)
 				holder.WeakDelegate = state.Delegate;
 			var moved = new List<TabItemView> ();
 			foreach (var tab in state.Tabs) {
-				var key = KeyFor (state, tab);
+				// A new mode places every tab; an inserted item is placed alone, an item of a group in the group's window whatever the mode.
+				var key = inserted is null ? KeyFor (state, tab, state.Mode) : tab != inserted ? tab.WindowKey : KeyFor (state, tab, tab.GroupWindow is null ? state.Mode : 3);
 				if (key == tab.WindowKey)
 					continue;
 				tab.WindowKey = key;
@@ -236,7 +237,7 @@ namespace NativeFrameworks
 				if (tab.WindowKey is not null)
 					tab.WindowKey = string.Empty;
 			}
-			Arrange (self);
+			Arrange (self, tab);
 		}
 
 		[Export ("removeItem:")]

@@ -31,7 +31,7 @@ namespace Dratanor.ConnectionManager.Tests
         }
 
         /// <summary>Chooses a menu item once the menus let it (they follow the session's state).</summary>
-        static void Menu(string path)
+        internal static void Menu(string path)
         {
             for (var tries = 0; HeadlessConsole.Menu(path).Contains("is disabled") && tries < 50; tries++)
             {

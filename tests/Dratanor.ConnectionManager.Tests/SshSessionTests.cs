@@ -131,5 +131,26 @@ namespace Dratanor.ConnectionManager.Tests
             HeadlessConsole.Click(HeadlessConsole.Find("tab", "Node B"));
             Assert.True(TerminalShows("group-42"), HeadlessConsole.Windows());
         }
+
+        [Fact]
+        public void ByGroupPutsAnSshGroupInAWindowOfItsOwnAndOneWindowBringsItBack()
+        {
+            using var run = Start(Entry("Node A", TestSshServer.UserName, TestSshServer.PrivateKeyPath), Entry("Node B", TestSshServer.UserName, TestSshServer.PrivateKeyPath));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Node A"));
+            HeadlessConsole.Type(ProgramRun.WaitFor("row", "Node B"), "add");
+            SessionTests.Menu("File/New SSH Group");
+            HeadlessConsole.Type(ProgramRun.WaitFor("textfield", "Text"), "Lab Servers");
+            HeadlessConsole.Click(ProgramRun.WaitFor("button", "OK"));
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Count(entry => entry.Kind == "tab" && entry.Title.StartsWith("Node") && !entry.Value.Contains("loading")) == 2, 20000), HeadlessConsole.Windows());
+            int[] WindowsOf(params string[] tabs) => HeadlessConsole.Controls().Where(entry => entry.Kind == "tab" && tabs.Contains(entry.Title)).Select(entry => entry.Window).Distinct().ToArray();
+
+            SessionTests.Menu("Window/Tabs in Separate Windows");
+            Assert.True(HeadlessConsole.WaitFor(() => WindowsOf("Lab Servers", "Node A", "Node B").Length == 3), HeadlessConsole.Windows());
+            SessionTests.Menu("Window/Tabs in Windows by Group");
+            Assert.True(HeadlessConsole.WaitFor(() => WindowsOf("Lab Servers", "Node A", "Node B").Length == 1 && WindowsOf("Lab Servers", "Connections").Length == 2), HeadlessConsole.Windows());
+            SessionTests.Menu("Window/Tabs in One Window");
+            Assert.True(HeadlessConsole.WaitFor(() => WindowsOf("Node A", "Node B", "Connections").Length == 1 && HeadlessConsole.Find("tab", "Lab Servers") < 0), HeadlessConsole.Windows());
+        }
     }
 }

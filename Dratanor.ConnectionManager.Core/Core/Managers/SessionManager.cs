@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
+using Dratanor.ConnectionManager.Core.Models.Session;
 using Dratanor.ConnectionManager.Core.ViewModels;
 using Dratanor.ConnectionManager.Core.ViewModels.Sessions;
 using Dratanor.ConnectionManager.Common.Models;
@@ -33,13 +34,14 @@ namespace Dratanor.ConnectionManager.Core.Managers
         /// Opens a session of a local RDP or SSH connection (a start tab in its place, the launch in the
         /// recent history, then the session's tab), or of a Secret Server secret ("server/secret/id"):
         /// RDP, SSH, web or an application on this computer; answers the session's tag (null when it cannot).
+        /// A local session may belong to a group (an SSH group's member).
         /// </summary>
         /// <remarks>
         /// A Secret Server secret whose template has launchers opens through the one given (its id),
         /// else its only one, the one kept for the template, or the one chosen in the select dialog;
         /// a launcher with a prompt asks for the computer first.
         /// </remarks>
-        Task<string> Launch(string secretId, string connectionSource, string launcherId = null);
+        Task<string> Launch(string secretId, string connectionSource, string launcherId = null, TabGroup group = null);
 
         /// <summary>
         /// Whether Launch can open the connection.
@@ -228,7 +230,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
             return (type, model, secret.Name, secret.Recorded);
         }
 
-        public async Task<string> Launch(string secretId, string connectionSource, string launcherId = null)
+        public async Task<string> Launch(string secretId, string connectionSource, string launcherId = null, TabGroup group = null)
         {
             if (!CanLaunch(secretId))
             {
@@ -284,7 +286,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
             var tag = Guid.NewGuid().ToString();
             await navigationService.Navigate<StartSessionViewModel, StartSessionRequest>(new StartSessionRequest(tag, secret.Name)).ConfigureAwait(true);
             store.AddRecentConnection(new RecentConnection { SecretId = secret.Id, Name = secret.Name, ConnectionType = secret.Type.ToString(), ConnectionSource = connectionSource, ConnectedOn = DateTime.Now });
-            var request = new CreateLocalSessionRequest(secret.Id, tag);
+            var request = new CreateLocalSessionRequest(secret.Id, tag) { Group = group };
             await (secret.Type == SecretType.SSH
                 ? navigationService.Navigate<SshSessionViewModel, CreateLocalSessionRequest>(request)
                 : navigationService.Navigate<RdpSessionViewModel, CreateLocalSessionRequest>(request)).ConfigureAwait(true);

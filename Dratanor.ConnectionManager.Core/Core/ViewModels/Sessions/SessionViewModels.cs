@@ -95,6 +95,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public string SecretId { get; }
 
         public string Tag { get; }
+
+        /// <summary>
+        /// The group the session belongs to (an SSH group's member); null for a session of its own.
+        /// </summary>
+        public TabGroup Group { get; init; }
     }
 
     public class StartSessionRequest
@@ -536,8 +541,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
 
         public override TabColor Color => TabColor.SSH;
 
+        public override TabGroup Group => Request?.Group;
+
         public override void Prepare(CreateLocalSessionRequest parameter)
         {
+            base.Prepare(parameter);
             SessionId = parameter.Tag ?? Guid.NewGuid().ToString();
             Secret = (LocalSecret)store.Find(parameter.SecretId);
             Text = Secret.Name;
@@ -762,13 +770,16 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
     {
         private readonly ISessionManager sessionManager;
         private readonly MvxInteraction updateScreenShotsInteraction = new MvxInteraction();
+        private readonly ILocalRepositoryStore store;
         private readonly string tag = Guid.NewGuid().ToString();
+        private TabGroup group;
         private HashSet<string> observedSessions = new HashSet<string>();
         private System.Threading.Timer timer;
 
-        public SshGroupViewModel(ISessionManager sessionManager)
+        public SshGroupViewModel(ISessionManager sessionManager, ILocalRepositoryStore store)
         {
             this.sessionManager = sessionManager;
+            this.store = store;
             ExecuteCommandsCommand = new MvxCommand<string[]>(commands => Members.ForEach(member => member.ExecuteCommands(commands)));
             SendConsoleKeyCommand = new MvxCommand<(ConsoleKey Key, string Name)>(key => Members.ForEach(member => member.SendConsoleKey(key.Key)));
             OpenSessionCommand = new MvxAsyncCommand<ActiveSessionViewModel>(session => NavigationService.Navigate(session), session => session != null);
@@ -777,6 +788,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public override string Tag => tag;
 
         public override TabColor Color => TabColor.SSH;
+
+        /// <summary>
+        /// The group's tab and its members' sessions form one group, of the tab's tag.
+        /// </summary>
+        public override TabGroup Group => group;
 
         /// <summary>
         /// The group's tab title; the user may rename it
@@ -816,18 +832,21 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         {
             base.Prepare(parameter);
             Text = parameter.Name;
+            group = new TabGroup(tag);
+            group.Secrets.AddRange(parameter.SecretIds.Select(store.Find).OfType<LocalSecret>());
         }
 
         /// <summary>
-        /// Opens the members' sessions (the group's tab is shown meanwhile), then lists them in the
-        /// group and takes their screenshots.
+        /// Opens the members' sessions once the group's tab is shown (they join its window), then
+        /// lists them in the group and takes their screenshots.
         /// </summary>
         public override async Task Initialize()
         {
             await base.Initialize().ConfigureAwait(true);
+            await Task.Yield();
             foreach (var id in Request.SecretIds)
             {
-                var sessionTag = await sessionManager.Launch(id, Text).ConfigureAwait(true);
+                var sessionTag = await sessionManager.Launch(id, Text, group: group).ConfigureAwait(true);
                 if (sessionTag != null)
                 {
                     Sessions.Add(new ActiveSessionViewModel { SessionId = sessionTag, Tag = sessionTag, Text = sessionManager.GetSession(sessionTag)?.Text });
