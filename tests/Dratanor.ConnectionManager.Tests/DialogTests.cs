@@ -1,15 +1,16 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using AppKit;
-using Dratanor.ConnectionManager.Core.Dialogs.Interactions;
-using Dratanor.ConnectionManager.Core.Managers;
 using Foundation;
-using MvvmCross;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -103,30 +104,64 @@ namespace Dratanor.ConnectionManager.Tests
             }
         }
 
+        /// <summary>
+        /// A command that fails (a data folder under a file) shows the fatal error dialog, whose Close ends the
+        /// program with its exit code: the program runs in a process of its own, driven through its console.
+        /// </summary>
         [Fact]
-        public void ErrorsShowInTheErrorDialogAndDetailedErrorsInTheSmartErrorDialog()
+        public void FailingCommandShowsTheErrorDialogAndTheProgramCloses()
         {
-            using var run = new ProgramRun();
-            var errors = Mvx.IoCProvider.Resolve<IErrorProcessingManager>();
-
-            errors.ProcessUnhandledException(new InvalidOperationException("The tree could not be read."));
-            Assert.True(ProgramRun.WaitFor("label", "The tree could not be read.") >= 0, HeadlessConsole.Windows());
-            HeadlessConsole.Click(HeadlessConsole.Find("button", "Close"));
-            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "The tree could not be read.") < 0), HeadlessConsole.Windows());
-
-            // While the first dialog's navigation ends, a second error is only logged: report it until it shows.
-            var request = new ErrorDialogRequest("The host refused the connection.", details: "port 3389 closed", link: "https://docs.example/errors", linkText: "Learn more");
-            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "port 3389 closed") >= 0 || Report(() => errors.ProcessError(request))), HeadlessConsole.Windows());
-            Assert.True(ProgramRun.WaitFor("label", "port 3389 closed") >= 0, HeadlessConsole.Windows());
-            Assert.True(HeadlessConsole.Find("label", "Error") >= 0 && HeadlessConsole.Find("link", "Learn more") >= 0, HeadlessConsole.Windows());
-            HeadlessConsole.Click(HeadlessConsole.Find("button", "Close"));
-            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "port 3389 closed") < 0), HeadlessConsole.Windows());
+            var home = Path.Combine(Path.GetTempPath(), "cm-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(home);
+            File.WriteAllText(Path.Combine(home, "file"), string.Empty);
+            File.WriteAllText(Path.Combine(home, "Preferences.json"), "{ \"Env.DataLocation\": " + JsonConvert.ToString(home) + ", \"Env.CheckUpdateOnStartup\": 0 }");
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
+            start.ArgumentList.Add(typeof(Mac.AppDelegate).Assembly.Location);
+            start.Environment["HOME"] = home;
+            start.Environment["DRATANOR_PREFERENCES_FILE"] = Path.Combine(home, "Preferences.json");
+            using var program = Process.Start(start);
+            var output = new StringBuilder();
+            program.OutputDataReceived += (sender, e) => { lock (output) output.AppendLine(e.Data); };
+            program.BeginOutputReadLine();
+            try
+            {
+                program.StandardInput.WriteLine("menu Dratanor Connection Manager/Select User Data Location…");
+                program.StandardInput.WriteLine("file " + Path.Combine(home, "file", "data"));
+                program.StandardInput.WriteLine("click " + Listed(program, output, "button", "Browse", string.Empty));
+                program.StandardInput.WriteLine("click " + Listed(program, output, "button", "Save", string.Empty));
+                program.StandardInput.WriteLine("click " + (Listed(program, output, "label", "Unknown Exception occurred\nApplication will be closed", "\n.*\"Close\"") + 1));
+                Assert.True(program.WaitForExit(20000), output.ToString());
+                Assert.Equal(1, program.ExitCode);
+                Assert.Contains("Could not find a part of the path", File.ReadAllText(Path.Combine(home, "ConnectionManager.log")));
+            }
+            finally
+            {
+                if (!program.HasExited)
+                {
+                    program.Kill();
+                }
+                Directory.Delete(home, true);
+            }
         }
 
-        static bool Report(Action report)
+        /// <summary>The index of an enabled control that the program's console lists (followed by what <paramref name="after"/> matches), asking until it does.</summary>
+        static int Listed(Process program, StringBuilder output, string kind, string title, string after)
         {
-            report();
-            return false;
+            var control = new Regex(@"^ *(\d+)  " + kind + @" +" + Regex.Escape(JsonConvert.ToString(title)) + @"  value=""[^""]*""\r?$" + after, RegexOptions.Multiline);
+            for (var tries = 0; tries < 100; tries++)
+            {
+                program.StandardInput.WriteLine("windows");
+                Thread.Sleep(200);
+                lock (output)
+                {
+                    var match = control.Match(output.ToString());
+                    if (match.Success)
+                    {
+                        return int.Parse(match.Groups[1].Value);
+                    }
+                }
+            }
+            throw new TimeoutException($"no {kind} \"{title}\" listed:\n{output}");
         }
     }
 }

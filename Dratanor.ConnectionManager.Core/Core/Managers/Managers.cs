@@ -62,11 +62,6 @@ namespace Dratanor.ConnectionManager.Core.Managers
         /// Reports the error and closes the application.
         /// </summary>
         void ProcessFatalError(string message);
-
-        /// <summary>
-        /// Shows an error with its details (and help link) in the detailed error dialog.
-        /// </summary>
-        void ProcessError(ErrorDialogRequest request);
     }
 
     /// <summary>

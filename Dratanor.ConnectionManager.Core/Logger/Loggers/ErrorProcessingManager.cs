@@ -10,9 +10,8 @@ using MvvmCross.Navigation;
 namespace Dratanor.ConnectionManager.Logger.Loggers
 {
     /// <summary>
-    /// Logs errors nobody handled and shows them in the error dialog, and errors the core reports
-    /// with details in the detailed error dialog (one dialog at a time; errors raised while one is
-    /// open are only logged). A fatal error closes the application after the
+    /// Logs errors nobody handled and shows them in the error dialog (one dialog at a time; errors
+    /// raised while one is open are only logged). A fatal error closes the application after the
     /// dialog. Never throws.
     /// </summary>
     public class ErrorProcessingManager : IErrorProcessingManager
@@ -52,19 +51,6 @@ namespace Dratanor.ConnectionManager.Logger.Loggers
             {
                 logger.LogError(reportingException, "Reporting a fatal error failed");
                 Environment.Exit(FatalExitCode);
-            }
-        }
-
-        public void ProcessError(ErrorDialogRequest request)
-        {
-            try
-            {
-                logger.LogError("Error: {Message} {Details}", request.Message, request.Details);
-                _ = ShowError<ErrorSmartDialogViewModel>(request);
-            }
-            catch (Exception reportingException)
-            {
-                logger.LogError(reportingException, "Reporting an error failed");
             }
         }
 

@@ -249,6 +249,8 @@ namespace Foundation
         public string Reason { get; }
 
         public NSDictionary UserInfo { get; }
+
+        public override string Description => Reason;
     }
 
     [Register ("NSCoder", true)]

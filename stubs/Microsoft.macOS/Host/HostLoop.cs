@@ -126,12 +126,14 @@ namespace AppKit
             }
         }
 
-        /// <summary>An exception escaped work on the main loop: it is written to standard error and kept for tests.</summary>
+        /// <summary>An exception escaped work on the main loop: it is written to standard error, kept for tests and,
+        /// as on a Mac where it goes back to native code, comes back as an Objective-C exception.</summary>
         internal static void Report (Exception e)
         {
             lock (errors)
                 errors.Add (e);
             Console.Error.WriteLine ("unhandled exception on the main thread: " + e);
+            ObjCRuntime.Runtime.RaiseObjectiveCException (e);
         }
 
         internal static Exception [] TakeErrors ()

@@ -101,6 +101,7 @@ namespace AppKit
                 NSNotificationCenter.DefaultCenter.RemoveObserver (closeObserver);
                 app.Terminated -= wake;
                 HostLoop.Detach ();
+                Runtime.RemoveExceptionHandlers ();
                 // The process's windows go with it (a later Main in the same process starts afresh).
                 foreach (var window in app.DangerousWindows)
                     app.RemoveWindow (window);

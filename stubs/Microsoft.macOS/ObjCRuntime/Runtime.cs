@@ -33,6 +33,15 @@ namespace ObjCRuntime
 
         public static event MarshalManagedExceptionHandler MarshalManagedException;
 
+        /// <summary>A managed exception that went back to native code reaches managed code again as an NSException.</summary>
+        internal static void RaiseObjectiveCException (Exception e)
+        {
+            MarshalObjectiveCException?.Invoke (null, new MarshalObjectiveCExceptionEventArgs { Exception = new NSException (e.GetType ().FullName, e.Message, null) });
+        }
+
+        /// <summary>The handlers of an ended run go with its process (a later Main in the same process starts afresh).</summary>
+        internal static void RemoveExceptionHandlers () => MarshalObjectiveCException = null;
+
         public static bool IsARM64CallingConvention => RuntimeInformation.ProcessArchitecture == Architecture.Arm64;
 
         // ---- handle table -------------------------------------------------------------------

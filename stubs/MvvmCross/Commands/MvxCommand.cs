@@ -211,7 +211,8 @@ namespace MvvmCross.Commands
         }
 
         /// <summary>
-        /// Synchronous Execute starts the run without waiting; a failure is logged.
+        /// Synchronous Execute starts the run without waiting; a failure is logged and thrown again,
+        /// so that it escapes to the caller's run loop.
         /// </summary>
         protected static async void Forget(Task task)
         {
@@ -222,6 +223,7 @@ namespace MvvmCross.Commands
             catch (Exception exception)
             {
                 MvxLogHost.Default.LogError(exception, "Async command failed");
+                throw;
             }
         }
     }
