@@ -52,10 +52,6 @@ namespace Dratanor.ConnectionManager.Mac
                 ((NSTextField)Alert.FieldAtIndex(BaseIndex + 3)).PlaceholderString = ViewModel.Password.PlaceHolder;
             }
 
-            // Offset becomes 0 only when no type was set and bit 0 is on; the same condition that
-            // picked the bulk list above, with its extra first row.
-            equals = (equals <= 0 && ((AppSettings.BulkEditType & 0b0001) != 0)) ? 0 : 1;
-
             // Fill all fields before the binding is applied, so they are populated even before the
             // first SecretName change arrives.
             Update();

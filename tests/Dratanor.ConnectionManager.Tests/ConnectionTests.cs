@@ -58,6 +58,22 @@ namespace Dratanor.ConnectionManager.Tests
         }
 
         [Fact]
+        public void BulkEditGivesFoldersOfDifferentCredentialTypesTheTypeChosen()
+        {
+            using var run = new ProgramRun(prepare: dataFolder => ProgramRun.WriteRepository(dataFolder, Repository(Folder("Alpha", CredentialsType.Local, "alice"), Folder("Beta", CredentialsType.None))));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Alpha"));
+            HeadlessConsole.Menu("Edit/Select All");
+            HeadlessConsole.Menu("Edit/Edit");
+            Assert.True(ProgramRun.WaitFor("label", "2 folders selected") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("checkbox", ""));
+            HeadlessConsole.Type(HeadlessConsole.Find("popup", "Multiple values selected|None|Local Credentials|Map Secret|Inherit From Folder"), "Inherit From Folder");
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Save"));
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "2 folders selected") < 0), HeadlessConsole.Windows());
+            Assert.All(ProgramRun.Repository.Folders, folder => Assert.Equal(CredentialsType.Inherit, folder.CredentialsType));
+        }
+
+        [Fact]
         public void CopyPasteIntoAnotherFolderDuplicateAndDelete()
         {
             using var run = new ProgramRun(prepare: dataFolder => ProgramRun.WriteRepository(dataFolder, Repository(Folder("Alpha", secrets: Rdp("Web01")), Folder("Beta"))));
