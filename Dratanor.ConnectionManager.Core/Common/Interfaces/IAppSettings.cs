@@ -30,6 +30,11 @@ namespace Dratanor.ConnectionManager.Common.Interfaces
 
         string BackupFileName { get; }
 
+        /// <summary>
+        /// The file the storage backup step wrote last (null before one).
+        /// </summary>
+        string StorageBackupFile { get; set; }
+
         string PublicKeyFingerprintStorageFileName { get; }
 
         string TlsValidationBypassStorageFileName { get; }

@@ -32,6 +32,8 @@ namespace Dratanor.ConnectionManager.Core.Managers
 
         public abstract string BackupFileName { get; }
 
+        public string StorageBackupFile { get; set; }
+
         public abstract string PublicKeyFingerprintStorageFileName { get; }
 
         public abstract string TlsValidationBypassStorageFileName { get; }

@@ -147,6 +147,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             try
             {
                 LocalRepositoryBackup.Write(localRepositoryStore, null, Path.Combine(BackupFolder.Trim(), appSettings.BackupFileName), false);
+                appSettings.StorageBackupFile = Path.Combine(BackupFolder.Trim(), appSettings.BackupFileName);
             }
             catch (Exception exception) when (exception is IOException || exception is UnauthorizedAccessException)
             {

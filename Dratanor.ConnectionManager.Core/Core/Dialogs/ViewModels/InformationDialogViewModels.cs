@@ -195,6 +195,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             CreateStorageCommand = new MvxCommand(CreateStorage, () => password?.Length > 0 && confirmPassword?.Length > 0);
             CancelCommand = new MvxCommand(() => CloseWithResponse(new BoolDialogResponse(false)));
             DataFolder = appSettings.AppDataFolder;
+            BackupFile = appSettings.StorageBackupFile;
         }
 
         public bool CreateNew { get; private set; }
