@@ -21,10 +21,19 @@ namespace Dratanor.ConnectionManager.LocalStorage
     public static class ConnectionFiles
     {
         /// <summary>
-        /// The application's export and backup form (the storage form of the local repository).
+        /// The application's export and backup form (the storage form of the local repository). A
+        /// folder or connection that cannot be read is left out and reported with its reason.
         /// </summary>
-        public static LocalRepositoryData ReadJson(string text, JsonSerializerSettings settings)
+        public static LocalRepositoryData ReadJson(string text, JsonSerializerSettings settings, List<string> failures)
         {
+            settings.Error = (sender, args) =>
+            {
+                if (args.CurrentObject is List<LocalFolder> || args.CurrentObject is List<LocalSecret>)
+                {
+                    failures.Add($"{args.ErrorContext.Path}: {args.ErrorContext.Error.Message}");
+                    args.ErrorContext.Handled = true;
+                }
+            };
             return JsonConvert.DeserializeObject<LocalRepositoryData>(text, settings) ?? throw new InvalidDataException("The file holds no connections");
         }
 

@@ -7,7 +7,8 @@ namespace Dratanor.ConnectionManager.LocalStorage
 {
     /// <summary>
     /// Writes folders and connections of the local repository to a file in the export and backup
-    /// form (the store's JSON form, passwords only when asked), which the JSON import reads back.
+    /// form (the store's JSON form, passwords only when asked and then as plain text), which the JSON
+    /// import reads back on any machine.
     /// </summary>
     public static class LocalRepositoryBackup
     {
@@ -23,7 +24,7 @@ namespace Dratanor.ConnectionManager.LocalStorage
             {
                 Directory.CreateDirectory(directory);
             }
-            File.WriteAllText(path, JsonConvert.SerializeObject(document, typeof(LocalRepositoryData), store.CreateSerializerSettings()));
+            File.WriteAllText(path, JsonConvert.SerializeObject(document, typeof(LocalRepositoryData), store.CreateSerializerSettings(plainPasswords: true)));
         }
     }
 }

@@ -42,9 +42,9 @@ namespace Dratanor.ConnectionManager.LocalStorage
         LocalRepositoryData Data { get; }
 
         /// <summary>
-        /// The JSON form of the storage file (also the export and backup form).
+        /// The JSON form of the storage file (also the export and backup form, whose passwords are plain text).
         /// </summary>
-        JsonSerializerSettings CreateSerializerSettings();
+        JsonSerializerSettings CreateSerializerSettings(bool plainPasswords = false);
 
         void Load();
 
@@ -163,9 +163,9 @@ namespace Dratanor.ConnectionManager.LocalStorage
 
         /// <summary>
         /// The JSON form set up by the application (JsonConvert.DefaultSettings; when it is not set
-        /// up yet the same form), with passwords encrypted.
+        /// up yet the same form), with passwords encrypted unless plain ones are asked for.
         /// </summary>
-        public JsonSerializerSettings CreateSerializerSettings()
+        public JsonSerializerSettings CreateSerializerSettings(bool plainPasswords = false)
         {
             var settings = JsonConvert.DefaultSettings?.Invoke();
             if (settings == null)
@@ -175,7 +175,7 @@ namespace Dratanor.ConnectionManager.LocalStorage
                 settings.DateFormatHandling = DateFormatHandling.IsoDateFormat;
                 settings.TypeNameHandling = TypeNameHandling.All;
             }
-            settings.Converters = new List<JsonConverter>(settings.Converters) { new SecStrJsonConverter(encryption) };
+            settings.Converters = new List<JsonConverter>(settings.Converters) { new SecStrJsonConverter(plainPasswords ? null : encryption) };
             settings.Formatting = Formatting.Indented;
             return settings;
         }

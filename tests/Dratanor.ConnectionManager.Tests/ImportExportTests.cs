@@ -40,6 +40,55 @@ namespace Dratanor.ConnectionManager.Tests
         }
 
         [Fact]
+        public void ExportWithPasswordsImportsThemOnAnotherMachine()
+        {
+            var exportFile = Path.Combine(Path.GetTempPath(), "cm-test-" + Guid.NewGuid().ToString("N") + ".json");
+            var keychain = Path.ChangeExtension(exportFile, ".keychain");
+            try
+            {
+                using (var run = new ProgramRun())
+                {
+                    HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+                    HeadlessConsole.Menu("File/New RDP Connection");
+                    Assert.True(ProgramRun.WaitFor("label", "New RDP Connection") >= 0, HeadlessConsole.Windows());
+                    HeadlessConsole.Type(HeadlessConsole.Find("label", "Connection name") + 1, "Web01");
+                    HeadlessConsole.Type(HeadlessConsole.Find("label", "Computer name") + 1, "10.0.0.5");
+                    HeadlessConsole.Type(HeadlessConsole.Find("popup", "None|Local Credentials|Map Secret|Inherit From Folder"), "Local Credentials");
+                    HeadlessConsole.Type(HeadlessConsole.Find("textfield", "User Name"), "alice");
+                    HeadlessConsole.Type(HeadlessConsole.Find("secure", "Password"), "S3cret-Pass");
+                    HeadlessConsole.Click(HeadlessConsole.Find("button", "Create"));
+                    HeadlessConsole.Click(ProgramRun.WaitFor("row", "Web01"));
+                    HeadlessConsole.Menu("File/Export");
+                    HeadlessConsole.Execute("file " + exportFile);
+                    HeadlessConsole.Click(ProgramRun.WaitFor("button", "Browse"));
+                    HeadlessConsole.Click(HeadlessConsole.Find("label", "Export passwords") + 1);
+                    HeadlessConsole.Click(HeadlessConsole.Find("button", "Export"));
+                    Assert.True(HeadlessConsole.WaitFor(() => File.Exists(exportFile)), HeadlessConsole.Windows());
+                }
+                // Another machine (a fresh HOME): a keychain of its own, without this one's key.
+                Environment.SetEnvironmentVariable("DRATANOR_KEYCHAIN", keychain);
+                using (var run = new ProgramRun())
+                {
+                    HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+                    Import("Dratanor Connection Manager (.json)", exportFile, "1 items imported.");
+                    var web = ProgramRun.Repository.Secrets.Single();
+                    Assert.Equal(("Web01", "alice", "S3cret-Pass"), (web.Name, web.UserName, web.Password.GetPlainText()));
+
+                    // An entry that cannot be read counts as failed, with its reason.
+                    File.WriteAllText(exportFile, File.ReadAllText(exportFile).Replace("\"S3cret-Pass\"", "42"));
+                    Import("Dratanor Connection Manager (.json)", exportFile, "0 items imported, 1 items failed.");
+                    Assert.Contains("Password: A secure string is stored as a string, not as Integer", File.ReadAllText(Path.Combine(run.DataFolder, "ImportFailed.txt")));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DRATANOR_KEYCHAIN", null);
+                File.Delete(exportFile);
+                File.Delete(keychain);
+            }
+        }
+
+        [Fact]
         public void RdpRdcManAndDevolutionsFilesImportAndAFileOfTheWrongKindIsReported()
         {
             using var run = new ProgramRun();

@@ -86,7 +86,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
                     "rdp" => new LocalRepositoryData { Secrets = { ConnectionFiles.ReadRdp(file) } },
                     "rdg" => ConnectionFiles.ReadRdcMan(File.ReadAllText(file), failures),
                     "rdm" => ConnectionFiles.ReadDevolutions(File.ReadAllText(file), failures),
-                    _ => ConnectionFiles.ReadJson(File.ReadAllText(file), store.CreateSerializerSettings())
+                    _ => ConnectionFiles.ReadJson(File.ReadAllText(file), store.CreateSerializerSettings(plainPasswords: true), failures)
                 };
                 return store.Import(document, targetFolderId);
             }
