@@ -348,9 +348,10 @@ namespace NativeFrameworks
 
 		/// <summary>
 		/// Check boxes, with a caption index first when there is a description (and no box when the
-		/// list is empty). Type 0 one box (NSNumber bool); type 2 one three-state box (0, 1, 2); types 1
+		/// list is empty). Type 0 one box (NSNumber bool); type 2 one three-state box; types 1
 		/// and 5 radio buttons (the default counted from 1) and type 6 boxes have an index each (type 6 packs
-		/// two bits per box into the default: 0 off, 1 mixed, 2 on).
+		/// two bits per box into the default: 0 off, 1 mixed, 2 on). A type 2 or 6 box shown mixed answers
+		/// 0 off, 1 mixed, 2 on; another box 0 off, 1 on.
 		/// </summary>
 		[Export ("addCheckboxesWithName:type:description:values:defaultValue:")]
 		static void AddCheckboxes (IAlert self, NSString name, int type, NSString description, NSArray values, int defaultValue)
@@ -376,8 +377,9 @@ namespace NativeFrameworks
 						box.State = bits == 2 ? NSCellStateValue.On : bits == 1 ? NSCellStateValue.Mixed : NSCellStateValue.Off;
 					}
 					boxes.Add (box);
+					var shownMixed = box.State == NSCellStateValue.Mixed;
 					var slot = Add (self, radio ? "radio" : "checkbox", box,
-						() => radio ? NSNumber.FromBoolean (box.State == NSCellStateValue.On) : NSNumber.FromInt32 (box.State == NSCellStateValue.On ? 2 : box.State == NSCellStateValue.Mixed ? 1 : 0),
+						() => radio ? NSNumber.FromBoolean (box.State == NSCellStateValue.On) : NSNumber.FromInt32 (box.State == NSCellStateValue.On ? (shownMixed ? 2 : 1) : box.State == NSCellStateValue.Mixed ? 1 : 0),
 						value => box.State = StateFrom (value, type == 6));
 					Native.OnAction (box, _ => {
 						if (radio) {
@@ -394,7 +396,7 @@ namespace NativeFrameworks
 				single.ButtonType = NSButtonType.OnOff;
 			single.State = StateFrom (NSNumber.FromInt32 (type == 2 ? defaultValue : defaultValue != 0 ? 2 : 0), true);
 			var singleSlot = Add (self, "checkbox", single,
-				() => type == 2 ? NSNumber.FromInt32 (single.State == NSCellStateValue.On ? 2 : single.State == NSCellStateValue.Mixed ? 1 : 0) : NSNumber.FromBoolean (single.State == NSCellStateValue.On),
+				() => type == 2 ? NSNumber.FromInt32 (single.State == NSCellStateValue.On ? (defaultValue == 1 ? 2 : 1) : single.State == NSCellStateValue.Mixed ? 1 : 0) : NSNumber.FromBoolean (single.State == NSCellStateValue.On),
 				value => single.State = StateFrom (value, type == 2));
 			Native.OnAction (single, _ => {
 				if (type == 2 && single.State == NSCellStateValue.Off && single.ToolTip == "mixed")
