@@ -207,6 +207,8 @@ namespace AppKit
                 case "click": {
                     var entry = Entry (rest.Trim ());
                     RequireEnabled (entry);
+                    if (entry.Kind == "label")
+                        throw new ConsoleException ("control " + entry.Index.ToString (CultureInfo.InvariantCulture) + " is a label: it takes no click");
                     write ("clicked " + entry);
                     entry.Control.ConsoleClick ();
                     break;
