@@ -107,10 +107,13 @@ namespace NativeFrameworks
 				IListViewStandIn.ToggleInSelection (List, this);
 		}
 
+		/// <summary>A double click: its first click selects the row, then the row is opened.</summary>
 		public void DoubleClick ()
 		{
-			if (List is not null && Enabled)
+			if (List is not null && Enabled) {
+				Click ();
 				IListViewStandIn.Report (List, Item, ListChange.Opened);
+			}
 		}
 
 		/// <summary>A right click: the delegate decides whether the context menu opens (then NSMenu.LastContextMenu holds it).</summary>
@@ -188,7 +191,7 @@ namespace NativeFrameworks
 
 		void IConsoleControl.ConsoleClick () => Click ();
 
-		/// <summary>Rows take words, not text: "open" double-clicks, "menu" right-clicks, "toggle" opens or closes, "star" stars, "add" adds to the selection, "action" clicks the action image.</summary>
+		/// <summary>Rows take words, not text: "open" double-clicks, "menu" right-clicks, "toggle" opens or closes, "star" stars, "add" adds to the selection, "action" clicks the action image, "end" scrolls the list to its end.</summary>
 		void IConsoleControl.ConsoleType (string text)
 		{
 			switch (text?.Trim ()) {
@@ -199,9 +202,44 @@ namespace NativeFrameworks
 			case "add": CommandClick (); break;
 			case "pin": OptionClick (); break;
 			case "action": ClickActionImage (); break;
-			default: throw new InvalidOperationException ("A row takes: open, menu, toggle, star, add, pin, action.");
+			case "end": if (List is not null) IListViewStandIn.ScrollToEnd (List); break;
+			default: throw new InvalidOperationException ("A row takes: open, menu, toggle, star, add, pin, action, end.");
 			}
 		}
+
+		IEnumerable<NSObject> IConsoleControl.ConsoleChildren => Array.Empty<NSObject> ();
+	}
+
+	/// <summary>A column header of a list with columns: a click sorts by its column, as a header click does.</summary>
+	public class ColumnHeaderView : NSView, IConsoleControl
+	{
+		internal ColumnHeaderView (IListView list, NSTableColumn column)
+		{
+			List = list;
+			Column = column;
+		}
+
+		public IListView List { get; }
+
+		public NSTableColumn Column { get; }
+
+		string IConsoleControl.ConsoleKind => "header";
+
+		string IConsoleControl.ConsoleTitle => Column.Title;
+
+		/// <summary>The sort order, when the list is sorted by this column.</summary>
+		string IConsoleControl.ConsoleValue {
+			get {
+				var state = IListViewStandIn.StateOf (List);
+				return state.SortColumn.ToString () != Column.Identifier ? string.Empty : state.SortAscending ? "ascending" : "descending";
+			}
+		}
+
+		bool IConsoleControl.ConsoleEnabled => true;
+
+		void IConsoleControl.ConsoleClick () => IListViewStandIn.SortBy (List, int.Parse (Column.Identifier));
+
+		void IConsoleControl.ConsoleType (string text) => throw new InvalidOperationException ("A column header takes no text; click it.");
 
 		IEnumerable<NSObject> IConsoleControl.ConsoleChildren => Array.Empty<NSObject> ();
 	}
@@ -319,6 +357,7 @@ namespace NativeFrameworks
 			public IListItem SelectedItem;
 			public readonly List<IListItem> MultipleSelection = new List<IListItem> ();
 			public readonly List<ListItemView> Rows = new List<ListItemView> ();
+			public readonly List<ColumnHeaderView> Headers = new List<ColumnHeaderView> ();
 			public int SortColumn = -1;
 			public bool SortAscending = true;
 		}
@@ -373,13 +412,17 @@ namespace NativeFrameworks
 		[Export ("manualSorting")] static bool ManualSorting (IListView self) => StateOf (self).ManualSorting;
 		[Export ("setManualSorting:")] static void SetManualSorting (IListView self, bool value) => StateOf (self).ManualSorting = value;
 
-		/// <summary>Shows the columns given by index (ordered: identifiers in display order, widths in points).</summary>
+		/// <summary>Shows the columns given by index (ordered: identifiers in display order, widths in points), each with its header above the rows.</summary>
 		[Export ("setColumns:ordered:widths:type:")]
 		static void SetColumns (IListView self, NSIndexSet columns, NSArray ordered, NSArray widths, bool type)
 		{
-			StateOf (self).TableType = type;
+			var state = StateOf (self);
+			state.TableType = type;
 			foreach (var column in self.TableColumns ())
 				self.RemoveColumn (column);
+			foreach (var header in state.Headers)
+				header.RemoveFromSuperview ();
+			state.Headers.Clear ();
 			for (nuint i = 0; i < (ordered?.Count ?? 0); i++) {
 				var identifier = ordered [(nint) i].ToString ();
 				var column = new NSTableColumn (identifier);
@@ -388,6 +431,9 @@ namespace NativeFrameworks
 				if (widths is not null && i < widths.Count && widths [(nint) i] is NSNumber width)
 					column.Width = (nfloat) width.DoubleValue;
 				self.AddColumn (column);
+				var header = new ColumnHeaderView (self, column);
+				self.AddSubview (header, state.Headers.Count == 0 ? NSWindowOrderingMode.Below : NSWindowOrderingMode.Above, state.Headers.LastOrDefault ());
+				state.Headers.Add (header);
 			}
 		}
 
