@@ -182,7 +182,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
             var values = viewModel.ColumnValues;
             values[SecretColumns.Name] = secret.Name;
             values[SecretColumns.Type] = template?.Name ?? secret.TemplateName;
-            values[SecretColumns.Location] = parent?.FolderPath;
+            values[SecretColumns.Location] = viewModel.FolderPath;
             values[SecretColumns.Host] = secret.Fields.FirstOrDefault(field => field.Name == "Machine")?.Value;
             values[SecretColumns.Favorite] = false;
             if (secret.LastAccessed.HasValue)
