@@ -41,6 +41,17 @@ namespace Dratanor.ConnectionManager.Tests
         }
 
         [Fact]
+        public void ProtocolLinkToAMissingSecretShowsTheConnectionError()
+        {
+            using var server = TestSecretServer.Start(TestSecretServer.SampleData);
+            using var run = new ProgramRun();
+            server.SignIn();
+            HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid=999");
+            Assert.True(ProgramRun.WaitFor("label", "Unable to connect") >= 0, HeadlessConsole.Windows());
+            Assert.Contains("Secret 999 not found.", HeadlessConsole.Windows());
+        }
+
+        [Fact]
         public void WebSecretShowsTheTipOnceAndOpensItsAddress()
         {
             var data = Newtonsoft.Json.Linq.JObject.Parse(TestSecretServer.SampleData);

@@ -5,10 +5,13 @@ using System.Threading.Tasks;
 using Dratanor.ConnectionManager.Core.Dialogs.ViewModels;
 using Dratanor.ConnectionManager.Core.ViewModels;
 using Dratanor.ConnectionManager.Core.ViewModels.Sessions;
+using Dratanor.ConnectionManager.Common.Constants;
 using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.LocalStorage;
 using Dratanor.ConnectionManager.SecretServer.Services;
+using Microsoft.Extensions.Logging;
 using MvvmCross.IoC;
+using MvvmCross.Logging;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 
@@ -70,6 +73,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
         private readonly IMvxIoCProvider iocProvider;
         private readonly ILocalRepositoryStore store;
         private readonly IWatchDogManager watchDog;
+        private readonly ILogger logger = MvxLogHost.GetLog<SessionManager>();
 
         public SessionManager(IMvxNavigationService navigationService, IMvxIoCProvider iocProvider, ILocalRepositoryStore store, IWatchDogManager watchDog)
         {
@@ -89,32 +93,51 @@ namespace Dratanor.ConnectionManager.Core.Managers
         }
 
         /// <summary>
-        /// A link to a secret of a configured server: signs in first where needed (with the stored
-        /// password, else through the sign-in dialog), then launches it.
+        /// A link to a secret of a configured server: signs in first where needed, then launches it.
+        /// A link naming no configured server, or a secret the server does not give, is told in the
+        /// connection error notice and logged.
         /// </summary>
         private async Task LaunchLinked(string url, string secretId, string launcherId)
         {
-            var manager = iocProvider.Resolve<ISecretServerManager>();
-            var server = manager.Servers.FirstOrDefault(candidate => string.Equals(candidate.Url?.TrimEnd('/'), url.TrimEnd('/'), StringComparison.OrdinalIgnoreCase));
-            if (server == null)
+            var server = iocProvider.Resolve<ISecretServerManager>().Servers.FirstOrDefault(candidate => string.Equals(candidate.Url?.TrimEnd('/'), url.TrimEnd('/'), StringComparison.OrdinalIgnoreCase));
+            try
             {
-                return;
+                if (server == null)
+                {
+                    throw new SecretServerException("No Secret Server connection is configured for " + url + ".");
+                }
+                if (await SignIn(server.Id).ConfigureAwait(true))
+                {
+                    await Launch($"{server.Id}/secret/{secretId}", server.Name, string.IsNullOrEmpty(launcherId) ? null : launcherId).ConfigureAwait(true);
+                }
             }
-            if (!manager.IsSignedIn(server.Id))
+            catch (SecretServerException exception)
+            {
+                logger.LogWarning(exception, "Protocol Handler: secret {SecretId} of {Url} could not be launched: {Message}", secretId, url, exception.Message);
+                await navigationService.Navigate<NotifyDialogViewModel, Dialogs.Interactions.NotificationRequest, Dialogs.Interactions.NotificationResponse>(
+                    new Dialogs.Interactions.NotificationRequest("connection_error_title", exception.Message, icon: NotifyDialogIcon.Error)).ConfigureAwait(true);
+            }
+        }
+
+        /// <summary>
+        /// Whether the server is signed in to, after signing in where it was not (with the stored
+        /// password, else through the sign-in dialog).
+        /// </summary>
+        private async Task<bool> SignIn(string serverId)
+        {
+            var manager = iocProvider.Resolve<ISecretServerManager>();
+            if (!manager.IsSignedIn(serverId))
             {
                 try
                 {
-                    await manager.SignIn(server.Id).ConfigureAwait(true);
+                    await manager.SignIn(serverId).ConfigureAwait(true);
                 }
                 catch (SecretServerException)
                 {
-                    await navigationService.Navigate<ConnectSecretServerDialogViewModel, Dialogs.Interactions.SecretServerDialogRequest, Dialogs.Interactions.SecretServerDialogResponse>(new Dialogs.Interactions.SecretServerDialogRequest(server.Id)).ConfigureAwait(true);
+                    await navigationService.Navigate<ConnectSecretServerDialogViewModel, Dialogs.Interactions.SecretServerDialogRequest, Dialogs.Interactions.SecretServerDialogResponse>(new Dialogs.Interactions.SecretServerDialogRequest(serverId)).ConfigureAwait(true);
                 }
             }
-            if (manager.IsSignedIn(server.Id))
-            {
-                await Launch($"{server.Id}/secret/{secretId}", server.Name, string.IsNullOrEmpty(launcherId) ? null : launcherId).ConfigureAwait(true);
-            }
+            return manager.IsSignedIn(serverId);
         }
 
         public event EventHandler SessionsChanged;
