@@ -45,6 +45,11 @@ namespace Dratanor.ConnectionManager.LocalStorage
         /// </summary>
         public string SecretName { get; set; }
 
+        /// <summary>
+        /// The mapped secret's server and number, "server/secret/id" (CredentialsType.Secret).
+        /// </summary>
+        public string SecretId { get; set; }
+
         public DateTime Created { get; set; }
 
         public DateTime Modified { get; set; }

@@ -378,6 +378,7 @@ namespace Dratanor.ConnectionManager.LocalStorage
                 stored.UserName = entity.UserName;
                 stored.Password = entity.Password;
                 stored.SecretName = entity.SecretName;
+                stored.SecretId = entity.SecretId;
                 stored.Modified = DateTime.Now;
                 if (stored is LocalSecret storedSecret && entity is LocalSecret secret)
                 {

@@ -7,6 +7,7 @@ using Dratanor.ConnectionManager.Core.ViewModels;
 using Dratanor.ConnectionManager.Core.ViewModels.Sessions;
 using Dratanor.ConnectionManager.Common.Constants;
 using Dratanor.ConnectionManager.Common.Models;
+using Dratanor.ConnectionManager.Common.Models.Security;
 using Dratanor.ConnectionManager.LocalStorage;
 using Dratanor.ConnectionManager.SecretServer.Services;
 using Microsoft.Extensions.Logging;
@@ -304,10 +305,21 @@ namespace Dratanor.ConnectionManager.Core.Managers
                 return sessionTag;
             }
             var secret = (LocalSecret)store.Find(secretId);
+            // Credentials mapped to a secret are its user name, password and domain, read from its server now.
+            object mapped = null;
+            if (store.ResolveCredentials(secret.Id) is { CredentialsType: CredentialsType.Secret } credentials && SecretServerPlace(credentials.SecretId) is { } mappedPlace)
+            {
+                var read = await SignIn(mappedPlace.ServerId).ConfigureAwait(true) ? await SecretAccessWorkflow.Grant(mappedPlace.ServerId, mappedPlace.SecretId).ConfigureAwait(true) : null;
+                if (read == null)
+                {
+                    return null;
+                }
+                mapped = Connection(read, secret.Type.ToString()).Model;
+            }
             var tag = Guid.NewGuid().ToString();
             await navigationService.Navigate<StartSessionViewModel, StartSessionRequest>(new StartSessionRequest(tag, secret.Name)).ConfigureAwait(true);
             store.AddRecentConnection(new RecentConnection { SecretId = secret.Id, Name = secret.Name, ConnectionType = secret.Type.ToString(), ConnectionSource = connectionSource, ConnectedOn = DateTime.Now });
-            var request = new CreateLocalSessionRequest(secret.Id, tag);
+            var request = new CreateLocalSessionRequest(secret.Id, tag) { MappedCredentials = mapped };
             await (secret.Type == SecretType.SSH
                 ? navigationService.Navigate<SshSessionViewModel, CreateLocalSessionRequest>(request)
                 : navigationService.Navigate<RdpSessionViewModel, CreateLocalSessionRequest>(request)).ConfigureAwait(true);

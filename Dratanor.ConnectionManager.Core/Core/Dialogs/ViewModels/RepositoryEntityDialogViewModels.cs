@@ -129,6 +129,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         where TResponse : class
     {
         private SecStr password;
+        private string secretId;
 
         protected RepositoryEntityDialogViewModel(ILocalRepositoryStore store, IAppSettings appSettings) : base(store, appSettings)
         {
@@ -143,7 +144,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             var picked = await NavigationService.Navigate<SelectSecretServerSecretDialogViewModel, DummyRequest, SelectSecretServerSecretResponse>(new DummyRequest()).ConfigureAwait(true);
             if (picked != null)
             {
-                (SecretName, SelectedCredential) = (picked.Name, CredentialsType.Secret);
+                (SecretName, secretId, SelectedCredential) = (picked.Name, picked.SecretId, CredentialsType.Secret);
                 RaisePropertyChanged(nameof(SecretName));
             }
         }
@@ -173,6 +174,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             UserName = entity.UserName;
             password = entity.Password;
             SecretName = entity.SecretName ?? string.Empty;
+            secretId = entity.SecretId;
         }
 
         /// <summary>
@@ -185,6 +187,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             entity.UserName = local ? UserName : null;
             entity.Password = local ? password : null;
             entity.SecretName = SelectedCredential == CredentialsType.Secret ? SecretName : null;
+            entity.SecretId = SelectedCredential == CredentialsType.Secret ? secretId : null;
         }
     }
 

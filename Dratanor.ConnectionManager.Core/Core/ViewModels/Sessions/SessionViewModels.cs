@@ -95,6 +95,12 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         public string SecretId { get; }
 
         public string Tag { get; }
+
+        /// <summary>
+        /// The user name, password and domain of the secret its credentials are mapped to, read at
+        /// launch: an RdpSecret or an SshSecret (null: not mapped).
+        /// </summary>
+        public object MappedCredentials { get; init; }
     }
 
     public class StartSessionRequest
@@ -336,6 +342,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
 
         public override void Prepare(CreateLocalSessionRequest parameter)
         {
+            base.Prepare(parameter);
             SessionId = parameter.Tag ?? Guid.NewGuid().ToString();
             Secret = (LocalSecret)store.Find(parameter.SecretId);
             Text = Secret.Name;
@@ -361,6 +368,10 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
                 var slash = userName.IndexOf('\\');
                 (rdp.Domain, rdp.UserName) = slash > 0 ? (userName[..slash], userName[(slash + 1)..]) : (rdp.Domain, userName);
                 rdp.Password = credentials.Password;
+            }
+            else if (Request.MappedCredentials is RdpSecret mapped)
+            {
+                (rdp.UserName, rdp.Domain, rdp.Password) = (mapped.UserName, mapped.Domain ?? rdp.Domain, mapped.Password);
             }
             return rdp;
         }
@@ -538,6 +549,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
 
         public override void Prepare(CreateLocalSessionRequest parameter)
         {
+            base.Prepare(parameter);
             SessionId = parameter.Tag ?? Guid.NewGuid().ToString();
             Secret = (LocalSecret)store.Find(parameter.SecretId);
             Text = Secret.Name;
@@ -584,6 +596,10 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
             if (credentials?.CredentialsType == CredentialsType.Local)
             {
                 (ssh.UserName, ssh.Password) = (credentials.UserName, credentials.Password);
+            }
+            else if (Request.MappedCredentials is SshSecret mapped)
+            {
+                (ssh.UserName, ssh.Password) = (mapped.UserName, mapped.Password);
             }
             return ssh;
         }
