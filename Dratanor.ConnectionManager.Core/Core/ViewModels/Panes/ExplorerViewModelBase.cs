@@ -58,7 +58,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
 
             // Dialogs, imports, exports, launching and Secret Server access are later parts of
             // the application: these commands open their dialog when it is there.
-            ConnectCommand = Add(new MvxAsyncCommand(() => (Task)SessionManager.Launch(SelectedItem.Id, SelectedItem.Repository?.Name), () => SelectedItem is SecretViewModel && SessionManager.CanLaunch(SelectedItem.Id)));
+            ConnectCommand = Add(new MvxAsyncCommand(() => Launch(null), () => SelectedItem is SecretViewModel && SessionManager.CanLaunch(SelectedItem.Id)));
             EditSelectedItemCommand = Add(DialogNavigation.Command(() => EditDialogName, EditRequest, CanEdit));
             CreateFolderCommand = Add(DialogNavigation.Command(() => "CreateFolderDialogViewModel", () => new CreateFolderRequest(CreateTargetFolderId), () => CanCreateHere));
             CreateRdpSecretCommand = Add(DialogNavigation.Command(() => "CreateRdpSecretDialogViewModel", () => new RdpSecretRequest(CreateTargetFolderId), () => CanCreateHere));
@@ -74,7 +74,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
                 () => UnlockTarget.IsLocalRepository ? DialogNavigation.Navigate(NavigationService, UnlockDialogName) : (Task)DialogNavigation.Navigate(NavigationService, UnlockDialogName, new SecretServerDialogRequest(UnlockTarget.Id)),
                 () => UnlockTarget?.IsLocked == true && !UnlockTarget.IsUnlocking && DialogNavigation.IsAvailable(UnlockDialogName)));
             RefreshSecretCommand = Add(new MvxAsyncCommand(() => SecretAccess(null), () => SelectedItem is SecretServerSecretViewModel));
-            LaunchSecretCommand = Add(new MvxAsyncCommand<SecretLauncher>(launcher => (Task)SessionManager.Launch(SelectedItem.Id, SelectedItem.Repository?.Name, launcher.Id), launcher => launcher != null && SelectedItem is SecretServerSecretViewModel && SessionManager.CanLaunch(SelectedItem.Id)));
+            LaunchSecretCommand = Add(new MvxAsyncCommand<SecretLauncher>(launcher => Launch(launcher.Id), launcher => launcher != null && SelectedItem is SecretServerSecretViewModel && SessionManager.CanLaunch(SelectedItem.Id)));
             UnlockSecretCommand = Add(new MvxAsyncCommand(() => SecretAccess("unlock"), () => SelectedItem is SecretServerSecretViewModel { AccessSecretError: not null }));
             ChallengeMfaSecretCommand = Add(new MvxAsyncCommand(() => SecretAccess("unlock"), () => SelectedItem is SecretServerSecretViewModel { AccessSecretError: SecretServer.Models.AccessSecretError.SecretAccessMfaRequired }));
             CheckinCommand = Add(new MvxAsyncCommand(() => SecretAccess("checkin"), () => SelectedItem is SecretServerSecretViewModel { AccessSecretError: null, SecretData.CheckedOut: true }));
@@ -585,6 +585,20 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         protected virtual bool CanOpenSelectedItem()
         {
             return SelectedItem != null;
+        }
+
+        /// <summary>
+        /// Launches the selected entry; a Secret Server secret still selected then shows the access
+        /// state the launch left on the server (a check-out its access rule made, say).
+        /// </summary>
+        private async Task Launch(string launcherId)
+        {
+            var launched = SelectedItem;
+            await SessionManager.Launch(launched.Id, launched.Repository?.Name, launcherId).ConfigureAwait(true);
+            if (ReferenceEquals(SelectedItem, launched))
+            {
+                await SecretAccess(null).ConfigureAwait(true);
+            }
         }
 
         /// <summary>
