@@ -142,20 +142,23 @@ namespace NativeFrameworks
 		}
 
 		/// <summary>The window key of a tab in a mode (null: the main window); the explorer tab stays in the main window.</summary>
-		static string KeyFor (State state, TabItemView tab) => tab.DraggingType == 0 && tab.GroupWindow is null ? null : state.Mode switch {
+		static string KeyFor (State state, TabItemView tab, int mode) => tab.DraggingType == 0 && tab.GroupWindow is null ? null : mode switch {
 			1 => tab.Identifier,
 			2 => "kind" + tab.DraggingType,
 			3 => tab.GroupWindow is null ? null : tab.GroupWindow == string.Empty ? tab.Identifier : state.Windows.FirstOrDefault (entry => entry.Value.WindowID == tab.GroupWindow).Key ?? tab.GroupWindow,
 			_ => null,
 		};
 
-		/// <summary>Moves the tabs to the windows of the mode (making and closing windows) and tells the delegate where each went.</summary>
-		static void Arrange (ITabControl self)
+		/// <summary>Moves the tabs to the windows of the mode (making and closing windows) and tells the delegate where each went; the window holding the control has the control's delegate as its own.</summary>
+		static void Arrange (ITabControl self, TabItemView inserted = null)
 		{
 			var state = StateOf (self);
+			if (self.Window is IWindow holder)
+				holder.WeakDelegate = state.Delegate;
 			var moved = new List<TabItemView> ();
 			foreach (var tab in state.Tabs) {
-				var key = KeyFor (state, tab);
+				// A new mode places every tab; an inserted item is placed alone, an item of a group in the group's window whatever the mode.
+				var key = inserted is null ? KeyFor (state, tab, state.Mode) : tab != inserted ? tab.WindowKey : KeyFor (state, tab, tab.GroupWindow is null ? state.Mode : 3);
 				if (key == tab.WindowKey)
 					continue;
 				tab.WindowKey = key;
@@ -163,7 +166,7 @@ namespace NativeFrameworks
 					var window = new IWindow ();
 					window.SetFrame (new CGRect (80, 80, 960, 700), false);
 					window.Title = tab.Title;
-					window.WeakDelegate = state.Delegate;
+					window.WeakDelegate = new TabWindowDelegate { Control = self };
 					state.Windows [key] = window;
 					state.Bars [key] = new NSView ();
 					window.ContentView.AddSubview (state.Bars [key]);
@@ -210,7 +213,7 @@ namespace NativeFrameworks
 			return state.Bar;
 		}
 
-		/// <summary>Adds a tab, or renames an existing one (and gives it a new view when one is passed).</summary>
+		/// <summary>Adds a tab, or renames an existing one (and gives it a new view, type and window when a view is passed).</summary>
 		[Export ("insertItemWithTitle:identifier:maxTitle:image:color:view:draggingType:windowID:")]
 		static void InsertItem (ITabControl self, string title, string identifier, string maxTitle, string image, string colorName, NSView view, int draggingType, string windowID)
 		{
@@ -229,8 +232,12 @@ namespace NativeFrameworks
 			if (view is not null) {
 				tab.Content?.RemoveFromSuperview ();
 				tab.Content = view;
+				// With a new view the item takes its new type and window; one in a window of the mode is placed anew, which the delegate hears.
+				(tab.DraggingType, tab.GroupWindow) = (draggingType, windowID);
+				if (tab.WindowKey is not null)
+					tab.WindowKey = string.Empty;
 			}
-			Arrange (self);
+			Arrange (self, tab);
 		}
 
 		[Export ("removeItem:")]
@@ -325,6 +332,21 @@ namespace NativeFrameworks
 					tab.Content.RemoveFromSuperview ();
 				}
 			}
+		}
+	}
+
+	/// <summary>The delegate of a window the control made: asked to close, the control first tells its delegate the tab shown there (the window the user acts in), then asks it.</summary>
+	sealed class TabWindowDelegate : NSObject
+	{
+		public ITabControl Control;
+
+		[Export ("windowShouldClose:")]
+		public bool WindowShouldClose (NSWindow window)
+		{
+			var shown = ITabControlStandIn.Tabs (Control).FirstOrDefault (tab => tab.Window == window && tab.State == NSCellStateValue.On);
+			if (shown is not null)
+				ITabControlStandIn.Report (Control, shown, 0, null);
+			return Native.Ask (ITabControlStandIn.StateOf (Control).Delegate, "windowShouldClose:", true, window);
 		}
 	}
 }
