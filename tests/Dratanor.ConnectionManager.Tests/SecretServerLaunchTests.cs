@@ -49,6 +49,7 @@ namespace Dratanor.ConnectionManager.Tests
             HeadlessConsole.Execute($"url dratanor://launch?url={server.Url}&secretid=999");
             Assert.True(ProgramRun.WaitFor("label", "Unable to connect") >= 0, HeadlessConsole.Windows());
             Assert.Contains("Secret 999 not found.", HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
         }
 
         [Fact]
