@@ -100,6 +100,12 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
         /// The group the session belongs to (an SSH group's member); null for a session of its own.
         /// </summary>
         public TabGroup Group { get; init; }
+
+        /// <summary>
+        /// The user name, password and domain of the secret its credentials are mapped to, read at
+        /// launch: an RdpSecret or an SshSecret (null: not mapped).
+        /// </summary>
+        public object MappedCredentials { get; init; }
     }
 
     public class StartSessionRequest
@@ -341,6 +347,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
 
         public override void Prepare(CreateLocalSessionRequest parameter)
         {
+            base.Prepare(parameter);
             SessionId = parameter.Tag ?? Guid.NewGuid().ToString();
             Secret = (LocalSecret)store.Find(parameter.SecretId);
             Text = Secret.Name;
@@ -366,6 +373,10 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
                 var slash = userName.IndexOf('\\');
                 (rdp.Domain, rdp.UserName) = slash > 0 ? (userName[..slash], userName[(slash + 1)..]) : (rdp.Domain, userName);
                 rdp.Password = credentials.Password;
+            }
+            else if (Request.MappedCredentials is RdpSecret mapped)
+            {
+                (rdp.UserName, rdp.Domain, rdp.Password) = (mapped.UserName, mapped.Domain ?? rdp.Domain, mapped.Password);
             }
             return rdp;
         }
@@ -592,6 +603,10 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Sessions
             if (credentials?.CredentialsType == CredentialsType.Local)
             {
                 (ssh.UserName, ssh.Password) = (credentials.UserName, credentials.Password);
+            }
+            else if (Request.MappedCredentials is SshSecret mapped)
+            {
+                (ssh.UserName, ssh.Password) = (mapped.UserName, mapped.Password);
             }
             return ssh;
         }
