@@ -146,8 +146,9 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         {
             try
             {
-                LocalRepositoryBackup.Write(localRepositoryStore, null, Path.Combine(BackupFolder.Trim(), appSettings.BackupFileName), false);
-                appSettings.StorageBackupFile = Path.Combine(BackupFolder.Trim(), appSettings.BackupFileName);
+                var backupFile = Path.Combine(BackupFolder.Trim(), appSettings.BackupFileName);
+                LocalRepositoryBackup.Write(localRepositoryStore, null, backupFile, false);
+                appSettings.StorageBackupFile = backupFile;
             }
             catch (Exception exception) when (exception is IOException || exception is UnauthorizedAccessException)
             {
