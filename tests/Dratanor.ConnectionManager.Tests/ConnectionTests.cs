@@ -41,16 +41,22 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.Equal("Production", ProgramRun.Repository.Folders.Single().Name);
         }
 
-        [Fact]
-        public void BulkEditGivesTheSelectedFoldersOneUser()
+        /// <summary>Opens the bulk edit dialog of the two local folders (the first named Alpha) and ticks its credentials box.</summary>
+        static void OpenBulkEdit()
         {
-            using var run = new ProgramRun(prepare: dataFolder => ProgramRun.WriteRepository(dataFolder, Repository(Folder("Alpha", CredentialsType.Local, "alice"), Folder("Beta", CredentialsType.Local, "bert"))));
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Alpha"));
             HeadlessConsole.Menu("Edit/Select All");
             HeadlessConsole.Menu("Edit/Edit");
             Assert.True(ProgramRun.WaitFor("label", "2 folders selected") >= 0, HeadlessConsole.Windows());
             HeadlessConsole.Click(HeadlessConsole.Find("checkbox", ""));
+        }
+
+        [Fact]
+        public void BulkEditGivesTheSelectedFoldersOneUser()
+        {
+            using var run = new ProgramRun(prepare: dataFolder => ProgramRun.WriteRepository(dataFolder, Repository(Folder("Alpha", CredentialsType.Local, "alice"), Folder("Beta", CredentialsType.Local, "bert"))));
+            OpenBulkEdit();
             HeadlessConsole.Type(HeadlessConsole.Find("textfield", "User Name"), "bob");
             HeadlessConsole.Click(HeadlessConsole.Find("button", "Save"));
             Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "2 folders selected") < 0), HeadlessConsole.Windows());
@@ -61,12 +67,7 @@ namespace Dratanor.ConnectionManager.Tests
         public void BulkEditGivesFoldersOfDifferentCredentialTypesTheTypeChosen()
         {
             using var run = new ProgramRun(prepare: dataFolder => ProgramRun.WriteRepository(dataFolder, Repository(Folder("Alpha", CredentialsType.Local, "alice"), Folder("Beta", CredentialsType.None))));
-            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
-            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Alpha"));
-            HeadlessConsole.Menu("Edit/Select All");
-            HeadlessConsole.Menu("Edit/Edit");
-            Assert.True(ProgramRun.WaitFor("label", "2 folders selected") >= 0, HeadlessConsole.Windows());
-            HeadlessConsole.Click(HeadlessConsole.Find("checkbox", ""));
+            OpenBulkEdit();
             HeadlessConsole.Type(HeadlessConsole.Find("popup", "Multiple values selected|None|Local Credentials|Map Secret|Inherit From Folder"), "Inherit From Folder");
             HeadlessConsole.Click(HeadlessConsole.Find("button", "Save"));
             Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "2 folders selected") < 0), HeadlessConsole.Windows());

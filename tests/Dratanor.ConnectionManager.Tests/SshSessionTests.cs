@@ -109,20 +109,28 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.True(TerminalShows("\nhello"), HeadlessConsole.Windows());
         }
 
-        [Fact]
-        public void AGroupSendsOneCommandToEverySessionAndOpensAMembersTab()
+        /// <summary>The program with the entries Node A and Node B.</summary>
+        static ProgramRun StartTwoNodes() => Start(Entry("Node A", TestSshServer.UserName, TestSshServer.PrivateKeyPath), Entry("Node B", TestSshServer.UserName, TestSshServer.PrivateKeyPath));
+
+        /// <summary>Selects Node A and Node B and opens the New SSH Group dialog.</summary>
+        static void OpenGroupDialog()
         {
-            using var run = Start(Entry("Node A", TestSshServer.UserName, TestSshServer.PrivateKeyPath), Entry("Node B", TestSshServer.UserName, TestSshServer.PrivateKeyPath));
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Node A"));
             HeadlessConsole.Type(ProgramRun.WaitFor("row", "Node B"), "add");
-            for (var tries = 0; HeadlessConsole.Menu("File/New SSH Group").Contains("is disabled") && tries < 50; tries++)
-            {
-                System.Threading.Thread.Sleep(100);
-            }
+            SessionTests.Menu("File/New SSH Group");
+        }
+
+        /// <summary>The group's members are signed in once their tabs stop loading.</summary>
+        static bool MembersSignedIn() => HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Count(entry => entry.Kind == "tab" && entry.Title.StartsWith("Node") && !entry.Value.Contains("loading")) == 2, 20000);
+
+        [Fact]
+        public void AGroupSendsOneCommandToEverySessionAndOpensAMembersTab()
+        {
+            using var run = StartTwoNodes();
+            OpenGroupDialog();
             HeadlessConsole.Click(ProgramRun.WaitFor("button", "OK"));
-            // The members are signed in once their tabs stop loading.
-            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Count(entry => entry.Kind == "tab" && entry.Title.StartsWith("Node") && !entry.Value.Contains("loading")) == 2, 20000), HeadlessConsole.Windows());
+            Assert.True(MembersSignedIn(), HeadlessConsole.Windows());
             HeadlessConsole.Click(ProgramRun.WaitFor("tab", "SSH Group"));
             Assert.True(ProgramRun.WaitFor("label", "SSH Group: 2 sessions") >= 0, HeadlessConsole.Windows());
             HeadlessConsole.Type(Terminal(), "echo group-$((6*7))");
@@ -135,14 +143,11 @@ namespace Dratanor.ConnectionManager.Tests
         [Fact]
         public void ByGroupPutsAnSshGroupInAWindowOfItsOwnAndOneWindowBringsItBack()
         {
-            using var run = Start(Entry("Node A", TestSshServer.UserName, TestSshServer.PrivateKeyPath), Entry("Node B", TestSshServer.UserName, TestSshServer.PrivateKeyPath));
-            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
-            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Node A"));
-            HeadlessConsole.Type(ProgramRun.WaitFor("row", "Node B"), "add");
-            SessionTests.Menu("File/New SSH Group");
+            using var run = StartTwoNodes();
+            OpenGroupDialog();
             HeadlessConsole.Type(ProgramRun.WaitFor("textfield", "Text"), "Lab Servers");
             HeadlessConsole.Click(ProgramRun.WaitFor("button", "OK"));
-            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Count(entry => entry.Kind == "tab" && entry.Title.StartsWith("Node") && !entry.Value.Contains("loading")) == 2, 20000), HeadlessConsole.Windows());
+            Assert.True(MembersSignedIn(), HeadlessConsole.Windows());
             int[] WindowsOf(params string[] tabs) => HeadlessConsole.Controls().Where(entry => entry.Kind == "tab" && tabs.Contains(entry.Title)).Select(entry => entry.Window).Distinct().ToArray();
 
             SessionTests.Menu("Window/Tabs in Separate Windows");
