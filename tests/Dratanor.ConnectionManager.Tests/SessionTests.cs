@@ -119,6 +119,23 @@ namespace Dratanor.ConnectionManager.Tests
         }
 
         [Fact]
+        public void LaunchConnectionsOnAFolderOfTheTreeOpensASessionOfEachOfItsEntries()
+        {
+            using var first = new TestHost();
+            using var second = new TestHost();
+            var data = Connections(("Lab One", first.Port), ("Lab Two", second.Port));
+            data.Folders.Add(new LocalFolder { Id = Guid.NewGuid().ToString(), Name = "Lab", Secrets = data.Secrets.ToList() });
+            data.Secrets.Clear();
+            using var run = new ProgramRun(prepare: folder => ProgramRun.WriteRepository(folder, data));
+            HeadlessConsole.Type(ProgramRun.WaitFor("row", "Local Connections"), "toggle");
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "  Lab"));
+            HeadlessConsole.Type(HeadlessConsole.Find("row", "  Lab"), "menu");
+            Assert.Contains("picked", HeadlessConsole.Execute("context Launch Connections"));
+            Assert.True(first.Listener.AcceptTcpClientAsync().Wait(10000) && second.Listener.AcceptTcpClientAsync().Wait(10000), HeadlessConsole.Windows());
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("tab", "Lab One") >= 0 && HeadlessConsole.Find("tab", "Lab Two") >= 0), HeadlessConsole.Windows());
+        }
+
+        [Fact]
         public void AnIdleSessionClosesWithTheNotice()
         {
             using var host = new TestHost();

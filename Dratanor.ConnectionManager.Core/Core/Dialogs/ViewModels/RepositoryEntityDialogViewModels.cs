@@ -29,9 +29,26 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         {
             Store = store;
             AppSettings = appSettings;
-            // Secret Server secrets are mapped once Secret Server repositories are browsed.
-            SelectSecretCommand = DialogNavigation.Unavailable("Mapping Secret Server secrets");
+            SelectSecretCommand = new MvxAsyncCommand(SelectSecret);
         }
+
+        /// <summary>
+        /// Maps a secret picked on a Secret Server: the credentials become that secret's.
+        /// </summary>
+        private async Task SelectSecret()
+        {
+            var picked = await NavigationService.Navigate<SelectSecretServerSecretDialogViewModel, DummyRequest, SelectSecretServerSecretResponse>(new DummyRequest()).ConfigureAwait(true);
+            if (picked != null)
+            {
+                MapSecret(picked.Name, picked.SecretId);
+                RaisePropertyChanged("SecretName");
+            }
+        }
+
+        /// <summary>
+        /// Takes the picked secret (its name and "server/secret/id") as the credentials.
+        /// </summary>
+        protected abstract void MapSecret(string name, string secretId);
 
         protected ILocalRepositoryStore Store { get; }
 
@@ -64,7 +81,7 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         /// </summary>
         public bool DisableStoreCredentials => !AppSettings.IsSavingCredentialsForLocalSecretsAllowed;
 
-        public IMvxCommand SelectSecretCommand { get; protected set; }
+        public IMvxCommand SelectSecretCommand { get; }
 
         /// <summary>
         /// "Root/Folder/Sub" for the folder (the repository's name alone for the root).
@@ -133,20 +150,11 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 
         protected RepositoryEntityDialogViewModel(ILocalRepositoryStore store, IAppSettings appSettings) : base(store, appSettings)
         {
-            SelectSecretCommand = new MvxAsyncCommand(SelectSecret);
         }
 
-        /// <summary>
-        /// Maps a secret picked on a Secret Server: the credentials become that secret's.
-        /// </summary>
-        private async Task SelectSecret()
+        protected override void MapSecret(string name, string secretId)
         {
-            var picked = await NavigationService.Navigate<SelectSecretServerSecretDialogViewModel, DummyRequest, SelectSecretServerSecretResponse>(new DummyRequest()).ConfigureAwait(true);
-            if (picked != null)
-            {
-                (SecretName, secretId, SelectedCredential) = (picked.Name, picked.SecretId, CredentialsType.Secret);
-                RaisePropertyChanged(nameof(SecretName));
-            }
+            (SecretName, this.secretId, SelectedCredential) = (name, secretId, CredentialsType.Secret);
         }
 
         public CredentialsType SelectedCredential { get; set; }
@@ -200,8 +208,15 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
         where TRequest : RepositoryEntityRequest
         where TResponse : class
     {
+        private string secretId;
+
         protected BulkItemsDialogViewModel(ILocalRepositoryStore store, IAppSettings appSettings) : base(store, appSettings)
         {
+        }
+
+        protected override void MapSecret(string name, string secretId)
+        {
+            (SecretName.Value, this.secretId, CredentialType.Value) = (name, secretId, CredentialsType.Secret);
         }
 
         protected List<LocalEntity> Entities { get; private set; } = new List<LocalEntity>();
@@ -259,6 +274,10 @@ namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
             if (Password.HasChanges && !DisableStoreCredentials)
             {
                 entity.Password = Password.Value;
+            }
+            if (SecretName.HasChanges)
+            {
+                (entity.SecretName, entity.SecretId) = (SecretName.Value, secretId);
             }
         }
     }

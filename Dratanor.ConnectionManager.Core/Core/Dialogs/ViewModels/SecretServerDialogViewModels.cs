@@ -14,13 +14,9 @@ using MvvmCross.ViewModels;
 
 namespace Dratanor.ConnectionManager.Core.Dialogs.ViewModels
 {
-    // Dialog view models of the Secret Server jobs. Those not yet built are declared (abstract,
-    // so nothing registers or shows them yet) with the members the native adapters and controllers
-    // use.
+    // Dialog view models of the Secret Server jobs, with the members the native adapters and
+    // controllers use.
 
-    /// <summary>
-    /// Picks a Secret Server secret (e.g. for credentials of a local connection).
-    /// </summary>
     /// <summary>
     /// Picks a secret of a Secret Server: the servers and their folders as a tree (choosing a node
     /// opens it), the secrets of the node chosen (the server searches them by name), a page at a time.

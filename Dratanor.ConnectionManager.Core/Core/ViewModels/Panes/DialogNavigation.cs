@@ -57,7 +57,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         }
 
         /// <summary>
-        /// A command of a later part that opens a dialog: it opens the dialog view model when the
+        /// A command that opens a dialog without a request: it opens the dialog view model when the
         /// application has it, and cannot execute otherwise.
         /// </summary>
         public static IMvxCommand Command(Func<string> dialogViewModelName, Func<bool> canExecute)
@@ -65,15 +65,6 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             return new MvxAsyncCommand(
                 () => Navigate(Mvx.IoCProvider.Resolve<IMvxNavigationService>(), dialogViewModelName()),
                 () => canExecute() && dialogViewModelName() != null && IsAvailable(dialogViewModelName()));
-        }
-
-        /// <summary>
-        /// A command of a later part that opens no dialog (launching, Secret Server access): it
-        /// cannot execute until that part is there.
-        /// </summary>
-        public static IMvxCommand Unavailable(string feature)
-        {
-            return new MvxCommand(() => MvxLogHost.Default.LogWarning("{Feature} is not available", feature), () => false);
         }
 
         public static Task<bool> Navigate(IMvxNavigationService navigationService, string dialogViewModelName)

@@ -55,6 +55,11 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             set => SetProperty(ref currentConnectionType, value);
         }
 
+        /// <summary>
+        /// The Connections pane open last; the sidebar tree's New Secret creates through it.
+        /// </summary>
+        public static ExplorerViewModel Shown { get; private set; }
+
         public IMvxCommand PasteCommand { get; }
 
         public IMvxCommand CreateSecretCommand { get; }
@@ -69,6 +74,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             if (!open)
             {
                 open = true;
+                Shown = this;
                 TreeManager.ExplorerOpened();
                 TreeManager.CurrentNodeChanged += CurrentNodeChanged;
             }
@@ -85,6 +91,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             if (open)
             {
                 open = false;
+                Shown = ReferenceEquals(Shown, this) ? null : Shown;
                 TreeManager.CurrentNodeChanged -= CurrentNodeChanged;
                 TreeManager.ExplorerClosed();
             }

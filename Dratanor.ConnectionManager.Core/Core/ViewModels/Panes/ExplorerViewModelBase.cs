@@ -16,6 +16,7 @@ using Dratanor.ConnectionManager.SecretServer.Services;
 using Microsoft.Extensions.Logging;
 using MvvmCross;
 using MvvmCross.Commands;
+using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 
 namespace Dratanor.ConnectionManager.Core.ViewModels
@@ -56,14 +57,12 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             DeleteSelectedItemCommand = Add(new MvxAsyncCommand(DeleteSelectedItems, CanDelete));
             DuplicateCommand = Add(new MvxCommand(DuplicateSelectedItem, CanDuplicate));
 
-            // Dialogs, imports, exports, launching and Secret Server access are later parts of
-            // the application: these commands open their dialog when it is there.
-            ConnectCommand = Add(new MvxAsyncCommand(() => Launch(null), () => SelectedItem is SecretViewModel && SessionManager.CanLaunch(SelectedItem.Id)));
+            ConnectCommand = Add(new MvxAsyncCommand(() => Launch(null), () => Connections(TreeManager, Targets).Count > 0));
             EditSelectedItemCommand = Add(DialogNavigation.Command(() => EditDialogName, EditRequest, CanEdit));
             CreateFolderCommand = Add(DialogNavigation.Command(() => "CreateFolderDialogViewModel", () => new CreateFolderRequest(CreateTargetFolderId), () => CanCreateHere));
             CreateRdpSecretCommand = Add(DialogNavigation.Command(() => "CreateRdpSecretDialogViewModel", () => new RdpSecretRequest(CreateTargetFolderId), () => CanCreateHere));
             CreateSshSecretCommand = Add(DialogNavigation.Command(() => "CreateSshSecretDialogViewModel", () => new SshSecretRequest(CreateTargetFolderId), () => CanCreateHere));
-            CreateSshGroupCommand = Add(new MvxAsyncCommand(CreateSshGroup, () => CanCreateSshGroup));
+            CreateSshGroupCommand = Add(new MvxAsyncCommand(() => CreateSshGroup(NavigationService, Targets.Select(target => target.Id).ToList()), () => CanCreateSshGroup));
             ExportSelectedItemCommand = Add(DialogNavigation.Command(() => "ExportEntityDialogViewModel", () => new ExportEntityRequest(Targets.Select(target => target.Id)), () => CanCopy));
             ImportFromJsonCommand = Add(new MvxAsyncCommand(() => Import("json"), () => CanImportHere));
             ImportFromCsvCommand = Add(new MvxAsyncCommand(() => Import("csv"), () => CanImportHere));
@@ -546,15 +545,14 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         }
 
         /// <summary>
-        /// Names a group of the selected SSH connections and opens its tab, with a session of each.
+        /// Names a group of the SSH connections (the selected ones by default) and opens its tab, with a session of each.
         /// </summary>
-        private async Task CreateSshGroup()
+        internal static async Task CreateSshGroup(IMvxNavigationService navigationService, List<string> ids)
         {
-            var ids = Targets.Select(target => target.Id).ToList();
-            var name = (await NavigationService.Navigate<EnterTextDialogViewModel, EnterTextRequest, EnterTextResponse>(new EnterTextRequest("ssh_group_caption", "ssh_group_label", text: "SSH Group")).ConfigureAwait(true))?.Text;
+            var name = (await navigationService.Navigate<EnterTextDialogViewModel, EnterTextRequest, EnterTextResponse>(new EnterTextRequest("ssh_group_caption", "ssh_group_label", text: "SSH Group")).ConfigureAwait(true))?.Text;
             if (!string.IsNullOrWhiteSpace(name))
             {
-                await NavigationService.Navigate<Sessions.SshGroupViewModel, Sessions.SshGroupRequest>(new Sessions.SshGroupRequest(name.Trim(), ids)).ConfigureAwait(true);
+                await navigationService.Navigate<Sessions.SshGroupViewModel, Sessions.SshGroupRequest>(new Sessions.SshGroupRequest(name.Trim(), ids)).ConfigureAwait(true);
             }
         }
 
@@ -588,13 +586,34 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         }
 
         /// <summary>
-        /// Launches the selected entry; a Secret Server secret still selected then shows the access
-        /// state the launch left on the server (a check-out its access rule made, say).
+        /// The connections the entities hold that can be launched: a connection itself, a folder
+        /// those in it.
+        /// </summary>
+        internal static List<SecretViewModel> Connections(IRepositoryTreeManager treeManager, IEnumerable<RepositoryEntityViewModel> entities)
+        {
+            return entities.SelectMany(entity => entity is FolderViewModel ? treeManager.GetChildren(entity) : new[] { entity }).OfType<SecretViewModel>().Distinct().Where(connection => SessionManager.CanLaunch(connection.Id)).ToList();
+        }
+
+        /// <summary>
+        /// Launches each connection in its own session, one after the other.
+        /// </summary>
+        internal static async Task LaunchEach(IEnumerable<SecretViewModel> connections)
+        {
+            foreach (var connection in connections)
+            {
+                await SessionManager.Launch(connection.Id, connection.Repository?.Name).ConfigureAwait(true);
+            }
+        }
+
+        /// <summary>
+        /// Launches the targets' connections, or the selected secret with the launcher given; a
+        /// Secret Server secret still selected then shows the access state the launch left on the
+        /// server (a check-out its access rule made, say).
         /// </summary>
         private async Task Launch(string launcherId)
         {
             var launched = SelectedItem;
-            await SessionManager.Launch(launched.Id, launched.Repository?.Name, launcherId).ConfigureAwait(true);
+            await (launcherId == null ? LaunchEach(Connections(TreeManager, Targets)) : SessionManager.Launch(launched.Id, launched.Repository?.Name, launcherId)).ConfigureAwait(true);
             if (ReferenceEquals(SelectedItem, launched))
             {
                 await SecretAccess(null).ConfigureAwait(true);

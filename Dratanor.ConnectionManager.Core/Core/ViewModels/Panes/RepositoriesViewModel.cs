@@ -44,8 +44,6 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             PasteCommand = Add(new MvxCommand(() => treeManager.Paste(Targets.FirstOrDefault()), () => CanPaste));
             ReloadExplorerCommand = Add(new MvxCommand(treeManager.Refresh));
 
-            // Dialogs, imports, exports, launching and Secret Server access are later parts of
-            // the application: these commands open their dialog when it is there.
             CreateFolderCommand = Add(DialogNavigation.Command(() => "CreateFolderDialogViewModel", () => new CreateFolderRequest(TargetFolderId), () => CanAdd));
             EditFolderCommand = Add(DialogNavigation.Command(() => Targets.Count > 1 ? "BulkEditFoldersDialogViewModel" : "EditFolderDialogViewModel", () => new EditFolderRequest(Targets.Select(target => target.Id)), () => CanModify));
             CreateRdpSecretCommand = Add(DialogNavigation.Command(() => "CreateRdpSecretDialogViewModel", () => new RdpSecretRequest(TargetFolderId), () => CanAdd));
@@ -59,9 +57,9 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
             UnlockRepositoryCommand = Add(new MvxAsyncCommand(
                 () => SelectedRepository.IsLocalRepository ? DialogNavigation.Navigate(NavigationService, "LoginLocalStorageDialogViewModel") : (Task)DialogNavigation.Navigate(NavigationService, "ConnectSecretServerDialogViewModel", new SecretServerDialogRequest(SelectedRepository.Id)),
                 () => SelectedRepository?.IsLocked == true && !SelectedRepository.IsUnlocking));
-            CreateSshGroupCommand = Add(DialogNavigation.Unavailable("Creating SSH groups"));
-            CreateSecretCommand = Add(DialogNavigation.Unavailable("Creating Secret Server secrets"));
-            ConnectCommand = Add(DialogNavigation.Unavailable("Launching connections"));
+            CreateSshGroupCommand = Add(new MvxAsyncCommand(() => ExplorerViewModelBase.CreateSshGroup(NavigationService, SshConnections.Select(connection => connection.Id).ToList()), () => SshConnections.Count > 1));
+            CreateSecretCommand = Add(new MvxCommand(() => ExplorerViewModel.Shown.CreateSecretCommand.Execute(), () => CanCreateSecret && ExplorerViewModel.Shown?.CreateSecretCommand.CanExecute() == true));
+            ConnectCommand = Add(new MvxAsyncCommand(() => ExplorerViewModelBase.LaunchEach(ExplorerViewModelBase.Connections(treeManager, Targets)), () => ExplorerViewModelBase.Connections(treeManager, Targets).Count > 0));
 
             treeManager.CurrentNodeChanged += CurrentNodeChanged;
             treeManager.TreeChanged += (sender, e) => UpdateCommands();
@@ -123,10 +121,15 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         public bool CanPaste => Targets.Count == 1 && treeManager.CanPaste(Targets[0]);
 
         /// <summary>
-        /// A Secret Server secret can be created in the selected node (Secret Server folders are not
-        /// browsed yet).
+        /// A Secret Server secret can be created in the selected folder, which the Connections pane
+        /// shows (its New Secret creates it).
         /// </summary>
-        public bool CanCreateSecret => false;
+        public bool CanCreateSecret => Targets.Count == 1 && treeManager.SecretServerNode(Targets[0])?.FolderId != null && ReferenceEquals(treeManager.CurrentNode, Targets[0]);
+
+        /// <summary>
+        /// The local SSH connections in the selected folders, which Create SSH Group groups.
+        /// </summary>
+        private List<SecretViewModel> SshConnections => ExplorerViewModelBase.Connections(treeManager, Targets.OfType<FolderViewModel>()).Where(connection => connection.Type == SecretType.SSH && IsWritableLocal(connection)).ToList();
 
         public bool CanFavorite => Targets.Any(target => target is FolderViewModel && IsWritableLocal(target) && !target.IsFavorite);
 
