@@ -545,7 +545,7 @@ namespace Dratanor.ConnectionManager.Core.ViewModels
         }
 
         /// <summary>
-        /// Names a group of the SSH connections (the selected ones by default) and opens its tab, with a session of each.
+        /// Names a group of the SSH connections given and opens its tab, with a session of each.
         /// </summary>
         internal static async Task CreateSshGroup(IMvxNavigationService navigationService, List<string> ids)
         {
