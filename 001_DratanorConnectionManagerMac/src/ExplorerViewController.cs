@@ -415,9 +415,9 @@ public abstract class ExplorerViewController<T> : ViewControllerWithCommands<Exp
 		columnButton.Hidden = SettingsKey == null;
 		var settingsColumns = dictionary?["Columns"] as NSArray;
 		var settingsWidths = dictionary?["Widths"] as NSArray;
-		// Default column indexes are resolved once against AllColumns and then reused. A default
-		// column missing from AllColumns maps to -1 and is skipped below.
-		if (settingsColumns == null && defaultColumns == null)
+		// Default column indexes are resolved against AllColumns for the pane's default columns. A
+		// default column missing from AllColumns maps to -1 and is skipped below.
+		if (settingsColumns == null)
 			defaultColumns = DefaultColumns.Select(c => Array.IndexOf(ViewModel.MetadataProvider.AllColumns, c)).ToArray();
 		currentColumns = new NSMutableArray();
 		currentWidths = new NSMutableArray();
