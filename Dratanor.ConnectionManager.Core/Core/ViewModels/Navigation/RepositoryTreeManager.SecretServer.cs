@@ -182,7 +182,8 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
             var values = viewModel.ColumnValues;
             values[SecretColumns.Name] = secret.Name;
             values[SecretColumns.Type] = template?.Name ?? secret.TemplateName;
-            values[SecretColumns.Location] = viewModel.FolderPath;
+            // The path of the secret's own folder, also when it is listed outside it (a search, shared secrets).
+            values[SecretColumns.Location] = entities.GetValueOrDefault($"{serverId}/folder/{secret.FolderId}") is { } folder ? $"{folder.FolderPath}\\{folder.Name}".TrimStart('\\') : viewModel.FolderPath;
             values[SecretColumns.Host] = secret.Fields.FirstOrDefault(field => field.Name == "Machine")?.Value;
             values[SecretColumns.Favorite] = false;
             if (secret.LastAccessed.HasValue)
