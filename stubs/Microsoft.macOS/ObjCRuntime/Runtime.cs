@@ -561,6 +561,8 @@ namespace ObjCRuntime
                 return (float) ToDouble (value);
             if (type.IsPrimitive && IsNumeric (value))
                 return Convert.ChangeType (ToInt64 (value), type);
+            if (type == typeof (Selector) && handleLike)
+                return Selector.FromHandle (new NativeHandle (ToIntPtr (value)));
             if (!type.IsValueType && handleLike) {
                 var obj = Lookup (ToIntPtr (value));
                 return type.IsInstanceOfType (obj) ? obj : null;
