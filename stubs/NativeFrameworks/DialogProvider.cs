@@ -267,7 +267,7 @@ namespace NativeFrameworks
 		public void ConsoleType (string text)
 		{
 			if (Kind is not ("textfield" or "secure"))
-				throw new InvalidOperationException ("a " + ConsoleKind + " takes no text");
+				throw new HeadlessConsole.ConsoleException ("a " + ConsoleKind + " takes no text");
 			if (!member.IsProperty && member.ParameterType [0] == typeof (SecStrHandle))
 				SendSecret (text);
 			else
@@ -334,7 +334,7 @@ namespace NativeFrameworks
 			changed ();
 		}
 
-		public void ConsoleType (string text) => throw new InvalidOperationException ("a checkbox takes no text");
+		public void ConsoleType (string text) => throw new HeadlessConsole.ConsoleException ("a checkbox takes no text");
 
 		public IEnumerable<NSObject> ConsoleChildren => Array.Empty<NSObject> ();
 	}

@@ -203,7 +203,7 @@ namespace NativeFrameworks
 			case "pin": OptionClick (); break;
 			case "action": ClickActionImage (); break;
 			case "end": if (List is not null) IListViewStandIn.ScrollToEnd (List); break;
-			default: throw new InvalidOperationException ("A row takes: open, menu, toggle, star, add, pin, action, end.");
+			default: throw new HeadlessConsole.ConsoleException ("A row takes: open, menu, toggle, star, add, pin, action, end.");
 			}
 		}
 
@@ -239,7 +239,7 @@ namespace NativeFrameworks
 
 		void IConsoleControl.ConsoleClick () => IListViewStandIn.SortBy (List, int.Parse (Column.Identifier));
 
-		void IConsoleControl.ConsoleType (string text) => throw new InvalidOperationException ("A column header takes no text; click it.");
+		void IConsoleControl.ConsoleType (string text) => throw new HeadlessConsole.ConsoleException ("A column header takes no text; click it.");
 
 		IEnumerable<NSObject> IConsoleControl.ConsoleChildren => Array.Empty<NSObject> ();
 	}

@@ -92,7 +92,7 @@ namespace NativeFrameworks
 			case "close": ClickClose (); break;
 			case "fullscreen": ClickFullScreen (); break;
 			case "menu": RightClick (); break;
-			default: throw new InvalidOperationException ("A tab takes: close, fullscreen, menu.");
+			default: throw new HeadlessConsole.ConsoleException ("A tab takes: close, fullscreen, menu.");
 			}
 		}
 

@@ -33,7 +33,7 @@ namespace AppKit
         /// <summary>What a click does: the action goes to the target, or the stand-in's delegate callback runs.</summary>
         void ConsoleClick ();
 
-        /// <summary>What typing does: the value changes and the delegate hears about it (throw when the control takes no text).</summary>
+        /// <summary>What typing does: the value changes and the delegate hears about it (throw a ConsoleException when the control takes no text).</summary>
         void ConsoleType (string text);
 
         /// <summary>The items listed after this one (NSView or IConsoleControl objects); null lists the view's subviews.</summary>
@@ -221,7 +221,7 @@ namespace AppKit
                     PickMenuItem (NSApplication.SharedApplication.MainMenu, rest, write);
                     break;
                 case "context":
-                    PickMenuItem (NSMenu.LastContextMenu ?? throw new InvalidOperationException ("no context menu is open"), rest, write);
+                    PickMenuItem (NSMenu.LastContextMenu ?? throw new ConsoleException ("no context menu is open"), rest, write);
                     break;
                 case "close": {
                     var window = Listing ().FirstOrDefault (item => item.Index.ToString (CultureInfo.InvariantCulture) == rest.Trim ())
@@ -259,7 +259,7 @@ namespace AppKit
             }
         }
 
-        sealed class ConsoleException : Exception
+        public sealed class ConsoleException : Exception
         {
             public ConsoleException (string message) : base (message)
             {
