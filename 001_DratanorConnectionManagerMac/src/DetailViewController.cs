@@ -312,6 +312,7 @@ namespace Dratanor.ConnectionManager.Mac
         public void ChangeTabMode(int mode)
         {
             TabControl.Mode = mode;
+            AppDelegate.App.UpdateMenu();
         }
 
         [Export("windowDidChanged:miniaturize:")]

@@ -30,11 +30,12 @@ namespace Dratanor.ConnectionManager.Tests
             HeadlessConsole.Type(ProgramRun.WaitFor("row", name), "open");
         }
 
-        /// <summary>Chooses a menu item once the menus let it (they follow the session's state).</summary>
+        /// <summary>Chooses a menu item once the menus let it (they follow the session's state); fails when it stays disabled.</summary>
         internal static void Menu(string path)
         {
-            for (var tries = 0; HeadlessConsole.Menu(path).Contains("is disabled") && tries < 50; tries++)
+            for (var tries = 0; HeadlessConsole.Menu(path).Contains("is disabled"); tries++)
             {
+                Assert.True(tries < 50, "menu item " + path + " stays disabled");
                 Thread.Sleep(100);
             }
         }
