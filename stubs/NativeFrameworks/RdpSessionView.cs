@@ -1,7 +1,8 @@
 // Stands in for the native RDP client of the "ConnectionManagerUI" framework (NativeViewProvider
 // +createRDPSessionView: and its IRDPInteractor), the web session's placeholder view
-// (+createWebSessionView), for FullscreenContainer and for IProcessLauncher (the watchdog, and
-// external applications started as processes of this machine). It does not speak RDP: it reads what the adapter hands it, lets the adapter
+// (+createWebSessionView), for FullscreenContainer, for IProcessLauncher (the watchdog, and
+// external applications started as processes of this machine) and for NativeTerminalLauncher (an
+// SSH launch in the host's terminal program, printed on standard error). It does not speak RDP: it reads what the adapter hands it, lets the adapter
 // prepare the connection, opens a TCP connection to the host and port of the adapter's RdpSecret
 // and reports connectionStarted, or connectionFailedWithError: with the socket's error; a
 // connection the server closes is reported with no error (lost). Its screenshot shows its status line.
@@ -293,5 +294,12 @@ namespace NativeFrameworks
 		[Export ("startWatchDog")] static void StartWatchDog () => WatchDogRunning = true;
 
 		[Export ("stopWatchDog")] static void StopWatchDog () => WatchDogRunning = false;
+	}
+
+	/// <summary>The terminal program is the host's: its SSH launch is only told on standard error.</summary>
+	[NativeClass ("NativeTerminalLauncher")]
+	static class NativeTerminalLauncherStandIn
+	{
+		[Export ("launchSSH:")] static void LaunchSSH (string parameters) => Console.Error.WriteLine ("terminal: ssh " + parameters);
 	}
 }
