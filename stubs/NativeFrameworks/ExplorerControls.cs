@@ -239,7 +239,7 @@ namespace NativeFrameworks
 	[NativeClass ("IEventButton")]
 	static class IEventButtonStandIn
 	{
-		/// <summary>An image button whose action receives the click event (the app pops a menu at it).</summary>
+		/// <summary>An image button; its action is sent with the button, so a click event parameter gets none (the app pops a menu at it).</summary>
 		[Export ("buttonWithFrame:::::::")]
 		static NSButton ButtonWithFrame (CGRect frame, NSObject target, Selector action, NSString keyEquivalent, NSString title, int type, NSView superview)
 		{
