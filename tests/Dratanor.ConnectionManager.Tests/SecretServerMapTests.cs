@@ -1,8 +1,5 @@
-using System;
 using System.Linq;
-using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Common.Models.Security;
-using Dratanor.ConnectionManager.LocalStorage;
 using AppKit;
 using Xunit;
 
@@ -30,11 +27,8 @@ namespace Dratanor.ConnectionManager.Tests
         [Fact]
         public void BulkSshEditMapsOneSecretOnTwoEntriesWhichThenSignInWithIt()
         {
-            TestSshServer.EnsureRunning();
             using var server = TestSecretServer.Start(TestSecretServer.SampleData.Replace("Jump-Pass", TestSshServer.Password));
-            var data = new LocalRepositoryData();
-            data.Secrets.AddRange(new[] { "Node A", "Node B" }.Select(name => new LocalSecret { Id = Guid.NewGuid().ToString(), Name = name, Type = SecretType.SSH, Secret = new SshSecret { ComputerName = TestSshServer.Host, Port = TestSshServer.Port.ToString() } }));
-            using var run = new ProgramRun(prepare: folder => ProgramRun.WriteRepository(folder, data));
+            using var run = SshSessionTests.Start(SshSessionTests.Entry("Node A"), SshSessionTests.Entry("Node B"));
             server.SignIn();
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Node A"));

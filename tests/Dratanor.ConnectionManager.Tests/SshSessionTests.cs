@@ -15,7 +15,7 @@ namespace Dratanor.ConnectionManager.Tests
     [Collection(ProgramCollection.Name)]
     public class SshSessionTests
     {
-        static LocalSecret Entry(string name, string userName = null, string keyFile = null) => new LocalSecret
+        internal static LocalSecret Entry(string name, string userName = null, string keyFile = null) => new LocalSecret
         {
             Id = Guid.NewGuid().ToString(),
             Name = name,
@@ -25,7 +25,7 @@ namespace Dratanor.ConnectionManager.Tests
             UserName = userName
         };
 
-        static ProgramRun Start(params LocalSecret[] entries)
+        internal static ProgramRun Start(params LocalSecret[] entries)
         {
             TestSshServer.EnsureRunning();
             var data = new LocalRepositoryData();
