@@ -19,5 +19,13 @@ namespace SecretList
         public int DefaultColumnWidth { get; }
 
         public override string ToString() => UnequalName;
+
+        /// <summary>
+        /// Columns with the same key are the same column: the explorer's column tables, made once
+        /// per process, find the columns of a provider made later.
+        /// </summary>
+        public override bool Equals(object obj) => obj is ColumnDefinition other && other.UnequalName == UnequalName;
+
+        public override int GetHashCode() => UnequalName?.GetHashCode() ?? 0;
     }
 }

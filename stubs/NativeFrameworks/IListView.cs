@@ -116,7 +116,7 @@ namespace NativeFrameworks
 			}
 		}
 
-		/// <summary>A right click: the delegate decides whether the context menu opens (then NSMenu.LastContextMenu holds it).</summary>
+		/// <summary>A right click: a row outside the selection is selected first, as a click does; the delegate decides whether the context menu opens (then NSMenu.LastContextMenu holds it).</summary>
 		public bool RightClick ()
 		{
 			if (List is null) {
@@ -127,6 +127,9 @@ namespace NativeFrameworks
 					NSMenu.PopUpContextMenu (menu, null, this);
 				return menu is not null;
 			}
+			var selection = IListViewStandIn.StateOf (List);
+			if (selection.SelectedItem != Item && !selection.MultipleSelection.Contains (Item))
+				Click ();
 			if (!IListViewStandIn.Report (List, Item, ListChange.MenuRequested))
 				return false;
 			var listMenu = IListViewStandIn.StateOf (List).ContextMenu;

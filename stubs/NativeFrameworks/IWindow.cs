@@ -145,7 +145,7 @@ namespace NativeFrameworks
 		[Export ("animate:what:with:when:")]
 		static void Animate (IViewAnimator self, NSView view, string what, nfloat value, int when) => Animate (self, view, what, value, when, null);
 
-		/// <summary>when 0 applies now; other values join the group that commitAnimations runs.</summary>
+		/// <summary>when 0 applies now; other values join the group that commitAnimations runs, else the next turn of the run loop.</summary>
 		[Export ("animate:what:with:when:completion:")]
 		static void Animate (IViewAnimator self, NSView view, string what, nfloat value, int when, AnimatorCompletion completion)
 		{
@@ -154,7 +154,10 @@ namespace NativeFrameworks
 				completion?.Invoke ();
 				return;
 			}
-			Native.StateOf (states, self).Pending.Add (new Animation { View = view, What = what, Value = value, Completion = completion });
+			var pending = Native.StateOf (states, self).Pending;
+			pending.Add (new Animation { View = view, What = what, Value = value, Completion = completion });
+			if (pending.Count == 1)
+				self.BeginInvokeOnMainThread (() => CommitAnimations (self));
 		}
 
 		/// <summary>Runs the group: every end value is applied, then the completions run in order.</summary>

@@ -30,6 +30,17 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.True(Lists("Linux", "Web01", "Db01"), HeadlessConsole.Windows());
             HeadlessConsole.Type(HeadlessConsole.Controls().First(entry => entry.Kind == "textfield" || entry.Kind == "search").Index, "web");
             Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("row", "Db01") < 0 && HeadlessConsole.Find("row", "Web01") >= 0), HeadlessConsole.Windows());
+
+            // After a local change, a search of the whole server still gives each secret its folder's path.
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            HeadlessConsole.Menu("File/New Folder");
+            var name = ProgramRun.WaitFor("label", "Folder name");
+            HeadlessConsole.Type(HeadlessConsole.Controls().First(entry => entry.Index > name && entry.Kind == "textfield").Index, "Made");
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Create"));
+            Assert.True(HeadlessConsole.WaitFor(() => ProgramRun.Repository.Folders.Any(folder => folder.Name == "Made")), HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("row", "Vault"));
+            HeadlessConsole.Type(HeadlessConsole.Controls().First(entry => entry.Kind == "textfield" || entry.Kind == "search").Index, "build");
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Any(entry => entry.Kind == "row" && entry.Title == "Build" && entry.Value.Contains("Servers\\Linux"))), HeadlessConsole.Windows());
         }
 
         [Fact]

@@ -51,13 +51,10 @@ namespace Dratanor.ConnectionManager.Tests
                 Fields = new List<SecretServerField> { new SecretServerField { Name = "Machine", Value = "10.0.0.9" }, new SecretServerField { Name = "Password", Value = "Gate-Pass" } },
             });
             Assert.True(created.Id > 4);
-            created.Name = "Gateway 2";
-            created.Fields.Single(field => field.Name == "Machine").Value = "10.0.0.10";
-            await client.UpdateSecret(url, token, created);
             var inLinux = await client.GetSecrets(url, token, 2, "gateway", 0, 10);
-            Assert.Equal("Gateway 2", Assert.Single(inLinux.Items).Name);
+            Assert.Equal("Gateway", Assert.Single(inLinux.Items).Name);
             var stored = await client.GetSecret(url, token, created.Id);
-            Assert.Equal("10.0.0.10", stored.Fields.Single(field => field.Name == "Machine").Value);
+            Assert.Equal("10.0.0.9", stored.Fields.Single(field => field.Name == "Machine").Value);
             Assert.Equal("Gate-Pass", stored.Fields.Single(field => field.Name == "Password").Value);
             Assert.NotNull(stored.LastAccessed);
 

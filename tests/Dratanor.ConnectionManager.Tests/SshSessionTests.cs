@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Dratanor.ConnectionManager.Common.Models;
 using Dratanor.ConnectionManager.Common.Models.Security;
+using Dratanor.ConnectionManager.Common.Utils;
 using Dratanor.ConnectionManager.LocalStorage;
 using Dratanor.ConnectionManager.SecureStrings;
 using AppKit;
@@ -56,11 +57,15 @@ namespace Dratanor.ConnectionManager.Tests
         public void PasswordSessionRunsACommandAndAWrongPasswordShowsTheLoginError()
         {
             var shell = Entry("Shell", TestSshServer.UserName);
+            shell.IsFavorite = true;
             var wrong = Entry("Wrong", TestSshServer.UserName);
             using var run = Start(shell, wrong);
             SetPassword(shell.Id, TestSshServer.Password);
             SetPassword(wrong.Id, "not-" + TestSshServer.Password);
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            // The USER NAME column shows the entry's own user name.
+            var shellRow = ProgramRun.WaitFor("row", "Shell");
+            Assert.Contains("| " + TestSshServer.UserName + " |", HeadlessConsole.Controls().Single(entry => entry.Index == shellRow).Value);
             Open("Shell");
             Assert.True(TerminalShows("$"), HeadlessConsole.Windows());
             HeadlessConsole.Type(Terminal(), "echo hel''lo");
@@ -81,6 +86,12 @@ namespace Dratanor.ConnectionManager.Tests
             }, 30000), HeadlessConsole.Windows());
             Assert.Contains("Permission denied", HeadlessConsole.Windows());
             HeadlessConsole.Click(HeadlessConsole.Find("button", "OK"));
+
+            // The launch is the entry's Last Accessed, which Favorites shows.
+            var lastAccessed = ProgramRun.Repository.Secrets.Single(entry => entry.Id == shell.Id).LastAccessed;
+            Assert.NotNull(lastAccessed);
+            HeadlessConsole.Click(ProgramRun.WaitFor("item", "Favorites"));
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Controls().Any(entry => entry.Kind == "row" && entry.Title == "Shell" && entry.Value.Contains(lastAccessed.Value.Description()))), HeadlessConsole.Windows());
         }
 
         [Fact]

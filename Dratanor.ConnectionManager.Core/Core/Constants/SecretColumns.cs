@@ -39,7 +39,7 @@ namespace Dratanor.ConnectionManager.Core.Constants
             values[Name] = secret.Name;
             values[Type] = secret.Type.ToString();
             values[Host] = HostOf(secret.Secret);
-            values[UserName] = UserNameOf(secret.Secret);
+            values[UserName] = secret.UserName;
             values[Location] = viewModel.FolderPath;
             values[Favorite] = secret.IsFavorite;
             values[Created] = secret.Created;
@@ -56,16 +56,6 @@ namespace Dratanor.ConnectionManager.Core.Constants
             {
                 RdpSecret rdp => rdp.ComputerName,
                 SshSecret ssh => ssh.ComputerName,
-                _ => null
-            };
-        }
-
-        private static string UserNameOf(object model)
-        {
-            return model switch
-            {
-                RdpSecret rdp => rdp.UserName,
-                SshSecret ssh => ssh.UserName,
                 _ => null
             };
         }

@@ -67,8 +67,6 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
         /// </summary>
         Task<SecretServerSecret> CreateSecret(string url, string token, SecretServerSecret secret);
 
-        Task UpdateSecret(string url, string token, SecretServerSecret secret);
-
         /// <summary>
         /// Uploads a video segment of a recorded session (sessionId) of a secret: the segments in order,
         /// with the time since the recording began; isLast ends the session's recording.

@@ -82,11 +82,6 @@ namespace Dratanor.ConnectionManager.SecretServer.Services
             return Send<SecretServerSecret>(HttpMethod.Post, url, "/secrets", token, secret, false);
         }
 
-        public Task UpdateSecret(string url, string token, SecretServerSecret secret)
-        {
-            return Send<SecretServerSecret>(HttpMethod.Put, url, "/secrets/" + secret.Id, token, secret, false);
-        }
-
         public Task UploadVideoSegment(string url, string token, int secretId, string sessionId, int order, long elapsedMs, bool isLast, VideoSegment segment)
         {
             var body = new { order, elapsedMs, isLast, segment.ImageDifferential, segment.Content };

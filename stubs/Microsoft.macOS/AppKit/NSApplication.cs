@@ -339,7 +339,7 @@ namespace AppKit
         }
 
         /// <summary>The last menu popped up as a context menu, with its view (a person picks an item from it).</summary>
-        public static NSMenu LastContextMenu { get; private set; }
+        public static NSMenu LastContextMenu { get; internal set; }
 
         public static NSView LastContextMenuView { get; private set; }
 

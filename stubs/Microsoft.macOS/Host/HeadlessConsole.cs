@@ -430,6 +430,9 @@ namespace AppKit
             if (!item.Enabled)
                 throw new ConsoleException ("menu item \"" + item.Title + "\" is disabled");
             write ("picked menu item " + ConsoleEntry.Quote (item.Title));
+            // Picking an item closes the context menu it is in.
+            if (menu == NSMenu.LastContextMenu)
+                NSMenu.LastContextMenu = null;
             if (!item.Activate ())
                 write ("nobody handled " + (item.Action?.Name ?? "the item"));
         }

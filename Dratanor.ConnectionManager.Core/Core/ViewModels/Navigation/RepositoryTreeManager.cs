@@ -234,7 +234,8 @@ namespace Dratanor.ConnectionManager.Core.ViewModels.Navigation
         private void Synchronize()
         {
             var previous = entities;
-            var current = new Dictionary<string, RepositoryEntityViewModel>();
+            // The entities of the other repositories (Secret Server folders) stay as they are.
+            var current = previous.Where(pair => !IsLocalEntity(pair.Value)).ToDictionary(pair => pair.Key, pair => pair.Value);
             LocalRepository.IsLocked = store.IsLocked;
             var data = store.Data;
             SynchronizeChildren(LocalRepository, data.Folders, data.Secrets, LocalRepository.Folders, LocalRepository.Secrets, previous, current);
