@@ -127,12 +127,12 @@ namespace NativeFrameworks
 					NSMenu.PopUpContextMenu (menu, null, this);
 				return menu is not null;
 			}
-			var selection = IListViewStandIn.StateOf (List);
-			if (selection.SelectedItem != Item && !selection.MultipleSelection.Contains (Item))
+			var state = IListViewStandIn.StateOf (List);
+			if (state.SelectedItem != Item && !state.MultipleSelection.Contains (Item))
 				Click ();
 			if (!IListViewStandIn.Report (List, Item, ListChange.MenuRequested))
 				return false;
-			var listMenu = IListViewStandIn.StateOf (List).ContextMenu;
+			var listMenu = state.ContextMenu;
 			if (listMenu is not null)
 				NSMenu.PopUpContextMenu (listMenu, null, this);
 			return listMenu is not null;

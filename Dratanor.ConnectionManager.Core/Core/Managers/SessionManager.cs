@@ -321,7 +321,7 @@ namespace Dratanor.ConnectionManager.Core.Managers
             var tag = Guid.NewGuid().ToString();
             await navigationService.Navigate<StartSessionViewModel, StartSessionRequest>(new StartSessionRequest(tag, secret.Name)).ConfigureAwait(true);
             secret.LastAccessed = DateTime.Now;
-            store.AddRecentConnection(new RecentConnection { SecretId = secret.Id, Name = secret.Name, ConnectionType = secret.Type.ToString(), ConnectionSource = connectionSource, ConnectedOn = DateTime.Now });
+            store.AddRecentConnection(new RecentConnection { SecretId = secret.Id, Name = secret.Name, ConnectionType = secret.Type.ToString(), ConnectionSource = connectionSource, ConnectedOn = secret.LastAccessed.Value });
             var request = new CreateLocalSessionRequest(secret.Id, tag) { Group = group, MappedCredentials = mapped };
             await (secret.Type == SecretType.SSH
                 ? navigationService.Navigate<SshSessionViewModel, CreateLocalSessionRequest>(request)
