@@ -69,12 +69,24 @@ namespace NativeFrameworks
 		/// <summary>The row's cell texts (value, tool tip pairs per column), from the item's info.</summary>
 		public string [] Cells => ItemState.Info?.Select (cell => cell?.ToString () ?? string.Empty).ToArray () ?? Array.Empty<string> ();
 
+		/// <summary>The texts the row shows: in a list with columns, each column's value in display order (column i's slot 2i-2; column 0 is the title), else the non-empty values in slot order.</summary>
+		string [] ShownCells {
+			get {
+				var cells = Cells;
+				var columns = List?.TableColumns () ?? Array.Empty<NSTableColumn> ();
+				if (columns.Length == 0)
+					return cells.Where ((cell, index) => index % 2 == 0 && cell.Length > 0).ToArray ();
+				return columns.Select (column => int.TryParse (column.Identifier, out var index) ? index : 0).Where (index => index > 0)
+					.Select (index => cells.ElementAtOrDefault (2 * index - 2) ?? string.Empty).ToArray ();
+			}
+		}
+
 		internal void Refresh ()
 		{
 			var state = ItemState;
 			Title = state.Name ?? string.Empty;
 			Image = state.Image;
-			ToolTip = string.Join (" | ", Cells.Where ((cell, index) => index % 2 == 0 && cell.Length > 0));
+			ToolTip = string.Join (" | ", ShownCells);
 			State = state.Selected || state.Highlighted || state.MultySelected ? NSCellStateValue.On : NSCellStateValue.Off;
 		}
 
@@ -179,14 +191,13 @@ namespace NativeFrameworks
 			get {
 				var state = ItemState;
 				var flags = new List<string> ();
-				if (state.Selected || State == NSCellStateValue.On) flags.Add ("selected");
-				if (state.MultySelected) flags.Add ("multi");
+				if ((List is null && state.Selected) || State == NSCellStateValue.On) flags.Add ("selected");
+				if (List is null ? state.MultySelected : IListViewStandIn.StateOf (List).MultipleSelection.Contains (Item)) flags.Add ("multi");
 				if (state.ChildrenCount > 0) flags.Add (state.Expanded ? "open" : "closed");
 				if (state.Favorite) flags.Add ("favorite");
 				if (state.Cutted) flags.Add ("cut");
 				if (state.Copied) flags.Add ("copied");
-				var cells = Cells.Where ((cell, index) => index % 2 == 0 && cell.Length > 0);
-				return string.Join (" | ", cells.Concat (flags));
+				return string.Join (" | ", ShownCells.Concat (flags));
 			}
 		}
 
@@ -484,7 +495,7 @@ namespace NativeFrameworks
 			var state = StateOf (self);
 			state.SelectedItem = item;
 			foreach (var row in state.Rows)
-				row.State = row.Item == item || row.ItemState.Selected ? NSCellStateValue.On : NSCellStateValue.Off;
+				row.State = row.Item == item ? NSCellStateValue.On : NSCellStateValue.Off;
 			var index = state.Rows.FindIndex (row => row.Item == item);
 			if (index >= 0)
 				self.SelectRows (new NSIndexSet (index), false);

@@ -1,7 +1,7 @@
 // Stands in for a Secret Server: a small HTTP server on 127.0.0.1 that keeps users, folders, secret
 // templates and secrets in memory (loaded from a JSON data file) and answers the calls the app makes,
 // in plain JSON of its own design: sign-in with a bearer token, templates (with their launchers), folders, secrets (a page
-// of a folder or search, shared with me, one, create, update), the access rules of secrets (Access.cs),
+// of a folder or search, shared with me, one, create), the access rules of secrets (Access.cs),
 // and the video segments of the sessions of secrets it records (kept in memory; a line per segment on
 // standard output).
 // Start: dotnet run --project stubs/SecretServer -- --data <file.json> --port <port>
@@ -164,10 +164,6 @@ namespace SecretServer
                     secret.LastAccessed = DateTime.UtcNow;
                     return Describe(secret, true);
                 }
-                if (method == "PUT")
-                {
-                    return Update(user, secret, ReadBody<SecretData>(request));
-                }
             }
             throw new CallException(404, $"No call {method} {path}.");
         }
@@ -260,23 +256,6 @@ namespace SecretServer
                 Fields = template.Fields.Select(field => new FieldData { Name = field.Name, Value = FieldValue(body, field.Name) ?? "" }).ToList(),
             };
             data.Secrets.Add(secret);
-            return Describe(secret, true);
-        }
-
-        /// <summary>Sets the name, folder and the fields given with a value (a field without one keeps its value).</summary>
-        private static object Update(UserData user, SecretData secret, SecretData body)
-        {
-            if (body == null || string.IsNullOrWhiteSpace(body.Name))
-            {
-                throw new CallException(400, "A secret needs a name.");
-            }
-            CheckFolder(user, body.FolderId);
-            secret.Name = body.Name;
-            secret.FolderId = body.FolderId;
-            foreach (var field in secret.Fields)
-            {
-                field.Value = FieldValue(body, field.Name) ?? field.Value;
-            }
             return Describe(secret, true);
         }
 
