@@ -30,7 +30,7 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.True(HeadlessConsole.WaitFor(() => Row("  Servers") >= 0), HeadlessConsole.Windows());
             HeadlessConsole.Click(Row("Local Connections"));
             Assert.True(HeadlessConsole.WaitFor(() => Row("Servers") >= 0 && Row("Build host") >= 0), HeadlessConsole.Windows());
-            Assert.Equal("RDP | No", HeadlessConsole.Controls().Single(control => control.Title == "Build host").Value);
+            Assert.Equal("RDP |  |  | No | ", HeadlessConsole.Controls().Single(control => control.Title == "Build host").Value);
             Assert.Empty(HeadlessConsole.TakeErrors());
         }
 
