@@ -191,7 +191,7 @@ namespace NativeFrameworks
 			get {
 				var state = ItemState;
 				var flags = new List<string> ();
-				if ((List is null && state.Selected) || State == NSCellStateValue.On) flags.Add ("selected");
+				if (State == NSCellStateValue.On) flags.Add ("selected");
 				if (List is null ? state.MultySelected : IListViewStandIn.StateOf (List).MultipleSelection.Contains (Item)) flags.Add ("multi");
 				if (state.ChildrenCount > 0) flags.Add (state.Expanded ? "open" : "closed");
 				if (state.Favorite) flags.Add ("favorite");
