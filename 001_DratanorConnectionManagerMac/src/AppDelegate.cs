@@ -664,13 +664,13 @@ public class AppDelegate : MvxApplicationDelegate<AppSetup, App>, INSMenuDelegat
                 UpdateEditMenuActions (menu);
                 break;
             case "View":
-                DetailController.UpdateViewMenuActions (menu);
+                DetailController?.UpdateViewMenuActions (menu);
                 break;
             case "Window":
-                DetailController.UpdateWindowMenuActions (menu);
+                DetailController?.UpdateWindowMenuActions (menu);
                 break;
             case "Help":
-                DetailController.UpdateHelpMenuActions (menu);
+                DetailController?.UpdateHelpMenuActions (menu);
                 break;
             case "App Menu":
                 UpdateAppMenuActions (menu);
