@@ -220,6 +220,11 @@ namespace Dratanor.ConnectionManager.Mac
                 // registered under that name.
                 Controllers.Remove(controller.GetType().Name);
                 Views.Remove(viewModel);
+
+                if (controller is ISidebarAnimation)
+                {
+                    swipeSidebar -= (controller as ISidebarAnimation).SwipeSidebar;
+                }
             }
 
             if (viewModel is ITabViewModel)
