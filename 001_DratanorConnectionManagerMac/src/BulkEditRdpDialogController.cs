@@ -157,7 +157,8 @@ public class BulkEditRdpDialogController : DialogController<BulkEditRdpDialogCon
         if (restricted)
         {
             ViewModel.EditCredentials = ViewModel.CanEditOptions = ViewModel.ComputerName.CanEdit = ViewModel.Port.CanEdit = ViewModel.SelectedDesktopSize.CanEdit = ViewModel.IsAutoExpand.CanEdit =
-              ViewModel.SelectedColorDepth.CanEdit = ViewModel.Audio.CanEdit = ViewModel.RunAsAdmin.CanEdit = ViewModel.IsRecordAudio.CanEdit = true;
+              ViewModel.SelectedColorDepth.CanEdit = ViewModel.Audio.CanEdit = ViewModel.RunAsAdmin.CanEdit = ViewModel.IsRecordAudio.CanEdit =
+              ViewModel.RemapMacShortcutsToWindows.CanEdit = true;
 
             return;
         }
