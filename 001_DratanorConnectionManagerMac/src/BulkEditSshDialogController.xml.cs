@@ -285,19 +285,22 @@ namespace Dratanor.ConnectionManager.Mac
 
             var extended = this.extended ? 6 : 0;
 
-            if (index == extended + 14)
+            if (this.extended)
             {
-                this.ViewModel.PrivateKeyFile.Value = null;
+                if (index == extended + 14)
+                {
+                    this.ViewModel.PrivateKeyFile.Value = null;
+                }
+                if (index == extended + 16)
+                {
+                    this.ViewModel.Passphrase.Value = null;
+                }
+                this.Alert.SetValue((this.ViewModel.PrivateKeyFile.Value ?? "").Objc(), extended + 14);
+                this.Alert.FieldAtIndex(extended + 15).Hidden = !this.ViewModel.PrivateKeyFile.HasChanges;
+                // An empty passphrase is shown when the model holds none.
+                this.Alert.SetValue((this.ViewModel.Passphrase.Value?.UseString(s => s.Objc()) ?? "".Objc()), extended + 16);
+                this.Alert.FieldAtIndex(extended + 17).Hidden = !this.ViewModel.Passphrase.HasChanges;
             }
-            if (index == extended + 16)
-            {
-                this.ViewModel.Passphrase.Value = null;
-            }
-            this.Alert.SetValue((this.ViewModel.PrivateKeyFile.Value ?? "").Objc(), extended + 14);
-            this.Alert.FieldAtIndex(extended + 15).Hidden = !this.ViewModel.PrivateKeyFile.HasChanges;
-            // An empty passphrase is shown when the model holds none.
-            this.Alert.SetValue((this.ViewModel.Passphrase.Value?.UseString(s => s.Objc()) ?? "".Objc()), extended + 16);
-            this.Alert.FieldAtIndex(extended + 17).Hidden = !this.ViewModel.Passphrase.HasChanges;
 
             // The credentials block handles clears of its own fields.
             this.credentials.ControlTextDidClear(index);
