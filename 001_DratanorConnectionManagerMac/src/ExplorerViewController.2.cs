@@ -50,6 +50,8 @@ namespace Dratanor.ConnectionManager.Mac
 				// selection falls back to the first entry, index 0.
 				currentTemplate = ss != null?
 					ViewModel.ConnectionTypes.IndexOf(ViewModel.CurrentConnectionType): 0;
+				if (currentTemplate < 0)
+					currentTemplate = 0;
 
 				panel.Items = ss != null ? NSArray.FromStrings(ss) : null;
 				UpdatePanel();
