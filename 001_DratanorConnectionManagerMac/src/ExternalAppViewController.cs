@@ -134,7 +134,7 @@ namespace Dratanor.ConnectionManager.Mac
                 NativeTerminalLauncher.LaunchSSH(macProcessArguments ?? String.Empty);
                 return;
             }
-            else if (macProcessName != null || macFileToRun.Length > 0)
+            else if (macProcessName != null || !String.IsNullOrEmpty(macFileToRun))
             {
                 launcher = IProcessLauncher.LaunchTask(macProcessName, macProcessArguments, macFileToRun,
                                                         NSArray.FromStrings(additionalProcessesToRecord),
