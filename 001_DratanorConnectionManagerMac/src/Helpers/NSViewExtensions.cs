@@ -30,8 +30,8 @@ public static class NSViewExtensions
         {
             label.CenterXAnchor.ConstraintEqualTo(view.CenterXAnchor),
             label.CenterYAnchor.ConstraintEqualTo(view.CenterYAnchor),
-            label.WidthAnchor.ConstraintEqualTo(view.WidthAnchor, -40f),
-            label.HeightAnchor.ConstraintLessThanOrEqualTo(view.HeightAnchor, -40)
+            label.WidthAnchor.ConstraintEqualTo(view.WidthAnchor, 1f, -40f),
+            label.HeightAnchor.ConstraintLessThanOrEqualTo(view.HeightAnchor, 1f, -40f)
         });
 
         return label;

@@ -75,6 +75,10 @@ namespace AppKit
         {
         }
 
+        public virtual NSLayoutConstraint ConstraintEqualTo (NSLayoutDimension anchor, nfloat multiplier, nfloat constant) => new NSLayoutConstraint (View, Attribute, NSLayoutRelation.Equal, anchor?.View, anchor?.Attribute ?? NSLayoutAttribute.NoAttribute, multiplier, constant);
+
+        public virtual NSLayoutConstraint ConstraintLessThanOrEqualTo (NSLayoutDimension anchor, nfloat multiplier, nfloat constant) => new NSLayoutConstraint (View, Attribute, NSLayoutRelation.LessThanOrEqual, anchor?.View, anchor?.Attribute ?? NSLayoutAttribute.NoAttribute, multiplier, constant);
+
         public virtual NSLayoutConstraint ConstraintEqualTo (nfloat constant) => new NSLayoutConstraint (View, Attribute, NSLayoutRelation.Equal, null, NSLayoutAttribute.NoAttribute, 1, constant);
 
         public virtual NSLayoutConstraint ConstraintLessThanOrEqualTo (nfloat constant) => new NSLayoutConstraint (View, Attribute, NSLayoutRelation.LessThanOrEqual, null, NSLayoutAttribute.NoAttribute, 1, constant);
