@@ -195,7 +195,7 @@ namespace Dratanor.ConnectionManager.Mac
                     }
                     else
                     {
-                        var propIndex = (int)(NSNumber)Alert.ValueAtIndex(idx + 12);
+                        var propIndex = (int)(NSNumber)Alert.ValueAtIndex(idx + 12) - 1;
                         mappings[idx].TargetProperty = base.ViewModel.TargetColumns[propIndex];
                         Update();
                     }

@@ -613,7 +613,7 @@ namespace NativeFrameworks
 		/// <summary>
 		/// A row of a type 3 table: [caption, [choices, chosen (counted from 1), error], validation
 		/// error, example]. The pop-up takes the index of the table's first row plus the row; its
-		/// value is the chosen choice counted from 0, and a choice reports the row as the change.
+		/// value is the chosen choice counted from 1 too, and a choice reports the row as the change.
 		/// </summary>
 		static void AddMappingRow (IAlert self, int row, NSArray cells)
 		{
@@ -628,7 +628,7 @@ namespace NativeFrameworks
 			Native.OnAction (popUp, _ => Changed (self, row, 0));
 			state.TableView.AddSubview (popUp);
 			state.TableView.AddSubview (Label (cells [3].ToString (), new CGRect (380, y, 200, 22)));
-			state.Slots.Add (new AlertSlot { Index = state.TableRowBase + row, Kind = "row", View = popUp, Tab = -1, Get = () => NSNumber.FromInt64 (popUp.IndexOfSelectedItem), Set = value => popUp.SelectItem ((nint) (Native.Number (value)?.Int64Value ?? -1)) });
+			state.Slots.Add (new AlertSlot { Index = state.TableRowBase + row, Kind = "row", View = popUp, Tab = -1, Get = () => NSNumber.FromInt64 (popUp.IndexOfSelectedItem + 1), Set = value => popUp.SelectItem ((nint) (Native.Number (value)?.Int64Value ?? -1)) });
 		}
 
 		[Export ("tableContent")] static NSArray TableContent (IAlert self) => StateOf (self).TableContent;
