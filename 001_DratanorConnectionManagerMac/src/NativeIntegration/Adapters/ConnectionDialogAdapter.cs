@@ -146,7 +146,8 @@ namespace Dratanor.ConnectionManager.Mac.NativeIntegration.Adapters
                     // Each replacement of the filtered collection needs its own handler, so adds
                     // and removals inside the new collection also refresh the native template
                     // list.
-                    vm.SecretTemplatesFiltered.CollectionChanged += (_,_) => MapTemplates();
+                    if (vm.SecretTemplatesFiltered != null)
+                        vm.SecretTemplatesFiltered.CollectionChanged += (_,_) => MapTemplates();
                     break;
             }
         }
