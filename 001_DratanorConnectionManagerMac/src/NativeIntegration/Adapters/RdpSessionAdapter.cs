@@ -240,7 +240,7 @@ public class RdpSessionAdapter : NSObject, IRdpSessionAdapter
                 error = ex.Message;
             }
 
-            if (error != null)
+            if (error != null && ReferenceEquals(sshProxyTunnel, tunnel))
             {
                 DisposeSshProxyTunnel();
             }
