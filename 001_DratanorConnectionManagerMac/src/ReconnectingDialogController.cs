@@ -26,13 +26,18 @@ namespace Dratanor.ConnectionManager.Mac
         }
 
         private int dots;
+        private bool shown;
         private readonly string[] texts;
 
         public void UpdateWindow()
         {
+            if (AppPresenter.ActiveAlerts.Contains(this))
+                shown = true;
+            else if (shown)
+                return;
             ((NSTextField)Alert.ContentView.Subviews[0]).StringValue = texts[dots = ++dots % 4];
-            // Reschedules itself every 320 ms on the main thread; nothing in this class stops the
-            // loop.
+            // Reschedules itself every 320 ms on the main thread until the alert has been shown
+            // and then closed.
             Task.Delay(320).ContinueWith(Task => this.BeginInvokeOnMainThread(() => UpdateWindow()));
         }
     }
