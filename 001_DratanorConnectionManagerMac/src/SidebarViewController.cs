@@ -430,7 +430,7 @@ namespace Dratanor.ConnectionManager.Mac
 			// The label text runs from the first line that is not a directive to the end of the
 			// file, directive lines after it included. A file made only of directives gives an
 			// empty string, and the default title is used.
-			line2nd = lines1 == null ? null : string.Join("\n", line2nd != null ? lines1.SkipWhile(s => s != line2nd) : lines1);
+			line2nd = lines1 == null ? null : string.Join("\n", line2nd != null ? lines1.SkipWhile(s => s != line2nd) : Enumerable.Empty<string>());
 
 			DratanorLabel.StringValue = string.IsNullOrEmpty(line2nd) ? "Connection Manager" : line2nd;
 			// The assignment inside the condition both sets Hidden and picks the alpha, so each
