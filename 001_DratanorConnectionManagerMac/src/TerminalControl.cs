@@ -149,6 +149,19 @@ internal class TerminalControl : NSObject
 					new RebexSshProxy(sshClient)
 			);
 
+			// The session may have been closed while the login was still running.
+			if (Volatile.Read(ref closeFlag) == 1)
+			{
+				var lateSsh = Interlocked.Exchange(ref ssh, null);
+				if (lateSsh != null)
+				{
+					if (lateSsh.IsConnected)
+						lateSsh.Disconnect();
+					lateSsh.Dispose();
+				}
+				return;
+			}
+
 			sshContainer.HidePromptView();
 			SetCanShowFullScreenIcon(true);
 			// Cleared in the same statement so the catch block does not leave the wait state a
