@@ -211,7 +211,7 @@ namespace NativeFrameworks
 		static readonly ConditionalWeakTable<NSObject, object> times = new ConditionalWeakTable<NSObject, object> ();
 
 		/// <summary>A borderless button: type 3 shows the image of that name, other types the title.</summary>
-		[Export ("buttonWithFrame:::::::")]
+		[Export ("buttonWithFrame:target:action:keyEquivalent:title:type:superview:")]
 		static NSButton ButtonWithFrame (CGRect frame, NSObject target, Selector action, NSString keyEquivalent, NSString title, int type, NSView superview)
 		{
 			return Make (new IAlertButton (), frame, target, action, keyEquivalent, title, type, superview);
@@ -240,7 +240,7 @@ namespace NativeFrameworks
 	static class IEventButtonStandIn
 	{
 		/// <summary>An image button; its action is sent with the button, so a click event parameter gets none (the app pops a menu at it).</summary>
-		[Export ("buttonWithFrame:::::::")]
+		[Export ("buttonWithFrame:target:action:keyEquivalent:title:type:superview:")]
 		static NSButton ButtonWithFrame (CGRect frame, NSObject target, Selector action, NSString keyEquivalent, NSString title, int type, NSView superview)
 		{
 			return IAlertButtonStandIn.Make (new IEventButton (), frame, target, action, keyEquivalent, title, type, superview);
