@@ -15,7 +15,7 @@ namespace Dratanor.ConnectionManager.Mac.Native
 	{
 		// +(IEventButton * _Nonnull)buttonWithFrame:(CGRect)frame target:(id _Nonnull)target action:(SEL _Nonnull)action keyEquivalent:(NSString * _Nullable)keyEquivalent title:(NSString * _Nonnull)title type:(NSInteger)type superview:(NSView * _Nonnull)superview;
 		[Static]
-		[Export ("buttonWithFrame:::::::")]
+		[Export ("buttonWithFrame:target:action:keyEquivalent:title:type:superview:")]
 		IEventButton ButtonWithFrame (CGRect frame, NSObject target, Selector action, [NullAllowed] NSString keyEquivalent, NSString title, int type, NSView superview);
 	}
 }

@@ -39,11 +39,11 @@ namespace Dratanor.ConnectionManager.Mac.Native {
 			IsDirectBinding = GetType ().Assembly == global::ApiDefinition.Messaging.this_assembly;
 		}
 
-		[global::Foundation.Export ("buttonWithFrame:::::::")]
+		[global::Foundation.Export ("buttonWithFrame:target:action:keyEquivalent:title:type:superview:")]
 		[global::ObjCRuntime.BindingImpl (global::ObjCRuntime.BindingImplOptions.GeneratedCode | global::ObjCRuntime.BindingImplOptions.Optimizable)]
 		public static IEventButton ButtonWithFrame (global::CoreGraphics.CGRect frame, global::Foundation.NSObject target, global::ObjCRuntime.Selector action, global::Foundation.NSString keyEquivalent, global::Foundation.NSString title, int type, global::AppKit.NSView superview)
 		{
-			IEventButton ret = global::ObjCRuntime.Runtime.GetNSObject<IEventButton> (global::ApiDefinition.Messaging.NativeHandle_objc_msgSend_CGRect_NativeHandle_NativeHandle_NativeHandle_NativeHandle_int_NativeHandle (class_ptr, global::ObjCRuntime.Selector.GetHandle ("buttonWithFrame:::::::"), frame, global::ObjCRuntime.NativeObjectExtensions.GetHandle (target), action is null ? global::ObjCRuntime.NativeHandle.Zero : action.Handle, global::ObjCRuntime.NativeObjectExtensions.GetHandle (keyEquivalent), global::ObjCRuntime.NativeObjectExtensions.GetHandle (title), type, global::ObjCRuntime.NativeObjectExtensions.GetHandle (superview)), false)!;
+			IEventButton ret = global::ObjCRuntime.Runtime.GetNSObject<IEventButton> (global::ApiDefinition.Messaging.NativeHandle_objc_msgSend_CGRect_NativeHandle_NativeHandle_NativeHandle_NativeHandle_int_NativeHandle (class_ptr, global::ObjCRuntime.Selector.GetHandle ("buttonWithFrame:target:action:keyEquivalent:title:type:superview:"), frame, global::ObjCRuntime.NativeObjectExtensions.GetHandle (target), action is null ? global::ObjCRuntime.NativeHandle.Zero : action.Handle, global::ObjCRuntime.NativeObjectExtensions.GetHandle (keyEquivalent), global::ObjCRuntime.NativeObjectExtensions.GetHandle (title), type, global::ObjCRuntime.NativeObjectExtensions.GetHandle (superview)), false)!;
 			global::System.GC.KeepAlive (target);
 			global::System.GC.KeepAlive (keyEquivalent);
 			global::System.GC.KeepAlive (title);
