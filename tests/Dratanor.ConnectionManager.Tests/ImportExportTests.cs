@@ -145,6 +145,8 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.True(ProgramRun.WaitFor("label", "Choose a CSV field for each parameter marked *.") >= 0, HeadlessConsole.Windows());
             HeadlessConsole.Click(HeadlessConsole.Find("label", "First row is a header") + 1);
             Assert.True(ProgramRun.WaitFor("label", "Jump\thost") >= 0, HeadlessConsole.Windows());
+            // A column chosen by hand in a row's pop-up is the one mapped, not the one after it.
+            HeadlessConsole.Type(HeadlessConsole.Find("label", "Port") + 1, "Port");
             HeadlessConsole.Click(HeadlessConsole.Find("button", "Finish"));
 
             Close("4 items imported, 1 items failed.");
