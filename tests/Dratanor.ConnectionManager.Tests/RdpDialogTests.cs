@@ -103,6 +103,30 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.Empty(Mvx.IoCProvider.Resolve<ILocalRepositoryStore>().Data.Secrets);
         }
 
+        [Fact]
+        public void RestrictedBulkEditSavesTheShortcutMapping()
+        {
+            using var run = new ProgramRun("\"Explorer.BulkEditType\": 4", dataFolder =>
+            {
+                var data = new LocalRepositoryData();
+                foreach (var name in new[] { "Web 1", "Web 2" })
+                {
+                    data.Secrets.Add(new LocalSecret { Id = Guid.NewGuid().ToString(), Name = name, Type = SecretType.RDP, Secret = new RdpSecret { ComputerName = name.Replace(" ", string.Empty), Port = "3389" } });
+                }
+                ProgramRun.WriteRepository(dataFolder, data);
+            });
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("row", "Web 1"));
+            HeadlessConsole.Type(Row("Web 2"), "add");
+            HeadlessConsole.Menu("Edit/Edit…");
+            Assert.True(ProgramRun.WaitFor("label", "2 connections selected") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Type(HeadlessConsole.Find("popup", "General|Display|Local Resources"), "Local Resources");
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Map Mac shortcuts to Windows shortcuts"));
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Save"));
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "2 connections selected") < 0), HeadlessConsole.Windows());
+            Assert.All(new[] { "Web 1", "Web 2" }, name => Assert.True(RdpSecretOf(Secret(name)).RemapMacShortcutsToWindows));
+        }
+
         static int Row(string title) => HeadlessConsole.Find("row", title);
 
         /// <summary>The first control of that kind listed after the label.</summary>
