@@ -549,13 +549,13 @@ public class AppDelegate : MvxApplicationDelegate<AppSetup, App>, INSMenuDelegat
         else
         {
             NSMenu view = menu.ItemWithTag(4).Submenu;
-            NSMenuItem nav = view.ItemAt (0);
+            NSMenuItem fullScreenItem = view.ItemAt (0);
             // With no detail controller, the first three View items and Window items 1 to 4 are
             // all disabled.
-            view.ItemAt (1).Enabled = view.ItemAt (2).Enabled = nav.Enabled = false;
+            view.ItemAt (1).Enabled = view.ItemAt (2).Enabled = fullScreenItem.Enabled = false;
             NSMenu window = menu.ItemWithTag (5).Submenu;
-            NSMenuItem planeMode = window.ItemWithTag (1);
-            window.ItemWithTag (2).Enabled = window.ItemWithTag(3).Enabled = window.ItemWithTag(4).Enabled = planeMode.Enabled = false;
+            NSMenuItem oneWindowItem = window.ItemWithTag (1);
+            window.ItemWithTag (2).Enabled = window.ItemWithTag(3).Enabled = window.ItemWithTag(4).Enabled = oneWindowItem.Enabled = false;
         }
 
         // The first item under tag 6 is enabled only while no view is in full-screen mode.
@@ -629,11 +629,11 @@ public class AppDelegate : MvxApplicationDelegate<AppSetup, App>, INSMenuDelegat
         NSMenuItem cutAction = menu.ItemAt(3);
         NSMenuItem copyAction = menu.ItemAt(4);
         NSMenuItem pasteAction = menu.ItemAt(5);
-        NSMenuItem selectAction = menu.ItemAt(6);
+        NSMenuItem deleteAction = menu.ItemAt(6);
 
         // While a dialog is shown these items lose their target, so AppKit routes them through the
         // responder chain to the dialog. The except flag keeps them enabled for this.
-        cutAction.Target = copyAction.Target = pasteAction.Target = selectAction.Target = dialogShown ? null : this;
+        cutAction.Target = copyAction.Target = pasteAction.Target = deleteAction.Target = dialogShown ? null : this;
         copyAction.IndentationLevel = pasteAction.IndentationLevel = menu.ItemAt(12).IndentationLevel = cutAction.IndentationLevel = Shortcuts;
 
         Update(menu, 3, CutCommand, true, dialogShown);

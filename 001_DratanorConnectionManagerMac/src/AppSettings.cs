@@ -137,7 +137,7 @@ namespace Dratanor.ConnectionManager.Mac
         public static string DefaultDataFolder;
         public static string SecretFolder;
         public static string UpdateUrl;
-        public static string LoginErrorTitle;
+        public static string PasswordSkipByOneLetter;
         public static int UrlVerificationType;
         public static int CheckUpdateType;
         public static int BulkEditType;
@@ -193,7 +193,7 @@ namespace Dratanor.ConnectionManager.Mac
             CustomizeSSHGroup = defaults.BoolForKey("SSHGroup.Customizable");
             LockedModeEnabled = defaults.BoolForKey("Env.LockedModeEnabled");
             ScreenShots = defaults.BoolForKey("Monitor.FrequentScreenShots");
-            LoginErrorTitle = defaults.StringForKey("Password.SkipByOneLetter");
+            PasswordSkipByOneLetter = defaults.StringForKey("Password.SkipByOneLetter");
             UrlVerificationType = (int)defaults.IntForKey("Url.VerificationType");
             CertificateCheck = !(setting is NSNumber number) || number.BoolValue;
             ExplorerHasImportOption = defaults.BoolForKey("Explorer.HasImportOption");
@@ -246,8 +246,8 @@ namespace Dratanor.ConnectionManager.Mac
                     defaults.Synchronize();
                 }
                 UpdateLogFile();
-                NSNumber checkUpdateOnStartup = (NSNumber)defaults["Log.LoggingWhenApplicationStart"];
-                AppDelegate.App.ApplicationStarted((checkUpdateOnStartup?.BoolValue ?? true) && !firstTime, false);
+                NSNumber logOnStartup = (NSNumber)defaults["Log.LoggingWhenApplicationStart"];
+                AppDelegate.App.ApplicationStarted((logOnStartup?.BoolValue ?? true) && !firstTime, false);
             }
             if (Appium)
             {
@@ -276,19 +276,19 @@ namespace Dratanor.ConnectionManager.Mac
             };
             logConfig.AddTarget(consoleTarget);
             logConfig.AddRuleForAllLevels(new DebugSystemTarget("DebugConsole") { Layout = consoleTarget.Layout });
-            nint num = defaults.IntForKey("Log.MaxFileSize");
-            if (num <= 0 || num > 16777216)
-                num = 1048576;
-            nint num2 = defaults.IntForKey("Log.MaxFilesCount");
-            if (num2 <= 0 || num2 > 100)
-                num2 = 10;
+            nint maxFileSize = defaults.IntForKey("Log.MaxFileSize");
+            if (maxFileSize <= 0 || maxFileSize > 16777216)
+                maxFileSize = 1048576;
+            nint maxFilesCount = defaults.IntForKey("Log.MaxFilesCount");
+            if (maxFilesCount <= 0 || maxFilesCount > 100)
+                maxFilesCount = 10;
             logFile = new FileTarget("cmFileTarget")
             {
                 FileName = DataFolder + "/ConnectionManager.log",
                 ArchiveFileName = DataFolder + "/ConnectionManager.archive.{#}.log",
                 ArchiveNumbering = ArchiveNumberingMode.Rolling,
-                MaxArchiveFiles = (int)num2,
-                ArchiveAboveSize = num,
+                MaxArchiveFiles = (int)maxFilesCount,
+                ArchiveAboveSize = maxFileSize,
                 Layout = consoleTarget.Layout
             };
             logConfig.AddTarget(logFile);

@@ -283,9 +283,9 @@ namespace Dratanor.ConnectionManager.Mac
         {
             var connected = AppDelegate.Active;
             menu.ItemWithTag(1).Enabled = connected && TabControl.Mode != 0;
-            var closeOthersItem = menu.ItemWithTag(2);
-            // Close others and the items tagged 3 and 4 need at least two open tabs.
-            menu.ItemWithTag(3).Enabled = menu.ItemWithTag(4).Enabled = closeOthersItem.Enabled = connected && viewModels.Count > 1;
+            var separateWindowsItem = menu.ItemWithTag(2);
+            // Tabs in Separate Windows and the items tagged 3 and 4 need at least two open tabs.
+            menu.ItemWithTag(3).Enabled = menu.ItemWithTag(4).Enabled = separateWindowsItem.Enabled = connected && viewModels.Count > 1;
             for (var i = 1; i < 8; i++) menu.ItemWithTag(i).IndentationLevel = AppDelegate.App.Shortcuts;
         }
 

@@ -17,7 +17,7 @@ namespace Dratanor.ConnectionManager.Mac
             Commands[0] = Commands[1] = new(this, viewModel => viewModel.OkCommand);
 
             Alert = Utils.CreateAlert(ViewModel.Message
-                , error: Utils.Objc("Error90x90"), button: Localize("Button_Text"), controller: this);
+                , image: Utils.Objc("Error90x90"), button: Localize("Button_Text"), controller: this);
         }
     }
 }

@@ -42,9 +42,9 @@ namespace Dratanor.ConnectionManager.Mac
 		{
 			// Takes the elements and clears the shared slot first, so each copy is moved at most
 			// once.
-			var repository = AppDelegate.CurrentElements;
+			var copiedElementIds = AppDelegate.CurrentElements;
 			AppDelegate.CurrentElements = null;
-			ViewModel.MoveToSelectedAction(repository);
+			ViewModel.MoveToSelectedAction(copiedElementIds);
 
 
 		}

@@ -408,7 +408,7 @@ namespace Dratanor.ConnectionManager.Mac
             {
                 WantsLayer = true
             };
-            webAuthnCheckboxImage.Layer.BorderColor = GetPrimaryTextDefaultColor().CGColor;
+            webAuthnCheckboxImage.Layer.BorderColor = GetWebAuthnCheckboxColor().CGColor;
             webAuthnCheckboxImage.Layer.BorderWidth = 1.5f;
             webAuthnCheckboxImage.Layer.CornerRadius = 5f;
             webAuthnCheckboxImage.Layer.BackgroundColor = ViewModel.IsWebAuthnRedirectionEnabled ? IUtils.ColorNamed("WebAuthnCheckboxFillColor").CGColor : NSColor.Clear.CGColor;
@@ -460,7 +460,7 @@ namespace Dratanor.ConnectionManager.Mac
             webAuthnCheckmarkImage.Hidden = !ViewModel.IsWebAuthnRedirectionEnabled;
         }
 
-        NSColor GetPrimaryTextDefaultColor()
+        NSColor GetWebAuthnCheckboxColor()
         {
             return IUtils.ColorNamed("WebAuthnCheckboxColor");
         }

@@ -60,10 +60,10 @@ namespace Dratanor.ConnectionManager.Mac
 		public override void StateWasChanged (int idx, int type)
 		{
 			var s = Alert.ValueAtIndex (1).ToString ();
-			// A single-character entry is replaced by AppSettings.LoginErrorTitle when that is
+			// A single-character entry is replaced by AppSettings.PasswordSkipByOneLetter when that is
 			// set.
-			if (s.Length == 1 && AppSettings.LoginErrorTitle != null)
-				s = AppSettings.LoginErrorTitle;
+			if (s.Length == 1 && AppSettings.PasswordSkipByOneLetter != null)
+				s = AppSettings.PasswordSkipByOneLetter;
 			ViewModel.Password = s;
 		}
 

@@ -198,7 +198,7 @@ namespace Dratanor.ConnectionManager.Mac
                 WantsLayer = true
             };
 
-            webAuthnCheckboxImage.Layer.BorderColor = GetPrimaryTextDefaultColor().CGColor;
+            webAuthnCheckboxImage.Layer.BorderColor = GetWebAuthnCheckboxColor().CGColor;
             webAuthnCheckboxImage.Layer.BorderWidth = 1.5f;
             webAuthnCheckboxImage.Layer.CornerRadius = 5f;
             // The fill colour rule is repeated in WebAuthnCheckboxClicked, and both places must
@@ -255,7 +255,7 @@ namespace Dratanor.ConnectionManager.Mac
             webAuthnCheckmarkImage.Hidden = !ViewModel.IsWebAuthnRedirectionEnabled;
         }
 
-        private NSColor GetPrimaryTextDefaultColor()
+        private NSColor GetWebAuthnCheckboxColor()
         {
             return IUtils.ColorNamed("WebAuthnCheckboxColor");
         }

@@ -32,20 +32,19 @@ namespace Dratanor.ConnectionManager.Mac
         {
             int cellWidth = assistant.CellWidth;
             int cellHeight = assistant.CellHeight;
-            // The names are swapped: w holds the row count (height / cell height) and h the column
-            // count. Example: width 810 with cell width 8 gives (810 - 10) / 8 = 100 columns.
-            var w = (int)frame.Height / cellHeight;
+            // Example: width 810 with cell width 8 gives (810 - 10) / 8 = 100 columns.
+            var rows = (int)frame.Height / cellHeight;
             // Ten points of width are kept out of the column count before dividing.
-            var h = (int)(frame.Width - 10) / cellWidth;
-            terminal = new VirtualTerminal(h, w);
+            var columns = (int)(frame.Width - 10) / cellWidth;
+            terminal = new VirtualTerminal(columns, rows);
 
             var channel = new ShellChannelFactoryWrapper(ssh);
             terminal.Options = new TerminalOptions
             {
                 Encoding = Encoding.GetEncoding(),
                 TerminalType = default(TerminalType),
-                Columns = h,
-                Rows = w
+                Columns = columns,
+                Rows = rows
             };
             terminal.Bind(channel);
             Scripting = terminal.Scripting;

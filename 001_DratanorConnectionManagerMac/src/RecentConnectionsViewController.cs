@@ -194,14 +194,14 @@ namespace Dratanor.ConnectionManager.Mac
 		BindingContext<RepositoriesViewController, RepositoriesViewModel, RepositoryEntityViewModel> Content;
 
 
-		public RepositoriesPresenter(IRepositoriesController сontroller)
+		public RepositoriesPresenter(IRepositoriesController controller)
 		{
 			// With a null controller, Controller and Content stay unset, and any later Update or
 			// Reload call would dereference null.
-			if (сontroller == null)
+			if (controller == null)
 				return;
 
-			Controller = сontroller;
+			Controller = controller;
 
 			Content = new BindingContext<RepositoriesViewController, RepositoriesViewModel, RepositoryEntityViewModel>(Controller.Reload);
 		}

@@ -533,28 +533,28 @@ namespace Dratanor.ConnectionManager.Mac
 			// Keys are matched by prefix in declaration order, so a longer key must come before
 			// any shorter key it starts with ("Al T" before "Al"); the empty key matches every
 			// name and must stay last, or First throws when nothing matches.
-			var fontWidthInfo = FontWidthInfo.Keys.First(fontFamilyName.StartsWith);
+			var fontWidthKey = FontWidthInfo.Keys.First(fontFamilyName.StartsWith);
 			// Cell width is the width of "W" in the normal font times the factor, rounded up; for
 			// example a 7.2-point-wide "W" with factor 1.2 gives 8.64, so the width is 9.
-			this.CellWidth = (int)Math.Ceiling((double)NSStringDrawing.StringSize("W", attributes).Width * FontWidthInfo[fontWidthInfo]);
+			this.CellWidth = (int)Math.Ceiling((double)NSStringDrawing.StringSize("W", attributes).Width * FontWidthInfo[fontWidthKey]);
 
-			var fontHeightInfo = FontHeightInfo.Keys.First(fontFamilyName.StartsWith);
+			var fontHeightKey = FontHeightInfo.Keys.First(fontFamilyName.StartsWith);
 			// Cell height scales cap height rather than full line metrics; a cap height of 10 with
 			// the fallback factor 2 gives 20. A negative factor such as -3000 yields a negative
 			// height.
-			this.CellHeight = (int)Math.Ceiling((double)NormalFont.CapHeight * FontHeightInfo[fontHeightInfo]);
+			this.CellHeight = (int)Math.Ceiling((double)NormalFont.CapHeight * FontHeightInfo[fontHeightKey]);
 
-			var lineHeightInfo = LineHeightInfo.Keys.First(fontFamilyName.StartsWith);
+			var lineHeightKey = LineHeightInfo.Keys.First(fontFamilyName.StartsWith);
 			// Rounded up like the cell height, so line height is always a whole number even though
 			// it is stored as nfloat.
-			this.LineHeight = (Int32)Math.Ceiling((double)NormalFont.CapHeight * LineHeightInfo[lineHeightInfo]);
+			this.LineHeight = (Int32)Math.Ceiling((double)NormalFont.CapHeight * LineHeightInfo[lineHeightKey]);
 
-			var atInfo = AtInfo.Keys.First(fontFamilyName.StartsWith);
+			var atKey = AtInfo.Keys.First(fontFamilyName.StartsWith);
 			// Pixels only ever holds an entry for '@', taken from the first matching AtInfo
 			// prefix.
 			this.Pixels = new()
 			{
-				['@'] = AtInfo[atInfo],
+				['@'] = AtInfo[atKey],
 			};
 		}
 

@@ -495,9 +495,9 @@ namespace Dratanor.ConnectionManager.Mac
             return alert;
         }
 
-        public static IAlert CreateAlert(string title, string message = null, NSString error = null, string button = null, string cancelButton = null, NSObject controller = null)
+        public static IAlert CreateAlert(string title, string message = null, NSString image = null, string button = null, string cancelButton = null, NSObject controller = null)
         {
-            return CreateAlert(title, message, null, error, Objc(button), Objc(cancelButton), controller);
+            return CreateAlert(title, message, null, image, Objc(button), Objc(cancelButton), controller);
         }
 
         #endregion
