@@ -49,10 +49,10 @@ namespace Dratanor.ConnectionManager.Mac
 
                 // The ticket field text is middle-truncated, and the tooltip shows the full field
                 // name.
-                var tf = (NSTextField)Alert.FieldAtIndex(4);
-                tf.LineBreakMode = NSLineBreakMode.TruncatingMiddle;
+                var ticketFieldLabel = (NSTextField)Alert.FieldAtIndex(4);
+                ticketFieldLabel.LineBreakMode = NSLineBreakMode.TruncatingMiddle;
 
-                tf.AddToolTip(tf.Bounds, this, IntPtr.Zero);
+                ticketFieldLabel.AddToolTip(ticketFieldLabel.Bounds, this, IntPtr.Zero);
             }
 
             // The order of these entries maps to TimeRange values in StateWasChanged. Reordering

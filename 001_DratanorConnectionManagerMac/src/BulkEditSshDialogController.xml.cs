@@ -179,7 +179,7 @@ namespace Dratanor.ConnectionManager.Mac
 
         public override void StateWasChanged(int idx, int type)
         {
-            var extended = this.extended ? 6 : 0;
+            var shift = this.extended ? 6 : 0;
             // Indices beyond the value fields belong to the per-field checkboxes.
             if (idx - (this.extended ? 10 : 0) > 13)
             {
@@ -191,8 +191,8 @@ namespace Dratanor.ConnectionManager.Mac
                 // 18, 17 gives 19, and 18 gives 20 to 23.
                 var from = idx < 14 ? (idx - 12) * 3 - 5 : (idx < 15 ? 1 : (idx < 18 ? idx - 4 : 14));
                 var to = idx < 14 ? from + 3 : (idx < 15 ? 11 : (idx < 18 ? from + 1 : 18));
-                from += extended;
-                to += extended;
+                from += shift;
+                to += shift;
                 for (var i = from; i < to; i++)
                 {
                     if (this.Alert.FieldAtIndex(i) is NSControl ctl) { ctl.AlphaValue = enable ? 1 : 0.5f; ctl.Enabled = enable; }
@@ -238,20 +238,20 @@ namespace Dratanor.ConnectionManager.Mac
                 this.credentials.StateWasChanged(idx, type);
                 // Popup index plus offset: 0 maps to null (unchanged), and n maps to list item
                 // n-1. For example, with offset 1, popup item 0 selects CharacterSets[0].
-                var selected = (int)((Foundation.NSNumber)this.Alert.ValueAtIndex(extended + 11)) + this.characterSet;
+                var selected = (int)((Foundation.NSNumber)this.Alert.ValueAtIndex(shift + 11)) + this.characterSet;
                 this.ViewModel.SelectedCharacterSet.Value = selected > 0 ? Utils.CharacterSets[selected - 1] : null;
-                selected = (int)((Foundation.NSNumber)this.Alert.ValueAtIndex(extended + 12)) + this.font;
+                selected = (int)((Foundation.NSNumber)this.Alert.ValueAtIndex(shift + 12)) + this.font;
                 this.ViewModel.SelectedFont.Value = (string)(selected > 0 ? Utils.AvailableFonts.GetItem<NSString>((uint)(selected - 1)) : null);
-                selected = (int)((Foundation.NSNumber)this.Alert.ValueAtIndex(extended + 13)) + this.size;
+                selected = (int)((Foundation.NSNumber)this.Alert.ValueAtIndex(shift + 13)) + this.size;
                 this.ViewModel.SelectedFontSize.Value = selected > 0 ? this.ViewModel.FontSizes[selected - 1] : (int?)null;
                 if (this.extended)
                 {
-                    this.ViewModel.PrivateKeyFile.Value = this.Alert.ValueAtIndex(extended + 14).ToString();
-                    this.Alert.FieldAtIndex(extended + 15).Hidden = !this.ViewModel.PrivateKeyFile.HasChanges;
+                    this.ViewModel.PrivateKeyFile.Value = this.Alert.ValueAtIndex(shift + 14).ToString();
+                    this.Alert.FieldAtIndex(shift + 15).Hidden = !this.ViewModel.PrivateKeyFile.HasChanges;
                     // The passphrase is converted to a secure string before it reaches the view
                     // model.
-                    this.ViewModel.Passphrase.Value = this.Alert.ValueAtIndex(extended + 16).ToString().ToSecStr();
-                    this.Alert.FieldAtIndex(extended + 17).Hidden = !this.ViewModel.Passphrase.HasChanges;
+                    this.ViewModel.Passphrase.Value = this.Alert.ValueAtIndex(shift + 16).ToString().ToSecStr();
+                    this.Alert.FieldAtIndex(shift + 17).Hidden = !this.ViewModel.Passphrase.HasChanges;
                 }
             }
         }
@@ -283,23 +283,23 @@ namespace Dratanor.ConnectionManager.Mac
                 this.Alert.FieldAtIndex(5).Hidden = !this.ViewModel.Port.HasChanges;
             }
 
-            var extended = this.extended ? 6 : 0;
+            var shift = this.extended ? 6 : 0;
 
             if (this.extended)
             {
-                if (index == extended + 14)
+                if (index == shift + 14)
                 {
                     this.ViewModel.PrivateKeyFile.Value = null;
                 }
-                if (index == extended + 16)
+                if (index == shift + 16)
                 {
                     this.ViewModel.Passphrase.Value = null;
                 }
-                this.Alert.SetValue((this.ViewModel.PrivateKeyFile.Value ?? "").Objc(), extended + 14);
-                this.Alert.FieldAtIndex(extended + 15).Hidden = !this.ViewModel.PrivateKeyFile.HasChanges;
+                this.Alert.SetValue((this.ViewModel.PrivateKeyFile.Value ?? "").Objc(), shift + 14);
+                this.Alert.FieldAtIndex(shift + 15).Hidden = !this.ViewModel.PrivateKeyFile.HasChanges;
                 // An empty passphrase is shown when the model holds none.
-                this.Alert.SetValue((this.ViewModel.Passphrase.Value?.UseString(s => s.Objc()) ?? "".Objc()), extended + 16);
-                this.Alert.FieldAtIndex(extended + 17).Hidden = !this.ViewModel.Passphrase.HasChanges;
+                this.Alert.SetValue((this.ViewModel.Passphrase.Value?.UseString(s => s.Objc()) ?? "".Objc()), shift + 16);
+                this.Alert.FieldAtIndex(shift + 17).Hidden = !this.ViewModel.Passphrase.HasChanges;
             }
 
             // The credentials block handles clears of its own fields.

@@ -67,9 +67,9 @@ public class CommentRequiredDialogController : DialogController<CommentRequiredD
             Alert.AddTextField(Utils.Objc(ViewModel.TicketSystemFieldName), new NSDictionary("required", new NSNumber(true), "mutable", new NSNumber(true)));
             // Index 4 is the ticket field's label added just above. Middle truncation with a
             // tooltip keeps long system-specific labels readable.
-            var session = (NSTextField)Alert.FieldAtIndex(4);
-            session.LineBreakMode = NSLineBreakMode.TruncatingMiddle;
-            session.AddToolTip(session.Bounds, this, (nint)0);
+            var ticketFieldLabel = (NSTextField)Alert.FieldAtIndex(4);
+            ticketFieldLabel.LineBreakMode = NSLineBreakMode.TruncatingMiddle;
+            ticketFieldLabel.AddToolTip(ticketFieldLabel.Bounds, this, (nint)0);
         }
         Alert.AddTextField(Utils.Objc(ViewModel.ReasonFieldName), new NSDictionary("wide", new NSNumber(true), "required", new NSNumber(true), "mutable", new NSNumber(true)));
 

@@ -660,7 +660,7 @@ public abstract class ExplorerViewController<T> : ViewControllerWithCommands<Exp
 	public void Favorite (RepositoryEntityViewModel item, bool favorite)
 	{
 		// The view model call may finish off the main thread, so the reload is sent back to it.
-		ViewModel.Favorite (item, favorite).ContinueWith (Task => {
+		ViewModel.Favorite (item, favorite).ContinueWith (_ => {
 			BeginInvokeOnMainThread(() => {
 				tableView.Reload();
 				UpdateCommandsAction();

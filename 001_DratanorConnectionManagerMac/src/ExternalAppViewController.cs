@@ -111,7 +111,7 @@ namespace Dratanor.ConnectionManager.Mac
                     this.ViewModel.SetWaitStateCommand.Execute(false);
                     // The error command runs on a later task rather than inline, after the wait
                     // state has been cleared.
-                    Task.Delay(0).ContinueWith(Task => {
+                    Task.Delay(0).ContinueWith(_ => {
                         this.connectionErrorCommand.Execute(sshProxyTunnel.ErrorMessage);
                     });
                     return;
@@ -147,7 +147,7 @@ namespace Dratanor.ConnectionManager.Mac
             // configuration matched. A launcher without a watchdog means the launch itself failed.
             if (launcher?.Watchdog == null)
             {
-                Task.Delay(500).ContinueWith(Task => {
+                Task.Delay(500).ContinueWith(_ => {
                     this.connectionErrorCommand.Execute(launcher == null ? "This launch configuration is not supported\nby the Secret Server OS X launcher." : "Failed to launch for unknown reasons.\nPlease check your configuration and try again.");
                 });
             }

@@ -38,7 +38,7 @@ namespace Dratanor.ConnectionManager.Mac
             ((NSTextField)Alert.ContentView.Subviews[0]).StringValue = texts[dots = ++dots % 4];
             // Reschedules itself every 320 ms on the main thread until the alert has been shown
             // and then closed.
-            Task.Delay(320).ContinueWith(Task => this.BeginInvokeOnMainThread(() => UpdateWindow()));
+            Task.Delay(320).ContinueWith(_ => this.BeginInvokeOnMainThread(() => UpdateWindow()));
         }
     }
 }

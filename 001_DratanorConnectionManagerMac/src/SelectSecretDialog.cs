@@ -178,13 +178,13 @@ namespace Dratanor.ConnectionManager.Mac
             var repository = controller?.Repository;
             // The most specific object the presenter carries is used: secret first, then folder,
             // then repository.
-            var container = controller?.Secret ?? (RepositoryEntityViewModel)controller?.Folder ?? repository;
+            var selected = controller?.Secret ?? (RepositoryEntityViewModel)controller?.Folder ?? repository;
 
             switch (type)
             {
                 // select item
                 case 0:
-                    if (container is SecretViewModel secret)
+                    if (selected is SecretViewModel secret)
                     {
                         // Skips reassigning the view model when the same secret is selected again.
                         if (selectedItem != secret)
@@ -196,7 +196,7 @@ namespace Dratanor.ConnectionManager.Mac
                     {
                         // Non-secret nodes such as folders or repositories go to the view model as
                         // node selections.
-                        selectNodeCommand.Execute(container);
+                        selectNodeCommand.Execute(selected);
                     }
 
                     UpdateCommandsAction(null);
@@ -204,11 +204,11 @@ namespace Dratanor.ConnectionManager.Mac
                 case 1:
                     // Activating a secret runs the second command; activating a locked repository
                     // asks to unlock it instead.
-                    if (container is SecretViewModel)
+                    if (selected is SecretViewModel)
                     {
                         Commands[1].Execute();
                     }
-                    else if (container == repository && repository.IsLocked)
+                    else if (selected == repository && repository.IsLocked)
                     {
                         unlockRepositoryCommand.Execute();
                     }

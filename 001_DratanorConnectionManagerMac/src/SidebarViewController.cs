@@ -169,7 +169,7 @@ namespace Dratanor.ConnectionManager.Mac
 
 		public void SwipeSidebar(bool expand, int when)
 		{
-			float a = expand ? 1 : 0;
+			float alpha = expand ? 1 : 0;
 
 			// On expand, the stored negative width is flipped back to positive. On collapse, the
 			// current width minus the 40-point rail is stored. The sign of SidebarWidth therefore
@@ -180,11 +180,11 @@ namespace Dratanor.ConnectionManager.Mac
 
 			if (animate[1])
 			{
-				animator.Animate(DratanorSmall, "a", 1 - a, when);
+				animator.Animate(DratanorSmall, "a", 1 - alpha, when);
 			}
 			if (animate[2])
 			{
-				animator.Animate(DratanorOptional, "a", a, when);
+				animator.Animate(DratanorOptional, "a", alpha, when);
 			}
 
 			if (when == 1)
@@ -193,13 +193,13 @@ namespace Dratanor.ConnectionManager.Mac
 			}
 			if (animate[3])
 			{
-				animator.Animate(DratanorLabel, "a", a, when);
+				animator.Animate(DratanorLabel, "a", alpha, when);
 			}
 			if (animate[0])
 			{
-				animator.Animate(DratanorBig, "a", a, when);
+				animator.Animate(DratanorBig, "a", alpha, when);
 			}
-			animator.Animate(Expand, "a", 1 - a, when);
+			animator.Animate(Expand, "a", 1 - alpha, when);
 
 			AppDelegate.DetailController.SwipeSidebar(animator, when);
 
@@ -271,12 +271,12 @@ namespace Dratanor.ConnectionManager.Mac
 			// Holds eight entries; Items is indexed by view tag, and Commands uses the same order.
 			items = new IListItem[8];
 			Expand.AlphaValue = 0;
-			string[] tags = new[] { "Button_ActiveSessions", "Button_Recent", "Button_SharedSecrets", "Button_Favorites", "Button_Connections", "Button_Configurations", "Button_SecretServerConnections", "Button_GlobalSettings" };
+			string[] titleKeys = new[] { "Button_ActiveSessions", "Button_Recent", "Button_SharedSecrets", "Button_Favorites", "Button_Connections", "Button_Configurations", "Button_SecretServerConnections", "Button_GlobalSettings" };
 
 			for (var i = 0; i < 8; i++)
 			{
 				var presenter = new RepositoriesPresenter(null);
-				presenter.Name = Utils.Objc(Localize(tags[i]));
+				presenter.Name = Utils.Objc(Localize(titleKeys[i]));
 
 				if (i < 6)
 				{
@@ -365,7 +365,7 @@ namespace Dratanor.ConnectionManager.Mac
 			DratanorLabel.TextColor = IUtils.ColorNamed("OutlineTextColor");
 
 			lines1 = lines1 ?? lines2;
-			var line2nd = (string)null;
+			var labelText = (string)null;
 			if (lines1 != null)
 			{
 				foreach (var line in lines1)
@@ -386,15 +386,15 @@ namespace Dratanor.ConnectionManager.Mac
 					{
 						var index = line.IndexOf(", ");
 						var fontName = index != -1 ? line.Substring(1, index - 1) : line.Substring(1);
-						var other = index != -1 ? line.Substring(index + 2) : null;
+						var sizeText = index != -1 ? line.Substring(index + 2) : null;
 
 						// A bare number after "~" is taken as a size for the default font.
 						// Otherwise the text before ", " is a font name, and the text after it may
 						// give the size.
 						var useDefaultFont = int.TryParse(fontName, out var size);
-						if (!useDefaultFont && other != null)
+						if (!useDefaultFont && sizeText != null)
 						{
-							int.TryParse(other, out size);
+							int.TryParse(sizeText, out size);
 						}
 						// A missing or unparsable size falls back to the same sizes the default
 						// label uses: 10 with a big logo, 17 without.
@@ -422,7 +422,7 @@ namespace Dratanor.ConnectionManager.Mac
 					}
 					else
 					{
-						line2nd = line;
+						labelText = line;
 						break;
 					}
 				}
@@ -430,9 +430,9 @@ namespace Dratanor.ConnectionManager.Mac
 			// The label text runs from the first line that is not a directive to the end of the
 			// file, directive lines after it included. A file made only of directives gives an
 			// empty string, and the default title is used.
-			line2nd = lines1 == null ? null : string.Join("\n", line2nd != null ? lines1.SkipWhile(s => s != line2nd) : Enumerable.Empty<string>());
+			labelText = lines1 == null ? null : string.Join("\n", labelText != null ? lines1.SkipWhile(s => s != labelText) : Enumerable.Empty<string>());
 
-			DratanorLabel.StringValue = string.IsNullOrEmpty(line2nd) ? "Connection Manager" : line2nd;
+			DratanorLabel.StringValue = string.IsNullOrEmpty(labelText) ? "Connection Manager" : labelText;
 			// The assignment inside the condition both sets Hidden and picks the alpha, so each
 			// view starts in the state that matches the current expand state.
 			DratanorBig.AlphaValue = (nfloat)((DratanorBig.Hidden = animate[0] && Expand.Enabled) ? 0 : 1);

@@ -116,8 +116,8 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
     {
         // The launcher passed in only matches by Id against the selected item's own launchers; if
         // none matches, null is passed to the command.
-        var lch = explorerViewModel?.SelectedItem?.Launchers?.FirstOrDefault(l => l.Id == launcher.Id);
-        explorerViewModel?.LaunchSecretCommand?.Execute(lch);
+        var matchingLauncher = explorerViewModel?.SelectedItem?.Launchers?.FirstOrDefault(l => l.Id == launcher.Id);
+        explorerViewModel?.LaunchSecretCommand?.Execute(matchingLauncher);
     }
 
     private string Localize(string text)
@@ -132,10 +132,10 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
     /// </summary>
     private PropertiesInaccessibleInfo CreatePropertiesInaccessibleInfo()
     {
-        var action = SelectedItem?.AccessSecretError;
-        if (!action.HasValue)
+        var accessError = SelectedItem?.AccessSecretError;
+        if (!accessError.HasValue)
             return null;
-        switch (action.GetValueOrDefault())
+        switch (accessError.GetValueOrDefault())
         {
             // These states produce no explanation card, the same as a missing error value.
             case AccessSecretError.Trashed:
