@@ -106,8 +106,8 @@ namespace Dratanor.ConnectionManager.Mac
             }
 
             // Any other field edit re-reads both text fields and refreshes their change markers.
-            ViewModel.UserName.Value = ((object)Alert.ValueAtIndex(BaseIndex + 1)).ToString();
-            ViewModel.Password.Value = ((object)Alert.ValueAtIndex(BaseIndex + 3)).ToString()?.ToSecStr();
+            ViewModel.UserName.Value = Alert.ValueAtIndex(BaseIndex + 1).ToString();
+            ViewModel.Password.Value = Alert.ValueAtIndex(BaseIndex + 3).ToString()?.ToSecStr();
 
             Alert.FieldAtIndex(BaseIndex + 2).Hidden = !ViewModel.UserName.HasChanges;
             Alert.FieldAtIndex(BaseIndex + 4).Hidden = !ViewModel.Password.HasChanges;

@@ -341,7 +341,7 @@ public abstract class ExplorerViewController<T> : ViewControllerWithCommands<Exp
 			CleanupPropertiesPanel();
 			var parentView = rightBox;
 			
-			propertiesPanelAdapter = new PropertiesPanelAdapter((ExplorerViewModelBase)ViewModel, ClosePropertiesPanel);
+			propertiesPanelAdapter = new PropertiesPanelAdapter(ViewModel, ClosePropertiesPanel);
 			var nsView = NativeViewProvider.CreatePropertiesPanelView(
 					propertiesPanelAdapter);
 			
@@ -429,7 +429,7 @@ public abstract class ExplorerViewController<T> : ViewControllerWithCommands<Exp
 		// stale saved settings from indexing past the width table.
 		for (int n = 0, i = 0; n < len; n++)
 		{
-			var columnIndex = settingsColumns != null ? int.Parse((string)settingsColumns.GetItem<NSString>((nuint)n)) : defaultColumns [n];
+			var columnIndex = settingsColumns != null ? int.Parse(settingsColumns.GetItem<NSString>((nuint)n)) : defaultColumns [n];
 			if (columnIndex < 0 || columnIndex >= t)
 				continue;
 			
@@ -915,14 +915,14 @@ public abstract class ExplorerViewController<T> : ViewControllerWithCommands<Exp
 	{
 		// Item1 goes to the view model action. Item2 supplies the Ids kept app-wide for a later
 		// paste, along with the copy or cut mode.
-		var items = await ((ExplorerViewModelBase)ViewModel).GetItemsForBulkCommand();
+		var items = await ViewModel.GetItemsForBulkCommand();
 		AppDelegate.CurrentElements = items.Item2.Select(item => item.Id).ToList();
 		AppDelegate.IsCopying = isCopying;
-		((ExplorerViewModelBase) ViewModel).CutCopyAction(items.Item1, isCopying);
+		ViewModel.CutCopyAction(items.Item1, isCopying);
 		// Inside a repository folder the folder is reloaded so cut items can be shown differently.
-		if (((ExplorerViewModelBase) ViewModel).Folder != null)
+		if (ViewModel.Folder != null)
 		{
-			((ExplorerViewModelBase)ViewModel).ReloadRepositoryFolderCommand.Execute();
+			ViewModel.ReloadRepositoryFolderCommand.Execute();
 		}
 		tableView.Reload();
 	}
@@ -994,7 +994,7 @@ public abstract class ExplorerViewController<T> : ViewControllerWithCommands<Exp
 				selectedItems.Add(controller.Secret ?? controller.Folder ?? (RepositoryEntityViewModel)controller.Repository);
 			}
 		}
-		((ExplorerViewModelBase)ViewModel).SelectedItems = selectedItems;
+		ViewModel.SelectedItems = selectedItems;
 		// Selection callbacks raised during Reload do not change the active copy/paste controller.
 		if (!updating)
 			AppDelegate.App.UpdateActiveCopyPasteController(this);
@@ -1010,7 +1010,7 @@ public abstract class ExplorerViewController<T> : ViewControllerWithCommands<Exp
 		foreach (var column in tableView.TableColumns())
 		{
 			// Column identifiers are AllColumns indexes stored as strings.
-			set.Add((nuint)nuint.Parse(column.Identifier));
+			set.Add(nuint.Parse(column.Identifier));
 			currentColumns.Add(Utils.Objc(column.Identifier));
 			currentWidths.Add(new NSNumber(column.Width));
 		}
@@ -1111,7 +1111,7 @@ public abstract class ExplorerViewController<T> : ViewControllerWithCommands<Exp
 			nuint tag = nuint.Parse(column);
 			if (selectedColumns.Contains (tag))
 			{
-				set.Add ((nuint)tag);
+				set.Add (tag);
 				columns.Add (column);
 				widths.Add (currentWidths.GetItem<NSNumber>((nuint)i));
 			}

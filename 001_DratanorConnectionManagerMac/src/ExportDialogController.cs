@@ -72,7 +72,7 @@ namespace Dratanor.ConnectionManager.Mac
         /// </summary>
         public override void StateWasChanged(int idx, int type)
         {
-            ViewModel.ExportPath           = ((NSObject)Alert.ValueAtIndex(1)).ToString();
+            ViewModel.ExportPath           = Alert.ValueAtIndex(1).ToString();
             ViewModel.IsExportPassword     = (bool)(NSNumber)Alert.ValueAtIndex(3);
 
             // Passing null clears the warning when the checkbox is unchecked.

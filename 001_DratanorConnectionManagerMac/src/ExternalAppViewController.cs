@@ -61,7 +61,7 @@ namespace Dratanor.ConnectionManager.Mac
         private async Task CreateSessionTask(ExternalApplicationSecret secret)
         {
 			string macProcessName = secret.MacProcessName;
-            string macFileToRun = secret.MacFileToRun as string;
+            string macFileToRun = secret.MacFileToRun;
             string[] additionalProcessesToRecord = (secret.AdditionalProcessesToRecord ?? "").Split(',');
             // Index -1 stands for the main process name, so the same bundle lookup runs once for
             // it and then for each comma-separated extra process.

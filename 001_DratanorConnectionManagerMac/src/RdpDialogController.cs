@@ -214,7 +214,7 @@ namespace Dratanor.ConnectionManager.Mac
             CGRect labelFrame = new CGRect(32, 0, frame.Width - 32, frame.Height);
             webAuthnLabel = new NSTextField(labelFrame)
             {
-                StringValue = (NSString)Localize("TextBlock_WebAuthnRedirect"),
+                StringValue = Localize("TextBlock_WebAuthnRedirect"),
                 Bordered = false,
                 DrawsBackground = false,
                 Editable = false,

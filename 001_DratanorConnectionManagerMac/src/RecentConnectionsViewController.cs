@@ -249,7 +249,7 @@ namespace Dratanor.ConnectionManager.Mac
 			var folder = folderContent != null ? folderContent[index] as FolderViewModel : Repository != null ? folders[index] : null;
 
 			var secret = folderContent != null ? folderContent[index] as SecretViewModel : null;
-			var recent = Recents != null ? (RecentSecretViewModel) Recents[index] : null; 
+			var recent = Recents != null ? Recents[index] : null; 
 			// Cache key: recent entries key on the entry object itself; otherwise a local
 			// repository keys on Id values, and other repositories key on the folder or secret
 			// object, falling back to the repository Id.

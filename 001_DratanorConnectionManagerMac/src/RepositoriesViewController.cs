@@ -273,13 +273,13 @@ namespace Dratanor.ConnectionManager.Mac
 
         void ExpandTreeViewNodeAction(ExpandTreeViewNodeRequest request)
         {
-            RepositoriesPresenter? item = GetTreeViewItem(request.NodeViewModel, (Stack<object>?)request.ParentModels);
+            RepositoriesPresenter? item = GetTreeViewItem(request.NodeViewModel, request.ParentModels);
             ExpandTreeViewNode(item, always: true);
         }
 
         void SelectSidebarNodeAction(SelectTreeViewNodeRequest request)
         {
-            RepositoriesPresenter? item = GetTreeViewItem(request.NodeViewModel, (Stack<object>?)request.ParentModels);
+            RepositoriesPresenter? item = GetTreeViewItem(request.NodeViewModel, request.ParentModels);
             if (item is not null)
             {
                 // With ClearSelection the outline and the view model are both cleared, but only

@@ -32,7 +32,7 @@ namespace Dratanor.ConnectionManager.Mac
                 // The terminal view follows the container's size; its OnResize then carries the
                 // new column and row counts out through onResizeAction.
                 terminalView.AutoresizingMask = NSViewResizingMask.WidthSizable | NSViewResizingMask.HeightSizable;
-                terminalView.Scrollback = (nint)AppSettings.SSHTerminalScrollback;
+                terminalView.Scrollback = AppSettings.SSHTerminalScrollback;
                 var appSettings = Mvx.IoCProvider.Resolve<IAppSettings>();
                 // Option acts as Meta when settings cannot be resolved.
                 terminalView.OptionAsMetaKey = appSettings?.AltOrOptionAsMetaKey ?? true; 

@@ -24,7 +24,7 @@ namespace Dratanor.ConnectionManager.Mac
         /// </summary>
         public override void LoadView()
         {
-            View = IUtils.BoxWithFrame(new CGRect(0, 0, 100, 100), null, Utils.Objc("DarkColor"), null) as NSView;
+            View = IUtils.BoxWithFrame(new CGRect(0, 0, 100, 100), null, Utils.Objc("DarkColor"), null);
             ((NSBox)View).FillColor = IUtils.ColorWithKey("Tab.BackgroundColor", "DarkColor");
         }
     }

@@ -287,7 +287,7 @@ namespace Dratanor.ConnectionManager.Mac
             // Runs once; later calls with other lists are ignored.
             if (DesktopSizes == null)
             {
-                var length = (int)desktopSizes.Count;
+                var length = desktopSizes.Count;
                 int size = 0;
                 AllDesktopSizes = new NSMutableArray[length];
                 DesktopSizeIndexes = new int[length];
@@ -302,7 +302,7 @@ namespace Dratanor.ConnectionManager.Mac
 
                     // ScreenSize gets an empty list header and no entry of its own.
                     if (desktopSizes[i] == DesktopSize.ScreenSize) continue;
-                    var value = sizes[size] = desktopSizesLocalization.ValueToLocalizedString((DesktopSize)desktopSizes[i]);
+                    var value = sizes[size] = desktopSizesLocalization.ValueToLocalizedString(desktopSizes[i]);
                     // Names other than the two browser sizes are taken to start with a
                     // four-character prefix before "WxH". The browser sizes become 0x0 so they
                     // always fit.
