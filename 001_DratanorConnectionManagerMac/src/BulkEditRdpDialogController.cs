@@ -317,9 +317,7 @@ public class BulkEditRdpDialogController : DialogController<BulkEditRdpDialogCon
         ViewModel.IsLocalPrinterEnabled.Value = Values[printer][(int)(NSNumber)Alert.ValueAtIndex(shift + 18)];
         ViewModel.IsLocalSmartCardsEnabled.Value = Values[smartCards][(int)(NSNumber)Alert.ValueAtIndex(shift + 19)];
 
-        var index = (int)(NSNumber)Alert.ValueAtIndex(shift + 20);
-
-        ViewModel.RemapMacShortcutsToWindows.Value = Values[remapMacShortcutsToWindows][index];
+        ViewModel.RemapMacShortcutsToWindows.Value = Values[remapMacShortcutsToWindows][(int)(NSNumber)Alert.ValueAtIndex(shift + 20)];
 
         var audio = (int)(NSNumber)Alert.ValueAtIndex(shift + 21) + audioPlayback;
 

@@ -267,8 +267,7 @@ namespace Dratanor.ConnectionManager.Mac
             // Falls back to the selected tab when no item was clicked, for example when the menu
             // bar opens the menu.
             if (currentItem == null) currentItem = selectedItem;
-            var IsFullScreenVisible = this.IsFullScreenVisible();
-            menu.ItemAt(0).Title = Localize(IsFullScreenVisible ? "MenuItem_ExitFullScreen" : "MenuItem_FullScreen");
+            menu.ItemAt(0).Title = Localize(IsFullScreenVisible() ? "MenuItem_ExitFullScreen" : "MenuItem_FullScreen");
             var vm = CurrentViewModel();
             connected &= vm is ISessionViewModel;
             // The first three items are the full screen, reconnect and close entries added in

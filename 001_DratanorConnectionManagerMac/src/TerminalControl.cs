@@ -203,8 +203,7 @@ internal class TerminalControl : NSObject
 
 		foreach (SshAuthenticationRequestItem item in e.Items)
 		{
-			var input = await ShowPromptAsync(item.Prompt, item.IsSecret);
-			item.Response = input;
+			item.Response = await ShowPromptAsync(item.Prompt, item.IsSecret);
 		}
 
 		WaitStateChanged.Invoke(this, true); // Window is in wait state for SSH dialog again

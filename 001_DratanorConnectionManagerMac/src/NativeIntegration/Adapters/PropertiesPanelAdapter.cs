@@ -171,7 +171,7 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
                             checkOutIntervalMinutes.Value.GetDayHourMinute(explorerViewModel.TextSource))
                     };
                 }
-                var checkedOutByOtherUserInfo = new PropertiesInaccessibleInfo
+                return new PropertiesInaccessibleInfo
                 {
                     Title = Localize("Property_CheckedOutTitle"),
                     Messages = new[]
@@ -180,7 +180,6 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
                     },
                     CheckedOutInfo = checkedOutInfo,
                 };
-                return checkedOutByOtherUserInfo;
             case AccessSecretError.CheckOutRequired:
                 var checkOutSecret = explorerViewModel?.SelectedItem as SecretServerSecretViewModel;
                 var checkOutIntervalMin = checkOutSecret?.SecretData.CheckOutIntervalMinutes;
@@ -190,7 +189,7 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
                 var checkOutMessage = checkOutIntervalMin.HasValue
                     ? string.Format(Localize("Property_CheckOutMessage"), checkOutIntervalMin.Value.GetDayHourMinute(explorerViewModel.TextSource))
                     : Localize("Property_CheckOutAlternateMessage");
-                var checkOutRequiredInfo = new PropertiesInaccessibleInfo
+                return new PropertiesInaccessibleInfo
                 {
                     Messages = new[]
                     {
@@ -199,9 +198,8 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
                     ButtonTitle = Localize("Property_CheckOutButton"),
                     ButtonAction = () => explorerViewModel.UnlockSecretCommand.Execute()
                 };
-                return checkOutRequiredInfo;
             case AccessSecretError.CommentRequired:
-                var commentRequiredInfo = new PropertiesInaccessibleInfo
+                return new PropertiesInaccessibleInfo
                 {
                     Messages = new[]
                     {
@@ -210,9 +208,8 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
                     ButtonTitle = Localize("Property_EnterCommentButton"),
                     ButtonAction = () => explorerViewModel.UnlockSecretCommand.Execute()
                 };
-                return commentRequiredInfo;
             case AccessSecretError.AccessApprovalRequired:
-                var accessApprovalRequiredInfo = new PropertiesInaccessibleInfo
+                return new PropertiesInaccessibleInfo
                 {
                     Messages = new[]
                     {
@@ -221,9 +218,8 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
                     ButtonTitle = Localize("Property_RequestApproveButton"),
                     ButtonAction = () => explorerViewModel.UnlockSecretCommand.Execute()
                 };
-                return accessApprovalRequiredInfo;
             case AccessSecretError.ApprovalCommentRequired:
-                var approvalCommentRequiredInfo = new PropertiesInaccessibleInfo
+                return new PropertiesInaccessibleInfo
                 {
                     Messages = new[]
                     {
@@ -232,9 +228,8 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
                     ButtonTitle = Localize("Property_EnterCommentButton"),
                     ButtonAction = () => explorerViewModel.UnlockSecretCommand.Execute()
                 };
-                return approvalCommentRequiredInfo;
             case AccessSecretError.DoubleLockRequiresChallenge:
-                var doubleLockRequiresChallengeInfo = new PropertiesInaccessibleInfo
+                return new PropertiesInaccessibleInfo
                 {
                     Messages = new[]
                     {
@@ -243,22 +238,20 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
                     ButtonTitle = Localize("Property_DoubleLockButton"),
                     ButtonAction = () => explorerViewModel.UnlockSecretCommand.Execute()
                 };
-                return doubleLockRequiresChallengeInfo;
             // Gives a message only; there is no button because no action is offered for this
             // state.
             case AccessSecretError.QuantumAccessDenied:
-                var quantumAccessDeniedInfo = new PropertiesInaccessibleInfo
+                return new PropertiesInaccessibleInfo
                 {
                     Messages = new[]
                     {
                         Localize("Property_QuantumLockAccessDenied")
                     },
                 };
-                return quantumAccessDeniedInfo;
             case AccessSecretError.AccessApprovalPending:
                 // Reuses the request message and adds the sent notice; the button cancels the
                 // pending request instead of unlocking.
-                var accessApprovalPendingInfo = new PropertiesInaccessibleInfo
+                return new PropertiesInaccessibleInfo
                 {
                     Messages = new[]
                     {
@@ -268,9 +261,8 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
                     ButtonTitle = Localize("Property_CancelButton"),
                     ButtonAction = () => explorerViewModel.CancelSecretAccessRequestCommand.Execute()
                 };
-                return accessApprovalPendingInfo;
             case AccessSecretError.RequiresMFA:
-                var requiresMFAInfo = new PropertiesInaccessibleInfo
+                return new PropertiesInaccessibleInfo
                 {
                     Messages = new[]
                     {
@@ -279,7 +271,6 @@ public class PropertiesPanelAdapter : NSObject, IPropertiesPanelAdapter
                     ButtonTitle = Localize("Property_Challenge"),
                     ButtonAction = () => explorerViewModel.ChallengeMfaSecretCommand.Execute()
                 };
-                return requiresMFAInfo;
             default:
                 return null;
         }
