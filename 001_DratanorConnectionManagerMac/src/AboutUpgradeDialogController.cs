@@ -31,10 +31,10 @@ namespace Dratanor.ConnectionManager.Mac
             IImageView imageView = new IImageView(new CGRect(0, 256, 744, 244));
             imageView.Image = IUtils.ImageNamed("UpgradeDialogHeader744x224");
             Alert.ContentView.AddSubview(imageView);
-            IUtils.LabelWithFrame(new CGRect(30, 208, 300, 24), Localize("TextBlock_Title"), 16, Utils.Objc("SelectionDialogTextColor"), Alert.ContentView).Font = IUtils.FontWithType(1, 16);
+            IUtils.LabelWithFrame(new CGRect(30, 208, 300, 24), Localize("TextBlock_Title"), 16, Utils.Objc("SelectionDialogTextColor"), Alert.ContentView).Font = IUtils.FontWithType(IUtils.FontType.Bold, 16);
             IUtils.LabelWithFrame(new CGRect(30, 112, 684, 120), Localize("TextBlock_Message"), 16, Utils.Objc("SelectionDialogTextColor"), Alert.ContentView);
             Alert.AddLink(Localize("Button_Help"), null, 2, NSTextAlignment.Center, null, new CGRect(180, 116, 280, 24));
-            (Alert.Content.Subviews[4] as NSButton).Font = IUtils.FontWithType(1, 16);
+            (Alert.Content.Subviews[4] as NSButton).Font = IUtils.FontWithType(IUtils.FontType.Bold, 16);
             // This icon-only link also reports button 2, so clicking it opens the same page as the
             // Help text.
             Alert.AddLink(new NSString(""), null, 2, NSTextAlignment.Center, new NSString("Link64x64"), new CGRect(460, 118, 20, 20));

@@ -29,7 +29,7 @@ namespace Dratanor.ConnectionManager.Mac {
                     LineBreakMode = NSLineBreakMode.Clipping,
                 },
                 ForegroundColor = IUtils.ColorNamed("SelectionDialogTextColor"),
-                Font = IUtils.FontWithType(CMFontType.Detail, 11),
+                Font = IUtils.FontWithType(CMFontType.Detail, IUtils.FontSize.Small),
             };
 
             // Reading View here triggers LoadView, so View is the BoxView created there.

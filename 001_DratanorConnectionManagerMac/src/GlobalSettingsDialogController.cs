@@ -169,7 +169,7 @@ namespace Dratanor.ConnectionManager.Mac
                     NSTextAlignment.Left, null, new CGRect(207, 440, 550, 30));
 
                 ((NSTextField)Alert.FieldAtIndex(25)).StringValue = Localize("TextBlock_Preview");
-                ((NSTextField)Alert.FieldAtIndex(25)).Font = IUtils.FontWithType(2, 16);
+                ((NSTextField)Alert.FieldAtIndex(25)).Font = IUtils.FontWithType(IUtils.FontType.Light, 16);
 
 
                 TabControl = new ITabControl();

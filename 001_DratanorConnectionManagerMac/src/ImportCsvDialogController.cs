@@ -77,7 +77,7 @@ namespace Dratanor.ConnectionManager.Mac
             Alert.AddLink(Utils.Objc("<"), (NSString)null, 5, NSTextAlignment.Left, (NSString)null, new CGRect(454, 487, 14, 24));
             Alert.AddLink((NSString)null, Localize("TextBlock_Example"), 0, NSTextAlignment.Left, (NSString)null, new CGRect(480, 500, 170, 24));
             Alert.AddLink(Utils.Objc(">"), (NSString)null, 6, NSTextAlignment.Left, (NSString)null, new CGRect(554, 487, 14, 24));
-            ((NSButton)Alert.Content.Subviews[0].Subviews[4]).Font = ((NSButton)Alert.Content.Subviews[0].Subviews[6]).Font = IUtils.FontWithType(1, 24);
+            ((NSButton)Alert.Content.Subviews[0].Subviews[4]).Font = ((NSButton)Alert.Content.Subviews[0].Subviews[6]).Font = IUtils.FontWithType(IUtils.FontType.Bold, IUtils.FontSize.XLarge);
             Alert.AddTableView(3, 30, 150, 10);
         }
 

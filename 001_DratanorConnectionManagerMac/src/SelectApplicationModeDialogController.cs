@@ -63,8 +63,8 @@ public class SelectApplicationModeDialogController : DialogController<SelectAppl
             Alert.AddLink(Localize("Button_Browse")!, default, 3, NSTextAlignment.Right, default, new CGRect(563, 115, 46, 16));
         }
         // This link raises button 2, which is passed on to the base handler.
-        Alert.AddLink(Localize("Button_LearnMore")!, default, 2, NSTextAlignment.Left, default, new CGRect(30, 42, 86, 18));
-        ((NSTextField)Alert.Content.Subviews[0]).Font = IUtils.FontWithType(1, 18);
+        Alert.AddLink(Localize("Button_LearnMore")!, default, IAlert.Tag.LearnMore, NSTextAlignment.Left, default, new CGRect(30, 42, 86, 18));
+        ((NSTextField)Alert.Content.Subviews[0]).Font = IUtils.FontWithType(IUtils.FontType.Bold, 18);
 
         this.CreateBindingSet<SelectApplicationModeDialogController, SelectApplicationModeDialogViewModel>()
             .Bind(this).For(v => v.StorageMode).To(mv => mv.StorageMode)
@@ -91,7 +91,7 @@ public class SelectApplicationModeDialogController : DialogController<SelectAppl
                 // StorageMode is zero.
                 if ((Alert.FieldAtIndex(2) is NSButton chk1) && (Alert.FieldAtIndex(3) is NSButton chk2))
                 {
-                    chk1.Enabled = chk2.Enabled = ViewModel.StorageMode != 0;
+                    chk1.Enabled = chk2.Enabled = ViewModel.StorageMode != DataFormatType.Plain;
                     chk2.AlphaValue = chk1.AlphaValue = chk1.Enabled ? 1f : 0.5f;
                 }
             }

@@ -23,9 +23,9 @@ namespace Dratanor.ConnectionManager.Mac.Dialogs
             // AppSettings.EditableUrls is set and 0.5 otherwise.
             Alert.AddTextField(Localize("TextBlock_FileDestination"), new NSDictionary("value", ViewModel.BackupFolder, "disabled", new NSNumber(AppSettings.EditableUrls ? 0.0 : 0.5)));
             Alert.AddLink(Localize("Button_Browse"), null, 3, AppKit.NSTextAlignment.Right, null, new(563, 105, 46, 16));
-            Alert.AddLink(Localize("Button_LearnMore"), null, 2, AppKit.NSTextAlignment.Left, null, new(30, 42, 86, 18));
+            Alert.AddLink(Localize("Button_LearnMore"), null, IAlert.Tag.LearnMore, AppKit.NSTextAlignment.Left, null, new(30, 42, 86, 18));
 
-            (Alert.Content.Subviews[0] as AppKit.NSTextField).Font = IUtils.FontWithType(1, 18);
+            (Alert.Content.Subviews[0] as AppKit.NSTextField).Font = IUtils.FontWithType(IUtils.FontType.Bold, 18);
             // Runs once after the alert is built so the buttons reflect the initial folder value.
             UpdateCommandsAction(null);
         }
