@@ -1,4 +1,4 @@
-// Generated-style counterpart of the native class CheckedOutByOtherUserInfo, which the binding generator input ConnectionManagerUIBinding.2.cs only describes
+// Generated-style counterpart of the native class CheckedOutByOtherUserInfo, which the binding generator input ConnectionManagerUIBinding.CertificateColorsComputerGroup.cs only describes
 // (that file is left out of the build). Same form as the generated classes beside it.
 
 #nullable enable

@@ -1,4 +1,4 @@
-// Generated-style counterpart of the CreateStorageDialogAdapter protocol, which the binding generator input CreateStorageDialogAdapter.2.cs only describes
+// Generated-style counterpart of the CreateStorageDialogAdapter protocol, which the binding generator input CreateStorageDialogAdapter.Header.cs only describes
 // (that file is left out of the build). Same form as the generated classes beside it.
 
 #nullable enable

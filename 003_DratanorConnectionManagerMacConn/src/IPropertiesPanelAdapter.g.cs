@@ -1,4 +1,4 @@
-// Generated-style counterpart of the IPropertiesPanelAdapter protocol, which the binding generator input ConnectionManagerUIBinding.3.cs only describes
+// Generated-style counterpart of the IPropertiesPanelAdapter protocol, which the binding generator input ConnectionManagerUIBinding.PropertiesPanelAndRDPCertificate.cs only describes
 // (that file is left out of the build). Same form as the generated classes beside it.
 
 #nullable enable

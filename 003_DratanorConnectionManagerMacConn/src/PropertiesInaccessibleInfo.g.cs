@@ -1,4 +1,4 @@
-// Generated-style counterpart of the native class PropertiesInaccessibleInfo, which the binding generator input ApiDefinition.3.cs only describes
+// Generated-style counterpart of the native class PropertiesInaccessibleInfo, which the binding generator input ApiDefinition.PropertiesInaccessibleInfoAndPasswordDialog.cs only describes
 // (that file is left out of the build). Same form as the generated classes beside it.
 
 #nullable enable

@@ -1,4 +1,4 @@
-// Stands in for the MvvmCross.Binding.Binders namespace: the app imports it (ExplorerViewController.cs)
+// Stands in for the MvvmCross.Binding.Binders namespace: the app imports it (ExplorerViewController{T}.cs)
 // without naming a type from it, so it holds only this marker.
 namespace MvvmCross.Binding.Binders
 {
