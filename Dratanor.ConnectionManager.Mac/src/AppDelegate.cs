@@ -698,7 +698,7 @@ public class AppDelegate : MvxApplicationDelegate<AppSetup, App>, INSMenuDelegat
     {
         // The sender's tag selects the action: 0 enables and 1 disables encrypted mode, 2 selects
         // the application mode, 3 selects the user data location. Any other tag does nothing.
-        var join = sender.Tag switch
+        var action = sender.Tag switch
         {
             0 => commands.EnableEncryptedModeCommand.Execute,
             1 => commands.DisableEncryptedModeCommand.Execute,
@@ -706,7 +706,7 @@ public class AppDelegate : MvxApplicationDelegate<AppSetup, App>, INSMenuDelegat
             3 => commands.SelectUserDataLocationCommand.Execute,
             _ => null as Action
         };
-        join?.Invoke();
+        action?.Invoke();
     }
 
     [Action("signIn:"), DynamicDependency(nameof(SignIn))]

@@ -25,7 +25,7 @@ namespace Dratanor.ConnectionManager.Mac
         /// Offset added to the popup index to map it onto a CredentialsType; 1 when the list has no
         /// leading "unset" entry, 0 when it does.
         /// </summary>
-        private readonly int equals;
+        private readonly int popupOffset;
 
         public BulkCredentialsController(IAlert alert, BulkItemsDialogViewModel<TRequest, TResponse> viewModel, int baseIndex, int bottom, bool disabled)
         {
@@ -35,14 +35,14 @@ namespace Dratanor.ConnectionManager.Mac
 
             BaseIndex = baseIndex;
 
-            equals = (ViewModel.CredentialType.Value != null ? 1 : 0);
+            popupOffset = (ViewModel.CredentialType.Value != null ? 1 : 0);
 
             // -1 means no credential type is chosen yet.
-            var index = equals > 0 ? (int)ViewModel.CredentialType.Value.Value : -1;
+            var index = popupOffset > 0 ? (int)ViewModel.CredentialType.Value.Value : -1;
 
             // Types above 1 are shown in reverse order: type 2 sits at row 3 and type 3 at row 2
             // (5 - index). A known type uses the plain list; an unset type uses the bulk list.
-            Alert.AddCredentials(equals > 0 ? Utils.Credentials : Utils.BulkCredentials, index > 1 ? 5 - index : index, true, disabled, bottom);
+            Alert.AddCredentials(popupOffset > 0 ? Utils.Credentials : Utils.BulkCredentials, index > 1 ? 5 - index : index, true, disabled, bottom);
 
             // Placeholders show the shared value across the selected items when this bulk edit
             // mode bit is set.
@@ -99,7 +99,7 @@ namespace Dratanor.ConnectionManager.Mac
             // - 3); a total of 0 or less clears the type.
             if (idx == BaseIndex)
             {
-                int value = (int)(NSNumber)Alert.ValueAtIndex(BaseIndex) + equals;
+                int value = (int)(NSNumber)Alert.ValueAtIndex(BaseIndex) + popupOffset;
                 ViewModel.CredentialType.Value = value <= 0 ? (CredentialsType?)null : (CredentialsType?)((value > 2 ? 6 - value : value - 1));
                 Update();
                 return;

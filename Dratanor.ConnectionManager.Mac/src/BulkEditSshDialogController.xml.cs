@@ -98,12 +98,12 @@ namespace Dratanor.ConnectionManager.Mac
             this.font = (value == null && this.rollback) ? 0 : 1;
             index = value == null ? (this.rollback ? 0 : -1) : (int)Utils.AvailableFonts.IndexOf(Utils.Objc(value));
             this.Alert.AddPopUpButton(this.Localize("TextBlock_FontFamily"), null, value == null ? Utils.BulkAvailableFonts : Utils.AvailableFonts, index == -1 ? 7 : 6, index == -1 ? 0 : index);
-            var value2 = this.ViewModel.SelectedFontSize.Value;
-            this.size = (value2 == null && this.rollback) ? 0 : 1;
+            var fontSize = this.ViewModel.SelectedFontSize.Value;
+            this.size = (fontSize == null && this.rollback) ? 0 : 1;
             // Font sizes are looked up in the view model's list, which UpdateTextInfo was given
             // above, rather than in a shared table.
-            index = value2 == null ? (this.rollback ? 0 : -1) : System.Array.IndexOf(this.ViewModel.FontSizes, value2);
-            this.Alert.AddPopUpButton(this.Localize("TextBlock_FontSize"), null, value2 == null ? Utils.BulkFontSizes : Utils.FontSizes, index == -1 ? 3 : 1, index == -1 ? 0 : index);
+            index = fontSize == null ? (this.rollback ? 0 : -1) : System.Array.IndexOf(this.ViewModel.FontSizes, fontSize);
+            this.Alert.AddPopUpButton(this.Localize("TextBlock_FontSize"), null, fontSize == null ? Utils.BulkFontSizes : Utils.FontSizes, index == -1 ? 3 : 1, index == -1 ? 0 : index);
             if (this.extended)
             {
                 this.Alert.AddTab(this.Localize("Tab_PrivateKey"));
@@ -313,9 +313,9 @@ namespace Dratanor.ConnectionManager.Mac
             {
                 // A "." marker is passed for the host and port fields only when the view model
                 // reports errors for them. The markers are shown at fields 2 and 5.
-                var p1 = this.ViewModel.GetErrors(nameof(this.ViewModel.ComputerName)).GetEnumerator().MoveNext() ? "." : "";
-                var p2 = this.ViewModel.GetErrors(nameof(this.ViewModel.Port)).GetEnumerator().MoveNext() ? "." : "";
-                Utils.ShowError(this.Alert, this.ViewModel.ErrorMessage, 2, p1, 5, p2);
+                var computerNameMarker = this.ViewModel.GetErrors(nameof(this.ViewModel.ComputerName)).GetEnumerator().MoveNext() ? "." : "";
+                var portMarker = this.ViewModel.GetErrors(nameof(this.ViewModel.Port)).GetEnumerator().MoveNext() ? "." : "";
+                Utils.ShowError(this.Alert, this.ViewModel.ErrorMessage, 2, computerNameMarker, 5, portMarker);
             }
         }
     }

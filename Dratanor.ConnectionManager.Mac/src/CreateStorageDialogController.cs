@@ -93,9 +93,9 @@ namespace Dratanor.ConnectionManager.Mac
             {
                 // A "." marker is passed when the Password field has at least one error, and an
                 // empty string when it has none.
-                string dot1 = this.ViewModel.GetErrors("Password").GetEnumerator().MoveNext() ? "." : "";
-                string dot2 = this.ViewModel.GetErrors("ConfirmPassword").GetEnumerator().MoveNext() ? "." : "";
-                Utils.ShowError(Alert, this.ViewModel.ErrorMessage, dot1, dot2);
+                string passwordMarker = this.ViewModel.GetErrors("Password").GetEnumerator().MoveNext() ? "." : "";
+                string confirmPasswordMarker = this.ViewModel.GetErrors("ConfirmPassword").GetEnumerator().MoveNext() ? "." : "";
+                Utils.ShowError(Alert, this.ViewModel.ErrorMessage, passwordMarker, confirmPasswordMarker);
             }
         }
     }

@@ -126,7 +126,7 @@ namespace Dratanor.ConnectionManager.Mac
             if (newGroup && master) secrets[groupId] = model.Group.Secrets.Select(s => s.Id).ToList();
             // Removes each arriving member's secret id from the pending list. An empty list lets a
             // master with no window close itself in ItemDidMoved.
-            if (newGroup && !master && secrets.TryGetValue(groupId, out var g)) g.Remove(((ISessionViewModel)model).Secret.Id);
+            if (newGroup && !master && secrets.TryGetValue(groupId, out var pendingSecretIds)) pendingSecretIds.Remove(((ISessionViewModel)model).Secret.Id);
             // Tab mode: ungrouped tabs get 0 for the tag "" view, 3 for SSH sessions and 2 for
             // other sessions; a grouped tab gets 0 when it is the group's master and 1 otherwise.
             var tabMode = !newGroup ? (tag == "" ? 0 : (model is ISshSessionViewModel ? 3 : 2)) : master ? 0 : 1;
@@ -340,7 +340,7 @@ namespace Dratanor.ConnectionManager.Mac
                     if (window.Frame.Width < min_width || window.Frame.Height < 700)
                         window.SetFrame(new CoreGraphics.CGRect(window.Frame.X, window.Frame.Y, Math.Max(window.Frame.Width, min_width), Math.Max(window.Frame.Height, 700)), true);
                 }
-                else if (!secrets.TryGetValue(groupId, out var g) || g.Count == 0)
+                else if (!secrets.TryGetValue(groupId, out var pendingSecretIds) || pendingSecretIds.Count == 0)
                 {
                     Task.Delay(500).ContinueWith(t => BeginInvokeOnMainThread(() => ItemDidSelected(identifier, 2, null, null)));
                 }

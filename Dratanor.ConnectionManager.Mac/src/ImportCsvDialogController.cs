@@ -124,14 +124,14 @@ namespace Dratanor.ConnectionManager.Mac
         private void Update()
         {
             // An empty array is still assigned when mappings is null, which clears the table.
-            var a = new NSMutableArray((nuint)(mappings != null ? mappings.Count : 0));
+            var tableContent = new NSMutableArray((nuint)(mappings != null ? mappings.Count : 0));
 
             if (mappings != null)
             {
                 foreach (var mapping in mappings)
                 {
                     // A trailing "*" marks a required field in the table.
-                    a.Add(NSArray.FromNSObjects(Utils.Objc(mapping.SourcePropertyDisplayName + (mapping.IsRequired ? "*" : "")),
+                    tableContent.Add(NSArray.FromNSObjects(Utils.Objc(mapping.SourcePropertyDisplayName + (mapping.IsRequired ? "*" : "")),
                                                NSArray.FromNSObjects(NSArray.FromStrings(targetColumns.ToArray()),
                                                                      new NSNumber(1 + targetColumns.IndexOf(mapping.TargetProperty.Name)),
                                                                      new NSNumber(mapping.IsError ? 1 : 0)),
@@ -141,7 +141,7 @@ namespace Dratanor.ConnectionManager.Mac
             }
 
             if (Alert != null)
-                Alert.TableContent = a;
+                Alert.TableContent = tableContent;
         }
 
         public void UpdateCommandsAction(UpdateCommandsRequest request)
@@ -185,13 +185,13 @@ namespace Dratanor.ConnectionManager.Mac
                 case 2:
                     // On this page, index 11 is the header checkbox and each mapping row's pop-up
                     // sits at index 12 plus the row.
-                    var b = (bool)(NSNumber)Alert.ValueAtIndex(11);
+                    var hasHeaders = (bool)(NSNumber)Alert.ValueAtIndex(11);
 
                     // A change to the header box is left to the view model. Any other change on
                     // this page is taken to be a row pop-up, with idx as the row.
-                    if (base.ViewModel.HasHeaders != b)
+                    if (base.ViewModel.HasHeaders != hasHeaders)
                     {
-                        base.ViewModel.HasHeaders = b;
+                        base.ViewModel.HasHeaders = hasHeaders;
                     }
                     else
                     {
@@ -212,9 +212,9 @@ namespace Dratanor.ConnectionManager.Mac
             if (ViewModel.HasErrors)
             {
                 // The suffix is "." only when the File property has errors, and empty otherwise.
-                var l = ViewModel.GetErrors(nameof(ImportCsvDialogViewModel.File)).GetEnumerator().MoveNext() ? "." : "";
+                var fileErrorMarker = ViewModel.GetErrors(nameof(ImportCsvDialogViewModel.File)).GetEnumerator().MoveNext() ? "." : "";
 
-                Utils.ShowError(Alert, ViewModel.ErrorMessage, 5, l);
+                Utils.ShowError(Alert, ViewModel.ErrorMessage, 5, fileErrorMarker);
             }
         }
     }

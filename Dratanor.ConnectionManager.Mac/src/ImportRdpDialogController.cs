@@ -49,17 +49,17 @@ namespace Dratanor.ConnectionManager.Mac
             // Each table row is a two-column array: the file path and a Remove label, in that
             // order.
             var count = rdpFiles.Count;
-            var db = new NSArray[count];
+            var rows = new NSArray[count];
 
             for (var i = 0; i < count; i++)
             {
                 var rdpFile = rdpFiles[i];
 
-                db[i] = NSArray.FromStrings(rdpFile.Objc(), Localize("Button_Remove"));
+                rows[i] = NSArray.FromStrings(rdpFile.Objc(), Localize("Button_Remove"));
             }
 
             // Rows are replaced wholesale; with an empty list the table is set to an empty array.
-            Alert.TableContent = NSArray.FromObjects(db);
+            Alert.TableContent = NSArray.FromObjects(rows);
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace Dratanor.ConnectionManager.Mac
             Alert = new IAlert(Localize("TextBlock_Header"), null, Localize("Button_Connect"), Localize("Button_Cancel"),
                 base.ViewModel.IsAdSiteSelectionAllowed ? 2 : 1, (base.ViewModel.IsAdSiteSelectionAllowed ? 2 : 1) + (popup ? 1 : 2), this);
             // Ensures exactly one trailing asterisk, so "Host**" becomes "Host*".
-            var eerFieldName = String.IsNullOrWhiteSpace(base.ViewModel.FieldName) ? Localize("TextBlock_EnterComputer") : new NSString(base.ViewModel.FieldName.TrimEnd('*') + "*");
+            var computerFieldLabel = String.IsNullOrWhiteSpace(base.ViewModel.FieldName) ? Localize("TextBlock_EnterComputer") : new NSString(base.ViewModel.FieldName.TrimEnd('*') + "*");
 
             if (popup) {
                 computers = new List<string>(base.ViewModel.Computers.Count);
@@ -55,10 +55,10 @@ namespace Dratanor.ConnectionManager.Mac
                         foreach (var cc in c.ChildValues) computers.Add("\t" + cc.Name);
                     }
                 }
-                Alert.AddPopUpButton(eerFieldName, null, NSArray.FromStrings(computers.ToArray()), 11, -1);
+                Alert.AddPopUpButton(computerFieldLabel, null, NSArray.FromStrings(computers.ToArray()), 11, -1);
             }
             else {
-                Alert.AddTextField(eerFieldName, null);
+                Alert.AddTextField(computerFieldLabel, null);
             }
 
             // The site list is copied into a field so that StateWasChanged can map the selected

@@ -64,7 +64,7 @@ LocalDrivesDialogController, LocalDrivesDialogViewModel, string>(this, v => v.sh
         void ReloadDrives()
         {
             var count = drives.Count;
-            var db = new NSArray[count];
+            var rows = new NSArray[count];
 
             for (var i = 0; i < count; i++)
             {
@@ -72,10 +72,10 @@ LocalDrivesDialogController, LocalDrivesDialogViewModel, string>(this, v => v.sh
 
                 // Contains compares names, so a drive is shown as ticked only when the exact name
                 // is in sharedDrives.
-                db[i] = NSArray.FromNSObjects(disk.Objc(), new NSNumber(sharedDrives.Contains(disk)));
+                rows[i] = NSArray.FromNSObjects(disk.Objc(), new NSNumber(sharedDrives.Contains(disk)));
             }
 
-            Alert.TableContent = NSArray.FromObjects(db);
+            Alert.TableContent = NSArray.FromObjects(rows);
         }
 
         /// <summary>

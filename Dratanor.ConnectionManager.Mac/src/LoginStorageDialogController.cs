@@ -59,12 +59,12 @@ namespace Dratanor.ConnectionManager.Mac
 
 		public override void StateWasChanged (int idx, int type)
 		{
-			var s = Alert.ValueAtIndex (1).ToString ();
+			var password = Alert.ValueAtIndex (1).ToString ();
 			// A single-character entry is replaced by AppSettings.PasswordSkipByOneLetter when that is
 			// set.
-			if (s.Length == 1 && AppSettings.PasswordSkipByOneLetter != null)
-				s = AppSettings.PasswordSkipByOneLetter;
-			ViewModel.Password = s;
+			if (password.Length == 1 && AppSettings.PasswordSkipByOneLetter != null)
+				password = AppSettings.PasswordSkipByOneLetter;
+			ViewModel.Password = password;
 		}
 
 		protected void ShowError (object sender, DataErrorsChangedEventArgs e)

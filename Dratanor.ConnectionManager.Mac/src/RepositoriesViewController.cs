@@ -301,8 +301,8 @@ namespace Dratanor.ConnectionManager.Mac
             if (expand != finished)
             {
                 outlineView.Expanded = expand;
-                NSScrollView b = outlineView.EnclosingScrollView;
-                b.HasVerticalScroller = b.HasHorizontalScroller = expand;
+                NSScrollView scrollView = outlineView.EnclosingScrollView;
+                scrollView.HasVerticalScroller = scrollView.HasHorizontalScroller = expand;
                 outlineView.Reload();
                 // The && binds before ||, so a selected repository reselects the presenter even
                 // while collapsing.
@@ -400,8 +400,8 @@ namespace Dratanor.ConnectionManager.Mac
         [Export("itemWasChanged:type:")]
         public bool ItemWasChanged(RepositoriesPresenter? controller, int type)
         {
-            RepositoryViewModel? oldRepository = controller?.Repository;
-            RepositoryEntityViewModel? selected = controller?.Secret ?? (RepositoryEntityViewModel?)controller?.Folder ?? oldRepository;
+            RepositoryViewModel? repository = controller?.Repository;
+            RepositoryEntityViewModel? selected = controller?.Secret ?? (RepositoryEntityViewModel?)controller?.Folder ?? repository;
 
             // The type comes from native code as an int and is cast to ItemChange; values not
             // listed below are treated as expand or collapse, and only Expand opens the node.
@@ -431,7 +431,7 @@ namespace Dratanor.ConnectionManager.Mac
                 case ItemChange.Locked:
                     // The unlock prompt runs only when the presenter is a repository, with no
                     // secret or folder, and that repository is still locked.
-                    if (ReferenceEquals(selected, oldRepository) && oldRepository!.IsLocked)
+                    if (ReferenceEquals(selected, repository) && repository!.IsLocked)
                     {
                         connectRepositoryCommand.Execute();
                     }

@@ -56,12 +56,12 @@ namespace Dratanor.ConnectionManager.Mac
             var cells = new NSArray[total];
             for (var i = 0; i < total; i++)
             {
-                var secret = secretServers[i];
-                cells[i] = NSArray.FromStrings(secret.IsLocked ? "DLocked72x72" : "DUnlocked72x72",
-                                               secret.Name,
-                                               secret.UserName ?? "",
+                var server = secretServers[i];
+                cells[i] = NSArray.FromStrings(server.IsLocked ? "DLocked72x72" : "DUnlocked72x72",
+                                               server.Name,
+                                               server.UserName ?? "",
                                                Localize("Button_Edit"),
-                                               secret.Url,
+                                               server.Url,
                                                Localize("Button_Remove"));
             }
             return NSArray.FromObjects(cells);

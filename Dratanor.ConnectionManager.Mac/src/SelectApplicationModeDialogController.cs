@@ -88,7 +88,7 @@ public class SelectApplicationModeDialogController : DialogController<SelectAppl
                 Alert.SetValue(new NSNumber(ViewModel.ApplicationMode == ApplicationMode.PriviledgedAccess), 3);
 
                 // Fields 2 and 3 are dimmed to half opacity and disabled whenever the view model's
-                // StorageMode is zero.
+                // StorageMode is Plain.
                 if ((Alert.FieldAtIndex(2) is NSButton chk1) && (Alert.FieldAtIndex(3) is NSButton chk2))
                 {
                     chk1.Enabled = chk2.Enabled = ViewModel.StorageMode != DataFormatType.Plain;

@@ -82,11 +82,11 @@ namespace Dratanor.ConnectionManager.Mac
 			if (fileExtensions?.Count > 1) {
 				var panel = new NSView (new CoreGraphics.CGRect (0, 0, 240, 32));
 				IUtils.LabelWithFrame (new CoreGraphics.CGRect (30, 9, 50, 14), FormatLabel, 12, Utils.Objc ("SelectionDialogTextColor"), panel);
-				var listdp = new NSPopUpButton (new CoreGraphics.CGRect (75, 4, 160, 22), false);
-				listdp.AddItems (fileExtensions.Select (s => extensionDisplayNames [s]).ToArray ());
-				listdp.Action = Utils.SelectFormat;
-				listdp.Target = this;
-				panel.AddSubview (listdp);
+				var formatPopUp = new NSPopUpButton (new CoreGraphics.CGRect (75, 4, 160, 22), false);
+				formatPopUp.AddItems (fileExtensions.Select (s => extensionDisplayNames [s]).ToArray ());
+				formatPopUp.Action = Utils.SelectFormat;
+				formatPopUp.Target = this;
+				panel.AddSubview (formatPopUp);
 				SavePanel.AccessoryView = panel;
 				if (OpenPanel != null)
 					IUtils.UpdateAccessoryView (OpenPanel);
@@ -103,9 +103,9 @@ namespace Dratanor.ConnectionManager.Mac
 			IUtils.SetAllowedFileTypes (ext != "*" ? NSArray.FromStrings (ext) : null, SavePanel);
 		}
 
-		void CloseDialog (bool cond, List<string> urls, string url)
+		void CloseDialog (bool accepted, List<string> urls, string url)
 		{
-			if (cond) {
+			if (accepted) {
 				// Open panels supply the whole URL list; otherwise the single path is wrapped in a
 				// one-item list.
 				ViewModel.SelectFilesCommand.Execute (urls ?? new List<string> () { url});

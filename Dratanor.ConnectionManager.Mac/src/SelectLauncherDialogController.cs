@@ -31,10 +31,10 @@ namespace Dratanor.ConnectionManager.Mac
             Alert = new IAlert(Localize("TextBlock_Title"), base.ViewModel.SecretName == null ? null : Utils.Objc(base.ViewModel.SecretName), null, Localize("Button_Launch"), Localize("Button_Cancel"),
                 1.25, 3, 0, this);
 
-            var ls = base.ViewModel.Launchers.Select(l => l.Name).ToArray();
+            var launcherNames = base.ViewModel.Launchers.Select(l => l.Name).ToArray();
             // At least one launcher must exist: the recording indicator icon is taken from the
             // first launcher only, and that launcher is preselected at index 0.
-            Alert.AddPopUpButton(Localize("TextBlock_SelectLauncher"), base.ViewModel.Launchers[0].ShowRecordingIndicator ? Utils.Objc("Recording21x21") : null, NSArray.FromStrings(ls), 1, 0);
+            Alert.AddPopUpButton(Localize("TextBlock_SelectLauncher"), base.ViewModel.Launchers[0].ShowRecordingIndicator ? Utils.Objc("Recording21x21") : null, NSArray.FromStrings(launcherNames), 1, 0);
 
             // The checkbox has an empty label; the link beside it supplies the visible "use for
             // all" text.

@@ -57,9 +57,9 @@ namespace Dratanor.ConnectionManager.Mac
                 ViewModel.SelectedFont = TerminalAssistant.RandomFontFamilyName;
             }
 
-            int value = (int)Utils.AvailableFonts.IndexOf(Utils.Objc(ViewModel.SelectedFont));
+            int fontIndex = (int)Utils.AvailableFonts.IndexOf(Utils.Objc(ViewModel.SelectedFont));
 
-            Alert.AddPopUpButton(Localize("TextBlock_FontFamily"), null, Utils.AvailableFonts, 6, value);
+            Alert.AddPopUpButton(Localize("TextBlock_FontFamily"), null, Utils.AvailableFonts, 6, fontIndex);
 
             Alert.AddPopUpButton(Localize("TextBlock_FontSize"), null, Utils.FontSizes, 17, Array.IndexOf(ViewModel.FontSizes, ViewModel.SelectedFontSize));
 
@@ -231,10 +231,10 @@ namespace Dratanor.ConnectionManager.Mac
 
                 // A field is marked with "." when its name appears in the message. The mark
                 // depends on these exact phrases in the message text.
-                string mark = (text.Contains("Local Port") ? "." : "");
-                string mark2 = (text.Contains("Destination Server") ? "." : "");
-                string mark3 = (text.Contains("Destination Port") ? "." : "");
-                Utils.ShowError(Alert, text, 26, mark, mark2, mark3);
+                string localPortMark = (text.Contains("Local Port") ? "." : "");
+                string destinationServerMark = (text.Contains("Destination Server") ? "." : "");
+                string destinationPortMark = (text.Contains("Destination Port") ? "." : "");
+                Utils.ShowError(Alert, text, 26, localPortMark, destinationServerMark, destinationPortMark);
                 return;
             }
             // Button 3 is the Browse link. The chosen ppk path goes into field 23, the private key
@@ -264,7 +264,7 @@ namespace Dratanor.ConnectionManager.Mac
                 // Type 1 comes from the "set local colours" checkbox at field 17. It stores the
                 // new state, restores the preset popup to "Custom" or to the saved preset, and
                 // refreshes the colour wells before enabling or greying them.
-                bool flag = (ViewModel.CustomColors.V = (bool)(NSNumber)Alert.ValueAtIndex(17));
+                bool customColors = (ViewModel.CustomColors.V = (bool)(NSNumber)Alert.ValueAtIndex(17));
                 // The presets popup is shown one-based against the stored preset number, so preset
                 // V selects item V - 1.
                 Alert.SetValue((presetColors == null) ? (NSObject)Utils.Objc("Custom") : new NSNumber(ViewModel.PresetColors.V - 1), 18);
@@ -273,8 +273,8 @@ namespace Dratanor.ConnectionManager.Mac
                 {
                     if (Alert.FieldAtIndex(i) is NSControl nSControl)
                     {
-                        nSControl.Enabled = flag;
-                        nSControl.AlphaValue = (flag ? 1f : 0.5f);
+                        nSControl.Enabled = customColors;
+                        nSControl.AlphaValue = (customColors ? 1f : 0.5f);
                     }
                 }
 
@@ -306,10 +306,10 @@ namespace Dratanor.ConnectionManager.Mac
         {
             if (ViewModel.HasErrors)
             {
-                string input = ((ViewModel.GetErrors("ConnectionName").GetEnumerator().MoveNext()) ? "." : "");
-                string input2 = ((ViewModel.GetErrors("ComputerName").GetEnumerator().MoveNext()) ? "." : "");
-                string input3 = ((ViewModel.GetErrors("Port").GetEnumerator().MoveNext()) ? "." : "");
-                Utils.ShowError(Alert, ViewModel.ErrorMessage, input, input2, input3);
+                string connectionIsWrong = ((ViewModel.GetErrors("ConnectionName").GetEnumerator().MoveNext()) ? "." : "");
+                string computerIsWrong = ((ViewModel.GetErrors("ComputerName").GetEnumerator().MoveNext()) ? "." : "");
+                string portIsWrong = ((ViewModel.GetErrors("Port").GetEnumerator().MoveNext()) ? "." : "");
+                Utils.ShowError(Alert, ViewModel.ErrorMessage, connectionIsWrong, computerIsWrong, portIsWrong);
             }
         }
     }
