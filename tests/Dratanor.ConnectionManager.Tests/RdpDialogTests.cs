@@ -21,15 +21,7 @@ namespace Dratanor.ConnectionManager.Tests
         [Fact]
         public void RdpConnectionsAreCreatedEditedBulkEditedAndShareTheDrivesChosen()
         {
-            using var run = new ProgramRun(prepare: dataFolder =>
-            {
-                var data = new LocalRepositoryData();
-                foreach (var name in new[] { "Web 1", "Web 2" })
-                {
-                    data.Secrets.Add(new LocalSecret { Id = Guid.NewGuid().ToString(), Name = name, Type = SecretType.RDP, CredentialsType = CredentialsType.Local, UserName = "alice", Secret = new RdpSecret { ComputerName = name.Replace(" ", string.Empty), Port = "3389" } });
-                }
-                ProgramRun.WriteRepository(dataFolder, data);
-            });
+            using var run = new ProgramRun(prepare: WriteTwoEntries);
             Assert.True(HeadlessConsole.WaitFor(() => Row("Local Connections") >= 0), HeadlessConsole.Windows());
             HeadlessConsole.Click(Row("Local Connections"));
             Assert.True(HeadlessConsole.WaitFor(() => Row("Web 2") >= 0), HeadlessConsole.Windows());
@@ -106,15 +98,7 @@ namespace Dratanor.ConnectionManager.Tests
         [Fact]
         public void RestrictedBulkEditSavesTheShortcutMapping()
         {
-            using var run = new ProgramRun("\"Explorer.BulkEditType\": 4", dataFolder =>
-            {
-                var data = new LocalRepositoryData();
-                foreach (var name in new[] { "Web 1", "Web 2" })
-                {
-                    data.Secrets.Add(new LocalSecret { Id = Guid.NewGuid().ToString(), Name = name, Type = SecretType.RDP, Secret = new RdpSecret { ComputerName = name.Replace(" ", string.Empty), Port = "3389" } });
-                }
-                ProgramRun.WriteRepository(dataFolder, data);
-            });
+            using var run = new ProgramRun("\"Explorer.BulkEditType\": 4", WriteTwoEntries);
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Local Connections"));
             HeadlessConsole.Click(ProgramRun.WaitFor("row", "Web 1"));
             HeadlessConsole.Type(Row("Web 2"), "add");
@@ -125,6 +109,17 @@ namespace Dratanor.ConnectionManager.Tests
             HeadlessConsole.Click(HeadlessConsole.Find("button", "Save"));
             Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "2 connections selected") < 0), HeadlessConsole.Windows());
             Assert.All(new[] { "Web 1", "Web 2" }, name => Assert.True(RdpSecretOf(Secret(name)).RemapMacShortcutsToWindows));
+        }
+
+        /// <summary>The RDP connections Web 1 and Web 2, both with alice's local credentials.</summary>
+        static void WriteTwoEntries(string dataFolder)
+        {
+            var data = new LocalRepositoryData();
+            foreach (var name in new[] { "Web 1", "Web 2" })
+            {
+                data.Secrets.Add(new LocalSecret { Id = Guid.NewGuid().ToString(), Name = name, Type = SecretType.RDP, CredentialsType = CredentialsType.Local, UserName = "alice", Secret = new RdpSecret { ComputerName = name.Replace(" ", string.Empty), Port = "3389" } });
+            }
+            ProgramRun.WriteRepository(dataFolder, data);
         }
 
         static int Row(string title) => HeadlessConsole.Find("row", title);
