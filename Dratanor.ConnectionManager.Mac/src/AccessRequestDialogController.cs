@@ -168,7 +168,7 @@ namespace Dratanor.ConnectionManager.Mac
         /// <summary>
         /// Restarts a single 11-second refresh timer, cancelling any pending one so only the latest
         /// timer can call Update. Update starts it again, so the dates refresh about every 11
-        /// seconds while the dialog is open.
+        /// seconds while the dialog is open; once it has closed, the timer ends.
         /// </summary>
         private async Task UpdateTick()
         {
@@ -183,7 +183,7 @@ namespace Dratanor.ConnectionManager.Mac
             if (!task.IsCanceled)
             {
                 // Update touches AppKit controls, so it is marshalled to the main thread.
-                BeginInvokeOnMainThread(() => { Update(); });
+                BeginInvokeOnMainThread(() => { if (AppPresenter.ActiveAlerts.Contains(this)) Update(); });
             }
         }
 

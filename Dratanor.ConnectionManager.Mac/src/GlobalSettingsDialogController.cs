@@ -470,10 +470,11 @@ namespace Dratanor.ConnectionManager.Mac
         {
             // An icon click of type 2 moves the clicked entry's content index to the end and
             // shifts the later ones left. Example: indexes {0,1,2}, clicking "0" gives {1,2,0}.
-            // The item is then recreated under the same identifier.
+            // The item is then recreated under the same identifier. After a content update the
+            // identifiers start at SettingsTabCount, so the position is taken modulo that count.
             if (iconClicked == 2)
             {
-                var i = int.Parse(identifier);
+                var i = int.Parse(identifier) % AppSettings.SettingsTabCount;
                 var index = indexes[i];
                 if (i == 0) indexes[0] = indexes[1];
                 if (i <= 1) indexes[1] = indexes[2];

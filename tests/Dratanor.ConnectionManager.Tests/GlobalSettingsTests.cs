@@ -38,6 +38,22 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "New RDP Connection") < 0), HeadlessConsole.Windows());
         }
 
+        [Fact]
+        public void PreviewTabMovesToTheEndAfterTheTitlesChange()
+        {
+            using var run = new ProgramRun("\"Settings.TabCount\": 3");
+            Assert.True(ProgramRun.WaitFor("item", "Configurations") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("item", "Configurations"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("item", "Global Settings"));
+            Assert.True(ProgramRun.WaitFor("label", "Global Settings") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Type(PopUp("Preferences"), "Preferences");
+            HeadlessConsole.Click(HeadlessConsole.Find("radio", "Secret name"));
+            HeadlessConsole.Type(ProgramRun.WaitFor("tab", "Web server - web01.example.com"), "close");
+            Assert.Equal("Web server - web01.example.com", HeadlessConsole.Controls().Last(control => control.Kind == "tab").Title);
+            HeadlessConsole.Click(HeadlessConsole.Find("button", "Cancel"));
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "Global Settings") < 0), HeadlessConsole.Windows());
+        }
+
         /// <summary>The pop-up that offers the item.</summary>
         static int PopUp(string item) => HeadlessConsole.Controls().First(control => control.Kind == "popup" && control.Title.Split('|').Contains(item)).Index;
     }

@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using AppKit;
+using Foundation;
 using Dratanor.ConnectionManager.SecretServer.Services;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -113,6 +115,21 @@ namespace Dratanor.ConnectionManager.Tests
             Assert.True(http.PostAsync(server.Url + $"/requests/{request["id"]}/approve", Json(new { })).Result.IsSuccessStatusCode);
             Open("Ops Approval");
             Assert.True(Opened("Ops Approval"), HeadlessConsole.Windows());
+        }
+
+        [Fact]
+        public void ClosedAccessRequestDialogStopsRefreshingItsDates()
+        {
+            Open("Ops Approval");
+            Assert.True(ProgramRun.WaitFor("label", "Request Access") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Type(HeadlessConsole.Controls().Last(control => control.Kind == "popup").Index, "Four Hours");
+            var dialog = (Mac.AccessRequestDialogController)Mac.AppPresenter.ActiveAlerts.Last();
+            HeadlessConsole.Click(Last("Cancel"));
+            Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "Request Access") < 0), HeadlessConsole.Windows());
+            // The dates refresh every 11 seconds while the dialog is open; the closed one's start stays.
+            dialog.Alert.SetValue(NSDate.FromTimeIntervalSinceReferenceDate(0), 4);
+            Thread.Sleep(12000);
+            Assert.Equal(0, ((NSDate)dialog.Alert.ValueAtIndex(4)).SecondsSinceReferenceDate);
         }
 
         [Fact]
