@@ -42,7 +42,8 @@ namespace Dratanor.ConnectionManager.Tests
         {
             var manager = MvvmCross.Mvx.IoCProvider.Resolve<Dratanor.ConnectionManager.SecretServer.Services.ISecretServerManager>();
             var settings = new Dratanor.ConnectionManager.SecretServer.Models.SecretServerSettings { Name = "Vault", Url = Url, UserName = "alice" };
-            manager.Save(settings);
+            // On the main thread, as the app saves it: saving reloads the panes.
+            Foundation.MainThread.Invoke(() => manager.Save(settings));
             manager.SignIn(settings.Id, "Secret-Pass1").Wait();
         }
 
