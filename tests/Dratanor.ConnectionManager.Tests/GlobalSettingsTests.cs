@@ -16,10 +16,7 @@ namespace Dratanor.ConnectionManager.Tests
         public void SavedDefaultsAreKeptAndTakenByNewRdpConnections()
         {
             using var run = new ProgramRun();
-            Assert.True(ProgramRun.WaitFor("item", "Configurations") >= 0, HeadlessConsole.Windows());
-            HeadlessConsole.Click(HeadlessConsole.Find("item", "Configurations"));
-            HeadlessConsole.Click(ProgramRun.WaitFor("item", "Global Settings"));
-            Assert.True(ProgramRun.WaitFor("label", "Global Settings") >= 0, HeadlessConsole.Windows());
+            OpenGlobalSettings();
             HeadlessConsole.Type(PopUp("True color (24 bit)"), "True color (24 bit)");
             HeadlessConsole.Type(PopUp("Size 1024 x 768"), "Size 1024 x 768");
             HeadlessConsole.Click(HeadlessConsole.Find("button", "Save"));
@@ -42,16 +39,22 @@ namespace Dratanor.ConnectionManager.Tests
         public void PreviewTabMovesToTheEndAfterTheTitlesChange()
         {
             using var run = new ProgramRun("\"Settings.TabCount\": 3");
-            Assert.True(ProgramRun.WaitFor("item", "Configurations") >= 0, HeadlessConsole.Windows());
-            HeadlessConsole.Click(HeadlessConsole.Find("item", "Configurations"));
-            HeadlessConsole.Click(ProgramRun.WaitFor("item", "Global Settings"));
-            Assert.True(ProgramRun.WaitFor("label", "Global Settings") >= 0, HeadlessConsole.Windows());
+            OpenGlobalSettings();
             HeadlessConsole.Type(PopUp("Preferences"), "Preferences");
             HeadlessConsole.Click(HeadlessConsole.Find("radio", "Secret name"));
             HeadlessConsole.Type(ProgramRun.WaitFor("tab", "Web server - web01.example.com"), "close");
             Assert.Equal("Web server - web01.example.com", HeadlessConsole.Controls().Last(control => control.Kind == "tab").Title);
             HeadlessConsole.Click(HeadlessConsole.Find("button", "Cancel"));
             Assert.True(HeadlessConsole.WaitFor(() => HeadlessConsole.Find("label", "Global Settings") < 0), HeadlessConsole.Windows());
+        }
+
+        /// <summary>Opens the global settings from the sidebar's Configurations.</summary>
+        static void OpenGlobalSettings()
+        {
+            Assert.True(ProgramRun.WaitFor("item", "Configurations") >= 0, HeadlessConsole.Windows());
+            HeadlessConsole.Click(HeadlessConsole.Find("item", "Configurations"));
+            HeadlessConsole.Click(ProgramRun.WaitFor("item", "Global Settings"));
+            Assert.True(ProgramRun.WaitFor("label", "Global Settings") >= 0, HeadlessConsole.Windows());
         }
 
         /// <summary>The pop-up that offers the item.</summary>
